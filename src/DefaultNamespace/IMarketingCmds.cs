@@ -1,0 +1,7 @@
+namespace DefaultNamespace
+{
+    public interface IMarketingCmds
+    {
+        void Init();
+    }
+}

@@ -1,0 +1,38 @@
+using Brirerix;
+using org.osflash.signals;
+
+namespace Glib.socket
+{
+	/// <summary>
+	/// Wraps a signal so the socket layer can fire a connect notification through the shared
+	/// _Notify Execute path.
+	/// </summary>
+	class _NotifyConnect : _Notify
+	{
+		public Signal SGN;
+		public _NotifyConnect(Signal sgn)
+		{
+			this.SGN = sgn;
+		}
+		public override void Execute()
+		{
+			this.SGN.dispatch();
+		}
+	}
+
+	/// <summary>
+	/// Same as the connect wrapper, but for disconnects; Execute only dispatches the stored signal.
+	/// </summary>
+	class _NotifyDisconnect : _Notify
+	{
+		public Signal SGN;
+		public _NotifyDisconnect(Signal sgn)
+		{
+			this.SGN = sgn;
+		}
+		public override void Execute()
+		{
+			this.SGN.dispatch();
+		}
+	}
+}

@@ -1,0 +1,1 @@
+  using System.Collections; using Brirerix.script.v2; using UnityEngine; using Mivotix.Di; using Brirerix.model.provider;  namespace Brirerix.script.scenario.quests { public class PTaskCompleteExpeditors : AsyncProccess {  public PTaskCompleteExpeditors() { }   public override IEnumerator Execute() { yield break; } } }

@@ -1,0 +1,10 @@
+using Spine;
+
+namespace Spine.Unity {
+	public interface IHasSkeletonDataAsset {
+		/// <summary>
+		/// Read-only access to the SkeletonDataAsset.
+		/// </summary>
+		SkeletonDataAsset SkeletonDataAsset { get; }
+	}
+}

@@ -1,0 +1,8 @@
+namespace Spine.Unity {
+	public interface IHasSkeletonRenderer {
+		/// <summary>
+		/// Read-only access to the SkeletonRenderer.
+		/// </summary>
+		SkeletonRenderer SkeletonRenderer { get; }
+	}
+}

@@ -1,0 +1,14 @@
+namespace UIWidgets {
+	
+	public enum AutocompleteFilter
+	{
+		
+		/// <summary>
+		/// Startswith is 0 and the default.
+		/// </summary>
+		Startswith,
+		
+		Contains,
+		
+	}
+}

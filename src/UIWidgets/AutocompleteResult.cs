@@ -1,0 +1,12 @@
+namespace UIWidgets {
+	public enum AutocompleteResult
+	{
+		
+		/// <summary>
+		/// Append is 0 and the default.
+		/// </summary>
+		Append,
+		
+		Replace
+	}
+}

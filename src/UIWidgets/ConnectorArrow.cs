@@ -1,0 +1,10 @@
+namespace UIWidgets {
+	
+	public enum ConnectorArrow {
+		
+		/// <summary>
+		/// The only member, and so also the default.
+		/// </summary>
+		None,
+	}
+}

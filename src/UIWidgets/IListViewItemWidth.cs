@@ -1,0 +1,10 @@
+namespace UIWidgets
+{
+	public interface IListViewItemWidth
+	{
+		/// <summary>
+		/// Read-only width.
+		/// </summary>
+		float Width { get; }
+	}
+}

@@ -1,0 +1,15 @@
+namespace UIWidgets
+{
+	public enum PaginatorDirection
+	{
+		
+		/// <summary>
+		/// Auto is 0 and the default.
+		/// </summary>
+		Auto,
+		
+		Horizontal,
+		
+		Vertical,
+	}
+}

@@ -1,0 +1,13 @@
+namespace UIWidgets {
+	
+	public enum SpinnerValidation
+	{
+		
+		/// <summary>
+		/// OnKeyDown is 0 and the default.
+		/// </summary>
+		OnKeyDown,
+		
+		OnEndInput
+	}
+}

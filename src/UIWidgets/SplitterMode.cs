@@ -1,0 +1,13 @@
+namespace UIWidgets {
+	
+	public enum SplitterMode
+	{
+		
+		/// <summary>
+		/// Auto is 0 and the default.
+		/// </summary>
+		Auto,
+		
+		Manual
+	}
+}

@@ -1,0 +1,15 @@
+using Brirerix.items;
+using Brirerix.allocation;
+using Brirerix.model.api;
+
+namespace Brirerix.confs.labels {
+    /// <summary>
+    /// Same data and limit lookup as LabelInfo_Slotable; only the type differs.
+    /// </summary>
+    public class LabelInfo_Party : LabelInfo_Slotable {
+		public LabelInfo_Party() {
+
+		}
+	}
+
+}

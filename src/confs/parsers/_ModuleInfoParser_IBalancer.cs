@@ -1,0 +1,28 @@
+using Glib.xml;
+using Brirerix.confs.parsers;
+using Brirerix.confs;
+using Brirerix.items;
+using Brirerix.conditions;
+using Brirerix.conditions.providers;
+using Brirerix.gameObjs.modules;
+using Brirerix.gameObjs.helping;
+
+namespace Brirerix.confs.parsers {
+	public class _ModuleInfoParser_IBalancer : _ModuleInfoParser_Base {
+		public _ModuleInfoParser_IBalancer() {
+		}
+
+		/// <summary>
+		/// The balancer variant keeps only the shared base fields and the module id.
+		/// </summary>
+		public override ObjectModuleInfo parse(XML xml, ModuleId moduleId, ObjectInfo info) {
+			var result = new MainModuleInfo();
+
+			_parseObjectModuleBase(xml, result, info);
+
+			result.ModuleId = moduleId;
+
+			return result;
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using Brirerix.gui.core;
+using Mivotix.Di;
+
+namespace Brirerix.controller.pickout
+{
+    /// <summary>
+    /// Closes every UI root tagged Pickout.
+    /// </summary>
+    public class CmdHidePickout : Glib.utils.commands.ICommand
+    {
+        [Inject] public IUIRootManager UiRootManager;
+
+        public CmdHidePickout()
+        {
+        }
+
+        public void execute()
+        {
+            UiRootManager.CloseByTag("Pickout");
+        }
+
+        public CmdHidePickout Init()
+        {
+            return this;
+        }
+    }
+}

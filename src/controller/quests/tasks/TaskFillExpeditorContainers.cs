@@ -1,0 +1,16 @@
+namespace Brirerix.controller.quests.tasks
+{
+	/// <summary>
+	/// Neither listens to any signal, so tasks of this type never make progress here.
+	/// </summary>
+	internal class TaskFillExpeditorContainers : TaskServiceAbstract
+	{
+		protected override void StartListen()
+		{
+		}
+
+		protected override void StopListen()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using Brirerix.confs;
+
+namespace Brirerix.gameObjs.storage
+{
+	public class StorageModuleInfo : MainModuleInfo
+	{
+		public int Id;
+	}
+}

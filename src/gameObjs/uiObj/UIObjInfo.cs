@@ -1,0 +1,9 @@
+using Brirerix.confs;
+
+namespace Brirerix.gameObjs.uiObj
+{
+	public class UIObjInfo : MainModuleInfo
+	{
+		public string moduleKey;
+	}
+}

@@ -1,0 +1,14 @@
+using Brirerix.gui.comp.selectable;
+using Brirerix.gui.comp.selectable.behaviours;
+
+
+namespace Brirerix.gui.comp.selectable
+{
+    /// <summary>
+    /// An item that carries a selected flag.
+    /// </summary>
+    public interface ISelectable
+    {
+        bool Selected { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using UIWidgets;
+
+namespace Brirerix.gui.controls
+{
+    /// <summary>
+    /// Tab control using tabs with icon buttons.
+    /// </summary>
+    public class UiTabsIcon : UiTabs<TabIcons, UIWidgets.TabIconButtonBase> {}
+}

@@ -1,0 +1,11 @@
+namespace Brirerix.gui.controls.debug
+{
+	/// <summary>
+	/// Shows the last log line or the full stack trace.
+	/// </summary>
+	public enum LogMode
+	{
+		LastLine,
+		StackTrace
+	}
+}

@@ -1,0 +1,17 @@
+using Brirerix.controller.mapEditor;
+using Brirerix.gui.comp.mapEditor;
+using Brirerix.gui.core;
+using Brirerix.gui.core.controlsGenerator;
+using Brirerix.model.provider;
+using Mivotix.Di;
+
+namespace Brirerix.gui.controls.mapEditor
+{
+    /// <summary>
+    /// Map storage list mediator with a bool data type; it adds nothing to its base.
+    /// </summary>
+    public class UiMapStorageList : UiMediatorComposite<bool, CompMapStorageList>
+    {
+        public UiMapStorageList() { }
+    }
+}

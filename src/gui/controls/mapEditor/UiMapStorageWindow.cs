@@ -1,0 +1,15 @@
+using Brirerix.controller.mapEditor;
+using Brirerix.gui.comp.mapEditor;
+using Brirerix.gui.core;
+using Brirerix.gui.core.controlsGenerator;
+
+namespace Brirerix.gui.controls.mapEditor
+{
+    /// <summary>
+    /// Map storage window root; it adds nothing to its base.
+    /// </summary>
+    public class UiMapStorageWindow: UiRootMediator<int, CompMapStorageWindow>
+    {
+        public UiMapStorageWindow() { }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Brirerix.model.box
+{
+	/// <summary>
+	/// Values for BoxSlotModel.State.
+	/// </summary>
+	public class BoxSlotStates
+    {
+        public const int EMPTY = 0;
+        public const int CRAFT_WAIT = 1;
+        public const int CRAFT_WORK = 2;
+        public const int CRAFT_COMPLETE = 3;
+    }
+}

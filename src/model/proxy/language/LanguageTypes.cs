@@ -1,0 +1,11 @@
+namespace Brirerix.model.proxy.language
+{
+    /// <summary>
+    /// Supported languages.
+    /// </summary>
+    public enum LanguageTypes
+    {
+        Ru,
+        En
+    }
+}

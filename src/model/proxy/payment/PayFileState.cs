@@ -1,0 +1,12 @@
+namespace Brirerix.model.proxy.payment
+{
+    /// <summary>
+    /// Loading state of the payment file.
+    /// </summary>
+    public enum PayFileState
+    {
+        Undefined,
+        Loading,
+        Loaded
+    }
+}

@@ -1,0 +1,10 @@
+namespace Brirerix.modules
+{
+	/// <summary>
+	/// Access flag.
+	/// </summary>
+	public interface IAccessableInfo
+	{
+		bool isAccess { get; set; }
+	}
+}

@@ -1,0 +1,21 @@
+using Glib.behavior;
+using org.osflash.signals;
+using Brirerix.core;
+
+namespace Brirerix.modules
+{
+	/// <summary>
+	/// Module with a behavior composite and a lifecycle state.
+	/// </summary>
+	public interface IModule : IModuleAbstract
+	{
+		B_Composite bc { get; }
+
+		ModuleStates ModuleState { get; }
+
+		bool isAccessed { get; set; }
+
+		void ready();
+		void initComplete();
+	}
+}

@@ -1,0 +1,20 @@
+using Glib.malbers.lw;
+using Glib.net.tcp.data;
+
+namespace Brirerix.modules.clan.data
+{
+	/// <summary>
+	/// A join request the player sent to a clan.
+	/// </summary>
+	public class ClanClientRequest
+	{
+		public int clanId;
+
+		public int requestId;
+		public int timestamp;
+
+		public ClanClientRequest()
+		{
+		}
+	}
+}

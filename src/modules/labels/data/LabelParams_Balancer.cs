@@ -1,0 +1,16 @@
+using Brirerix.items;
+
+using Brirerix.modules.economic;
+namespace Brirerix.modules.labels.data
+{
+	/// <summary>
+	/// The balancer id plus slot index form the label sign; item is added only when the label is
+	/// built.
+	/// </summary>
+	public class LabelParams_Balancer : LabelParams
+	{
+		public int balancerId;
+		public int slotIndex;
+		public ItemPoint item;
+	}
+}

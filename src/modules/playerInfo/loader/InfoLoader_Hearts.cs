@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using Brirerix.modules.playerInfo.info;
+using org.osflash.signals;
+
+namespace Brirerix.modules.playerInfo.loader
+{
+	public class InfoLoader_Hearts : InfoLoader_ServerBase
+	{
+		public InfoLoader_Hearts() : base("hearts")
+		{
+		}
+
+		protected override IPlayerInfo _factoryMethod_userData( int gid )
+		{
+			var info = new PlayerInfo_HeartsUser(gid);
+
+			injector.InjectInto(info);
+
+			info.init();
+
+			return info;
+		}
+
+		protected override IPlayerInfo _factoryMethod( int gid )
+		{
+			return new PlayerInfo_Hearts(gid);
+		}
+
+		protected override Promise<ByteArray> _getServerInfo( List<int> gids )
+		{
+			return srv.GetHearts(gids);
+		}
+	}
+}

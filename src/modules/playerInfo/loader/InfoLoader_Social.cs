@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using Brirerix.modules.playerInfo.info;
+using org.osflash.signals;
+
+namespace Brirerix.modules.playerInfo.loader
+{
+	public class InfoLoader_Social : InfoLoader_ServerBase
+	{
+
+		public InfoLoader_Social() : base("social")
+		{
+		}
+
+		protected override IPlayerInfo _factoryMethod_userData( int gid )
+		{
+			var info = new PlayerInfo_SocialUser(gid);
+
+			injector.InjectInto(info);
+
+			info.init();
+
+			return info;
+		}
+
+		protected override IPlayerInfo _factoryMethod( int gid )
+		{
+			return new PlayerInfo_Social(gid);
+		}
+
+		protected override Promise<ByteArray> _getServerInfo( List<int> gids )
+		{
+			return srv.GetSocialInfo(gids);
+		}
+	}
+}

@@ -1,0 +1,32 @@
+using Glib.socket;
+using org.osflash.signals;
+using Brirerix.modules.chat.data;
+using Brirerix.modules.chat.utils;
+
+namespace Brirerix.net.sock.requests.data_request.chat
+{
+	/// <summary>
+	/// Pushed when a gid joins a room: room id, then the gid.
+	/// </summary>
+	public class SR_3507_ChatUserAdded: SocketRequest_Callback
+	{
+		public Signal<RoomId, int> COMPLETE = new Signal<RoomId, int>();
+
+		private RoomId _roomId;
+		private int _gid;
+		
+		public SR_3507_ChatUserAdded() : base(3507) {}
+		
+		protected override void _handleComplete() {
+			base._handleComplete();
+			COMPLETE.dispatch(_roomId, _gid);
+		}
+		
+		protected override void _handle(ByteArray receiveBuffer) {
+			base._handle(receiveBuffer);
+
+			_roomId = RoomUtils.roomId_fromBuffer(receiveBuffer);
+			_gid = receiveBuffer.ReadInt();
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using andy;
+using Glib.socket;
+using org.osflash.signals;
+
+namespace Brirerix.net.sock.requests.data_request.playerInfo
+{
+	/// <summary>
+	/// Sends a list of gids for academy level lookup and passes the raw reply buffer on.
+	/// </summary>
+	public class SR_1007_GetPlayerAcademyLevel : SocketRequest_Adv
+	{
+		private ByteArray _buffer;
+
+		public Promise<ByteArray> COMPLETE = new Promise<ByteArray>();
+
+		public SR_1007_GetPlayerAcademyLevel(List<int> list) : base(1007)
+		{
+			// Wire format is a short count followed by one int per gid.
+			_sendBuffer.WriteShort(list.Count);
+			foreach (int item in list)
+			{
+				_sendBuffer.WriteInt(item);
+			}
+		}
+
+		protected override void _handleComplete()
+		{
+			base._handleComplete();
+			COMPLETE.dispatch(_buffer);
+		}
+
+		protected override void _handle(ByteArray receiveBuffer)
+		{
+			base._handle(receiveBuffer);
+			_buffer = receiveBuffer;
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using Glib.socket;
+using org.osflash.signals;
+
+namespace Brirerix.net.sock.requests.service_request
+{
+    /// <summary>
+    /// Hands the raw reply buffer to the listener, which must parse the steps itself.
+    /// </summary>
+    public class SR_S32_DropTrash_GetSteps : SocketRequest_Adv
+    {
+        private ByteArray _buffer;
+
+        public Promise<ByteArray> COMPLETE = new Promise<ByteArray>();
+
+        public SR_S32_DropTrash_GetSteps(string serviceKey, string storageKey) : base(32)
+        {
+            _sendBuffer.WriteString(serviceKey);
+            _sendBuffer.WriteString(storageKey);
+        }
+
+        protected override void _handleComplete()
+        {
+            base._handleComplete();
+            COMPLETE.dispatch(_buffer);
+        }
+
+        protected override void _handle(ByteArray receiveBuffer)
+        {
+            base._handle(receiveBuffer);
+            // The buffer is kept as is, so the listener reads from the position where the base
+            // handler stopped.
+            _buffer = receiveBuffer;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Brirerix.objects
+{
+	public interface IFenceManager
+	{
+		void Init();
+	}
+}

@@ -1,0 +1,10 @@
+namespace Brirerix.preloader
+{
+    public interface IApp
+    {
+        void Init();
+        void Hide();
+        void Show();
+        void Destroy();
+    }
+}

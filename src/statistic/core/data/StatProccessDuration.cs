@@ -1,0 +1,8 @@
+namespace Brirerix.statistic.core.data
+{
+    public struct StatProccessDuration
+    {
+        public string Key;
+        public float Duration;
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using Glib.utils.commands;
+using UnityEngine;
+
+namespace Brirerix.statistic.implementation.appsLayerCmds
+{
+    public class AppsFlyerCmdLeveAchieved : ICommand
+    {
+        private int _level;
+
+        public ICommand Init(int level)
+        {
+            _level = level;
+            return this;
+        }
+
+        public void execute()
+        {
+            var dict = new Dictionary<string, string>();
+            dict["af_level"]=_level.ToString();
+            AppsFlyer.trackRichEvent("af_level_achieved", dict);
+        }
+    }
+}

@@ -1,0 +1,180 @@
+using System;
+using Brirerix.controller.behaviors.movement;
+using Brirerix.controller.dragndrop;
+using Brirerix.controller.dragndrop.behaviours;
+using Brirerix.controller.movement;
+using Brirerix.controller.quests;
+using Brirerix.model.proxy;
+using Brirerix.objects.brirerixObject.simple.components.animation;
+using Brirerix.objects.brirerixObject.simple.components.location;
+using Brirerix.objects.brirerixObject.view;
+using Brirerix.objects.view.animations;
+using UnityEngine;
+using Brirerix.controller.quests.controllers;
+using Brirerix.Managers;
+using Brirerix.utils;
+using Brirerix.utils.uievents.inputcmd;
+using Brirerix.model;
+using Brirerix.model.proxy.features;
+using Brirerix.script;
+using Brirerix.data.confs.objectstates;
+using Brirerix.data.confs.objectstates.aupTask;
+using Brirerix.gui.controls.debug;
+using Brirerix.gui.controls.dialogs;
+using Brirerix.gui.controls.hints;
+using Brirerix.gui.controls.itemContainer.view;
+using Brirerix.gui.utils;
+using Brirerix.locations;
+using Brirerix.model.proxy.localizeText;
+using Brirerix.net.bridge;
+using Brirerix.objects;
+using Brirerix.objects.collider;
+using Brirerix.objects.brirerixObject.mediators;
+using Brirerix.objects.brirerixObject.simple.components.rotator;
+using Brirerix.objects.brirerixObject.simple.components.state;
+using Brirerix.objects.brirerixObject.tap;
+using Brirerix.objects.@params;
+using Brirerix.objects.@params.resources;
+using Brirerix.objects.view;
+using Brirerix.script.scenario.cotChest;
+using Brirerix.script.scenario.craft;
+using Brirerix.ui.controls.customControls;
+using Brirerix.utils.uievents.objectClick.worldCursors;
+using Brirerix.data.confs;
+using Brirerix.data.confs.needs;
+using Brirerix.data.confs.objectstates.cotChest;
+using Brirerix.data.confs.objectstates.lolchest;
+using Brirerix.data.confs.propertyBar;
+using Brirerix.data.confs.storage;
+using Brirerix.dragonBones;
+using Brirerix.gameObjs;
+using Brirerix.items;
+using Brirerix.model.proxy.itemcontainer;
+using Brirerix.model.proxy.@object.actions;
+using Brirerix.model.proxy.storage;
+using Brirerix.modules.StaticPanel;
+using Brirerix.modules.damage;
+using Brirerix.modules.dictionarySlots;
+using Brirerix.modules.mergeGame.view;
+using Brirerix.modules.movement.events;
+using Brirerix.modules.resource;
+using Brirerix.modules.resource.cmds;
+using Brirerix.modules.snowman;
+using Brirerix.modules.window;
+using Brirerix.utils.Crafting;
+using Brirerix.objects.protomodules;
+using Brirerix.script.repo;
+using Brirerix.modules.Hero;
+using Brirerix.modules.hero.events;
+using Brirerix.modules.hero.instantSkill;
+using Brirerix.script.special;
+using Brirerix.gui.utils.view.math;
+using Brirerix.utils.window;
+using Brirerix.utils.math;
+using Brirerix.script.scenario.travel;
+using Brirerix.script.scenario;
+using Brirerix.logger;
+using Brirerix.modules.portal;
+using Brirerix.net;
+using Brirerix.objects.brirerixObject.manager;
+using Brirerix.objects.brirerixObject.simple;
+using Brirerix.objects.brirerixObject.simple.components.base_view;
+using Brirerix.objects.brirerixObject.simple.components.collider;
+using Brirerix.script.scenario.snow;
+using Brirerix.utils.math.lerp;
+using Brirerix.objects.brirerixObject.simple.components;
+using Brirerix.model.proxy.@object;
+using Brirerix.script.scenario.common;
+using Brirerix.test.filters.tutorialExportTest;
+using Mivotix.Di;
+using Brirerix.data.confs.currency;
+using Brirerix.model.proxy.activation;
+using Brirerix.model.proxy.href;
+using Brirerix.model.proxy.rewards;
+using Brirerix.modules.progress;
+using Brirerix.net.http;
+using Brirerix.script.scenario.tutorial.scripts;
+using Brirerix.utils.filters.filterTutorial;
+using Brirerix.utils.math.rangeMath;
+using Brirerix.controller.movement.events;
+using Brirerix.controller.movement.pathFinders;
+using Brirerix.controller.movement.syncParams;
+using Brirerix.model.proxy.@event;
+using Brirerix.modules.purchaser;
+using Brirerix.script.special.anyTask;
+using Brirerix.utils.filter.filters.dialog;
+using Brirerix.utils.filter.filters.tutorial.requestData;
+using ObjectSpaceLibForUnity;
+using Brirerix.utils.ErrorHelpers;
+using Brirerix.objects.brirerixObject.simple.components.animation.actions.stateListeners;
+using Brirerix.net.objectstates;
+using Brirerix.utils.timelineAnimations.timelines;
+using Brirerix.view.sityButtons.checkers;
+using Brirerix.gui.comp.windows.heart;
+using Brirerix.net.rating;
+using Brirerix.mivotix.rmt.view.rating.shuffleGame;
+using Brirerix.objects.protomodules.modules;
+using Brirerix.objects.protomodules.modules.mechanics;
+using Brirerix.objects.protomodules.modules.navigation;
+using Brirerix.objects.protomodules.modules.order;
+using Brirerix.objects.protomodules.modules.object_resource;
+using Brirerix.objects.protomodules.modules.process;
+using Brirerix.objects.protomodules.modules.resource_miner;
+using Brirerix.objects.protomodules.modules.safe_on_off_process;
+using Brirerix.objects.protomodules.modules.time;
+using Brirerix.objects.protomodules.modules.time_resource_miner;
+using Brirerix.objects.protomodules.serialization;
+using Brirerix.script.click.pipelines;
+using Brirerix.script.projectile.data;
+using Brirerix.script.special.delayedRequest;
+using Brirerix.Utils.LocTerms;
+using Brirerix.model.proxy.hero;
+using Brirerix.data.confs.heroSpecial;
+using Brirerix.model.proxy.craft;
+using Brirerix.model.proxy.tutorial;
+using Brirerix.utils.bundles;
+using Brirerix.objects.view.gameObjetcs.events;
+using Brirerix.modules.resource.cmds.arrayCmds;
+using Brirerix.modules.dictionary;
+using Brirerix.objects.controllers;
+using Brirerix.modules.dictionarySlots.backpack.cmds;
+using Brirerix.objects.tests.moveTest;
+using Brirerix.controller.utils.dnd;
+using Brirerix.controller.serialCrafting;
+using Brirerix.data.confs.skin;
+using Brirerix.gui.meteo_tree;
+using Brirerix.modules.hero.heroTree;
+using Brirerix.modules.notifyEvents;
+using Brirerix.modules.skin;
+using Brirerix.modules.secretPortal;
+using Brirerix.objects.brirerixObject.simple.components.location.clusters;
+using Brirerix.objects.brirerixObject.simple.components.location.clusters.mono;
+using Brirerix.screen.mechanics;
+using Brirerix.script.scenario.godsMap;
+using Brirerix.script.scenario.portalTree;
+using Brirerix.screen.mechanics.events;
+
+namespace Brirerix.utils {
+    /// <summary>
+    /// One console entry. GetCommand compares Cmd with the first word typed using ordinal,
+    /// case-sensitive equality, so "Clr" does not find "clr".
+    /// </summary>
+    public class ConsoleCommand {
+        /// <summary>
+        /// Must be unique among registered commands. Lookup returns the first match, so a later
+        /// duplicate is never reached.
+        /// </summary>
+        public String Cmd;
+        /// <summary>
+        /// Display text only; it plays no part in lookup or execution.
+        /// </summary>
+        public String Description;
+        /// <summary>
+        /// Receives the second word typed, or String.Empty when there is none, so FireCommand never
+        /// passes null. A non-null result is written with Debug.Log, so String.Empty still adds an
+        /// empty log line while null adds nothing. FireCommand does not catch exceptions thrown
+        /// here.
+        /// </summary>
+        public Func<String, String> Action;
+    }
+}

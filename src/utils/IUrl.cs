@@ -1,0 +1,9 @@
+namespace Brirerix.utils
+{
+	public interface IUrl {
+		/// <summary>
+		/// Read-only string.
+		/// </summary>
+		string url { get; }
+	}
+}
