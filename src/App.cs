@@ -5,7 +5,6 @@ namespace Brirerix {
 
     using Brirerix.Glib.utils;
     using Brirerix.gui.core;
-    using Brirerix.objects.brirerixObject.view.scene;
     using UnityEngine;
     using Mivotix.Di;
     using UnityEngine.EventSystems;

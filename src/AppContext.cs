@@ -19,9 +19,7 @@ using Brirerix.utils;
 
 using Brirerix.Glib.utils;
 
-using Brirerix.api.controllers;
 
-using Brirerix.Glib.logging;
 
 
 

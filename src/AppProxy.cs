@@ -5,8 +5,6 @@ namespace Brirerix
     using UnityEngine;
     using Brirerix.app;
     using Brirerix.confs;
-    using Brirerix.gui.addons.systemMessage;
-    using Brirerix.app.windows;
     using Brirerix.logSystem.data;
     using Glib.commands;
 

@@ -1,8 +1,3 @@
-using Mivotix.Core;
-using Mivotix.Core.Bundle;
-using Mivotix.Core.Assets;
-using Mivotix.License;
-using Mivotix.Core.Behaviours;
 using Brirerix.app;
 using Brirerix.Glib.assets;
 using Brirerix.controller;

@@ -1,5 +1,4 @@
 using Brirerix.comps;
-using Brirerix.Model;
 using org.osflash.signals;
 using System;
 using System.Collections.Generic;

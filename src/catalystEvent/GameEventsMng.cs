@@ -1,9 +1,7 @@
 using System;
 using Brirerix.comps;
-using Brirerix.Model;
 using org.osflash.signals;
 using System.Collections.Generic;
-using Mivotix.Core;
 using Mivotix.Di;
 using Brirerix.confs;
 using Brirerix.modules;

@@ -1,6 +1,5 @@
 using Brirerix.items;
 using System.Collections.Generic;
-using Brirerix.model.api;
 using Glib.xml;
 using Brirerix.model.items;
 using Brirerix.gui.utils;

@@ -1,7 +1,5 @@
 using Brirerix.items;
-using Brirerix.allocation;
 using System.Collections.Generic;
-using Brirerix.model.api;
 using Glib.xml;
 using Glib.utils;
 using Brirerix.model.items;

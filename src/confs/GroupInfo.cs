@@ -1,7 +1,5 @@
 using Brirerix.items;
-using Brirerix.allocation;
 using System.Collections.Generic;
-using Brirerix.model.api;
 using Brirerix.model.items;
 
 namespace Brirerix.confs {

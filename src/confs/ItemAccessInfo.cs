@@ -1,4 +1,3 @@
-using Brirerix.allocation;
 using System.Collections.Generic;
 using Glib.utils;
 using Brirerix.conditions;

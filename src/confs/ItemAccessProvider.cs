@@ -1,4 +1,3 @@
-using Brirerix.allocation;
 using Brirerix.items;
 using Brirerix.conditions;
 using Brirerix.model.provider;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Brirerix.items;
 using Glib.xml;
-using Brirerix.allocation;
-using Brirerix.model.api;
 
 namespace Brirerix.confs {
 	public class LevelInfo {

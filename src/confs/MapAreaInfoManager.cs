@@ -4,10 +4,8 @@ using System;
 using Glib.utils;
 using Brirerix.confs.utils;
 using Brirerix.items;
-using Brirerix.model.proxy.conditions_condition;
 using Brirerix.objects;
 using Brirerix.conditions;
-using Brirerix.xml_data_object;
 
 namespace Brirerix.confs
 {

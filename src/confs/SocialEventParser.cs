@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Mivotix.Di;
 using Glib.initApp;
 using Glib.xml;
-using Brirerix.utils.proxy;
 using UnityEngine;
 using Brirerix.modules.socialEvent.data;
 using Brirerix.conditions;

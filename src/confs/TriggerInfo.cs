@@ -1,5 +1,4 @@
 using Brirerix.conditions;
-using Brirerix.conditions.events;
 
 namespace Brirerix.confs {
     public class TriggerInfo {

@@ -1,11 +1,9 @@
 using System;
 using Brirerix.inputs;
-using Brirerix.inputs.consts;
 using Brirerix.inputs.modes;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.objects;
 using Mivotix.Di;
-using Mivotix.Utils;
 using UnityEngine.EventSystems;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Glib.commands;
-using Glib.loaders;
 using Brirerix.modules.playerInfo;
 using Brirerix.social;
 using Brirerix.social.userInfo;

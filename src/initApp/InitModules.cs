@@ -9,7 +9,6 @@ using Brirerix.controller.recipes;
 using Brirerix.controller.timers;
 using Brirerix.model.balancer;
 using Brirerix.model.box;
-using Brirerix.model.recipes;
 using Brirerix.modules;
 using Glib.utils.commands;
 using Mivotix.Di;

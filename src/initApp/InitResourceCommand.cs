@@ -1,5 +1,4 @@
 using Glib.commands;
-using Brirerix.controller.starterPack;
 using Brirerix.items;
 using Brirerix.model.provider;
 using Brirerix.model.proxy;

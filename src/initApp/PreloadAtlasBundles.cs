@@ -77,7 +77,7 @@ namespace Brirerix.initApp
                 AtlasElements = Atlases.GetAtlas(AtlasKeys);
 
                 // Packed bundles are loaded from Resources only outside the editor.
-                if (Brirerix.Settings.IncludeAssetBundlesInResources  && !Brirerix.Settings.IsEditor)
+                if (global::Settings.IncludeAssetBundlesInResources  && !global::Settings.IsEditor)
                 {
                     string assetBundleName = $"{Brirerix.confs.addrInfo.Atlases.GetAtlasBundleNameWithVariant(AtlasKeys)}";
 

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Brirerix.animations.view;
-using Brirerix.gameModes.brirerixCollecor.context;
 using Brirerix.objects;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.utils;

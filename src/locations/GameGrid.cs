@@ -6,7 +6,6 @@ using UnityEngine;
 using Brirerix.iso;
 using Brirerix.objects;
 using Brirerix.locations.cellCheckers;
-using Brirerix.lib.mapGrid;
 namespace Brirerix.locations
 {
 	/// <summary>

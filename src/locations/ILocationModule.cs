@@ -2,8 +2,6 @@ using Brirerix.modules;
 
 namespace Brirerix.locations
 {
-    using Models.Map;
-    using modificator;
 
     /// <summary>
     /// Module holding the current location and the cached data of the user's own location.

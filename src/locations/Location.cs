@@ -8,8 +8,6 @@ using Brirerix.objects.brirerixObject.view;
 using Glib.utils;
 using Brirerix.model.provider;
 using Mivotix.Di;
-using Brirerix.objects.deploy.command.signal;
-using Brirerix.waypointsSystems;
 namespace Brirerix.locations
 {
 	/// <summary>

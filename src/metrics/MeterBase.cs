@@ -1,7 +1,6 @@
 using System;
 using Brirerix.app;
 using Mivotix.Di;
-using Brirerix.app.data;
 
 namespace Brirerix.metrics
 {

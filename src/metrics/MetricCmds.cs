@@ -1,7 +1,6 @@
 using Glib.utils.commands;
 using UnityEngine;
 using Mivotix.Di;
-using Brirerix.app.data;
 
 namespace Brirerix.metrics
 {

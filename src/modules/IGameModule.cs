@@ -1,7 +1,6 @@
 using Glib.utils;
 using Brirerix.modules;
 using org.osflash.signals;
-using Brirerix.core;
 
 namespace Brirerix.modules
 {

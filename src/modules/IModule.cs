@@ -1,6 +1,5 @@
 using Glib.behavior;
 using org.osflash.signals;
-using Brirerix.core;
 
 namespace Brirerix.modules
 {

@@ -1,5 +1,4 @@
 using org.osflash.signals;
-using Brirerix.core;
 
 namespace Brirerix.modules
 {

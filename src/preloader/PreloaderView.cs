@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Glib.commands;
-using Brirerix.app.AppData;
+using static Brirerix.app.AppData;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.model.provider;
 using Brirerix.statistic.core.data;

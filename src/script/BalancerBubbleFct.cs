@@ -2,7 +2,6 @@ using Brirerix.controller.bubble;
 using Brirerix.controller.pickout;
 using Brirerix.gui.controls;
 using Brirerix.gui.controls.bubble;
-using Brirerix.gui.controls.objectList.node.view.quests;
 using Brirerix.gui.utils;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.objects.brirerixObject.view;

@@ -1,16 +1,9 @@
 using Glib.utils;
 using Glib.utils.commands;
 using Brirerix.app;
-using Brirerix.exceptions;
 using Brirerix.Glib.utils;
 using Brirerix.model.balancer;
-using Brirerix.model.build;
-using Brirerix.model.craft;
-using Brirerix.model.exchange;
 using Brirerix.model.provider;
-using Brirerix.model.user.data;
-using Brirerix.model.utils;
-using Brirerix.model.utils.timer;
 using Mivotix.Di;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using Glib.utils;
 using Brirerix.app;
-using Brirerix.exceptions;
 using Mivotix.Di;
 
 namespace Brirerix.script

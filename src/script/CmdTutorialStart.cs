@@ -1,14 +1,7 @@
-using Glib.gom;
 using Glib.utils;
-using Brirerix.Glib.script;
-using Brirerix.gui.containers;
 using Brirerix.model.provider;
-using Brirerix.model.script;
-using Brirerix.model.script.ScriptType;
 using Brirerix.utils;
 using Brirerix.controller.utils;
-using Brirerix.model.constraint;
-using Brirerix.model.utils;
 
 namespace Brirerix.script
 {

@@ -1,17 +1,14 @@
 using System.Collections;
-using Brirerix.gui.controls.objectList.node.view.quests;
 using Brirerix.model.proxy.movement;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.script.v2;
-using PFocus;
+using static Brirerix.script.PFocus;
 using UnityEngine;
 using Mivotix.Di;
 using Brirerix.controller.movement;
 using Brirerix.inputs;
 using Brirerix.logSystem;
-using Brirerix.model.proxy.grid;
 using Brirerix.objects;
-using Brirerix.objects.components.gridObjectMover;
 using Brirerix.script.core;
 using Brirerix.script.utils;
 

@@ -1,5 +1,4 @@
 using Glib.utils.commands;
-using Brirerix.exceptions;
 using Brirerix.script.core;
 using Brirerix.script.v2;
 using Brirerix.utils;

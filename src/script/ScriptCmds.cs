@@ -1,13 +1,7 @@
 namespace Brirerix.script {
-    using Glib.signal;
-    using Glib.signal.impl;
     using UnityEngine;
     using Mivotix.Di;
-    using Brirerix.net.constants;
-    using Brirerix.proccess;
-    using Brirerix.service.proccess;
     using Brirerix.analytics;
-    using Brirerix.model.resource;
 	using Brirerix.script.v2;
 
 	/// <summary>

@@ -1,15 +1,9 @@
 namespace Brirerix.script {
     using System.Collections.Generic;
-    using Glib.signal;
-    using Glib.signal.impl;
     using Mivotix.Di;
     using Brirerix.model;
     using Brirerix.locations;
-    using Brirerix.scenes;
-    using Brirerix.objects.brirerixObject.model;
-    using Brirerix.gameModes.model;
     using Brirerix.objects.brirerixObject.view;
-    using Brirerix.camera.cameraTracking;
     using Glib.utils;
 
     /// <summary>

@@ -1,6 +1,5 @@
 namespace Brirerix.script {
     using Mivotix.Di;
-    using Brirerix.camera.cameraTracking;
     using Brirerix.inputs;
     using Brirerix.gameModes.cmds;
     using Brirerix.controller.app;

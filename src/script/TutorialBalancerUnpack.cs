@@ -16,7 +16,6 @@ using Brirerix.script.proccess.ui;
 using Brirerix.script.scenario.common;
 using Brirerix.script.v2;
 using Brirerix.userData;
-using ModulesCommon;
 using Mivotix.Di;
 
 namespace Brirerix.script

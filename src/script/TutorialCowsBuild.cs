@@ -7,7 +7,6 @@ using Brirerix.model.proxy.shop;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.script.scenario.common;
 using Brirerix.script.v2;
-using ModulesCommon;
 using Mivotix.Di;
 
 namespace Brirerix.script

@@ -14,7 +14,6 @@ using Brirerix.objects;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.script.scenario.common;
 using Brirerix.script.v2;
-using ModulesCommon;
 using Mivotix.Di;
 
 namespace Brirerix.script

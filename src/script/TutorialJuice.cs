@@ -15,7 +15,6 @@ namespace Brirerix.script{
 	using Brirerix.items;
 	using Brirerix.script.v2;
 	using Brirerix.model.proxy.shop;
-	using Brirerix.signals;
 	using Brirerix.comps;
 	
 	/// <summary>

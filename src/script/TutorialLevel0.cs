@@ -10,12 +10,10 @@ namespace Brirerix.script{
 	using Brirerix.modules.resource;
 	using Brirerix.utils;
 	using Brirerix.model.provider;
-	using Brirerix.model.server;
 	using Brirerix.model.proxy;
 	using Brirerix.objects.brirerixObject.view;
 	using Brirerix.items;
 	using Brirerix.script.v2;
-	using Brirerix.signals;
 	using Brirerix.script.scenario;
 	using Brirerix.script.scenario.common;
 	

@@ -1,16 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
-using Brirerix.controller.magic;
-using Brirerix.controller.merging;
 using Brirerix.controller.serialCrafting;
-using Brirerix.cs;
 using Brirerix.gui;
 using Brirerix.items;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.craft;
 using Brirerix.model.proxy.plant;
-using Brirerix.modules.battle;
-using Brirerix.modules.battle.shortcut;
 using Brirerix.modules.resource;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.script.scenario.common;

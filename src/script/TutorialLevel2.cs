@@ -6,7 +6,6 @@ using Brirerix.objects.brirerixObject.view;
 using Brirerix.script.scenario.common;
 using Brirerix.script.v2;
 using Mivotix.Di;
-using Brirerix.cs;
 using Brirerix.items;
 using Brirerix.modules.shop;
 

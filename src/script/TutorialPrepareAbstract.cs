@@ -3,7 +3,6 @@ using Brirerix.Glib.utils.commands;
 using Brirerix.Glib.utils.triggers;
 using Brirerix.confs.addrInfo;
 using Brirerix.controller.utils;
-using Brirerix.exceptions;
 using Brirerix.gui.utils;
 using Brirerix.model.provider;
 using org.osflash.signals;

@@ -1,21 +1,13 @@
 namespace Brirerix.script {
-    using Glib.signal;
-    using Glib.signal.impl;
     using Mivotix.Di;
     using Brirerix.locations;
     using Brirerix.model;
     using Brirerix.objects.brirerixObject.view;
-    using Brirerix.scenes;
     using Brirerix.utils;
-    using Brirerix.gameModes.model;
-    using Brirerix.objects.brirerixObject.model;
-    using Brirerix.camera.cameraTracking;
     using Brirerix.analytics;
     using System.Collections.Generic;
     using Brirerix.script.scenario.common;
     using org.osflash.signals;
-    using Brirerix.net.constants;
-    using Brirerix.service.proccess;
     using Brirerix.script.proccess.ui;
     using Brirerix.script.v2;
 

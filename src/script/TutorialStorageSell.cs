@@ -8,7 +8,6 @@ using Brirerix.items;
 using Brirerix.modules.storage.model;
 using Brirerix.model.provider;
 using Brirerix.model.proxy;
-using Brirerix.model.proxy.ui;
 using Brirerix.modules.profileOptions;
 using Brirerix.objects;
 using Brirerix.objects.brirerixObject.view;
@@ -16,12 +15,9 @@ using Brirerix.script.proccess.ui;
 using Brirerix.script.scenario.common;
 using Brirerix.script.v2;
 using UnityEngine;
-using Mivotix.RTree;
 using Mivotix.Di;
 using Brirerix.comps;
 using Brirerix.gui.controls.lists;
-using Brirerix.locations.pathFinding;
-using Brirerix.script.market;
 
 namespace Brirerix.script
 {

@@ -16,7 +16,6 @@ using Brirerix.script.scenario.common;
 using Brirerix.script.v2;
 using Brirerix.app;
 using Mivotix.Di;
-using Mivotix.RTree;
 
 namespace Brirerix.script
 {

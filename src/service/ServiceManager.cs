@@ -9,7 +9,6 @@ using Brirerix.modules.modificator.mainMod;
 using Brirerix.modules.ratings;
 using Brirerix.modules.resource;
 using Brirerix.modules.storage.model;
-using Brirerix.modules.storage.storages;
 using Brirerix.net;
 using Brirerix.net.bridge;
 using Brirerix.service.res_act;

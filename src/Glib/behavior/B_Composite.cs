@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Glib.messages;
 using org.osflash.signals;
 
 namespace Glib.behavior

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Glib.messages;
 using Glib.utils;
 using org.osflash.signals;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Glib.messages;
 using Glib.utils;
 using org.osflash.signals;
 

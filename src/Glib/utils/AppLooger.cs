@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using components;
 using UnityEngine;
 using Brirerix;
 using Brirerix.gui.core;

@@ -1,6 +1,5 @@
 using System;
 
-using Brirerix.bootstrap.config;
 
 namespace Mivotix.Di
 {

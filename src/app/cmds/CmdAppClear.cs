@@ -7,7 +7,7 @@ using Brirerix.gui.controls;
 using Brirerix.gui.utils;
 using Brirerix.Glib.assets;
 using Brirerix.Glib.google.auth;
-using Brirerix.gui.utils.BundleVariants;
+using static Brirerix.gui.utils.BundleVariants;
 using Brirerix.logSystem;
 using Brirerix.net;
 using Brirerix.preloader;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using brirerix.conditions;
 
 namespace Brirerix.conditions.req
 {

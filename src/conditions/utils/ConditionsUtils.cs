@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using brirerix.conditions;
 using Brirerix.model.proxy.localizeText;
 
 namespace Brirerix.conditions.utils

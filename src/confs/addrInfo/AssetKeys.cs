@@ -1,5 +1,4 @@
 using Brirerix.gui.utils;
-using Brirerix.utils.text;
 
 namespace Brirerix.confs.addrInfo
 {

@@ -1,4 +1,3 @@
-using Brirerix.gui.styles;
 using Brirerix.gui.utils;
 
 namespace Brirerix.confs.addrInfo

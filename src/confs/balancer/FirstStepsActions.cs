@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Brirerix.conf.model.items;
 using Brirerix.model.items;
 
 namespace Brirerix.confs.balancer

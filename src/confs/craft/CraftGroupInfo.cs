@@ -2,9 +2,7 @@ using System.Collections.Generic;
 
 using Glib.xml;
 using Glib.utils;
-using Brirerix.conf.model.items;
 using Brirerix.conditions;
-using Brirerix.model.locations;
 
 namespace Brirerix.confs.craft
 {

@@ -1,7 +1,6 @@
 using Brirerix.items;
 using Brirerix.gui.utils;
 using System.Collections.Generic;
-using Brirerix.papers;
 
 namespace Brirerix.confs.craft
 {

@@ -1,6 +1,4 @@
 using Brirerix.items;
-using Brirerix.allocation;
-using Brirerix.model.api;
 
 namespace Brirerix.confs.labels {
     /// <summary>

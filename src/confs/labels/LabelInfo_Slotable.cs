@@ -1,6 +1,4 @@
-using Brirerix.allocation;
 using System.Collections.Generic;
-using Brirerix.model.api;
 
 namespace Brirerix.confs.labels {
     public class LabelInfo_Slotable : LabelInfo_Base {

@@ -1,4 +1,3 @@
-using Brirerix.allocation;
 using Glib.xml;
 
 namespace Brirerix.confs.labels {

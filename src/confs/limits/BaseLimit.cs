@@ -1,7 +1,5 @@
 using Brirerix.conditions;
-using Brirerix.conditions.condition;
 using Brirerix.model.proxy;
-using Brirerix.papers;
 using Brirerix.model.provider;
 
 namespace Brirerix.confs.limits

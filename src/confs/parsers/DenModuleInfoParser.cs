@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using Glib.xml;
 using Brirerix.conditions;
-using Brirerix.conditions.providers;
 using UnityEngine;
 using Mivotix.Di;
 

@@ -2,7 +2,6 @@ using Glib.initApp;
 using Glib.xml;
 using Brirerix.items;
 
-using Brirerix.configurations;
 using Mivotix.Di;
 
 namespace Brirerix.confs.parsers {

@@ -7,7 +7,6 @@ using Brirerix.confs.map;
 using Brirerix.confs.utils;
 using Brirerix.utils;
 using UnityEngine;
-using Brirerix.helpers;
 using Mivotix.Di;
 
 

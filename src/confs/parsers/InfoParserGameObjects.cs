@@ -2,18 +2,14 @@ using System;
 using System.Collections.Generic;
 using Glib.initApp;
 using Glib.xml;
-using Brirerix.confs.missions;
 using Brirerix.gameObjs;
 using Brirerix.gameObjs.decor;
 using Brirerix.items;
 using Brirerix.model.proxy;
-using Brirerix.model.proxy.config;
 
 using UnityEngine;
 
 using Brirerix.model.proxy;
-using Brirerix.gameObjs.helping;
-using Brirerix.gui.Floats.FloatstKeys;
 
 using Mivotix.Di;
 

@@ -1,7 +1,6 @@
 using Glib.initApp;
 using Brirerix.ov.info;
 using UnityEngine;
-using Utils;
 using Brirerix.ov;
 using Brirerix.ov.animations;
 using System.Collections.Generic;

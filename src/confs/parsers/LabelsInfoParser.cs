@@ -6,8 +6,6 @@ using Glib.xml;
 using Brirerix.confs.labels;
 using System;
 using System.Collections.Generic;
-using Brirerix.confs.parsers.base_model;
-using Brirerix.conditions.programs;
 using Brirerix.conditions.req;
 
 namespace Brirerix.confs.parsers

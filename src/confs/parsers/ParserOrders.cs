@@ -3,7 +3,6 @@ using Glib.xml;
 using Brirerix.conditions;
 using Brirerix.model.orders;
 using Brirerix.model.proxy;
-using Brirerix.triggers;
 using System;
 using Mivotix.Di;
 

@@ -9,7 +9,6 @@ using Glib.xml;
 using Brirerix.items;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.payment;
-using Brirerix.model.provider.item;
 using Brirerix.conditions;
 
 namespace Brirerix.confs.parsers

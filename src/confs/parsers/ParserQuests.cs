@@ -1,6 +1,5 @@
 using Glib.initApp;
 using Brirerix.model.proxy.quests;
-using Brirerix.triggers;
 using Glib.xml;
 using Mivotix.Di;
 

@@ -4,7 +4,6 @@ using Brirerix.model.provider;
 using Glib.xml;
 using Brirerix.confs.ratings;
 using Brirerix.items;
-using Brirerix.sim.saveLoad;
 
 namespace Brirerix.confs.parsers {
     public class RatingParser : IXMLParser { 

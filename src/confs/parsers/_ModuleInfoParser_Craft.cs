@@ -4,9 +4,7 @@ using Brirerix.confs.craft;
 using Brirerix.items;
 using Brirerix;
 using Brirerix.confs.parsers;
-using Brirerix.configurations;
 using Brirerix.conditions;
-using Brirerix.conditions.providers;
 
 namespace Brirerix.confs.parsers {
 	/// <summary>

@@ -3,7 +3,6 @@ using Brirerix.confs;
 using Brirerix.confs.parsers;
 using Brirerix.gameObjs.decor;
 using Brirerix.items;
-using Brirerix.configurations;
 using Brirerix.conditions;
 
 namespace Brirerix.confs.parsers {

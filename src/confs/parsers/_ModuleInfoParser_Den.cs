@@ -2,7 +2,6 @@ using Glib.xml;
 using Brirerix.confs;
 using Brirerix.confs.parsers;
 using Brirerix.items;
-using Brirerix.configurations;
 
 namespace Brirerix.confs.parsers {
 	public class _ModuleInfoParser_Den : _ModuleInfoParser_Base {

@@ -3,9 +3,7 @@ using Brirerix.confs.parsers;
 using Brirerix.confs;
 using Brirerix.items;
 using Brirerix.conditions;
-using Brirerix.conditions.providers;
 using Brirerix.gameObjs.modules;
-using Brirerix.gameObjs.helping;
 
 namespace Brirerix.confs.parsers {
 	public class _ModuleInfoParser_IBalancer : _ModuleInfoParser_Base {

@@ -3,9 +3,7 @@ using Brirerix.confs;
 using Brirerix.confs.parsers;
 using Brirerix.gameObjs.modules;
 using Brirerix.items;
-using Brirerix.conditions.providers;
 using Brirerix.conditions;
-using Brirerix.configurations;
 
 namespace Brirerix.confs.parsers {
 	public class _ModuleInfoParser_Modificator : _ModuleInfoParser_Base {

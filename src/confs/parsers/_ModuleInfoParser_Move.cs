@@ -1,5 +1,4 @@
 using Glib.xml;
-using Brirerix.configurations;
 using Brirerix.gameObjs.modules;
 using Brirerix.items;
 

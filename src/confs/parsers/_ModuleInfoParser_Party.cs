@@ -3,7 +3,6 @@ using Brirerix.confs.parsers;
 using Brirerix.confs;
 using Brirerix.items;
 using Brirerix.conditions;
-using Brirerix.conditions.providers;
 using Brirerix.gameObjs.modules;
 
 namespace Brirerix.confs.parsers {

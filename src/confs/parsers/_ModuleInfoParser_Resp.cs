@@ -3,8 +3,6 @@ using Glib.xml;
 using Brirerix.confs.parsers;
 using Brirerix.confs;
 using Brirerix.items;
-using Brirerix.ui.resp;
-using Brirerix.gui.libraries;
 using Brirerix.model.proxy.respObj;
 
 namespace Brirerix.confs.parsers {

@@ -2,7 +2,6 @@ using System;
 using Glib.xml;
 using Brirerix.confs;
 using Brirerix.confs.plants;
-using Brirerix.configurations;
 using Brirerix.items;
 
 namespace Brirerix.confs.parsers {

@@ -4,7 +4,6 @@ using Brirerix.confs;
 using Brirerix.gameObjs.uiObj;
 using Brirerix.items;
 using Brirerix.conditions;
-using Brirerix.conditions.providers;
 using Brirerix.gameObjs.modules;
 
 namespace Brirerix.confs.parsers {

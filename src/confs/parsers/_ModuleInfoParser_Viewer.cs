@@ -2,7 +2,6 @@ using Glib.xml;
 using Brirerix.confs;
 using Brirerix.confs.parsers;
 using Brirerix.items;
-using Brirerix.conditions.providers;
 using Brirerix.conditions;
 using Brirerix.gameObjs.modules;
 

@@ -1,5 +1,4 @@
 using Brirerix.items;
-using Brirerix.gui.sceneUpdater;
 using Brirerix.model.proxy;
 
 namespace Brirerix.confs.ratings {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Brirerix.confs.sounds;
 using Brirerix.controller.drop;
 using Brirerix.controller.serverSynchronizer;
 using Brirerix.controller.storage;

@@ -4,7 +4,6 @@ namespace Brirerix.controller.box
 
     using Mivotix.Di;
 
-    using Glib.Signals;
     using Glib.utils.commands;
 
     using Brirerix.gui.core;

@@ -2,7 +2,6 @@ namespace Brirerix.controller.box
 {
     using Mivotix.Di;
 
-    using Glib.Signals;
     using Glib.utils.commands;
     using UnityEngine;
 

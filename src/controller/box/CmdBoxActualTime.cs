@@ -2,7 +2,6 @@ namespace Brirerix.controller.box
 {
     using System;
     using Mivotix.Di;    
-    using Glib.Signals;
     using Glib.utils.commands;
     
     using Brirerix.model.proxy;

@@ -3,7 +3,6 @@ namespace Brirerix.controller.box
     using System;
     using System.Collections.Generic;
     using Mivotix.Di;
-    using Glib.Signals;
     using Glib.utils.commands;
 
     using Brirerix.items;

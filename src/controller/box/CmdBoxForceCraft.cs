@@ -3,7 +3,6 @@ namespace Brirerix.controller.box
     using Mivotix.Di;
     using UnityEngine;
     
-    using Glib.Signals;
     using Glib.utils.commands;
 
     using Brirerix.model.proxy;

@@ -23,7 +23,6 @@ using Brirerix.controller.storage;
 using Brirerix.controller.timers;
 using Brirerix.controller.sound;
 using Brirerix.model.box;
-using Brirerix.net.battle;
 
 
 namespace Brirerix.controller.crafting

@@ -16,7 +16,6 @@ using UnityEngine;
 using Brirerix.objects;
 using Brirerix.controller.sound;
 using Brirerix.model.box;
-using Brirerix.net.battle;
 
 namespace Brirerix.controller.crafting
 {

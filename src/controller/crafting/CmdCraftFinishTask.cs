@@ -8,7 +8,6 @@ using Brirerix.controller.recipes;
 using Glib.utils.commands;
 using Brirerix.objects;
 using Brirerix.model.box;
-using Brirerix.net.battle;
 using Brirerix.model.proxy.timers;
 using Brirerix.controller.timers;
 

@@ -14,7 +14,6 @@ using Brirerix.modules.resource;
 using Brirerix.modules.storage.model;
 using Brirerix.net.bridge;
 using Brirerix.objects;
-using Brirerix.objects.craft;
 using Brirerix.model.provider;
 using UnityEngine;
 using Mivotix.Di;

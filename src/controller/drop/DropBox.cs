@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using Glib.utils.commands;
-using Brirerix.controller.command;
 using Brirerix.gui;
 using Brirerix.gui.controls.box;
-using Brirerix.gui.controls.hintWindow;
-using Brirerix.gui.controls.windows;
 using Brirerix.gui.core;
-using Brirerix.gui.views.drop;
 using Brirerix.items;
 using Brirerix.model.items;
 using Brirerix.model.proxy;
-using Brirerix.model.proxy.localize;
 using Brirerix.model.provider;
 using Brirerix.modules.resource;
 using Brirerix.gui.utils;

@@ -2,7 +2,6 @@ using Brirerix.gui.controls.drop;
 using Brirerix.items;
 using Mivotix.Di;
 using Brirerix.controller.sound;
-using Brirerix.gui.sound.data;
 using Brirerix.model.provider;
 
 namespace Brirerix.controller.drop {

@@ -1,6 +1,5 @@
 using Brirerix.items;
 using UnityEngine;
-using Brirerix.gui.sound.data;
 
 namespace Brirerix.controller.drop {
     /// <summary>

@@ -25,7 +25,6 @@ using Brirerix.gui.utils;
 using Brirerix.gameObjs;
 using Brirerix.modules.resource;
 using Brirerix.model.proxy.recipes;
-using Brirerix.model.signals;
 using Brirerix.modules.storage.model;
 
 namespace Brirerix.controller.farms

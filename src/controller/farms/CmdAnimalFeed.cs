@@ -1,7 +1,5 @@
 using Brirerix.model.proxy;
 using Mivotix.Di;
-using Brirerix.modules.storage.view;
-using Brirerix.gui.controls.window;
 using Brirerix.modules.storage.model;
 using Brirerix.model.proxy.farms;
 using Brirerix.net;
@@ -11,7 +9,6 @@ using Brirerix.gui.controls.hints;
 using Brirerix.controller.sound;
 using Brirerix.model.provider;
 using Brirerix.net.bridge;
-using Brirerix.dragon;
 using Brirerix.controller.storage;
 using Brirerix.modules.resource;
 using Glib.utils.commands;

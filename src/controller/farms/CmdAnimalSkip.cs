@@ -13,14 +13,12 @@ using Brirerix.controller.recipes;
 using Brirerix.model.proxy.recipes;
 using Brirerix.items;
 using Brirerix.controller.storage;
-using Brirerix.dragon;
 using Brirerix.gui.controls.hints;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.modules.storage.model;
 using Glib.utils.commands;
 using Brirerix.model.proxy;
 using Brirerix.controller.app;
-using Brirerix.loading;
 
 
 namespace Brirerix.controller.farms

@@ -1,5 +1,4 @@
 using Brirerix.locations;
-using Brirerix.gui.controls.window;
 using Mivotix.Di;
 using Brirerix.model.proxy.farms;
 using Brirerix.model.provider;

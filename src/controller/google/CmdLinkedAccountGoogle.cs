@@ -1,7 +1,6 @@
 using System;
 using Glib.utils.commands;
 using Brirerix.app;
-using Brirerix.account.facebook;
 using Brirerix.gui.core;
 using Brirerix.gui.controls.options;
 using Brirerix.gui.utils;

@@ -1,6 +1,5 @@
 using System;
 using Glib.utils.commands;
-using Brirerix.account.facebook;
 using Brirerix.app;
 using Brirerix.model.account;
 using Brirerix.model.google;

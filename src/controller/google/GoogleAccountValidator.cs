@@ -1,6 +1,6 @@
 using UnityEngine;
 using Debug = UnityEngine.Debug;
-using Settings = Brirerix.app.Settings;
+using Settings = global::Settings;
 using Brirerix.app;
 using Brirerix.model.account;
 using Brirerix.userData;

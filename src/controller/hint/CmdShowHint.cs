@@ -1,6 +1,5 @@
 using Glib.utils.commands;
 using Brirerix.comps;
-using Brirerix.gui.controls.scrollControls;
 using Brirerix.gui.core;
 using Brirerix.gui.debug;
 using Brirerix.gui.utils;

@@ -5,7 +5,6 @@ using Brirerix.controller.drop;
 using Brirerix.items;
 using Brirerix.modules.resource;
 using Brirerix.net.bridge;
-using Brirerix.net.bridge.serverDtos;
 using Brirerix.model.proxy;
 using Mivotix.Di;
 using UnityEngine;

@@ -6,7 +6,6 @@ using Brirerix.gui.utils;
 using Brirerix.items;
 using Brirerix.locations;
 using Brirerix.net.bridge;
-using Brirerix.net.bridge.serverDtos;
 using Brirerix.model.proxy;
 using Brirerix.utils;
 using Mivotix.Di;

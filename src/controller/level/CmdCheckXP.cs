@@ -3,7 +3,6 @@ using Brirerix.comps;
 using Brirerix.items;
 using Brirerix.locations;
 using Brirerix.net.bridge;
-using Brirerix.net.bridge.serverDtos;
 using Brirerix.model.proxy;
 using Brirerix.modules.storage;
 using Brirerix.utils;

@@ -1,4 +1,3 @@
-using Glib.core.signals;
 using Glib.utils.commands;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.payment;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Glib.core.signals;
 using Brirerix.items;
 using Brirerix.model.proxy.payment;
 using Brirerix.net.bridge;

@@ -5,7 +5,6 @@ using Brirerix.items;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.plant;
 using Brirerix.model.provider;
-using Brirerix.model.provider.recipe;
 using Brirerix.modules.resource;
 using Brirerix.net.bridge;
 using Brirerix.objects;

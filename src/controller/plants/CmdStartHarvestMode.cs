@@ -3,7 +3,7 @@ using Glib.utils.commands;
 using Brirerix.animations.view;
 using Brirerix.controller.utils;
 using Brirerix.gameModes;
-using Brirerix.gameModes.GameModeUiInteraction;
+using static Brirerix.gameModes.GameModeUiInteraction;
 using Brirerix.gui.controls.hints;
 using Brirerix.gui.utils;
 using Brirerix.locations;

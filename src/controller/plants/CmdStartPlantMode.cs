@@ -3,7 +3,7 @@ using Glib.utils.commands;
 using Brirerix.animations.view;
 using Brirerix.controller.utils;
 using Brirerix.gameModes;
-using Brirerix.gameModes.GameModeUiInteraction;
+using static Brirerix.gameModes.GameModeUiInteraction;
 using Brirerix.locations;
 using Brirerix.model.proxy.plant;
 using Brirerix.objects;

@@ -9,8 +9,6 @@ using Brirerix.model.proxy.timers;
 using Brirerix.net;
 using Brirerix.objects;
 using Brirerix.model.provider;
-using Brirerix.util.signals;
-using Brirerix.model.network.info;
 using Brirerix.confs;
 
 namespace Brirerix.controller.recipes 

@@ -1,7 +1,6 @@
 using Brirerix.confs;
 using Mivotix.Di;
 using Brirerix.model.proxy;
-using Brirerix.model.network.info;
 using Brirerix.model.proxy.recipes;
 using Brirerix.model.provider;
 using Brirerix.controller.timers;

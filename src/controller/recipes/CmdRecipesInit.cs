@@ -1,11 +1,7 @@
-using Brirerix.model.network.signal.req;
-using Brirerix.model.parser;
 using Brirerix.net;
 using Brirerix.net.bridge;
-using Brirerix.model.network.info;
 using Brirerix.model.proxy;
 using Mivotix.Di;
-using Brirerix.util.signals;
 using Brirerix.model.proxy.recipes;
 using System.Collections.Generic;
 

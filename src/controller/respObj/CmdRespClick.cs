@@ -1,4 +1,3 @@
-using Glib.Localize;
 using Glib.utils;
 using Glib.utils.commands;
 using Brirerix.controller.timers;
@@ -8,7 +7,6 @@ using Brirerix.gui.utils;
 using Brirerix.model.provider;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.respObj;
-using Brirerix.net.bridge.impl;
 using Brirerix.objects;
 using UnityEngine;
 using Mivotix.Di;

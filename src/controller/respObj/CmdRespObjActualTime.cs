@@ -1,6 +1,5 @@
 using Brirerix.controller.timers;
 using Brirerix.model.provider;
-using Brirerix.model.types;
 using Brirerix.net.bridge;
 using Brirerix.objects;
 using Mivotix.Di;

@@ -1,4 +1,3 @@
-using Glib.Localize;
 using Brirerix.controller.app;
 using Brirerix.controller.drop;
 using Brirerix.controller.storage;

@@ -1,12 +1,9 @@
 using Glib.utils;
 using Brirerix.controller.serverSynchronizer;
 using Brirerix.controller.timers;
-using Brirerix.gui.controls.rows;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.respObj;
-using Brirerix.model.types;
 using Brirerix.net.bridge;
-using Brirerix.net.bridge.impl;
 using Brirerix.objects;
 using Mivotix.Di;
 

@@ -8,7 +8,6 @@ using Brirerix.model.proxy;
 using Brirerix.model.proxy.respObj;
 using Brirerix.modules.storage.model;
 using Brirerix.net.bridge;
-using Brirerix.net.bridge.impl;
 using Brirerix.objects;
 using Brirerix.objects.cmds;
 using Mivotix.Di;

@@ -1,12 +1,9 @@
 using Glib.behavior;
-using Glib.signals;
 using Glib.utils.commands;
-using Glib.utils.commands.meta;
 using Brirerix.controller.drop;
 using Brirerix.controller.storage;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.payment;
-using Brirerix.model.proxy.saleBeh;
 using Brirerix.model.saleBeh;
 using Brirerix.objects;
 using Brirerix.items;

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 
-using Glib.controller.action;
 using Glib.utils;
 
 using Brirerix.controller.pay;

@@ -2,7 +2,6 @@
 
 using System;
 
-using Glib.controller.action;
 
 using Brirerix.controller.pay;
 using Brirerix.model.proxy.payment;

@@ -2,7 +2,6 @@
 
 using System;
 
-using Glib.controller.action;
 using Glib.utils;
 
 using Brirerix.controller.pay;

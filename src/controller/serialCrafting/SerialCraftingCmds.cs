@@ -4,7 +4,6 @@ using Brirerix.gui.controls.serialCrafting;
 using Brirerix.model.proxy.craft;
 using Brirerix.objects;
 using Brirerix.model.proxy.recipes;
-using Brirerix.model.proxy.uiInventory;
 using Brirerix.utils;
 
 using UnityEngine;

@@ -2,7 +2,7 @@ using Brirerix.assets;
 using Brirerix.model.proxy.sound;
 using Brirerix.sound;
 using UnityEngine;
-using Boo.Lang;
+using System.Collections.Generic;
 using Glib.utils.commands;
 using System;
 

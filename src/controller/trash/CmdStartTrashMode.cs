@@ -2,7 +2,7 @@ using Glib.utils.commands;
 using Brirerix.controller.storage;
 using Brirerix.controller.utils;
 using Brirerix.gameModes;
-using Brirerix.gameModes.GameModeUiInteraction;
+using static Brirerix.gameModes.GameModeUiInteraction;
 using Brirerix.gameObjs.trash;
 using Brirerix.gui.controls.hints;
 using Brirerix.gui.utils;

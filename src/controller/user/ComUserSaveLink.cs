@@ -1,10 +1,7 @@
 using Brirerix.model.account;
 using Glib.utils.commands;
-using Brirerix.net.sock.signal;
 using Brirerix.net.sock;
 using Mivotix.Di;
-using Brirerix.net.sock.requests.data_request.users_joint;
-using Brirerix.net.sock.requests.data_response.players;
 
 using Brirerix.userData;
 

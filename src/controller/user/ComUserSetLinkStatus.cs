@@ -1,16 +1,11 @@
 using Brirerix.model.account;
 using Glib.utils.commands;
-using Brirerix.net.sock.signal;
 using Brirerix.net.sock;
 using Mivotix.Di;
-using Brirerix.net.sock.requests.data_request.users_joint;
-using Brirerix.net.sock.requests.data_response.players;
 using UnityEngine;
 
 using Brirerix.userData;
 using Brirerix.gui.controls;
-using Brirerix.View;
-using Brirerix.views.dialogs;
 using Brirerix.app;
 
 

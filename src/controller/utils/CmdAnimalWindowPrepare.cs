@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Brirerix.gui.controls;
 using Brirerix.gui.core;
 using Brirerix.model.proxy.farms;
-using Brirerix.view;
 using Brirerix.Glib.utils.commands;
 
 using Hash = System.Collections.Hashtable;
@@ -13,7 +12,6 @@ using Object = UnityEngine.Object;
 using GameObject = UnityEngine.GameObject;
 using AssetBundle = UnityEngine.AssetBundle;
 using Brirerix.assets;
-using logger;
 
 namespace Brirerix.controller.utils
 {

@@ -5,7 +5,6 @@ using Brirerix.gui.core;
 using Brirerix.model.provider;
 using Brirerix.model.proxy;
 using Brirerix.model.box;
-using Brirerix.view;
 using Brirerix.gui.utils;
 
 using Brirerix.Glib.utils.commands;
@@ -16,8 +15,6 @@ using Object = UnityEngine.Object;
 using GameObject = UnityEngine.GameObject;
 using AssetBundle = UnityEngine.AssetBundle;
 using Brirerix.assets;
-using logger;
-using Brirerix.gui.core.elements.window;
 
 namespace Brirerix.controller.utils
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Brirerix.gui.controls.box;
-using Brirerix.gui.core.elements.window;
 using Brirerix.Glib.utils.commands;
 using Brirerix.gui.core;
 using Brirerix.gui.utils;

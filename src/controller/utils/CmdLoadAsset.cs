@@ -2,7 +2,6 @@ using Brirerix.gui.utils;
 using Brirerix.Glib.utils.commands;
 using Brirerix.assets;
 using Mivotix.Di;
-using logger;
 using Object = UnityEngine.Object;
 using GameObject = UnityEngine.GameObject;
 using AssetBundle = UnityEngine.AssetBundle;

@@ -5,12 +5,9 @@ using Brirerix.gui.controls;
 using Brirerix.gui.core;
 using Brirerix.gui.utils;
 using Brirerix.Glib.utils.commands;
-using Brirerix.installer;
 using UnityEngine;
 using Brirerix.statistic;
 using Brirerix.statistic.implementation;
-using Brirerix.app.signal;
-using Brirerix.gui.hud;
 using Object = UnityEngine.Object;
 using Mivotix.Di;
 

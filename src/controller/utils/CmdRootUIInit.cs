@@ -3,7 +3,7 @@ using Brirerix.gui.controls;
 using Brirerix.gui.core;
 using Brirerix.gui.utils;
 using Brirerix.Glib.utils.commands;
-using Boo.Lang;
+using System.Collections.Generic;
 using Mivotix.Di;
 
 namespace Brirerix.controller.utils

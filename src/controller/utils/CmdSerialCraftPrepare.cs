@@ -1,7 +1,6 @@
 using Brirerix.gui.controls;
 using Brirerix.gui.core;
 using Brirerix.gui.utils;
-using Brirerix.view.craft;
 using Brirerix.model.proxy.craft;
 
 
@@ -10,7 +9,6 @@ using Brirerix.Glib.utils.commands;
 using Hash = System.Collections.Hashtable;
 using Mivotix.Di;
 using Brirerix.assets;
-using logger;
 using Object = UnityEngine.Object;
 using GameObject = UnityEngine.GameObject;
 using AssetBundle = UnityEngine.AssetBundle;

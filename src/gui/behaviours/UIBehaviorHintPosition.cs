@@ -4,8 +4,6 @@ using Brirerix.gui.comp;
 using Brirerix.gui.comp.hint;
 using Brirerix.gui.controls;
 using Brirerix.gui.core;
-using UI.icons.common;
-using UI.image;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Profiling;

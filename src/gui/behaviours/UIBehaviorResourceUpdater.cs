@@ -1,7 +1,6 @@
 using System;
 using Brirerix.items;
 using Brirerix.model.proxy;
-using Brirerix.model.resource;
 using Brirerix.modules.resource;
 using Mivotix.Di;
 

@@ -1,5 +1,4 @@
 using System;
-using brirerix;
 using Brirerix.gui.comp.list;
 using Brirerix.gui.controls;
 using Brirerix.gui.controls.lists;

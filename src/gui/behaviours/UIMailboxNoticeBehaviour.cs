@@ -1,7 +1,6 @@
 using Brirerix.gui.comp;
 using Brirerix.model.proxy;
 using UnityEngine;
-using brirerix;
 using Mivotix.Di;
 
 namespace Brirerix.gui.behaviours

@@ -1,14 +1,8 @@
 using DG.Tweening;
-using brirerix;
 using Brirerix.gui.core;
-using Brirerix.gui.datagrid;
-using Brirerix.gui.popups;
-using Brirerix.gui.windows.info;
-using Brirerix.gui.windows.storage;
 using Brirerix.inputs;
 using Brirerix.locations;
 using Brirerix.objects;
-using Brirerix.objects.brirerixObject.controller;
 using Brirerix.objects.brirerixObject.view;
 using Mivotix.Di;
 using UnityCommons;

@@ -3,7 +3,6 @@ using Assets.Brirerix.Glib.glib.src.utils;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.UI.systems.text;
-using UnityEngine.UI.systems.text.mesh_pro;
 using Debug = UnityEngine.Debug;
 
 

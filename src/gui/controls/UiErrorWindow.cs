@@ -3,7 +3,6 @@ using Brirerix.gui.core;
 using Brirerix.gui.comp.windows;
 using Brirerix.logSystem;
 using Brirerix.logSystem.commands;
-using Brirerix.logSystem.core;
 using Mivotix.Di;
 using UnityEngine.EventSystems;
 using Brirerix.model.proxy.localizeText;

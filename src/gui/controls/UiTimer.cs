@@ -3,7 +3,6 @@ using Brirerix.model.provider;
 using Brirerix.net;
 using Brirerix.utils;
 using Assets.Brirerix.Glib.glib.src.utils;
-using Brirerix.model.text;
 using Mivotix.Di;
 
 namespace Brirerix.gui.controls

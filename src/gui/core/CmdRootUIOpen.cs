@@ -9,8 +9,6 @@ using Glib.utils;
 using Brirerix.controller.worlds;
 using Brirerix.gui.controls;
 
-using components;
-using Brirerix.gui.core.sort;
 using com.ixsavo.orange.message.global;
 
 

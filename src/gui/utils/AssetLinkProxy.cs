@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Brirerix.confs.addrInfo;
-using Brirerix.exceptions;
 using Brirerix.model.items;
 using Brirerix.model.provider;
 using SimpleJSON;

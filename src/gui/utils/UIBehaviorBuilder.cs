@@ -17,8 +17,6 @@ using Brirerix.gui.controls.academy;
 using Brirerix.gui.controls.btns;
 using Brirerix.gui.comp.academy;
 using Brirerix.gui.controls.mainMenu;
-using Brirerix.model.map;
-using Brirerix.model.objects;
 
 
 

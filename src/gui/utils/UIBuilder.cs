@@ -11,7 +11,6 @@ using Brirerix.gui.comp.list;
 using Brirerix.gui.comp.bubble;
 using Brirerix.gui.comp.item;
 using Brirerix.items;
-using Brirerix.model.objects;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.gui.core;
 using UIWidgets;

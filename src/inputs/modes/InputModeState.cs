@@ -1,7 +1,5 @@
 using Brirerix.animations;
 using Brirerix.gameModes;
-using Brirerix.gameModes.brirerixCollecor;
-using Brirerix.gameModes.brirerixCollecor.view.model;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.utils;
 using UnityEngine;

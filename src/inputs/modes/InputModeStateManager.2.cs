@@ -1,5 +1,4 @@
 using System;
-using Brirerix.Plugins.Code;
 using UnityEngine;
 
 namespace Brirerix.inputs.modes

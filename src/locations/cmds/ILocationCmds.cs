@@ -6,7 +6,6 @@ namespace Brirerix.locations.cmds
     using Brirerix.confs;
     using Brirerix.objects;
     using Brirerix.objects.brirerixObject.view;
-    using Models.Map;
     using Brirerix.gameObjs;
     using UnityEngine;
 

@@ -1,4 +1,4 @@
-using Brirerix.app.AppData;
+using static Brirerix.app.AppData;
 using Brirerix.assets;
 using Brirerix.logSystem.data;
 using Brirerix.model.proxy.quests;

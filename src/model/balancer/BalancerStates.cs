@@ -1,4 +1,3 @@
-using Glib.models.balancer;
 
 namespace Brirerix.model.balancer
 {

@@ -4,7 +4,6 @@ using Brirerix.model.academy;
 using Brirerix.items;
 using System;
 using System.Collections.Generic;
-using Brirerix.confs.consts;
 using Glib.utils;
 using Brirerix.gameObjs;
 using Brirerix.objects;

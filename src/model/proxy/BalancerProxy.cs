@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using Brirerix.confs.balancer;
-using Brirerix.confs.gfarm;
-using Brirerix.gameMode.componenets.info;
 using Brirerix.model.balancer;
 using Brirerix.objects;
-using Brirerix.objects.gfarm;
 using Glib.utils;
 
 namespace Brirerix.model.proxy

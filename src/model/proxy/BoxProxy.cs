@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using Brirerix.model.box;
 using Brirerix.confs;
-using Brirerix.confs.consts;
 using Brirerix.objects;
 using Brirerix.model.proxy;
 using Glib.utils;

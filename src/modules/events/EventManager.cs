@@ -1,4 +1,3 @@
-using Mivotix.Di.Pattern;
 using Brirerix.modules.events.data;
 using Brirerix.net.bridge;
 using org.osflash.signals;

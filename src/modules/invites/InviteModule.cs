@@ -3,7 +3,6 @@ using Brirerix;
 using Brirerix.catalystEvent;
 using Brirerix.confs;
 using Brirerix.net.bridge;
-using Brirerix.net.basic.rest;
 using Brirerix.modules.invites.com;
 using Brirerix.modules.invites.data;
 using Brirerix.model.account;

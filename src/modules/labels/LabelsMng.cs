@@ -6,7 +6,7 @@ namespace Brirerix.modules.labels
 	/// Owns the labels module. It loads state from the server, builds one controller per type,
 	/// creates view controllers per player gid and relays server events as signals.
 	/// </summary>
-	public class LabelsMng : global::Brirerix.GameAccessableModule
+	public class LabelsMng : global::Brirerix.modules.GameAccessableModule
 	{
 		public org.osflash.signals.Signal<global::Brirerix.modules.labels.data.LabelStateInfo_Base> sgn_setLabel;
 

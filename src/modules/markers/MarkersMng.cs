@@ -1,10 +1,7 @@
-using model.actions;
 using System.Collections.Generic;
-using model.client;
 using Brirerix;
 using Brirerix.net.bridge;
 using Brirerix.net;
-using Brirerix.locations.players;
 using Brirerix.comps;
 using Mivotix.Di;
 using Brirerix.locations;

@@ -1,6 +1,3 @@
-using Glib.OntologyInterfaces;
-using Glib.OntologyImpl;
-using Mivotix.Ontology.Glib;
 
 namespace Brirerix.modules.notice
 {

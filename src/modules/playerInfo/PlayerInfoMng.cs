@@ -1,17 +1,10 @@
 using System;
 using System.Collections.Generic;
-using brirerix;
-using Brirerix.ResourceLib;
-using Brirerix.model.content.petCare;
 using Brirerix.model.provider;
-using Brirerix.ApplicationPaths;
-using Brirerix.model.content.ferma;
 using Brirerix.model.proxy;
 using Glib.utils;
-using Brirerix.confs.rooms;
 using Mivotix.Di;
 using Brirerix.social;
-using Brirerix.render;
 using org.osflash.signals;
 using Brirerix.modules.playerInfo.info;
 using Brirerix.modules.playerInfo.loader;

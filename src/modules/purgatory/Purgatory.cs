@@ -7,7 +7,6 @@ using Mivotix.Di;
 using Brirerix;
 using Brirerix.comps;
 using Brirerix.locations;
-using Brirerix.locations.grids;
 using Brirerix.model.proxy;
 using Brirerix.modules;
 using Brirerix.modules.purgatory.model;

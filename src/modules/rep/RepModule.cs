@@ -1,8 +1,4 @@
-using Brirerix.modules.modificator.info_rep;
 using Brirerix.net.bridge;
-using Brirerix.data_info;
-using Brirerix.net._base;
-using Brirerix.net2.base_types;
 using Mivotix.Di;
 using System.Collections.Generic;
 using Brirerix.items;
@@ -11,15 +7,11 @@ using Brirerix.model.provider;
 using Glib.utils.commands;
 using Brirerix.comps;
 using Brirerix.modules.modificator.mainMod;
-using Brirerix.modules.tooltip;
 using Brirerix.modules.resource;
 using Brirerix.modules.rep.com;
-using Brirerix.modules.time;
 using Brirerix.modules.modificator;
 using Brirerix.modules.notice;
 using org.osflash.signals;
-using Brirerix.input;
-using Brirerix.controller.quests.complete;
 using Brirerix.modules.rep.data;
 
 namespace Brirerix.modules.rep {

@@ -1,7 +1,6 @@
 using Brirerix.items;
 using Brirerix.model.proxy;
 using Brirerix.modules.rep.data;
-using Brirerix.net2.util;
 using System;
 using System.Collections.Generic;
 

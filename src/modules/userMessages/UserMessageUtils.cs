@@ -1,4 +1,3 @@
-using Brirerix.modules.userMessages.views;
 
 namespace Brirerix.modules.userMessages
 {

@@ -5,9 +5,7 @@ using Mivotix.Di;
 using Glib.utils;
 
 using Brirerix.net.bridge;
-using Brirerix.modules.userMessages.control;
 using Brirerix.modules.userMessages.data;
-using Brirerix.modules.userMessages.views;
 using Brirerix.confs;
 using Brirerix.model;
 

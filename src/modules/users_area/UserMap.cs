@@ -6,7 +6,6 @@ using Mivotix.Di;
 using org.osflash.signals;
 
 using Brirerix.model.account;
-using Brirerix.model.gameevents;
 using Brirerix.modules.users_area.data;
 
 using Glib.utils;

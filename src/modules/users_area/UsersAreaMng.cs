@@ -12,11 +12,8 @@ using Brirerix.modules.users_area.control;
 using Glib.utils;
 
 using Brirerix.model.account;
-using Brirerix.model.user;
 
-using Brirerix.modules.server;
 using Brirerix.modules.playerInfo;
-using Brirerix.modules.server.data;
 
 namespace Brirerix.modules.users_area
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Brirerix.items;
 using Brirerix.net.bridge;
 using Brirerix.objects.cmds;
-using Brirerix.ov.ctrl.progress.info;
 
 using org.osflash.signals;
 

@@ -4,7 +4,6 @@ using Brirerix.net.bridge;
 using Brirerix.net.sock;
 using Brirerix.net.sock.requests;
 using Brirerix.objects.cmds;
-using Brirerix.ov.ctrl.popups.buy;
 using Brirerix.model.deploy;
 
 using org.osflash.signals;

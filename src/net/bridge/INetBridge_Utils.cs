@@ -1,13 +1,10 @@
 using System.Collections.Generic;
-using Brirerix.hud.popUpWindows.market;
 using Brirerix.items;
-using Brirerix.json;
 using Brirerix.locations;
 using Brirerix.model.proxy.recipes;
 using Brirerix.model.proxy.timers;
 using Brirerix.modules.profileOptions;
 using Brirerix.net.bridge;
-using Brirerix.net.loader;
 using Brirerix.net.sock;
 using Brirerix.net.sock.requests;
 using Brirerix.net.sock.requests.data_request;

@@ -4,7 +4,6 @@ using Glib.utils;
 using Brirerix.net.sock;
 using Brirerix.net.sock.requests;
 using Brirerix.net.sock.requests.data_request;
-using Brirerix.net.sock.signals.data_signal;
 using org.osflash.signals;
 namespace Brirerix.net.bridge
 {

@@ -2,15 +2,12 @@ using System.Collections.Generic;
 
 using org.osflash.signals;
 
-using Brirerix.exceptions;
 
 using Brirerix.model;
-using Brirerix.model.user;
 using Brirerix.model.academy;
 
 using Brirerix.net.sock.requests;
 using Brirerix.net.sock.requests.data_request;
-using Brirerix.net.sock.responses;
 
 using Brirerix.items;
 using Brirerix.net.requests;

@@ -2,12 +2,9 @@ using org.osflash.signals;
 
 using Brirerix.model.account;
 
-using Brirerix.net.base_net;
 
 using Brirerix.net.requests.auth_requests;
 using Brirerix.social.userInfo;
-using Brirerix.social.invitesMng;
-using Brirerix.social.invitesMng.socialInvitesFb.requests;
 
 namespace Brirerix.net.bridge
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using org.osflash.signals;
 using Brirerix.items;
-using Brirerix.modules.market.rawSlots;
 using Brirerix.modules.market.slots;
 using Brirerix.modules.market.data;
 using Brirerix.net.sock.requests.data_request;

@@ -3,7 +3,6 @@ using Brirerix.items;
 using Brirerix.model.proxy.payment;
 using Brirerix.net.sock.requests.data_request;
 using org.osflash.signals;
-using org.osflash.signals.natives;
 
 namespace Brirerix.net.bridge
 {

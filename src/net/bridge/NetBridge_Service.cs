@@ -7,7 +7,6 @@ using org.osflash.signals;
 using Brirerix.model.proxy.recipes;
 using Brirerix.net.sock.requests.service_request;
 using Brirerix.model.deploy;
-using Brirerix.json;
 using Brirerix.items;
 using Brirerix.model.account;
 using Brirerix.locations;

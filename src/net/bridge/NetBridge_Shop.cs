@@ -10,23 +10,19 @@ using Brirerix.model.proxy.timers;
 using Glib.socket;
 using Brirerix.model.account;
 using Mivotix.Di;
-using Brirerix.json;
 using Brirerix.net.sock.requests;
 
 
 
 using Brirerix.userData;
-using Brirerix.model.profile;
 using UnityEngine;
 using Brirerix.model.proxy;
 
 using Mivotix.Di;
 using Brirerix.locations;
 using Brirerix.net.sock;
-using Brirerix.config;
 using Brirerix.model.deploy;
 
-using Brirerix.sounds;
 namespace Brirerix.net.bridge
 {
     /// <summary>

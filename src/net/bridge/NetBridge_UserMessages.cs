@@ -10,7 +10,6 @@ using Brirerix.modules.userMessages.data;
 using Glib.socket;
 using Brirerix.model.account;
 using Mivotix.Di;
-using Brirerix.json;
 using Brirerix.net.sock.requests;
 namespace Brirerix.net.bridge
 {

@@ -10,13 +10,11 @@ using Brirerix.model.proxy.timers;
 using Glib.socket;
 using Brirerix.model.account;
 using Mivotix.Di;
-using Brirerix.json;
 using Brirerix.net.sock.requests;
 
 
 
 using Brirerix.userData;
-using Brirerix.model.profile;
 using UnityEngine;
 using Brirerix.model.proxy;
 

@@ -2,7 +2,6 @@ using System;
 using Brirerix;
 using Brirerix.Glib.utils;
 using Brirerix.Glib.web;
-using Brirerix.Starling;
 using Brirerix.utils;
 using JetBrains.Annotations;
 using org.osflash.signals;

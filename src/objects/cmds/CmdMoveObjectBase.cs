@@ -7,7 +7,6 @@ using Brirerix.gui.controls.mapEditor;
 using Brirerix.gui.core;
 using Brirerix.gui.utils;
 using Brirerix.locations;
-using Brirerix.modules.dailyBonus;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.confs.map;
 using Mivotix.Di;

@@ -1,5 +1,4 @@
 using Glib.utils.commands;
-using Brirerix.gui.screens;
 using Brirerix.modules.resource;
 using Mivotix.Di;
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using Brirerix.Glib.utils;
-using Brirerix.comps.ext;
 using Brirerix.controller.bubble;
 using Brirerix.gui;
 using Brirerix.gui.core;

@@ -1,8 +1,6 @@
 using System.Collections;
-using Brirerix.controller.cmds.ResourceCmds;
 using Brirerix.gui.controls;
 using Brirerix.logSystem;
-using Brirerix.webservice;
 using Mivotix.Di;
 using UnityEngine;
 

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using org.osflash.signals;
 using Brirerix.modules.modificator.mainMod;
-using Brirerix.social.invite.request;
-using Brirerix.social.com.param;
-using Brirerix.social.com.result;
 using Mivotix.Di;
 using Brirerix.model.account;
 using Glib;

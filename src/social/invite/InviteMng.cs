@@ -1,4 +1,3 @@
-using Brirerix.social.invite.param;
 
 namespace Brirerix.social.invite
 {

@@ -1,6 +1,5 @@
 using Brirerix.gui.core;
 using Brirerix.gui.controls.lists;
-using Brirerix.gui.listItemRenderers;
 using UIWidgets;
 using UIWidgets.Examples.ListView;
 using UnityEngine;

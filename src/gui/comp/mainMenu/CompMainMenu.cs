@@ -1,4 +1,3 @@
-using Brirerix.gui.comp.button;
 using UIWidgets;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Brirerix.gui.comp.selectable;
-using Brirerix.gui.comp.selectable.behaviours;
 
 
 namespace Brirerix.gui.comp.selectable

@@ -5,7 +5,6 @@ using Brirerix.items;
 using Brirerix.mediator;
 using Brirerix.model.provider;
 using Brirerix.modules.storage.model;
-using Brirerix.modules.ui.view.widgets;
 using Mivotix.Di;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -1,5 +1,4 @@
 using System;
-using Glib.utils.grid;
 using Brirerix.controller.farms;
 using Brirerix.controller.utils;
 using Brirerix.gameModes;
@@ -15,7 +14,6 @@ using Brirerix.items;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.farms;
 using Brirerix.model.provider;
-using Brirerix.modules.animals;
 using Brirerix.modules.resource;
 using Brirerix.objects;
 using Mivotix.Di;

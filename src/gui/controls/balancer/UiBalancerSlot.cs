@@ -4,7 +4,6 @@ using Brirerix.gui.utils;
 using Brirerix.model.balancer;
 using Mivotix.Di;
 using Brirerix.utils;
-using Brirerix.utils.signals;
 using UnityEngine;
 
 namespace Brirerix.gui.controls.balancer

@@ -4,7 +4,6 @@ using Brirerix.animations.view;
 using Brirerix.locations;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.controller.plants;
-using Brirerix.locations.view;
 using Brirerix.gameModes;
 using Brirerix.gui.behaviours;
 using Brirerix.gui.comp.crops;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Glib.utils.commands;
 using Brirerix;
-using Brirerix.app.AppData;
+using static Brirerix.app.AppData;
 using Brirerix.controller.google;
 using Brirerix.controller.quests;
 using Brirerix.gui.core;
@@ -26,7 +26,6 @@ using Brirerix.net.bridge;
 using Brirerix.ov.info;
 using Brirerix.logSystem.commands;
 using Brirerix.logSystem;
-using Brirerix.logSystem.adapters;
 using Mivotix.Di;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Brirerix.gui.comp.debug;
 using Brirerix.gui.comp.list;
 using Brirerix.gui.controls.lists;
-using Brirerix.gui.controls.lists.view;
 using Brirerix.gui.utils;
 using UnityEngine;
 using UnityEngine.EventSystems;

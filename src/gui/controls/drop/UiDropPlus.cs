@@ -9,7 +9,6 @@ using Brirerix.controller.drop;
 using Brirerix.gui.utils;
 using org.osflash.signals;
 using UnityEngine;
-using Brirerix.model.dataContainer.data;
 
 namespace Brirerix.gui.controls.drop
 {

@@ -1,7 +1,6 @@
 using Brirerix.gui.behaviours;
 using Brirerix.gui.comp;
 using Brirerix.gui.comp.flags;
-using Brirerix.modules.view;
 using Brirerix.objects;
 using Brirerix.model.provider;
 using Brirerix.objects.brirerixObject.view;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Brirerix.gui.comp.flags;
 using Brirerix.gui.comp.item;
 using Brirerix.gui.comp.list;
-using Brirerix.gui.controls.item;
 using Brirerix.gui.controls.lists;
 using Brirerix.items;
 using Brirerix.model.provider;

@@ -6,7 +6,6 @@ using Brirerix.model.items;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.craft;
 using Brirerix.model.proxy.farms;
-using Brirerix.model.proxy.objects;
 using Brirerix.model.provider;
 using Brirerix.objects;
 using UnityEngine;

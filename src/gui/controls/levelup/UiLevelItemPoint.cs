@@ -1,4 +1,4 @@
-using Brirerix.controller.level.GetLevelUpItems;
+using static Brirerix.controller.level.GetLevelUpItems;
 using Brirerix.gui.comp.item;
 using Brirerix.gui.controls.hints;
 using Brirerix.gui.utils;

@@ -1,4 +1,4 @@
-using Brirerix.controller.level.GetLevelUpItems;
+using static Brirerix.controller.level.GetLevelUpItems;
 using Brirerix.gui.comp.list;
 using Brirerix.gui.controls.lists;
 using Brirerix.gui.core;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Brirerix.controller.level;
-using Brirerix.controller.level.GetLevelUpItems;
+using static Brirerix.controller.level.GetLevelUpItems;
 using Brirerix.controller.sound;
 using Brirerix.gui.comp.item;
 using Brirerix.gui.comp.list;

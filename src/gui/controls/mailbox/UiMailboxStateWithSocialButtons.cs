@@ -1,5 +1,4 @@
 using Brirerix.gui.comp.mailbox;
-using Brirerix.gui.core.controlsGenerator;
 using Brirerix.model.provider;
 using Brirerix.controller.utils;
 using UnityEngine.EventSystems;

@@ -2,7 +2,6 @@ using System;
 using Brirerix.controller.behaviors.stateMachine;
 using Brirerix.controller.mailbox;
 using Brirerix.gui.comp.mailbox;
-using Brirerix.gui.core.controlsGenerator;
 using Brirerix.gui.utils;
 using Mivotix.Di;
 using Object = System.Object;

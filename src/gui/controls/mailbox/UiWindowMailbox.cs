@@ -1,7 +1,6 @@
 using Brirerix.controller.mailbox;
 using Brirerix.gui.comp.mailbox;
 using Brirerix.gui.core;
-using Brirerix.gui.core.controlsGenerator;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.localizeText;
 using Mivotix.Di;

@@ -2,7 +2,6 @@ using Brirerix.controller.hint;
 using Brirerix.controller.pay;
 using Brirerix.gui.comp.mainMenu;
 using Brirerix.gui.core;
-using Brirerix.gui.core.controlsGenerator;
 using Brirerix.gui.utils;
 using UnityEngine.EventSystems;
 using Mivotix.Di;

@@ -3,7 +3,6 @@ using Brirerix.controller.pay;
 using Brirerix.gui.comp;
 using Brirerix.gui.comp.mainMenu;
 using Brirerix.gui.core;
-using Brirerix.gui.core.controlsGenerator;
 using Brirerix.gui.utils;
 using Brirerix.model.proxy.localizeText;
 using UnityEngine.EventSystems;

@@ -1,7 +1,6 @@
 using Brirerix.controller.academy;
 using Brirerix.gui.comp;
 using Brirerix.gui.core;
-using Brirerix.gui.core.controlsGenerator;
 using Brirerix.gui.utils;
 using Brirerix.model.proxy;
 using Brirerix.gui.behaviours;

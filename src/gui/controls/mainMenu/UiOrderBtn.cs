@@ -1,14 +1,10 @@
-using Brirerix.controller.analytics;
 using Brirerix.controller.hint;
 using Brirerix.controller.orders;
-using Brirerix.gui.windows.order;
-using Brirerix.model.data;
 using Brirerix.model.proxy;
 using Brirerix.model.provider;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.gui.comp.mainMenu;
 using Brirerix.gui.core;
-using Brirerix.gui.core.controlsGenerator;
 using Brirerix.gui.utils;
 using Brirerix.controller.behaviors.stateMachine;
 using UnityEngine.EventSystems;

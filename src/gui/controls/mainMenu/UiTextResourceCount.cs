@@ -1,7 +1,6 @@
 using Brirerix.gui.behaviours;
 using Brirerix.gui.comp;
 using Brirerix.gui.core;
-using Brirerix.gui.core.controlsGenerator;
 using Brirerix.gui.utils;
 using Brirerix.model.proxy.localizeText;
 using TMPro;

@@ -1,6 +1,5 @@
 using Brirerix.gui.comp;
 using Brirerix.gui.core;
-using Brirerix.gui.core.controlsGenerator;
 using Brirerix.gui.utils;
 using Brirerix.model.proxy;
 using Brirerix.model.provider;

@@ -1,7 +1,5 @@
-using Brirerix.controller.mapEditor;
 using Brirerix.gui.comp.mapEditor;
 using Brirerix.gui.core;
-using Brirerix.gui.core.controlsGenerator;
 using Brirerix.model.provider;
 using Mivotix.Di;
 

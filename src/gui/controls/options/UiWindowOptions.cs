@@ -10,7 +10,6 @@ using Brirerix.gui.core;
 using Brirerix.gui.utils;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.model.proxy.sound;
-using Brirerix.modules.user;
 using Brirerix.userData;
 using Mivotix.Di;
 using UnityEngine.EventSystems;

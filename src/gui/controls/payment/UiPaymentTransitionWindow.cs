@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Brirerix.controller.behaviors.stateMachine;
-using Brirerix.core.time;
 using Brirerix.gui.behaviours;
 using Brirerix.gui.comp;
 using Brirerix.gui.comp.list;
@@ -10,7 +9,6 @@ using Brirerix.gui.core;
 using Brirerix.gui.utils;
 using Brirerix.items;
 using Brirerix.model.proxy;
-using Brirerix.model.proxy.dailybonus;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.objects;
 using Brirerix.controller.pay;

@@ -2,7 +2,7 @@ namespace Brirerix.gui.controls.serialCrafting
 {
 	using System;
 
-	using Boo.Lang;
+	using System.Collections.Generic;
 
 	using cmds = Brirerix.gui.controls.cmds;
 	using UIAnimTask = Brirerix.gui.core.animations.UIAnimTask;

@@ -14,7 +14,6 @@ using Brirerix.gui.utils;
 using Brirerix.gui.core;
 using Brirerix.gui.controls.serialCrafting;
 using Brirerix.items;
-using Brirerix.model.enums;
 using Brirerix.model.items;
 using Brirerix.model.provider;
 using Brirerix.model.proxy;
@@ -28,8 +27,6 @@ using Brirerix.confs.addrInfo;
 using Brirerix.controller.serialCrafting;
 using Brirerix.controller.hint;
 using Brirerix.controller.pay;
-using Brirerix.model.viewModel;
-using Brirerix.settings;
 using Brirerix.controller.utils;
 
 namespace Brirerix.gui.controls.serialCrafting {

@@ -1,5 +1,4 @@
 using Brirerix.gui.behaviours;
-using Brirerix.gui.comp.buttons;
 using Brirerix.gui.comp.shop;
 using Brirerix.gui.utils;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using Brirerix.modules.storage.model;
 using Mivotix.Di;
-using Brirerix.gui.packs.positionSystem;
 using UnityEngine;
 using System.Linq;
 using DG.Tweening;

@@ -3,7 +3,6 @@ using Brirerix.gui.controls;
 using Brirerix.gui.controls.cmds;
 using Brirerix.gui.core.animations;
 using Mivotix.Di;
-using Mivotix.view.mediator.ui.transitions;
 using Object = UnityEngine.Object;
 
 namespace Brirerix.gui.core.transitions

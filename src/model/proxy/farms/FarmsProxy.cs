@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Brirerix.confs;
-using Brirerix.confs.consts;
 using Brirerix.model.proxy.recipes;
 using Brirerix.objects;
 using Brirerix.gameObjs;

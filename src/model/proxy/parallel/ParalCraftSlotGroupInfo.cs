@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Brirerix.confs;
-using Brirerix.crafts;
 using Brirerix.items;
 
 namespace Brirerix.model.proxy.parallel

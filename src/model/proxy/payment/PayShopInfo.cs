@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Brirerix.model.saleBeh;
-using Brirerix.model.windows;
 
 namespace Brirerix.model.proxy.payment
 {

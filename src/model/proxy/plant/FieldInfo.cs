@@ -1,7 +1,6 @@
 using Brirerix.confs;
 using Brirerix.model.proxy.shop;
 using Brirerix.items;
-using Brirerix.gui.itemInfo;
 using Brirerix.gui.utils;
 
 namespace Brirerix.model.proxy.plant

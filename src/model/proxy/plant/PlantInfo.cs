@@ -2,8 +2,6 @@ using Brirerix.confs;
 using Brirerix.model.proxy.recipes;
 using Brirerix.model.proxy.shop;
 using Brirerix.items;
-using Brirerix.util;
-using Brirerix.gui.itemInfo;
 using Brirerix.gui.utils;
 
 

@@ -6,7 +6,6 @@ using Brirerix.model.proxy;
 using Brirerix.model.proxy.recipes;
 using Brirerix.model.proxy.shop;
 using Brirerix.items;
-using Brirerix.util;
 using Mivotix.Di;
 
 namespace Brirerix.model.proxy.plant

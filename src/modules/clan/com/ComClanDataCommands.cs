@@ -1,7 +1,6 @@
 using Glib.utils.commands;
 using Glib.utils;
 using Brirerix;
-using Glib.net.tcp.data;
 
 using Glib.commands;
 using Brirerix.net;
@@ -12,7 +11,6 @@ using System.Collections.Generic;
 using System;
 using Brirerix.modules.clan.dataProvider;
 using System.Linq;
-using Brirerix.tcp;
 
 namespace Brirerix.modules.clan.com
 {

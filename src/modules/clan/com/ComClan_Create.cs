@@ -1,4 +1,3 @@
-using Glib.Tasks.Disabler;
 using Glib.utils.commands;
 using Brirerix.controller.storage;
 using Brirerix.items;

@@ -1,13 +1,10 @@
-using buff.definition;
 using Glib.commands;
 using Glib.utils.commands;
 using Brirerix.modules.clan.com;
 using Brirerix.modules.clan.data;
 using Brirerix.modules.clan.dataProvider;
-using Brirerix.modules.clan.interactive.com;
 using Brirerix.net.bridge;
 using Brirerix.userData;
-using Glib.net.commands;
 using Glib.utils;
 using Brirerix;
 using Mivotix.Di;

@@ -3,7 +3,6 @@ using Brirerix.items;
 using Brirerix.net;
 using Brirerix.net.bridge;
 using Brirerix.userData;
-using Glib.net.commands;
 using Glib.utils;
 using Brirerix;
 using System;

@@ -3,7 +3,6 @@ using Brirerix.modules.clan.data;
 using Brirerix.net.bridge;
 using Brirerix.net;
 using Brirerix.userData;
-using Glib.net.commands;
 using Brirerix;
 using System;
 using Brirerix.modules.party;
@@ -11,7 +10,6 @@ using Brirerix.modules.clan.utils;
 using Brirerix.modules.party.data;
 using Mivotix.Di;
 using Brirerix.modules.modificator.mainMod;
-using Brirerix.modules.windows;
 
 namespace Brirerix.modules.clan.com
 {

@@ -1,7 +1,5 @@
 using Glib.behavior;
-using Glib.core;
 using Brirerix.modules.clan.data;
-using Brirerix.util.observers;
 using Brirerix.modules.clan.dataProvider;
 using Brirerix;
 using Mivotix.Di;

@@ -1,7 +1,4 @@
-using Glib.malbers.lw;
-using Glib.net.tcp.data;
 using Brirerix.items;
-using Brirerix.userData.data;
 using org.osflash.signals;
 using UnityEngine;
 

@@ -1,5 +1,3 @@
-using Glib.malbers.lw;
-using Glib.net.tcp.data;
 
 namespace Brirerix.modules.clan.data
 {

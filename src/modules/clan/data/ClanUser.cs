@@ -2,8 +2,6 @@ using Mivotix.Di;
 using org.osflash.signals;
 using Glib;
 using Brirerix.items;
-using Brirerix.modules.karma;
-using Brirerix.modules.student;
 
 namespace Brirerix.modules.clan.data
 {

@@ -1,4 +1,3 @@
-using Glib.malbers.lw;
 
 namespace Brirerix.modules.clan.data
 {

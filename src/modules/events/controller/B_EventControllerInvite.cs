@@ -4,7 +4,6 @@ using Brirerix.modules.playerInfo.info;
 using org.osflash.signals;
 using System.Collections.Generic;
 using Mivotix.Di;
-using Mivotix.UnityTools;
 
 namespace Brirerix.modules.events.controller {
 

@@ -1,7 +1,6 @@
 using IServ = Brirerix.net.bridge.INetBridge_Events;
 using Brirerix.modules.events.data;
 using Mivotix.Di;
-using Mivotix.UnityTools;
 using Brirerix.net;
 
 namespace Brirerix.modules.events.controller {

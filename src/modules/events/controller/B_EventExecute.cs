@@ -2,7 +2,6 @@ using UnityEngine;
 using IServ = Brirerix.net.bridge.INetBridge_Events;
 
 using Brirerix.modules.events.data;
-using Brirerix.modules.roulletMinigame.controller;
 using Brirerix.utils;
 using Brirerix.items;
 using Brirerix.net;

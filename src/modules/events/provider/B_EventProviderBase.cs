@@ -1,4 +1,3 @@
-using behavior.controller.providers;
 using org.osflash.signals;
 using Glib.behavior;
 using Mivotix.Di;

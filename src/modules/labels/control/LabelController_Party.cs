@@ -7,8 +7,6 @@ using Brirerix.modules.party.controller;
 using Brirerix.modules.party.states;
 using Brirerix.modules.labels;
 using Brirerix.modules.labels.data;
-using Brirerix.modules.party.data.order;
-using  Brirerix.modules.party.signals;
 using org.osflash.signals;
 using Brirerix.confs.labels;
 

@@ -1,7 +1,6 @@
 using System;
 using Brirerix.model.account;
 using Brirerix.userData;
-using Brirerix.userBalancer;
 using Brirerix.confs.labels;
 
 using Brirerix.catalystEvent;
@@ -9,7 +8,6 @@ using Brirerix.net.bridge;
 
 using Brirerix.modules.labels;
 using Brirerix.modules.labels.data;
-using Brirerix.modules.labels.signals;
 
 using Glib.utils;
 using org.osflash.signals;

@@ -1,6 +1,5 @@
 using Brirerix.model.account;
 using Brirerix.userData;
-using Brirerix.userBalancer;
 using Brirerix.confs.labels;
 
 using Brirerix.catalystEvent;
@@ -8,7 +7,6 @@ using Brirerix.net.bridge;
 
 using Brirerix.modules.labels;
 using Brirerix.modules.labels.data;
-using Brirerix.modules.labels.signals;
 using Brirerix.modules.party;
 using Brirerix.modules.party.controller;
 

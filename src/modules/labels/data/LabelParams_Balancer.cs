@@ -1,6 +1,5 @@
 using Brirerix.items;
 
-using Brirerix.modules.economic;
 namespace Brirerix.modules.labels.data
 {
 	/// <summary>

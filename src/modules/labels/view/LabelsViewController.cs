@@ -4,7 +4,6 @@ using Brirerix.comps;
 using Brirerix.confs.labels;
 using Brirerix.locations;
 using Mivotix.Di;
-using Brirerix.utils.converts;
 namespace Brirerix.modules.labels.view
 {
 	/// <summary>

@@ -2,7 +2,6 @@ using model.brirerix.modules.stateMachine;
 using Brirerix.modules.market.slots;
 using System.Collections.Generic;
 using Brirerix.confs;
-using Brirerix.confs.time;
 
 namespace Brirerix.modules.market.data
 {

@@ -4,7 +4,6 @@ using Brirerix.net;
 using Mivotix.Di;
 using Brirerix.modules.metaBots.data;
 using Brirerix.items;
-using Brirerix.confs.player.items.config;
 
 namespace Brirerix.modules.metaBots.cmd
 {

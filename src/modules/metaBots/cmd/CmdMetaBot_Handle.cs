@@ -12,7 +12,6 @@ using Brirerix.modules.purgatory;
 using Brirerix.net.bridge;
 using Brirerix.objects;
 using UnityEngine;
-using Brirerix.confs.player.items.config;
 
 namespace Brirerix.modules.metaBots.cmd
 {

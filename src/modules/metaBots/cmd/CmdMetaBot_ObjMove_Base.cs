@@ -5,8 +5,6 @@ using Brirerix.confs.utils;
 using Brirerix.locations;
 using Brirerix.modules.metaBots.data;
 using Brirerix.objects;
-using Brirerix.rendering;
-using org.osflash.signals.natives;
 using Mivotix.Di;
 using Brirerix.net;
 

@@ -1,6 +1,5 @@
 using Glib.pathFinder;
 using Brirerix.locations;
-using org.osflash.signals.natives;
 using Mivotix.Di;
 using Brirerix.locations.cellCheckers;
 

@@ -1,6 +1,5 @@
 using Glib.utils;
 using org.osflash.signals;
-using org.osflash.signals.natives;
 
 namespace Brirerix.modules.metaBots.data
 {

@@ -5,7 +5,7 @@ namespace Brirerix.modules.modificator.mainMod
 	/// <summary>
 	/// Registry of tasks that block the main screen while any exist.
 	/// </summary>
-	public interface IMainModMng
+	public partial interface IMainModMng
 	{
 		Dictionary<string, ModTask> Modes { get; }
 

@@ -6,7 +6,6 @@ using Brirerix.items;
 using Brirerix.modules.party.controller;
 using Mivotix.Di;
 using Brirerix.modules.party.states;
-using Glib.OntologyInterfaces;
 
 namespace Brirerix.modules.party.com
 {

@@ -1,5 +1,4 @@
 using Brirerix.modules.party.data;
-using Mivotix.Ontology.Glib;
 using Brirerix.modules.labels.data;
 using Brirerix.net.bridge;
 using Brirerix.items;

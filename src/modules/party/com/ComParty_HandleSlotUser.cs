@@ -1,5 +1,4 @@
 using Brirerix.modules.party.data;
-using Glib.OntologyInterfaces;
 using Brirerix.modules.labels;
 using Brirerix.modules.labels.data;
 using Brirerix.net.bridge;

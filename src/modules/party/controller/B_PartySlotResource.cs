@@ -1,6 +1,5 @@
 using Glib.behavior;
 using Brirerix.model.proxy;
-using Brirerix.model.confs.storeObjects;
 using Brirerix.modules.clan;
 using Brirerix.modules.clan.dataProvider;
 using Brirerix.modules.clan.data.helpRequest;

@@ -6,7 +6,6 @@ using Brirerix.locations;
 using Brirerix.modules.party.data;
 using Brirerix.net.bridge;
 using Brirerix.modules.stateMachine;
-using Brirerix.modules.script;
 using Mivotix.Di;
 
 namespace Brirerix.modules.party.controller

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Ext.ru.nk.script.feature.party.states;
-using Ext.ru.nk.bridges.net.party;
 using org.osflash.signals;
 using Glib.nk.errors;
-using Glib.nk.core.storageConsumers;
 using Brirerix.model.proxy;
 using Brirerix.modules.labels;
 using Brirerix.modules.playerInfo;
 using Brirerix.modules.modificator.mainMod;
-using Brirerix.modules.decor2.logic;
 using Brirerix.modules.party.states;
 using Brirerix.locations;
 using Brirerix.modules.party.data;
@@ -18,20 +14,9 @@ using Brirerix.net.bridge;
 using Brirerix.modules.playerInfo.info;
 using Brirerix.modules.playerInfo.handlers;
 using Mivotix.Di;
-using Brirerix.utils.sounds;
-using Brirerix.module.tutorEvents;
 using Brirerix.confs;
-using Brirerix.confs.model;
 using Brirerix.modules.stateMachine;
-using Brirerix.modules.script;
-using Glib.anticheat.util;
-using Brirerix.utils.debug;
-using Brirerix.modules.tutor;
-using Brirerix.framework;
-using Glib.core.anticheatInt;
 using Brirerix.modules.labels.data;
-using Brirerix.locations.gh;
-using Brirerix.net.services;
 
 namespace Brirerix.modules.party.controller
 {

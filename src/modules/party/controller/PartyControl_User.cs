@@ -1,23 +1,10 @@
-using Ext.ru.nk.script.feature.party.states;
-using Ext.ru.nk.script.storeObjects;
 using Brirerix.items;
 using org.osflash.signals;
-using Ext.ru.nk.module.activator;
-using Ext.ru.nk.bridges.net.party;
-using Glib.nk.core.storageConsumers;
 using Brirerix.model.proxy;
 using Brirerix.modules.modificator.mainMod;
-using Brirerix.module.tutorEvents;
 using Brirerix.confs;
-using Brirerix.confs.model;
 using Brirerix.modules.stateMachine;
-using Brirerix.modules.script;
-using Glib.anticheat.util;
 using Brirerix.modules.party.states;
-using Brirerix.framework;
-using Glib.core.anticheatInt;
-using Brirerix.net.services;
-using Brirerix.locations.gh;
 using Mivotix.Di;
 
 namespace Brirerix.modules.party.controller

@@ -1,4 +1,3 @@
-using Glib.utils.signals;
 using Brirerix.confs.utils;
 using Brirerix.modules.party.controller;
 using Brirerix.modules.party.data;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Glib.utils.signals;
 using Brirerix.modules.labels;
 using Brirerix.modules.labels.data;
 using Brirerix.modules.party.com;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Glib.utils.signals;
 using Brirerix.items;
 using Brirerix.modules.party.states;
 using Brirerix.net;

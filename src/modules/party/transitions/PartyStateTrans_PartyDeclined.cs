@@ -1,4 +1,3 @@
-using Glib.utils.signals;
 using Brirerix.comps;
 using Brirerix.modules.modificator.mainMod;
 using Brirerix.modules.party.states;

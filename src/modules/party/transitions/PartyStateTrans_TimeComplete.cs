@@ -1,4 +1,3 @@
-using Glib.utils.signals;
 using Brirerix.modules.party.data;
 using Brirerix.modules.profileOptions;
 using Brirerix.net;

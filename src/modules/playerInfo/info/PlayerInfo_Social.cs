@@ -1,6 +1,5 @@
 using System;
 using Brirerix.model.account;
-using Brirerix.social.SocialNetType;
 using Brirerix.social.userInfo;
 
 namespace Brirerix.modules.playerInfo.info

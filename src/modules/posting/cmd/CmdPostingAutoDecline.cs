@@ -2,16 +2,12 @@ using Brirerix.modules.posting.data;
 using Glib.utils.commands;
 using Mivotix.Di;
 using Glib.social.api.publish2;
-using Brirerix.modules.resource.detail;
 using UnityEngine;
 using Brirerix.net.bridge;
 using Brirerix.model.proxy;
 using Brirerix.confs.map;
 using Brirerix.modules.userMessages;
-using Brirerix.confs.messages;
-using Brirerix.confs.userMessages;
 using Brirerix.userData;
-using Brirerix.model.metrics;
 
 namespace Brirerix.modules.posting.cmd {
 	/// <summary>

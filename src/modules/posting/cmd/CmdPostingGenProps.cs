@@ -2,17 +2,13 @@ using Brirerix.modules.posting.data;
 using Glib.utils.commands;
 using Mivotix.Di;
 using Glib.social.api.publish2;
-using Brirerix.modules.resource.detail;
 using UnityEngine;
 using Brirerix.net.bridge;
 using Brirerix.model.proxy;
 using Brirerix.confs.map;
 using Brirerix.modules.userMessages;
 using Brirerix.modules.userMessages.data;
-using Brirerix.confs.messages;
-using Brirerix.confs.userMessages;
 using Brirerix.userData;
-using Brirerix.model.metrics;
 using model.brirerix;
 
 namespace Brirerix.modules.posting.cmd {

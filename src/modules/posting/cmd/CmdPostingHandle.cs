@@ -8,20 +8,10 @@ using org.osflash.signals;
 using Brirerix.userData;
 using Brirerix.net.bridge;
 using Brirerix.model.proxy;
-using Brirerix.modules.resource.detail;
-using Brirerix.resources;
-using brirerix;
 using Glib.utils;
-using Brirerix.social.action;
 using Glib.social.api.publish2.model;
-using Brirerix.social.broadcast;
-using Brirerix.social.impl;
 using Brirerix.social;
-using Brirerix.social.api;
-using Brirerix.social.adapter;
 using Glib.social.api.publish2;
-using Brirerix.modules.resource.detail.timeDetail;
-using Brirerix.model.metrics;
 
 namespace Brirerix.modules.posting.cmd {
 	/// <summary>

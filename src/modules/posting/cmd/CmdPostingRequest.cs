@@ -3,16 +3,9 @@ using Glib.utils.commands;
 using Mivotix.Di;
 using Brirerix.net.bridge;
 using Brirerix.model.proxy;
-using Brirerix.model.loader;
-using Brirerix.net.app;
 using Glib.utils;
 using Brirerix.net;
 using Brirerix.userData;
-using Brirerix.confs.levels;
-using Brirerix.resources;
-using Brirerix.resources.products;
-using Brirerix.confs.terra;
-using Brirerix.confs.products;
 using Brirerix.modules.modificator.mainMod;
 
 namespace Brirerix.modules.posting.cmd {

@@ -3,8 +3,6 @@ using Glib.social.api.publish2.model;
 using Brirerix.modules.posting.data;
 using Mivotix.Di;
 using Brirerix.userData;
-using Brirerix.modules.resource.detail.timeDetail;
-using Brirerix.model.metrics;
 
 namespace Brirerix.modules.posting.cmd {
 	/// <summary>
@@ -23,7 +21,7 @@ namespace Brirerix.modules.posting.cmd {
 		[Inject]
 		public UserProxy UserProxy;
 
-		private System.Security.Policy.Publisher _publisher;
+		private global::Glib.social.api.publish2.control.Publisher _publisher;
 
 		public bool accept = true;
 

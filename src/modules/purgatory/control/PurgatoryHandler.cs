@@ -3,7 +3,6 @@ namespace Brirerix.modules.purgatory.control
 
     using Brirerix.confs;
     using Brirerix.gameObjs;
-    using Brirerix.gameObjs.view.items;
     using Brirerix.locations;
     using Brirerix.locations.cmds;
     using Brirerix.model;
@@ -16,7 +15,6 @@ namespace Brirerix.modules.purgatory.control
     using org.osflash.signals;
     using System.Collections.Generic;
     using Mivotix.Di;
-    using Mivotix.Serv;
 
     public class PurgatoryHandler
     {

@@ -2,7 +2,6 @@ using Brirerix.confs;
 using Brirerix.confs.map;
 using Brirerix.model.proxy;
 using Brirerix.modules.purgatory.model;
-using Brirerix.locations.grids;
 using Brirerix.utils;
 
 namespace Brirerix.modules.purgatory.position {

@@ -1,6 +1,5 @@
 using Glib.utils;
 using Brirerix.confs;
-using Brirerix.files.config;
 using Brirerix.model.proxy;
 using Brirerix.modules.purgatory.model;
 using Brirerix.utils;

@@ -1,8 +1,6 @@
 using Glib.utils;
 using Brirerix.confs.map;
-using Brirerix.files.config;
 using Brirerix.locations;
-using Brirerix.locations.grids;
 using Brirerix.modules.purgatory.model;
 using Brirerix.utils;
 

@@ -2,7 +2,6 @@ using System;
 
 using Glib.utils;
 using Brirerix.confs;
-using Brirerix.files.config;
 using Brirerix.model.proxy;
 using Brirerix.modules.purgatory.model;
 using Brirerix.utils;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Brirerix.modules.game_access;
 using Glib.utils;
 
 namespace Brirerix.modules.rep.data {

@@ -1,6 +1,5 @@
 using Glib.utils.commands;
 using Brirerix.gui.core;
-using Brirerix.gui.panel;
 using Brirerix.gui.utils;
 using Brirerix.items;
 using Brirerix.model.proxy;

@@ -4,13 +4,9 @@ using Brirerix.modules.resource;
 using Glib.utils.commands;
 using Brirerix.confs;
 using Brirerix.controller.behaviors;
-using Brirerix.controller.behaviors.building;
 using Brirerix.controller.drop;
-using Brirerix.controller.nissing;
-using Brirerix.controller.quest;
 using Brirerix.controller.storage;
 using Brirerix.gameModes;
-using Brirerix.gui.controls.containerWindow;
 using Brirerix.gui.controls.mapEditor;
 using Brirerix.locations;
 using Brirerix.model.deploy;
@@ -26,7 +22,6 @@ using Brirerix.modules.shop;
 using Brirerix.ov;
 using UnityEngine;
 using Mivotix.Di;
-using Brirerix.controller.panel.buffBuilding;
 
 namespace Brirerix.modules.shop.com
 {

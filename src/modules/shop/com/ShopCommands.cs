@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Brirerix;
-using Brirerix.controller.nissing;
 using Brirerix.gameModes;
 using Brirerix.gui.controls.shop;
 using Brirerix.gui.core;
@@ -9,7 +8,6 @@ using Brirerix.model;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.shop;
 using Brirerix.net.bridge;
-using Brirerix.objects.deploy;
 using UnityEngine;
 using Mivotix.Di;
  

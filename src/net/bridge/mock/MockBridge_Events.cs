@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Glib.controller.light;
 using Glib.socket;
-using Brirerix.json;
 using Brirerix.model.account;
 using Brirerix.model.proxy.timers;
 using Brirerix.modules.events;
@@ -10,8 +8,6 @@ using Brirerix.net.bridge.mock;
 using Brirerix.net.sock;
 using Brirerix.net.sock.requests;
 using Brirerix.net.sock.requests.data_request;
-using Brirerix.net.sock.signals;
-using Brirerix.net.sock.signals.data_signal;
 using Brirerix.userData;
 using UnityEngine;
 using org.osflash.signals;

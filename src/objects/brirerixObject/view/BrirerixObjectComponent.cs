@@ -4,7 +4,6 @@ using Brirerix.animations.view;
 using Brirerix.assets;
 using Brirerix.Glib.utils;
 using Brirerix.logSystem.commands;
-using Brirerix.objects.controller;
 using Brirerix.ov.animations;
 using Brirerix.ov.info;
 using Brirerix.utils;

@@ -1,6 +1,5 @@
 using Brirerix.gui;
 using Brirerix.gui.core;
-using Brirerix.gui.states;
 using Brirerix.model.proxy;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.script.proccess.ui;

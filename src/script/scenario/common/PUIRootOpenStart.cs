@@ -2,13 +2,9 @@ using System.Collections;
 using Brirerix.gui;
 using Brirerix.script.v2;
 using Mivotix.Di;
-using Brirerix.gui.controls.objects;
 using Brirerix.gui.core;
 using Brirerix.logSystem;
-using Brirerix.model.proxy.grid;
 using Brirerix.script.core;
-using org.osflash.signals.natives;
-using Brirerix.model.proxy.window;
 using Brirerix.gui.controls;
 
 namespace Brirerix.script.scenario.common

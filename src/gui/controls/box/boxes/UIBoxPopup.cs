@@ -2,7 +2,6 @@ using Mivotix.Di;
 using org.osflash.signals;
 using Brirerix.gui.comp.box.boxes;
 using Brirerix.model.provider;
-using Brirerix.gui.comp.utils;
 using Brirerix.gui.core;
 using Brirerix.gui.comp;
 using Brirerix.model.box;

@@ -2,7 +2,6 @@ using Mivotix.Di;
 using Brirerix.items;
 using Brirerix.gui.core;
 using org.osflash.signals;
-using Mivotix.RSG;
 using Brirerix.gui.core.animations;
 using Brirerix.gui.comp.box.collectCards;
 using UnityEngine.EventSystems;

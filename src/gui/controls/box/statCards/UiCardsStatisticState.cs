@@ -9,7 +9,6 @@ using Brirerix.gui.comp.list;
 using Brirerix.items;
 using UnityEngine.EventSystems;
 using Brirerix.model.proxy.localizeText;
-using Brirerix.model.proxy.popupIcon;
 using Brirerix.model.proxy;
 namespace Brirerix.gui.controls.box.statCards
 {

@@ -1,4 +1,3 @@
-using Glib.plugins.sock;
 using Glib.socket;
 using Brirerix.items;
 using org.osflash.signals;

@@ -1,4 +1,3 @@
-using Glib.plugins.sock;
 using Glib.socket;
 
 namespace Brirerix.net.requests.data_requests.mailbox

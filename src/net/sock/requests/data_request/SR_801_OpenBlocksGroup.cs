@@ -1,4 +1,3 @@
-using Glib.network.sock;
 using Glib.socket;
 using org.osflash.signals;
 using Brirerix.gameObjs;

@@ -1,8 +1,6 @@
-using game.utils;
 using Glib.social.api.publish2.model;
 using Glib.utils;
 using Glib.utils.commands;
-using Glib.utils.crypt;
 using UnityEngine;
 
 namespace Glib.social.api.publish2.control

@@ -1,5 +1,4 @@
 using Glib.utils;
-using Glib.utils.crypt;
 
 namespace Glib.social.api.publish2.model
 {

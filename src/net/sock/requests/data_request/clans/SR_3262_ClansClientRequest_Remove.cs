@@ -1,4 +1,3 @@
-using uMVC;
 using org.osflash.signals;
 using Brirerix;
 using System.Net.Sockets;
@@ -6,9 +5,6 @@ using Brirerix.items;
 
 using Brirerix.modules;
 
-using Brirerix.player;
-using Brirerix.player.boosters;
-using Brirerix.exceptions;
 using Brirerix.modules.clan.data;
 
 namespace Brirerix.net.sock.requests.data_request.clans

@@ -1,4 +1,3 @@
-using Glib.network.sock;
 using Glib.socket;
 
 namespace Brirerix.net.sock.requests.data_request.gameObject

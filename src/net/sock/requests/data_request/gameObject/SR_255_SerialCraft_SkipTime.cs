@@ -1,4 +1,3 @@
-using Glib.network.sock;
 using Glib.socket;
 using Brirerix.items;
 using org.osflash.signals;

@@ -1,5 +1,4 @@
 using org.osflash.signals;
-using Glib.network.sock;
 using Glib.socket;
 using Brirerix.modules.invites.data;
 using Brirerix.modules.invites;

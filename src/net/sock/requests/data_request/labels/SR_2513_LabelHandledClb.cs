@@ -1,8 +1,6 @@
-using Glib.network.sock;
 using Glib.socket;
 using org.osflash.signals;
 using Brirerix.modules.labels.data;
-using Brirerix.modules.labels.labels;
 
 namespace Brirerix.net.sock.requests.data_request.labels
 {

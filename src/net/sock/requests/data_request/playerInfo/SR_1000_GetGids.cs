@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using andy;
 using Glib.socket;
 using Brirerix.model.account;
 using org.osflash.signals;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using andy;
 using Glib.socket;
 using org.osflash.signals;
 

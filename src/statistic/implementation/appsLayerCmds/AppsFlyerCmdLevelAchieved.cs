@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Brirerix.statistic.implementation.appsLayerCmds
 {
-    public class AppsFlyerCmdLeveAchieved : ICommand
+    public class AppsFlyerCmdLevelAchieved : ICommand
     {
         private int _level;
 
