@@ -4,6 +4,7 @@ using Brirerix.confs.addrInfo;
 using Brirerix.Glib.assets;
 using Brirerix.gui.utils;
 using Brirerix.logSystem;
+using Brirerix.logSystem.data;
 using Mivotix.Di;
 
 namespace Brirerix.initApp
@@ -50,7 +51,7 @@ namespace Brirerix.initApp
 		{
 			// A failed pack is logged but does not decrement the counter, so one error keeps the
 			// command from ever completing.
-			this.LogFacade.AppError(ErrorCode.ASSET_ERROR_PRELOAD_BUILD_IN_BUNDLE, loader.Bundle + "\n" + errorMessage);
+			this.LogFacade.AppError(ErrorCode.LoadBundleError, loader.Bundle + "\n" + errorMessage);
 		}
 
 		// Token: 0x0600B9E6 RID: 47590 RVA: 0x00112F18 File Offset: 0x00111118

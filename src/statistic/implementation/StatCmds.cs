@@ -23,7 +23,7 @@ namespace Brirerix.statistic.implementation
 
 		private HTTPSendPaymentInfo _chSendPaymentInfo;
 
-		private AppsFlyerCmdAppSessionStart _afAppSessionStart;
+		private AppsFlyerCmdAppInitStart _afAppSessionStart;
 		private AppsFlyerCmdAppInitComplete _afAppInitComplete;
 		private AppsFlyerCmdLevelAchieved _afLevelAchieved;
 		private AppsFlyerCmdLevel10Achieved _afLevel10Achieved;
@@ -72,7 +72,7 @@ namespace Brirerix.statistic.implementation
 				return;
 			}
 			if ((this._afAppSessionStart == null)) {
-				this._afAppSessionStart = new AppsFlyerCmdAppSessionStart();
+				this._afAppSessionStart = new AppsFlyerCmdAppInitStart();
 			}
 			// Session start goes to the attribution service first, then to the log server.
 			this._afAppSessionStart.Init(info.ReloadIndex).execute();

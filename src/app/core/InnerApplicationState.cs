@@ -1,0 +1,10 @@
+namespace Brirerix.app.core
+{
+    public enum InnerApplicationState
+    {
+        NotLoaded,
+        InBuild,
+        BuildComplete,
+        InClear
+    }
+}

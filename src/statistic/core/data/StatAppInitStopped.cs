@@ -1,0 +1,9 @@
+namespace Brirerix.statistic.core.data
+{
+    public class StatAppInitStopped
+    {
+        public long SessionId;
+        public string ProccessKey;
+        public float ProccessDuration;
+    }
+}

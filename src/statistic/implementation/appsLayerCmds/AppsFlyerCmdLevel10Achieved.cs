@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Glib.utils.commands;
+
+namespace Brirerix.statistic.implementation.appsLayerCmds
+{
+    public class AppsFlyerCmdLevel10Achieved : ICommand
+    {
+        public void execute()
+        {
+            var dict = new Dictionary<string, string>();
+            dict["af_level"]="10";
+            AppsFlyer.trackRichEvent("af_level_10_achieved", dict);
+        }
+    }
+}
