@@ -23,7 +23,7 @@ namespace Brirerix.net.bridge
 
         public Promise<string> GetKey()
         {
-            return _serviceRequest<SR_S0_GetKey>(new SR_S0_GetKey()).COMPLETE;
+            return _serviceRequest<SR_S0_GetKey>(new SR_S0_GetKey(null)).COMPLETE;
         }
 
         public Promise<bool> SaveGame(string serviceKey, string saveKey)
