@@ -1,0 +1,13 @@
+// Stand-in for Stan's Assets' AN_GoogleSignInAccount: a signed-in Google account (never made here).
+namespace SA.Android.GMS.Auth
+{
+	public class AN_GoogleSignInAccount
+	{
+		readonly string _id, _idToken;
+
+		internal AN_GoogleSignInAccount(string id, string idToken) { _id = id; _idToken = idToken; }
+
+		public string GetId() => _id;
+		public string GetIdToken() => _idToken;
+	}
+}
