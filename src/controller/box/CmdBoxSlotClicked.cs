@@ -7,7 +7,7 @@ using Brirerix.model.proxy;
 using UnityEngine;
 
 namespace Brirerix.controller.box {
-	public class CmdBoxSlotClicked : Glib.utils.commands.ICommand {
+	public class CmdBoxSlotClicked : global::Glib.utils.commands.ICommand {
 		[Inject]
 		public UIDataUtils UiDataUtils;
 		[Inject]

@@ -20,7 +20,7 @@ namespace Brirerix.controller.crafting
 	/// Buys the first closed slot of a craft, checking open conditions and cost.
 	/// </summary>
 	[Obsolete]
-	public class CmdCraftBuySlot : Glib.utils.commands.ICommand {
+	public class CmdCraftBuySlot : global::Glib.utils.commands.ICommand {
 		[Inject]
 		public ResourceProxy ResourceProxy;
 		[Inject]
@@ -42,7 +42,7 @@ namespace Brirerix.controller.crafting
 		{
 		}
 
-		public Glib.utils.commands.ICommand Init(CraftObjectModel craftObjectModel, RectTransform dropStartPosition)
+		public global::Glib.utils.commands.ICommand Init(CraftObjectModel craftObjectModel, RectTransform dropStartPosition)
 		{
 			_craft = craftObjectModel;
 			_dropStartPosition = dropStartPosition;

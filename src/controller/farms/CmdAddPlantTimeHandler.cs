@@ -7,7 +7,7 @@ using Brirerix.model.proxy.recipes;
 
 namespace Brirerix.controller.farms
 {
-    public class CmdAddPlantTimeHandler : Glib.utils.commands.Command
+    public class CmdAddPlantTimeHandler : global::Glib.utils.commands.Command
     {
         
         [Mivotix.Di.Inject] public PlantCmds PlantCmds;
@@ -21,7 +21,7 @@ namespace Brirerix.controller.farms
             
         }
 
-        public Glib.utils.commands.ICommand Init(PlantObjectModel objectModel)
+        public global::Glib.utils.commands.ICommand Init(PlantObjectModel objectModel)
         {
             _objectModel = objectModel;
             return this;

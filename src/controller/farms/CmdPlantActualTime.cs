@@ -9,7 +9,7 @@ using Brirerix.model.provider;
 
 namespace Brirerix.controller.farms
 {
-    public class CmdPlantActualTime : Glib.utils.commands.Command
+    public class CmdPlantActualTime : global::Glib.utils.commands.Command
     {
         [Mivotix.Di.Inject] public INetBridge_GameObjectPlant Srv;
         [Mivotix.Di.Inject] public PlantCmds PlantCmds;
@@ -24,7 +24,7 @@ namespace Brirerix.controller.farms
         {
         }
 
-        public Glib.utils.commands.ICommand Init(PlantObjectModel plant)
+        public global::Glib.utils.commands.ICommand Init(PlantObjectModel plant)
         {
             _plant = plant;
             

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Brirerix.controller.pay
 {
-    public class CmdPayDeclineGooglePay : Glib.utils.commands.Command
+    public class CmdPayDeclineGooglePay : global::Glib.utils.commands.Command
     {
         
         [Mivotix.Di.Inject] public PayProxy PayProxy;

@@ -4,7 +4,7 @@ using Brirerix.model.proxy.payment;
 
 namespace Brirerix.controller.pay
 {
-    public class CmdPayGetAction : Glib.utils.commands.Command
+    public class CmdPayGetAction : global::Glib.utils.commands.Command
     {
         
         [Mivotix.Di.Inject] public PayProxy PayProxy;
@@ -52,7 +52,7 @@ namespace Brirerix.controller.pay
 
         }
 
-        public Glib.utils.commands.ICommand Init(int paymentUid)
+        public global::Glib.utils.commands.ICommand Init(int paymentUid)
         {
             Uid = paymentUid;
             return this;

@@ -4,7 +4,7 @@ using Brirerix.model.proxy;
 
 namespace Brirerix.controller.pay
 {
-    public class CmdPayHandleAction : Glib.utils.commands.Command
+    public class CmdPayHandleAction : global::Glib.utils.commands.Command
     {
         
         [Mivotix.Di.Inject] public PayProxy PayProxy;
@@ -20,7 +20,7 @@ namespace Brirerix.controller.pay
             
         }
 
-        public Glib.utils.commands.ICommand Init(int uid)
+        public global::Glib.utils.commands.ICommand Init(int uid)
         {
             Uid = uid;
             return this;

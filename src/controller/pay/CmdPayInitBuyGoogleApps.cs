@@ -5,7 +5,7 @@ using Mivotix.Di;
 
 namespace Brirerix.controller.pay
 {
-    class CmdPayInitBuyGoogleApps : Glib.utils.commands.Command
+    class CmdPayInitBuyGoogleApps : global::Glib.utils.commands.Command
     {
         
         [Mivotix.Di.Inject] public PayProxy PayProxy;

@@ -3,7 +3,7 @@ using Brirerix.model.proxy;
 
 namespace Brirerix.controller.pay
 {
-    public class CmdPayStopAction : Glib.utils.commands.Command
+    public class CmdPayStopAction : global::Glib.utils.commands.Command
     {
         
         [Mivotix.Di.Inject] public PayProxy PayProxy;
@@ -17,7 +17,7 @@ namespace Brirerix.controller.pay
             
         }
 
-        public Glib.utils.commands.ICommand Init(int uid)
+        public global::Glib.utils.commands.ICommand Init(int uid)
         {
             Uid = uid;
             return this;

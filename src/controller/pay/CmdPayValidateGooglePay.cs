@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace Brirerix.controller.pay
 {
-    public class CmdPayValidateGooglePay : Glib.utils.commands.Command
+    public class CmdPayValidateGooglePay : global::Glib.utils.commands.Command
     {
         [Mivotix.Di.Inject] public PayProxy PayProxy;
         [Mivotix.Di.Inject] public net.bridge.INetBridge_Payment Srv;

@@ -10,7 +10,7 @@ using Brirerix.gui.utils;
 
 namespace Brirerix.controller.pay
 {
-    public class CmdShowTransactionComplete : Glib.utils.commands.Command
+    public class CmdShowTransactionComplete : global::Glib.utils.commands.Command
     {
         [Mivotix.Di.Inject] public IResourceCmds ResourceCmds;
         [Mivotix.Di.Inject] public IDropCmds DropCmds;

@@ -6,7 +6,7 @@ namespace Brirerix.controller.pickout
     /// <summary>
     /// Closes every UI root tagged Pickout.
     /// </summary>
-    public class CmdHidePickout : Glib.utils.commands.ICommand
+    public class CmdHidePickout : global::Glib.utils.commands.ICommand
     {
         [Inject] public IUIRootManager UiRootManager;
 

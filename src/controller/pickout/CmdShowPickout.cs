@@ -4,7 +4,7 @@ using Mivotix.Di;
 
 namespace Brirerix.controller.pickout
 {
-    public class CmdShowPickout : Glib.utils.commands.ICommand
+    public class CmdShowPickout : global::Glib.utils.commands.ICommand
     {
         [Inject] public IUIRootManager UiRootManager;
         [Inject] public UIDataUtils UIDataUtils;

@@ -4,7 +4,7 @@ using Brirerix.gui.utils;
 
 namespace Brirerix.controller.plants
 {
-    public class CmdFieldClick : Glib.utils.commands.Command
+    public class CmdFieldClick : global::Glib.utils.commands.Command
     {
         [Mivotix.Di.Inject]  public IUIRootManager ui;
         [Mivotix.Di.Inject] public UIDataUtils UIDataUtils;

@@ -6,7 +6,7 @@ using Brirerix.gui.utils;
 
 namespace Brirerix.controller.plants
 {
-    public class CmdPlantClick : Glib.utils.commands.Command
+    public class CmdPlantClick : global::Glib.utils.commands.Command
     {
         [Mivotix.Di.Inject] public IUIRootManager ui;
         [Mivotix.Di.Inject] public RecipesProxy RecipesProxy;

@@ -7,7 +7,7 @@ namespace Brirerix.controller.recipes {
     /// <summary>
     /// Shifts the running timer of a recipe by an offset and then announces the change.
     /// </summary>
-    public class CmdRecipeActualTime : Glib.utils.commands.ICommand
+    public class CmdRecipeActualTime : global::Glib.utils.commands.ICommand
     {
         [Inject] public RecipesProxy RecipesProxy;
         [Inject] public RecipesSignals RecipesSignals;

@@ -17,7 +17,7 @@ namespace Brirerix.controller.recipes
     /// <summary>
     /// Registers a new recipe model. A uid that is already known is treated as an error.
     /// </summary>
-    public class CmdRecipeAdd : Glib.utils.commands.ICommand
+    public class CmdRecipeAdd : global::Glib.utils.commands.ICommand
     {
         [Inject] public RecipesProxy RecipesProxy;
         [Inject] public RecipesSignals RecipesSignals;

@@ -11,7 +11,7 @@ namespace Brirerix.controller.recipes {
     /// Attaches a recipe to an object as waiting, then either finishes it at once or starts its
     /// timer, depending on its state.
     /// </summary>
-    public class CmdRecipeAddWaiting : Glib.utils.commands.ICommand
+    public class CmdRecipeAddWaiting : global::Glib.utils.commands.ICommand
     {
         [Inject] public RecipesProxy RecipesProxy;
         [Inject] public RecipesCmds RecipesCmds;

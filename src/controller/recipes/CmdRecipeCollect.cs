@@ -8,7 +8,7 @@ namespace Brirerix.controller.recipes {
     /// <summary>
     /// Removes a completed recipe and announces the collection.
     /// </summary>
-    public class CmdRecipeCollect : Glib.utils.commands.ICommand
+    public class CmdRecipeCollect : global::Glib.utils.commands.ICommand
     {
         [Inject] public RecipesProxy RecipesProxy;
         [Inject] public RecipesSignals RecipesSignals;

@@ -9,7 +9,7 @@ namespace Brirerix.controller.recipes {
     /// Marks a recipe as complete. Its timer can optionally be removed, and it is always detached
     /// from the timer index.
     /// </summary>
-    public class CmdRecipeComplete : Glib.utils.commands.ICommand
+    public class CmdRecipeComplete : global::Glib.utils.commands.ICommand
     {
         [Inject] public RecipesProxy RecipesProxy;
         [Inject] public TimersProxy TimersProxy;

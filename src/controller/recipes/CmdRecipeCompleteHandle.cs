@@ -13,7 +13,7 @@ namespace Brirerix.controller.recipes {
     /// Ends the wait of an object whose recipe has completed, then refreshes the time of a plant or
     /// an animal.
     /// </summary>
-    public class CmdRecipeCompleteHandle : Glib.utils.commands.ICommand
+    public class CmdRecipeCompleteHandle : global::Glib.utils.commands.ICommand
     {
         [Inject] public RecipesProxy RecipesProxy;
         [Inject] public RecipesCmds RecipesCmds;

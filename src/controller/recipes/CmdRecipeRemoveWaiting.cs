@@ -8,7 +8,7 @@ namespace Brirerix.controller.recipes
     /// Detaches an object from its waiting recipe. The model is passed on unchecked, even when it
     /// is null.
     /// </summary>
-    public class CmdRecipeRemoveWaiting : Glib.utils.commands.ICommand
+    public class CmdRecipeRemoveWaiting : global::Glib.utils.commands.ICommand
     {
         [Inject] public RecipesProxy RecipesProxy;
         

@@ -7,7 +7,7 @@ namespace Brirerix.controller.recipes {
     /// <summary>
     /// Moves a recipe onto another timer and keeps the timer index in step.
     /// </summary>
-    public class CmdRecipeSetTimer : Glib.utils.commands.ICommand
+    public class CmdRecipeSetTimer : global::Glib.utils.commands.ICommand
     {
         [Inject] public RecipesProxy RecipesProxy;
         

@@ -14,7 +14,7 @@ namespace Brirerix.controller.recipes
     /// Starts or resumes a recipe: makes sure its timer exists and has a wait time, sets state 1
     /// and starts the timer.
     /// </summary>
-    public class CmdRecipeStart : Glib.utils.commands.ICommand
+    public class CmdRecipeStart : global::Glib.utils.commands.ICommand
     {
         [Inject] public RecipesProxy RecipesProxy;
         [Inject] public RecipesSignals RecipesSignals;

@@ -5,7 +5,7 @@ namespace Brirerix.controller.recipes
     /// <summary>
     /// Activates the recipe service, then announces it.
     /// </summary>
-    public class CmdRecipesActivate : Glib.utils.commands.ICommand
+    public class CmdRecipesActivate : global::Glib.utils.commands.ICommand
     {
         [Inject] public RecipesSignals RecipesSignals;
         [Inject] public RecipeService RecipeService;

@@ -9,7 +9,7 @@ namespace Brirerix.controller.recipes {
     /// <summary>
     /// Asks the server for recipes, fills both the model and timer indexes, then fires Inited.
     /// </summary>
-    public class CmdRecipesInit : Glib.utils.commands.ICommand
+    public class CmdRecipesInit : global::Glib.utils.commands.ICommand
     {
         [Inject] public RecipesSignals RecipesSignals;
         [Inject] public RecipesProxy RecipesProxy;

@@ -60,7 +60,7 @@ namespace Brirerix.modules.clan.com
 	/// <summary>
 	/// Loads the same data classes for several clans in parallel and collects one pack per clan.
 	/// </summary>
-	public class ComClans_GetDataPack : CommandParallel<Glib.utils.commands.Command>
+	public class ComClans_GetDataPack : CommandParallel<global::Glib.utils.commands.Command>
 	{
 		public List<int> clans_id;
 		public bool rewrite;
@@ -92,7 +92,7 @@ namespace Brirerix.modules.clan.com
 			}
 		}
 
-		override protected void _cmdComplete(Glib.utils.commands.Command command, int index)
+		override protected void _cmdComplete(global::Glib.utils.commands.Command command, int index)
 		{
 			// Results arrive in the order commands complete, not in the order of clans_id.
 			if(this.result == null)

@@ -1,0 +1,7 @@
+namespace Brirerix.Glib.utils.commands
+{
+	public interface ICom
+	{
+		void Execute();
+	}
+}

@@ -1,0 +1,5 @@
+namespace Glib.utils.commands {
+	public interface ICommand {
+		void execute();
+	}
+}

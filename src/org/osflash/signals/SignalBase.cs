@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+
+namespace org.osflash.signals
+{
+    /// <summary>
+    /// Listener list shared by the signals. A listener stands at most once; higher priority runs
+    /// first, equal priority in the order added. A dispatch calls the listeners present when it
+    /// starts, skipping those removed meanwhile; a once-listener is removed before it runs.
+    /// </summary>
+    public abstract class SignalBase<TListener, TSlot> where TListener : Delegate where TSlot : Slot, new()
+    {
+        readonly List<TSlot> _slots = new List<TSlot>();
+
+        public int numListeners => _slots.Count;
+
+        public TSlot addOnce(TListener listener) => register(listener, true, 0);
+
+        protected TSlot register(TListener listener, bool once, int priority)
+        {
+            if (listener == null) throw new ArgumentNullException(nameof(listener));
+            var slot = _slots.Find(s => s.listener.Equals(listener));
+            if (slot != null) return slot;
+            slot = new TSlot { listener = listener, once = once, priority = priority };
+            int i = _slots.Count;
+            while (i > 0 && _slots[i - 1].priority < priority) i--;
+            _slots.Insert(i, slot);
+            return slot;
+        }
+
+        public TSlot remove(TListener listener)
+        {
+            int i = listener == null ? -1 : _slots.FindIndex(s => s.listener.Equals(listener));
+            if (i < 0) return null;
+            var slot = _slots[i];
+            slot.removed = true;
+            _slots.RemoveAt(i);
+            return slot;
+        }
+
+        public void removeAll()
+        {
+            foreach (var slot in _slots) slot.removed = true;
+            _slots.Clear();
+        }
+
+        protected void each(Action<TListener> call)
+        {
+            if (_slots.Count == 0) return;
+            foreach (var slot in _slots.ToArray())
+            {
+                if (slot.removed) continue;
+                if (slot.once) remove((TListener)slot.listener);
+                call((TListener)slot.listener);
+            }
+        }
+    }
+}
