@@ -1,4 +1,5 @@
 using System;
+using Brirerix.app;
 using Brirerix.comps;
 using Brirerix.logSystem.data;
 using Brirerix.net;

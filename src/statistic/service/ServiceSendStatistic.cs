@@ -1,3 +1,4 @@
+using Brirerix.app;
 using Brirerix.comps;
 using Brirerix.statistic.core;
 
@@ -19,7 +20,7 @@ namespace Brirerix.statistic.service
         public void Start()
         {
             _signals.INIT_APP_COMPLETE.addOnce(onInitAppComplete);
-            _signals.AppStartLoad.addOnce(onInitAppStart);
+            _signals.StartInitApp.addOnce(onInitAppStart);
             _signalMng.LEVEL_UP.addOnce(onLevelUp);
         }
 
@@ -27,7 +28,7 @@ namespace Brirerix.statistic.service
         {
             _signalMng.LEVEL_UP.remove(onLevelUp);
             _signals.INIT_APP_COMPLETE.remove(onInitAppComplete);
-            _signals.AppStartLoad.remove(onInitAppStart);
+            _signals.StartInitApp.remove(onInitAppStart);
         }
 
         private void onLevelUp(int level)

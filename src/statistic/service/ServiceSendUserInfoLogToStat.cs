@@ -1,3 +1,4 @@
+using Brirerix.app;
 using Brirerix.statistic.core;
 using Brirerix.statistic.implementation;
 
