@@ -1,0 +1,78 @@
+// Stands in for the Unity engine.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		[NonSerialized] internal GameObject _go;
+
+		public GameObject gameObject => _go;
+		public Transform transform => _go?.transform;
+		public string tag { get { return _go.tag; } set { _go.tag = value; } }
+		public bool CompareTag(string tag) => _go.CompareTag(tag);
+
+		public T GetComponent<T>() => _go.GetComponent<T>();
+		public Component GetComponent(Type type) => _go.GetComponent(type);
+		public bool TryGetComponent<T>(out T component) => _go.TryGetComponent(out component);
+		public T[] GetComponents<T>() => _go.GetComponents<T>();
+		public void GetComponents<T>(List<T> results) => _go.GetComponents(results);
+		public T GetComponentInChildren<T>() => _go.GetComponentInChildren<T>(false);
+		public T GetComponentInChildren<T>(bool includeInactive) => _go.GetComponentInChildren<T>(includeInactive);
+		public T[] GetComponentsInChildren<T>() => _go.GetComponentsInChildren<T>(false);
+		public T[] GetComponentsInChildren<T>(bool includeInactive) => _go.GetComponentsInChildren<T>(includeInactive);
+		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) => _go.GetComponentsInChildren(includeInactive, results);
+		public void GetComponentsInChildren<T>(List<T> results) => _go.GetComponentsInChildren(false, results);
+		public T GetComponentInParent<T>() => _go.GetComponentInParent<T>();
+		public T[] GetComponentsInParent<T>() => _go.GetComponentsInParent<T>(false);
+		public T[] GetComponentsInParent<T>(bool includeInactive) => _go.GetComponentsInParent<T>(includeInactive);
+		public void SendMessage(string methodName) => _go.SendMessage(methodName);
+		public void SendMessage(string methodName, object value) => _go.SendMessage(methodName, value);
+
+		// Runs the engine's reaction to the owner's activation or to enabling.
+		internal virtual void RefreshState() { }
+
+		internal override void DestroyNow()
+		{
+			if (destroyed) return;
+			if (this is Transform) { Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead."); destroyPending = false; return; }
+			OnRemoved();
+			destroyed = true;
+			_go?.components.Remove(this);
+		}
+		internal virtual void OnRemoved() { }
+	}
+
+	public class Behaviour : Component
+	{
+		bool _enabled = true;
+		[NonSerialized] internal bool awoken, onEnabled, started;
+
+		public bool enabled
+		{
+			get { return _enabled; }
+			set { if (_enabled == value) return; _enabled = value; if (_go != null) RefreshState(); }
+		}
+		public bool isActiveAndEnabled => onEnabled;
+
+		internal override void RefreshState()
+		{
+			if (destroyed || _go == null) return;
+			bool active = _go.activeInHierarchy;
+			if (active && !awoken) { awoken = true; Awoken(); if (destroyed || destroyPending && !_go) return; active = _go.activeInHierarchy; }
+			bool on = active && _enabled && !destroyPending;
+			if (on == onEnabled) return;
+			onEnabled = on;
+			if (on) { Player.Enlist(this); Messages.Send(this, "OnEnable"); }
+			else Messages.Send(this, "OnDisable");
+		}
+		internal virtual void Awoken() => Messages.Send(this, "Awake");
+
+		internal override void OnRemoved()
+		{
+			if (onEnabled) { onEnabled = false; Messages.Send(this, "OnDisable"); }
+			if (awoken) Messages.Send(this, "OnDestroy");
+		}
+	}
+}

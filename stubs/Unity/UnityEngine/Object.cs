@@ -1,0 +1,142 @@
+// Stands in for the Unity engine.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public class Object
+	{
+		static int _nextId;
+		[NonSerialized] int _id = ++_nextId;
+		[NonSerialized] internal string _name;
+		[NonSerialized] internal bool destroyed, destroyPending;
+
+		public string name
+		{
+			get { return this is Component c && c.gameObject is GameObject g && !ReferenceEquals(g, this) ? g.name : _name; }
+			set { if (this is Component c && c.gameObject != null) c.gameObject.name = value; else _name = value; }
+		}
+		public HideFlags hideFlags { get; set; }
+		public int GetInstanceID() => _id;
+		public override string ToString() => (name ?? "") + " (" + GetType().FullName + ")";
+		public override bool Equals(object other) => other is Object o ? this == o : other == null && !this;
+		public override int GetHashCode() => _id;
+
+		static bool Alive(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
+		public static bool operator ==(Object a, Object b) => Alive(a) || Alive(b) ? ReferenceEquals(a, b) : true;
+		public static bool operator !=(Object a, Object b) => !(a == b);
+		public static implicit operator bool(Object o) => Alive(o);
+
+		public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null);
+		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null);
+		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays, null);
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, false, Tuple.Create(position, rotation));
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, false, Tuple.Create(position, rotation));
+		public static Object Instantiate(Object original) => Clone(original, null, false, null);
+		public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, null);
+		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) => Clone(original, parent, worldPositionStays, null);
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, false, Tuple.Create(position, rotation));
+
+		static Object Clone(Object original, Transform parent, bool worldStays, Tuple<Vector3, Quaternion> placed)
+		{
+			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
+			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+			if (source == null)
+			{
+				Object copy = (Object)original.MemberwiseClone();
+				copy._id = ++_nextId;
+				copy.destroyed = copy.destroyPending = false;
+				copy._name = original.name + "(Clone)";
+				return copy;
+			}
+			var map = new Dictionary<Object, Object>();
+			GameObject clone = source.CopyTree(map);
+			clone.name = source.name + "(Clone)";
+			foreach (KeyValuePair<Object, Object> p in map) if (p.Key is Component) CopyFields(p.Key, p.Value, map);
+			if (placed != null) { clone.transform.position = placed.Item1; clone.transform.rotation = placed.Item2; }
+			if (parent != null) clone.transform.SetParent(parent, worldStays && placed == null);
+			clone.RefreshTree();
+			return original is GameObject ? clone : map[original];
+		}
+
+		// A copy holds what Unity serializes: public or [SerializeField] fields of the scripts, every field of the engine's
+		// own components; references into the copied tree point to the copies.
+		internal static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
+		{
+			for (Type t = from.GetType(); t != typeof(Object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (Serialized(f, t.Assembly == typeof(Object).Assembly)) f.SetValue(to, CopyValue(f.GetValue(from), map));
+		}
+
+		static bool Serialized(FieldInfo f, bool engine) => !f.IsInitOnly && !f.IsNotSerialized && (engine || f.IsPublic || f.IsDefined(typeof(SerializeField), true))
+			&& !typeof(Delegate).IsAssignableFrom(f.FieldType);
+
+		static object CopyValue(object v, Dictionary<Object, Object> map)
+		{
+			if (v == null || v is string || v.GetType().IsValueType) return v;
+			if (v is Object o) return map.TryGetValue(o, out Object n) ? n : o;
+			Type t = v.GetType();
+			if (v is Array a)
+			{
+				Array b = (Array)a.Clone();
+				for (int i = 0; i < b.Length; i++) b.SetValue(CopyValue(a.GetValue(i), map), i);
+				return b;
+			}
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				IList b = (IList)Activator.CreateInstance(t);
+				foreach (object e in (IList)v) b.Add(CopyValue(e, map));
+				return b;
+			}
+			if (!t.IsSerializable || t.Assembly == typeof(object).Assembly) return v;
+			object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+			for (Type k = t; k != null && k != typeof(object); k = k.BaseType)
+				foreach (FieldInfo f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					f.SetValue(copy, f.IsNotSerialized ? f.GetValue(v) : CopyValue(f.GetValue(v), map));
+			return copy;
+		}
+
+		public static void Destroy(Object obj) => Destroy(obj, 0f);
+		public static void Destroy(Object obj, float t)
+		{
+			if (!obj) return;
+			if (t > 0f) { Player.Delay(t, () => Destroy(obj)); return; }
+			if (obj.destroyPending) return;
+			obj.destroyPending = true;
+			Player.PendingDestroy.Add(obj);
+		}
+		public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
+		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+		{
+			if (!obj) return;
+			obj.destroyPending = true;
+			obj.DestroyNow();
+		}
+		internal virtual void DestroyNow() { destroyed = true; }
+
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject g = target as GameObject ?? (target as Component)?.gameObject;
+			if (g != null) g.transform.root.gameObject.MoveToScene(SceneManagement.SceneManager.DontDestroyScene);
+		}
+
+		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+		public static Object FindObjectOfType(Type type) { foreach (Object o in FindObjectsOfType(type)) return o; return null; }
+		public static T[] FindObjectsOfType<T>() where T : Object => Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			var found = new List<Object>();
+			foreach (GameObject g in GameObject.All)
+			{
+				if (!g || !g.activeInHierarchy) continue;
+				if (type.IsInstanceOfType(g)) found.Add(g);
+				foreach (Component c in g.components) if (c && type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
+			}
+			return found.ToArray();
+		}
+	}
+
+	[Flags] public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+}

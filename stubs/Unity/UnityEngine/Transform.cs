@@ -1,0 +1,144 @@
+// Stands in for the Unity engine.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Transform : Component, IEnumerable
+	{
+		[NonSerialized] internal Transform _parent;
+		[NonSerialized] internal List<Transform> children = new List<Transform>();
+		internal Vector3 _localPosition;
+		internal Quaternion _localRotation = Quaternion.identity;
+		internal Vector3 _localScale = Vector3.one;
+
+		internal Transform() { }
+
+		internal void CopyTo(Transform t)
+		{
+			t._go = _go; t._parent = _parent; t.children = children;
+			t._localPosition = _localPosition; t._localRotation = _localRotation; t._localScale = _localScale;
+			if (_parent != null) _parent.children[_parent.children.IndexOf(this)] = t;
+			foreach (Transform c in children) c._parent = t;
+		}
+
+		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
+		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
+		public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
+		public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { _localRotation = Quaternion.Euler(value); } }
+
+		public Vector3 position
+		{
+			get { return _parent == null ? _localPosition : _parent.TransformPoint(_localPosition); }
+			set { _localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
+		}
+		public Quaternion rotation
+		{
+			get { return _parent == null ? _localRotation : _parent.rotation * _localRotation; }
+			set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
+		}
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
+		public Vector3 right => rotation * Vector3.right;
+		public Vector3 up => rotation * Vector3.up;
+		public Vector3 forward => rotation * Vector3.forward;
+
+		public Matrix4x4 localToWorldMatrix => _parent == null ? Matrix4x4.TRS(_localPosition, _localRotation, _localScale) : _parent.localToWorldMatrix * Matrix4x4.TRS(_localPosition, _localRotation, _localScale);
+		public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
+
+		public Vector3 TransformPoint(Vector3 p)
+		{
+			Vector3 local = _localPosition + _localRotation * Vector3.Scale(_localScale, p);
+			return _parent == null ? local : _parent.TransformPoint(local);
+		}
+		public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
+		public Vector3 InverseTransformPoint(Vector3 p)
+		{
+			if (_parent != null) p = _parent.InverseTransformPoint(p);
+			return Vector3.Scale(Inv(_localScale), Quaternion.Inverse(_localRotation) * (p - _localPosition));
+		}
+		public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
+		public Vector3 TransformDirection(Vector3 d) => rotation * d;
+		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
+		public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
+		public Vector3 InverseTransformVector(Vector3 v) => InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
+		static Vector3 Inv(Vector3 s) => new Vector3(s.x == 0 ? 0 : 1 / s.x, s.y == 0 ? 0 : 1 / s.y, s.z == 0 ? 0 : 1 / s.z);
+
+		public void Translate(Vector3 t) => Translate(t, Space.Self);
+		public void Translate(Vector3 t, Space relativeTo) => position += relativeTo == Space.World ? t : TransformDirection(t);
+		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
+		public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
+		public void Rotate(Vector3 eulers, Space relativeTo)
+		{
+			Quaternion q = Quaternion.Euler(eulers);
+			if (relativeTo == Space.Self) _localRotation = _localRotation * q; else rotation = q * rotation;
+		}
+		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+		public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
+		public void LookAt(Transform target) => LookAt(target.position);
+		public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
+
+		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
+		public Transform root => _parent == null ? this : _parent.root;
+		public int childCount => children.Count;
+		public bool hasChanged { get; set; }
+
+		public void SetParent(Transform p) => SetParent(p, true);
+		public void SetParent(Transform p, bool worldPositionStays)
+		{
+			if (p == _parent || destroyed) return;
+			for (Transform t = p; t != null; t = t._parent) if (t == this) { Debug.LogError("SetParent: a transform cannot be its own ancestor"); return; }
+			Vector3 pos = position, scale = lossyScale;
+			Quaternion rot = rotation;
+			_parent?.children.Remove(this);
+			_parent = p;
+			p?.children.Add(this);
+			if (worldPositionStays)
+			{
+				position = pos; rotation = rot;
+				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+				_localScale = Vector3.Scale(scale, Inv(ps));
+			}
+			if (p != null) _go.MoveToScene(p._go._scene);
+			else if (!_go._scene.IsValid()) _go.MoveToScene(SceneManagement.SceneManager.SceneForNew);
+			_go.RefreshTree();
+		}
+
+		public Transform GetChild(int index)
+		{
+			if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
+			return children[index];
+		}
+		public Transform Find(string n)
+		{
+			Transform t = this;
+			foreach (string part in n.Split('/'))
+			{
+				Transform next = null;
+				foreach (Transform c in t.children) if (c.name == part) { next = c; break; }
+				if (next == null) return null;
+				t = next;
+			}
+			return t;
+		}
+		public Transform FindChild(string n) => Find(n);
+		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._parent) if (t == p) return true; return false; }
+		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
+
+		public int GetSiblingIndex() => _parent == null ? _go.RootIndex() : _parent.children.IndexOf(this);
+		public void SetSiblingIndex(int index)
+		{
+			if (_parent == null) return;
+			List<Transform> l = _parent.children;
+			l.Remove(this);
+			l.Insert(Mathf.Clamp(index, 0, l.Count), this);
+		}
+		public void SetAsFirstSibling() => SetSiblingIndex(0);
+		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+
+		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
+	}
+
+	public enum Space { World, Self }
+}
