@@ -83,8 +83,8 @@ namespace Brirerix.gui.controls.academy
 
     protected override void disable()
     {
-      AcademySignals.ItemUpgraded -= itemUpgraded;
-      ResourceSignals.PROCESS_ITEM -= processItem;
+      AcademySignals.ItemUpgraded.remove(itemUpgraded);
+      ResourceSignals.PROCESS_ITEM.remove(processItem);
       base.disable();
     }
 
@@ -94,8 +94,8 @@ namespace Brirerix.gui.controls.academy
     protected override void enable()
     {
       base.enable();
-      AcademySignals.ItemUpgraded += itemUpgraded;
-      ResourceSignals.PROCESS_ITEM += processItem;
+      AcademySignals.ItemUpgraded.add(itemUpgraded);
+      ResourceSignals.PROCESS_ITEM.add(processItem);
     }
 
     private void processItem(ItemPoint item)

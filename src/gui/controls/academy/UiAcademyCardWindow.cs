@@ -81,7 +81,7 @@ namespace Brirerix.gui.controls.academy
     protected override void enable()
     {
       base.enable();
-      AcademySignals.ItemUpgraded += itemUpgraded;
+      AcademySignals.ItemUpgraded.add(itemUpgraded);
       _btn.View.Btn.Click += clicked;
       // The upgrade button key is set on every enable.
       _btn.View.Btn.SetObjectKey(UILinks.CARD_UPGRADE_BTN);
@@ -128,7 +128,7 @@ namespace Brirerix.gui.controls.academy
     protected override void disable()
     {
       _btn.View.Btn.Click -= clicked;
-      AcademySignals.ItemUpgraded -= itemUpgraded;
+      AcademySignals.ItemUpgraded.remove(itemUpgraded);
       base.disable();
     }
   }

@@ -137,23 +137,23 @@ namespace Brirerix.gui.controls.balancer
                     _stateMachine.ChangeState(state, transition);
                     // While in the award view, award collection is watched, not balancer state
                     // changes.
-                    BalancerSignals.GetAward.Add(onGetAward);
+                    BalancerSignals.GetAward.add(onGetAward);
                     break;
                 case UIBalancerWindowStates.ORDERS:
                     _ordersState.Data = BalancerProvider.GetUserBalancer();
                     _stateMachine.ChangeState(state, transition);
-                    BalancerSignals.StateChanged.Add(onStateChanged);
+                    BalancerSignals.StateChanged.add(onStateChanged);
                     break;
                 default:
-                    BalancerSignals.StateChanged.Add(onStateChanged);
+                    BalancerSignals.StateChanged.add(onStateChanged);
                     break;
             }
         }
 
         void unsubscribe()
         {
-            BalancerSignals.StateChanged.Remove(onStateChanged);
-            BalancerSignals.GetAward.Remove(onGetAward);
+            BalancerSignals.StateChanged.remove(onStateChanged);
+            BalancerSignals.GetAward.remove(onGetAward);
         }
 
         void onGetAward(int gid, int awardIndex)

@@ -68,18 +68,18 @@ namespace Brirerix.gui.controls.balancer
         protected override void enable()
         {
             base.enable();
-            View.BtnHelp.Click.Add(onHelpClick);
-            View.BtnLoad.Click.Add(onLoadClick);
+            View.BtnHelp.Click.add(onHelpClick);
+            View.BtnLoad.Click.add(onLoadClick);
             // Storage changes arrive through PROCESS_ITEM; the subscription lives only while the
             // view is enabled.
-            signals.PROCESS_ITEM.Add(onProccessItem);
+            signals.PROCESS_ITEM.add(onProccessItem);
         }
 
         protected override void disable()
         {
-            View.BtnHelp.Click.Remove(onHelpClick);
-            View.BtnLoad.Click.Remove(onLoadClick);
-            signals.PROCESS_ITEM.Remove(onProccessItem);
+            View.BtnHelp.Click.remove(onHelpClick);
+            View.BtnLoad.Click.remove(onLoadClick);
+            signals.PROCESS_ITEM.remove(onProccessItem);
             base.disable();
         }
 

@@ -66,12 +66,12 @@ namespace Brirerix.gui.controls.balancer
         protected override void enable()
         {
             base.enable();
-            BalancerSignals.SlotStateChanged.Add(onSlotStateChanged);
+            BalancerSignals.SlotStateChanged.add(onSlotStateChanged);
         }
 
         protected override void disable()
         {
-            BalancerSignals.SlotStateChanged.Remove(onSlotStateChanged);
+            BalancerSignals.SlotStateChanged.remove(onSlotStateChanged);
             base.disable();
         }
 

@@ -34,13 +34,13 @@ namespace Brirerix.gui.controls.balancer
         protected override void disable()
         {
             base.disable();
-            signals.PROCESS_ITEM.Remove(onProccessItem);
+            signals.PROCESS_ITEM.remove(onProccessItem);
         }
 
         protected override void enable()
         {
             base.enable();
-            signals.PROCESS_ITEM.Add(onProccessItem);
+            signals.PROCESS_ITEM.add(onProccessItem);
         }
 
         void onProccessItem(ItemPoint item)

@@ -61,7 +61,7 @@ namespace Brirerix.gui.controls.box.boxes
             View.TxtHead.SetTextLink("WindowBox.TxtHead");
             View.TxtInfo.SetTextLink("WindowBox.TxtInfo.NoBox");
 
-            View.Bg.Click.Add(OnBgClick);
+            View.Bg.Click.add(OnBgClick);
 
             _uiList = UIBuilder.BuildDesignList<BoxSlotModel, CompBoxRenderer, UiBoxRenderer>(View.BoxList, this, transform);
 
@@ -136,13 +136,13 @@ namespace Brirerix.gui.controls.box.boxes
         protected override void enable()
         {
             base.enable();
-            View.BtnClose.Click.Add(onCloseClick);
-            _uiList.View.Selection.OnItemClickSignal.Add(onItemClicked);
+            View.BtnClose.Click.add(onCloseClick);
+            _uiList.View.Selection.OnItemClickSignal.add(onItemClicked);
             // List data is rebuilt on each enable from the current slot models.
             _uiList.Data = getListData();
-            GuiSignals.UIRootOpenStart.Add(OnUIChanged);
-            GuiSignals.UIRootRealClose.Add(OnUIChanged);
-            View.BtnPlusDiamonds.Click.Add(openDiamondsWindow);
+            GuiSignals.UIRootOpenStart.add(OnUIChanged);
+            GuiSignals.UIRootRealClose.add(OnUIChanged);
+            View.BtnPlusDiamonds.Click.add(openDiamondsWindow);
             updateText();
         }
 
@@ -157,11 +157,11 @@ namespace Brirerix.gui.controls.box.boxes
 
         protected override void disable()
         {
-            GuiSignals.UIRootRealClose.Remove(OnUIChanged);
-            GuiSignals.UIRootOpenStart.Remove(OnUIChanged);
-            View.BtnClose.Click.Remove(onCloseClick);
-            _uiList.View.Selection.OnItemClickSignal.Remove(onItemClicked);
-            View.BtnPlusDiamonds.Click.Remove(openDiamondsWindow);
+            GuiSignals.UIRootRealClose.remove(OnUIChanged);
+            GuiSignals.UIRootOpenStart.remove(OnUIChanged);
+            View.BtnClose.Click.remove(onCloseClick);
+            _uiList.View.Selection.OnItemClickSignal.remove(onItemClicked);
+            View.BtnPlusDiamonds.Click.remove(openDiamondsWindow);
             base.disable();
         }
 

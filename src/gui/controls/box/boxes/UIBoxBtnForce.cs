@@ -38,7 +38,7 @@ namespace Brirerix.gui.controls.box.boxes
         protected override void enable()
         {
             base.enable();
-            _btn.Btn.Click.Add(clicked);
+            _btn.Btn.Click.add(clicked);
         }
 
         void clicked(PointerEventData pointerEventData)
@@ -53,7 +53,7 @@ namespace Brirerix.gui.controls.box.boxes
 
         protected override void disable()
         {
-            _btn.Btn.Click.Remove(clicked);
+            _btn.Btn.Click.remove(clicked);
             base.disable();
         }
 

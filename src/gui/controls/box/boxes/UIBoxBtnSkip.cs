@@ -41,7 +41,7 @@ namespace Brirerix.gui.controls.box.boxes
         protected override void enable()
         {
             base.enable();
-            _btn.Btn.Click.Add(clicked);
+            _btn.Btn.Click.add(clicked);
         }
 
         void clicked(PointerEventData pointerEventData)
@@ -55,7 +55,7 @@ namespace Brirerix.gui.controls.box.boxes
 
         protected override void disable()
         {
-            _btn.Btn.Click.Remove(clicked);
+            _btn.Btn.Click.remove(clicked);
             base.disable();
         }
 

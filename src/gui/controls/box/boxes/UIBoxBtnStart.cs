@@ -23,7 +23,7 @@ namespace Brirerix.gui.controls.box.boxes
         protected override void enable()
         {
             base.enable();
-            View.Btn.Click.Add(clicked);
+            View.Btn.Click.add(clicked);
             // Data is read without a null check here, unlike in clicked.
             View.Btn.SetObjectKey(UILinks.BOX_START_BTN + Data.Index);
         }
@@ -39,7 +39,7 @@ namespace Brirerix.gui.controls.box.boxes
 
         protected override void disable()
         {
-            View.Btn.Click.Remove(clicked);
+            View.Btn.Click.remove(clicked);
             base.disable();
         }
     }

@@ -56,12 +56,12 @@ namespace Brirerix.gui.controls.box.boxes
         protected override void enable()
         {
             base.enable();
-            BoxSignals.SlotStateChanged.Add(slotStateChanged);
+            BoxSignals.SlotStateChanged.add(slotStateChanged);
         }
 
         protected override void disable()
         {
-            BoxSignals.SlotStateChanged.Remove(slotStateChanged);
+            BoxSignals.SlotStateChanged.remove(slotStateChanged);
             base.disable();
         }
 
