@@ -42,7 +42,7 @@ public static class SettingsConfiguration
 		parseConfigurationXML(xml);
 	}
 	
-	private static void parseConfigurationXML(Glib.xml.XML xml)
+	private static void parseConfigurationXML(global::Glib.xml.XML xml)
 	{
 		foreach(Glib.xml.XML savedProp in xml.Children())
 		{

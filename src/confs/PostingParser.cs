@@ -6,7 +6,7 @@ using Brirerix.modules;
 using Brirerix.conditions;
 
 namespace Brirerix.confs {
-	public class PostingParser : GameModuleInfoParser, Glib.initApp.IXMLParser {
+	public class PostingParser : GameModuleInfoParser, global::Glib.initApp.IXMLParser {
         [Inject]
         public PostingModuleModel module;
         

@@ -3,7 +3,7 @@ using UnityEngine;
 using Mivotix.Di;
 
 namespace Brirerix.confs.parsers {
-	public class BoxModuleInfoParser : Glib.initApp.IXMLParser {
+	public class BoxModuleInfoParser : global::Glib.initApp.IXMLParser {
 
 		[Inject]
 		public BoxProxy BoxProxy;
@@ -14,7 +14,7 @@ namespace Brirerix.confs.parsers {
 		public BoxModuleInfoParser () {
 		}
 
-		public virtual void parse(Glib.xml.XML xml, string id) {
+		public virtual void parse(global::Glib.xml.XML xml, string id) {
 			var infoXml = xml.GetChild("info");
 			// Writes straight into the shared BoxProxy. A missing capacity means 0.
 			BoxProxy.Capacity = infoXml.GetAttributeInt("capacity", 0);

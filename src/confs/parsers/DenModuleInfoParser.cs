@@ -9,7 +9,7 @@ using UnityEngine;
 using Mivotix.Di;
 
 namespace Brirerix.confs.parsers {
-	public class DenModuleInfoParser : Glib.initApp.IXMLParser {
+	public class DenModuleInfoParser : global::Glib.initApp.IXMLParser {
 
 		[Inject]
 		public DenModuleInfo denModuleInfo;

@@ -21,7 +21,7 @@ namespace Brirerix.confs.parsers
 		[Inject]
 		public TriggerInfoFactory triggerParser;
 				
-		public virtual void parse(Glib.xml.XML xml)
+		public virtual void parse(global::Glib.xml.XML xml)
 		{
 			// An "activate" child is required, and slots_data is rebuilt on every parse.
 			marketModuleInfo.activate = triggerParser.fromXML(xml.GetChildren("activate")[0]);
@@ -64,7 +64,7 @@ namespace Brirerix.confs.parsers
 			}
 		}
 
-		private SlotData_Base _parseSimpleSlot(Glib.xml.XML xml)
+		private SlotData_Base _parseSimpleSlot(global::Glib.xml.XML xml)
 		{
 			SlotData_Base data = new SlotData_Base();
 			data.id = int.Parse(xml.GetAttribute("id", null));
@@ -73,7 +73,7 @@ namespace Brirerix.confs.parsers
 			return data;
 		}
 
-		private SlotData_Base _parsePaySlot(Glib.xml.XML xml)
+		private SlotData_Base _parsePaySlot(global::Glib.xml.XML xml)
 		{
 			SlotData_Pay data = new SlotData_Pay();
 

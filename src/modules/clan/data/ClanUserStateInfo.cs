@@ -31,7 +31,7 @@ namespace Brirerix.modules.clan.data
         /// <summary>
         /// Both attributes are read as ints from a state element of the guild configuration.
         /// </summary>
-        public virtual void parse(Glib.xml.XML xml)
+        public virtual void parse(global::Glib.xml.XML xml)
         {
             this._id = xml.GetAttributeInt("id");
             this._lifetime = xml.GetAttributeInt("lifetime");

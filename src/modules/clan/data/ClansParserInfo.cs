@@ -14,7 +14,7 @@ namespace Brirerix.modules.clan.data
         {
         }
 
-        public virtual void parse(Glib.xml.XML xml, System.String id)
+        public virtual void parse(global::Glib.xml.XML xml, System.String id)
         {
             // Every call builds a fresh ClansInfo and replaces the injected instance, so anything
             // holding the old object keeps stale values.

@@ -12,7 +12,7 @@ namespace Brirerix.modules.metaBots.data
 		public List<ItemPoint> awards;
 		public int             timeout;
 
-		public virtual void parse(Glib.xml.XML xml) {
+		public virtual void parse(global::Glib.xml.XML xml) {
 
 			awards    = ItemUtils.fromStringToItems(xml.GetAttribute("awards"));
 			timeout   = xml.GetAttributeInt("timeout");

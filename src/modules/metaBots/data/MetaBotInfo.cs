@@ -29,7 +29,7 @@ namespace Brirerix.modules.metaBots.data
 		public bool is_initer;
 		private List<int> _walk_times;
 
-		public virtual void parse(Glib.xml.XML xml) {
+		public virtual void parse(global::Glib.xml.XML xml) {
 			key          = xml.GetAttribute("key");
 			gameObject   = xml.GetAttributeInt("gameObject");
 			move_speed   = xml.GetAttributeInt("move_speed");

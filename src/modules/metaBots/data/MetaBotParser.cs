@@ -15,7 +15,7 @@ namespace Brirerix.modules.metaBots.data
 
 		public MetaBotModuleModel model;
 
-		public virtual void parse(Glib.xml.XML xml, string id) {
+		public virtual void parse(global::Glib.xml.XML xml, string id) {
 
 			model = new MetaBotModuleModel();
 			model.trigger = parseActivationTrigger(xml);
@@ -78,7 +78,7 @@ namespace Brirerix.modules.metaBots.data
 		}
 
 		private static Dictionary<string, int> qs;
-		private void _parseValidators(Glib.xml.XML validate_xml, MetaBotModuleModel model) {
+		private void _parseValidators(global::Glib.xml.XML validate_xml, MetaBotModuleModel model) {
 			var type = validate_xml.GetAttribute("key");
 			MetaBotValidatorInfo_Base validator = null;
 			// Unknown keys give no validator and are dropped. Both order keys use the base info,

@@ -6,7 +6,7 @@ namespace Brirerix.modules.metaBots.data
 	public class MetaBotValidatorInfo_Base {
 		public string type;
 
-		public virtual void parse(Glib.xml.XML xml) {
+		public virtual void parse(global::Glib.xml.XML xml) {
 			type = xml.GetAttribute("key");
 		}
 	}

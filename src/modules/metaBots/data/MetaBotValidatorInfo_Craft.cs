@@ -10,7 +10,7 @@ namespace Brirerix.modules.metaBots.data
 
 		public List<IntPoint>             _borders = new List<IntPoint>();
 
-		public override void parse(Glib.xml.XML xml) {
+		public override void parse(global::Glib.xml.XML xml) {
 			base.parse(xml);
 
 			var borders = xml.GetAttributeStringList("borders", ',');

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace Glib.utils
+{
+	public static class Extensions
+	{
+		static readonly Random _random = new Random();
+
+		/// <summary>The value of the key, or the type's default when the key is absent.</summary>
+		public static TValue Get<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TKey key)
+		{
+			return dictionary.TryGetValue(key, out var value) ? value : default(TValue);
+		}
+
+		/// <summary>Removes the last item and returns it.</summary>
+		public static T RemoveLast<T>(this List<T> list)
+		{
+			var item = list[list.Count - 1];
+			list.RemoveAt(list.Count - 1);
+			return item;
+		}
+
+		/// <summary>Puts the items in random order, in place (Fisher-Yates).</summary>
+		public static void Shuffle<T>(this IList<T> list)
+		{
+			for (int i = list.Count - 1; i > 0; i--)
+			{
+				int j = _random.Next(i + 1);
+				(list[i], list[j]) = (list[j], list[i]);
+			}
+		}
+	}
+}
