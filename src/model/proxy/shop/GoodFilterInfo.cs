@@ -1,0 +1,8 @@
+namespace Brirerix.model.proxy.shop
+{
+	public class GoodFilterInfo
+	{
+		public int id;
+		public string name;
+	}
+}
