@@ -54,6 +54,7 @@ namespace Brirerix.objects
 		{
 			Id = Info != null ? Info.Id : stateModel.Id;
 			Uid = stateModel.Uid;
+			IsVirtual = BrirerixObjectUids.IsVirtualUid(Uid);
 			X = Mat.indexToX(stateModel.PositionCellIndex, Settings.GLOBAL_MAP_WIDTH);
 			Y = Mat.indexToY(stateModel.PositionCellIndex, Settings.GLOBAL_MAP_WIDTH);
 			IsFlipped = stateModel.IsFlipped;
