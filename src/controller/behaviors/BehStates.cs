@@ -1,0 +1,5 @@
+namespace Brirerix.controller.behaviors {
+    public enum BehStates {
+        Disabled, Enabled, Destroyed
+    }
+}

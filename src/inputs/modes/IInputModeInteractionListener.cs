@@ -1,0 +1,6 @@
+namespace Brirerix.inputs.modes
+{
+    public interface IInputModeInteractionListener
+    {
+    }
+}
