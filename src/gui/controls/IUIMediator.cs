@@ -11,6 +11,7 @@ namespace Brirerix.gui.controls
     /// </summary>
     public enum UiMediatorState
     {
+        Init,
         Enabled,
         Disabled,
         Destroyed

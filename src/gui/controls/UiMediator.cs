@@ -26,7 +26,7 @@ namespace Brirerix.gui.controls {
 				_data = value;
 				// Marked pending so enable can apply data set while hidden.
 				_needValidateData = true;
-				if (State == States.SHOW && IsInited) {
+				if (State == UiMediatorState.Enabled && IsInited) {
 					dataChanged();
 				}
 			}

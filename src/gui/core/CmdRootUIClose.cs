@@ -71,7 +71,7 @@ namespace Brirerix.gui.core
             UIPending.RemoveData(data);
 
             IUiRootMediator mediator = UIRootMngProxy.Mediators.Get(data.UniKey);
-            if (mediator != null && mediator.State == ObjectState.Enabled)
+            if (mediator != null && mediator.State == UiMediatorState.Enabled)
             {
                 mediator.BeforeClose();
                 mediator.Disable();
