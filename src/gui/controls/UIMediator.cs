@@ -2,6 +2,7 @@ using Brirerix.controller.behaviors;
 using Brirerix.gui.core;
 using Brirerix.gui.core.animations;
 using Glib.utils;
+using Mivotix.Di;
 using org.osflash.signals;
 using UnityEngine;
 
@@ -11,6 +12,9 @@ namespace Brirerix.gui.controls {
 	/// initialized; Initialize then applies it.
 	/// </summary>
 	public class UIMediator : IUIMediator {
+
+		[Inject]
+		public IInjector injector;
 
 		private UiMediatorState _state = UiMediatorState.Init;
 		private readonly BooleanComposite _active = new BooleanComposite(true);

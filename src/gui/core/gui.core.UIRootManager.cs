@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Brirerix.gui.core.exceptions;
 using Mivotix.Di;
 using UnityEngine;
 

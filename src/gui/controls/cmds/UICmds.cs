@@ -1,0 +1,83 @@
+using System;
+using Brirerix.assets;
+using Brirerix.controller.utils;
+using Brirerix.gui.core.animations;
+using Brirerix.gui.core.cmds;
+using Brirerix.gui.utils;
+using Mivotix.Di;
+using UnityEngine;
+
+namespace Brirerix.gui.controls.cmds
+{
+	/// <summary>
+	/// UI commands: load and build a mediator's view, play and reset its animations, and run
+	/// actions once its object is active.
+	/// </summary>
+	public class UICmds
+	{
+		[Inject]
+		public IInjector Injector;
+		[Inject]
+		public ProcessBuilder ProcessBuilder;
+		[Inject]
+		public UIWaitActivateHandler UIWaitActivateHandler;
+
+		private ServicePlayUIAnim _animations;
+
+		private ServicePlayUIAnim animations
+		{
+			get
+			{
+				if (_animations == null)
+				{
+					_animations = new ServicePlayUIAnim();
+					_animations.Init(Injector);
+				}
+				return _animations;
+			}
+		}
+
+		public void InitUI(IUIMediator mediator, string bundleName, string assetName, Transform parent = null)
+		{
+			ProcessBuilder.StartProcess(ProcessBuilder.GetUIInitProcess(mediator, bundleName, assetName, parent));
+		}
+
+		public void InitUI(IUIMediator mediator, AssetLink assetLink, Transform parent = null)
+		{
+			ProcessBuilder.StartProcess(ProcessBuilder.GetUIInitProcess(mediator, assetLink, parent));
+		}
+
+		public void PlayAnim(UIAnimTask task)
+		{
+			animations.Play(task);
+		}
+
+		public void ResetAnim(string taskUid)
+		{
+			animations.ResetAnim(taskUid);
+		}
+
+		public void AddOnActivatedAction(IUIMediator mediator, Action action)
+		{
+			UIWaitActivateHandler.Add(mediator, action);
+		}
+
+		public void RemoveOnActivatedAction(IUIMediator mediator, Action action)
+		{
+			UIWaitActivateHandler.Remove(mediator, action);
+		}
+
+		public void RemoveOnActivatedActions(IUIMediator mediator)
+		{
+			UIWaitActivateHandler.RemoveAll(mediator);
+		}
+
+		/// <summary>
+		/// Loads the UI bundles in the background once the game has started.
+		/// </summary>
+		public void PreloadUiBundles()
+		{
+			Injector.GetInstance<CmdFonLoadUIAssets>().execute();
+		}
+	}
+}
