@@ -61,7 +61,7 @@ namespace UnityEngine
 		string Path() => transform.parent == null ? name : transform.parent.gameObject.Path() + "/" + name;
 
 		public bool activeSelf => _active;
-		public bool activeInHierarchy => _active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public bool activeInHierarchy => _active && !destroyed && _scene.handle != 0 && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
 		{

@@ -41,6 +41,14 @@ namespace UnityEngine.SceneManagement
 
 		internal static Scene DontDestroyScene => new Scene(-1);
 		internal static Scene SceneForNew => _building ?? new Scene(_active);
+		// Objects made inside belong to no scene (assets such as prefabs).
+		internal static T InAssetScope<T>(Func<T> make)
+		{
+			Scene? outer = _building;
+			_building = new Scene(0);
+			try { return make(); }
+			finally { _building = outer; }
+		}
 
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 		public static event Action<Scene> sceneUnloaded;
@@ -85,9 +93,11 @@ namespace UnityEngine.SceneManagement
 				foreach (Loaded l in loaded.ToArray()) Unload(new Scene(l.handle));
 			var scene = new Scene(_nextHandle);
 			loaded.Add(new Loaded { handle = _nextHandle++, name = sceneName });
+			Scene? outer = _building;
 			_building = scene;
 			try { build(scene); }
-			finally { _building = null; }
+			catch (Exception e) { Debug.LogException(e); }
+			finally { _building = outer; }
 			scene.Data.isLoaded = true;
 			if (mode == LoadSceneMode.Single) { SetActiveScene(scene); Time.levelLoadTime = Time.time; }
 			sceneLoaded?.Invoke(scene, mode);

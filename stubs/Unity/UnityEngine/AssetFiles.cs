@@ -1,0 +1,124 @@
+// Stands in for the Unity engine.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using UnityEngine.U2D;
+
+namespace UnityEngine
+{
+	// Makes assets from files: text gives a TextAsset, a PNG a Texture2D or Sprite, a zip of PNGs a SpriteAtlas, the
+	// manifest text an AssetBundleManifest. Prefabs are engine data: a GameObject asset is made by the builder that
+	// the host registered under its name (or under the name its file holds).
+	internal static class AssetFiles
+	{
+		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
+
+		internal static string Short(string path) => Path.GetFileNameWithoutExtension(path.Replace('\\', '/'));
+
+		internal static bool Matches(string entry, string name) =>
+			string.Equals(entry, name, StringComparison.OrdinalIgnoreCase) || string.Equals(Short(entry), Short(name), StringComparison.OrdinalIgnoreCase) && (Path.GetExtension(name) == "" || Path.GetFileName(entry).Equals(Path.GetFileName(name), StringComparison.OrdinalIgnoreCase));
+
+		internal static Object Make(string path, byte[] data, Type type)
+		{
+			string name = Short(path);
+			Object made;
+			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				string key = data != null && data.Length > 0 ? Encoding.UTF8.GetString(data).Trim() : name;
+				GameObject prefab = BuildPrefab(key) ?? BuildPrefab(path);
+				if (prefab == null) return null;
+				return type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
+			}
+			if (data == null) return null;
+			if (type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(Sprite))
+			{
+				var tex = new Texture2D(2, 2) { name = name };
+				if (!tex.LoadImage(data)) return null;
+				made = type == typeof(Sprite) ? Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f)) : tex;
+			}
+			else if (type == typeof(SpriteAtlas))
+			{
+				var atlas = new SpriteAtlas();
+				using (var zip = new ZipArchive(new MemoryStream(data)))
+					foreach (ZipArchiveEntry e in zip.Entries)
+						if (Make(e.FullName, Read(e), typeof(Sprite)) is Sprite s) { s.packed = true; atlas.sprites.Add(s); }
+				made = atlas;
+			}
+			else if (type == typeof(AssetBundleManifest)) made = AssetBundleManifest.Parse(Encoding.UTF8.GetString(data));
+			else if (type == typeof(AudioClip)) made = new AudioClip();
+			else if (type.IsAssignableFrom(typeof(TextAsset))) made = new TextAsset(data);
+			else return null;
+			made.name = name;
+			return made;
+		}
+
+		internal static byte[] Read(ZipArchiveEntry e)
+		{
+			using (Stream s = e.Open()) using (var m = new MemoryStream()) { s.CopyTo(m); return m.ToArray(); }
+		}
+
+		// A prefab is an asset: it belongs to no scene, so nothing of it wakes until it is instantiated.
+		static GameObject BuildPrefab(string key)
+		{
+			if (!prefabs.TryGetValue(key, out Action<GameObject> build) && !prefabs.TryGetValue(Short(key), out build)) return null;
+			return SceneManagement.SceneManager.InAssetScope(() => { var g = new GameObject(Short(key)); build(g); return g; });
+		}
+	}
+
+	public sealed class Resources
+	{
+		static readonly Dictionary<(string, Type), Object> loaded = new Dictionary<(string, Type), Object>();
+
+		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+		public static Object Load(string path) => Load(path, typeof(Object));
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (loaded.TryGetValue((path, systemTypeInstance), out Object o) && o) return o;
+			string file = Find(path);
+			o = AssetFiles.Make(path, file == null ? null : File.ReadAllBytes(file), systemTypeInstance);
+			if (o != null) loaded[(path, systemTypeInstance)] = o;
+			return o;
+		}
+		public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
+		public static ResourceRequest LoadAsync(string path, Type type)
+		{
+			var r = new ResourceRequest { asset = Load(path, type) };
+			Player.Delay(0f, r.Finish);
+			return r;
+		}
+		public static T[] LoadAll<T>(string path) where T : Object
+		{
+			var all = new List<T>();
+			string dir = Path.Combine(Host.ResourcesFolder, path);
+			if (Directory.Exists(dir))
+				foreach (string f in Directory.GetFiles(dir))
+					if (Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), typeof(T)) is T t) all.Add(t);
+			return all.ToArray();
+		}
+		public static void UnloadAsset(Object assetToUnload) { }
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			foreach (var k in new List<(string, Type)>(loaded.Keys)) if (!loaded[k]) loaded.Remove(k);
+			var op = new AsyncOperation();
+			Player.Delay(0f, op.Finish);
+			return op;
+		}
+
+		static string Find(string path)
+		{
+			string full = Path.Combine(Host.ResourcesFolder, path.Replace('/', Path.DirectorySeparatorChar));
+			string dir = Path.GetDirectoryName(full);
+			if (!Directory.Exists(dir)) return null;
+			foreach (string f in Directory.GetFiles(dir))
+				if (Path.GetFileNameWithoutExtension(f) == Path.GetFileName(full) && !f.EndsWith(".meta")) return f;
+			return null;
+		}
+	}
+
+	public class ResourceRequest : AsyncOperation
+	{
+		public Object asset { get; internal set; }
+	}
+}

@@ -1,0 +1,42 @@
+// Stands in for the Unity engine.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.U2D
+{
+	public class SpriteAtlas : Object
+	{
+		internal readonly List<Sprite> sprites = new List<Sprite>();
+
+		public string tag => name;
+		public bool isVariant => false;
+		public int spriteCount => sprites.Count;
+		public bool CanBindTo(Sprite sprite) => sprites.Exists(s => s.name == sprite?.name);
+		// Each call gives a copy of the packed sprite, as in Unity.
+		public Sprite GetSprite(string name)
+		{
+			Sprite s = sprites.Find(x => x.name == name);
+			return s == null ? null : Instantiate(s);
+		}
+		public int GetSprites(Sprite[] result)
+		{
+			int n = Math.Min(result.Length, sprites.Count);
+			for (int i = 0; i < n; i++) result[i] = Instantiate(sprites[i]);
+			return n;
+		}
+	}
+
+	public static class SpriteAtlasManager
+	{
+		public static event Action<string, Action<SpriteAtlas>> atlasRequested;
+		public static event Action<SpriteAtlas> atlasRegistered;
+
+		// Asks the game for a late-binding atlas by tag, as the engine does when a sprite of it is first shown.
+		internal static bool Request(string tag, Action<SpriteAtlas> bind)
+		{
+			if (atlasRequested == null) return false;
+			atlasRequested(tag, a => { bind(a); atlasRegistered?.Invoke(a); });
+			return true;
+		}
+	}
+}
