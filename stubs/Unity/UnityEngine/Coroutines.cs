@@ -57,17 +57,22 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		float _progress;
-		public bool isDone { get; private set; }
+		bool _done;
+		Func<bool> _poll;
+		public bool isDone { get { if (!_done && _poll != null && _poll()) Finish(); return _done; } }
 		public float progress => isDone ? 1f : _progress;
 		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
 		public event Action<AsyncOperation> completed;
 
 		internal void Report(float value) => _progress = value;
+		// Done once poll answers true; the frame loop asks it every frame.
+		internal void Watch(Func<bool> poll) { _poll = poll; Player.Watched.Add(this); }
 		internal void Finish()
 		{
-			if (isDone) return;
-			isDone = true;
+			if (_done) return;
+			_done = true;
+			Player.Watched.Remove(this);
 			completed?.Invoke(this);
 		}
 	}

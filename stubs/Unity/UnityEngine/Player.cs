@@ -11,6 +11,7 @@ namespace UnityEngine
 		internal static readonly List<Behaviour> Behaviours = new List<Behaviour>();
 		internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
 		internal static readonly List<Object> PendingDestroy = new List<Object>();
+		internal static readonly List<AsyncOperation> Watched = new List<AsyncOperation>();
 		static readonly List<KeyValuePair<float, Action>> delayed = new List<KeyValuePair<float, Action>>();
 		static readonly HashSet<Behaviour> enlisted = new HashSet<Behaviour>();
 		internal static readonly Stopwatch Clock = Stopwatch.StartNew();
@@ -21,6 +22,7 @@ namespace UnityEngine
 		internal static void Frame(float deltaTime)
 		{
 			Time.Advance(deltaTime);
+			foreach (AsyncOperation op in Watched.ToArray()) _ = op.isDone;
 			foreach (KeyValuePair<float, Action> d in delayed.ToArray())
 				if (d.Key <= Time.time) { delayed.Remove(d); d.Value(); }
 			Behaviours.RemoveAll(b => b.destroyed && enlisted.Remove(b));
