@@ -29,6 +29,11 @@ namespace UnityEngine
 		/// <summary>Registers the builder that makes the objects of a scene when the scene loads.</summary>
 		public static void RegisterScene(string name, Action<SceneManagement.Scene> builder) => SceneManagement.SceneManager.builders[name] = builder;
 
+		/// <summary>Registers the builder that fills a prefab asset (a root GameObject named after it) when a bundle or Resources loads it.</summary>
+		public static void RegisterPrefab(string name, Action<GameObject> build) => AssetFiles.prefabs[name] = build;
+		/// <summary>Asks the game for a late-binding sprite atlas by tag, as the engine does when a sprite of it is first needed.</summary>
+		public static bool RequestAtlas(string tag, Action<U2D.SpriteAtlas> bind) => U2D.SpriteAtlasManager.Request(tag, bind);
+
 		public static void Pause(bool paused) => Player.Broadcast("OnApplicationPause", paused, true);
 		public static void Focus(bool focused) => Player.Broadcast("OnApplicationFocus", focused, true);
 
