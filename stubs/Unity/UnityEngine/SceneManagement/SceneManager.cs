@@ -35,7 +35,7 @@ namespace UnityEngine.SceneManagement
 	{
 		internal class Loaded { internal int handle; internal string name; internal bool isLoaded; }
 		internal static readonly Dictionary<string, Action<Scene>> builders = new Dictionary<string, Action<Scene>>();
-		internal static readonly List<Loaded> loaded = new List<Loaded> { new Loaded { handle = 1, name = "Main", isLoaded = true } };
+		internal static readonly List<Loaded> loaded = new List<Loaded> { new Loaded { handle = 1, name = "Boot", isLoaded = true } };
 		static int _nextHandle = 2, _active = 1;
 		static Scene? _building;
 
