@@ -1,4 +1,5 @@
 // Stands in for the Unity engine.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -50,6 +51,18 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) => held.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => held.Contains(key) && ChangedNow(key);
 		public static bool GetKeyUp(KeyCode key) => !held.Contains(key) && ChangedNow(key);
+		public static bool GetKey(string name) => GetKey(Key(name));
+		public static bool GetKeyDown(string name) => GetKeyDown(Key(name));
+		public static bool GetKeyUp(string name) => GetKeyUp(Key(name));
+		// Unity's key names: "a", "1", "[1]" for the keypad, "f1", "left shift", "escape".
+		static KeyCode Key(string name)
+		{
+			string n = name.Replace(" ", "");
+			if (n.Length == 1 && char.IsDigit(n[0])) return KeyCode.Alpha0 + (n[0] - '0');
+			if (n.Length == 3 && n[0] == '[' && char.IsDigit(n[1])) return KeyCode.Keypad0 + (n[1] - '0');
+			if (Enum.TryParse(n, true, out KeyCode k)) return k;
+			throw new ArgumentException("Input Key named: " + name + " is unknown");
+		}
 		public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
