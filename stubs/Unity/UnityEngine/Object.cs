@@ -45,10 +45,16 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null)
 			{
-				Object copy = (Object)original.MemberwiseClone();
-				copy._id = ++_nextId;
-				copy.destroyed = copy.destroyPending = false;
-				copy._name = original.name + "(Clone)";
+				Object copy;
+				if (original is Material m) copy = new Material(m);
+				else
+				{
+					try { copy = (Object)Activator.CreateInstance(original.GetType(), true); }
+					catch (MissingMethodException) { copy = (Object)original.MemberwiseClone(); copy._id = ++_nextId; }
+					CopyFields(original, copy, new Dictionary<Object, Object>());
+				}
+				copy.name = original.name + "(Clone)";
+				if (copy is ScriptableObject) { Messages.Send(copy, "Awake"); Messages.Send(copy, "OnEnable"); }
 				return copy;
 			}
 			var map = new Dictionary<Object, Object>();
@@ -70,8 +76,14 @@ namespace UnityEngine
 					if (Serialized(f, t.Assembly == typeof(Object).Assembly)) f.SetValue(to, CopyValue(f.GetValue(from), map));
 		}
 
-		static bool Serialized(FieldInfo f, bool engine) => !f.IsInitOnly && !f.IsNotSerialized && (engine || f.IsPublic || f.IsDefined(typeof(SerializeField), true))
-			&& !typeof(Delegate).IsAssignableFrom(f.FieldType);
+		static bool Serialized(FieldInfo f, bool engine) =>
+			!f.IsInitOnly && !f.IsNotSerialized && (engine || f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Copyable(f.FieldType);
+
+		// The kinds of value Unity serializes; a field of another kind keeps what the new object's initializer gave it.
+		static bool Copyable(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+			|| (t.IsArray ? Copyable(t.GetElementType())
+			: t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? Copyable(t.GetGenericArguments()[0])
+			: t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly);
 
 		static object CopyValue(object v, Dictionary<Object, Object> map)
 		{
@@ -90,11 +102,13 @@ namespace UnityEngine
 				foreach (object e in (IList)v) b.Add(CopyValue(e, map));
 				return b;
 			}
-			if (!t.IsSerializable || t.Assembly == typeof(object).Assembly) return v;
-			object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+			object copy;
+			try { copy = Activator.CreateInstance(t, true); }
+			catch (MissingMethodException) { copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t); }
+			bool engine = t.Assembly == typeof(Object).Assembly;
 			for (Type k = t; k != null && k != typeof(object); k = k.BaseType)
 				foreach (FieldInfo f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					f.SetValue(copy, f.IsNotSerialized ? f.GetValue(v) : CopyValue(f.GetValue(v), map));
+					if (Serialized(f, engine)) f.SetValue(copy, CopyValue(f.GetValue(v), map));
 			return copy;
 		}
 
