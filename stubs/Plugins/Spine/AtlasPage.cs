@@ -1,0 +1,9 @@
+// Stand-in for Spine's AtlasPage: one texture page of a Spine atlas.
+namespace Spine
+{
+	public class AtlasPage
+	{
+		public string name;
+		public object rendererObject;
+	}
+}

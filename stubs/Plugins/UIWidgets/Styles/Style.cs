@@ -1,0 +1,10 @@
+// Stand-in for UIWidgets' Style: the style asset that stylable widgets take.
+using UnityEngine;
+
+namespace UIWidgets.Styles
+{
+	public class Style : ScriptableObject
+	{
+		public StyleTabs Tabs = new StyleTabs();
+	}
+}
