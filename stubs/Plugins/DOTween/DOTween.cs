@@ -28,7 +28,11 @@ namespace DG.Tweening
 			});
 		}
 
-		internal static void Add(Tween t) => _tweens.Add(t);
+		internal static void Add(Tween t)
+		{
+			DOTweenComponent.Ensure();
+			_tweens.Add(t);
+		}
 
 		// Kills every live tween whose target is the given object; returns how many.
 		internal static int Kill(object target, bool complete)
