@@ -6,7 +6,6 @@ using System;
 
 namespace UIWidgets
 {
-	using UIWidgets.Attributes;
 
 	/// <summary>
 	/// Accordion item.

@@ -5,7 +5,6 @@ using System;
 
 namespace UIWidgets
 {
-	using UIWidgets.Attributes;
 
 	/// <summary>
 	/// Autocomplete event.

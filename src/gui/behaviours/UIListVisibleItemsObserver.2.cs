@@ -1,4 +1,3 @@
-using Com.TheFallenGames.OSA.Util;
 using UnityEngine;
 
 namespace Brirerix.gui.behaviours

@@ -2,7 +2,6 @@ using Brirerix.gui.core;
 using Brirerix.gui.controls.lists;
 using Brirerix.gui.listItemRenderers;
 using UIWidgets;
-using UIWidgets.Examples.ListView;
 using UnityEngine;
 
 namespace Brirerix.gui.comp.list

@@ -4,7 +4,6 @@ using DG.Tweening;
 using Brirerix.gui.controls.lists;
 using org.osflash.signals;
 using UIWidgets;
-using UIWidgets.Examples;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
