@@ -19,7 +19,7 @@ namespace Brirerix.Glib.assets
     /// </summary>
     public void ChangeData(string key, string bundleName, string assetName, Type resultType)
     {
-      if (this.State != IOperation.States.Reseted)
+      if (this.State != States.Reseted)
         throw new Exception(string.Format("{0}!=States.Reseted", (object) this.State));
       if (string.IsNullOrEmpty(bundleName) || string.IsNullOrEmpty(assetName))
         throw new Exception(string.Format("Bad params! bundleName={0} assetName={1}", (object) bundleName, (object) assetName));

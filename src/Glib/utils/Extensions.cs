@@ -1,11 +1,11 @@
-using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Glib.utils
 {
 	public static class Extensions
 	{
-		static readonly Random _random = new Random();
+		static readonly System.Random _random = new System.Random();
 
 		/// <summary>The value of the key, or the type's default when the key is absent.</summary>
 		public static TValue Get<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TKey key)
@@ -29,6 +29,12 @@ namespace Glib.utils
 				int j = _random.Next(i + 1);
 				(list[i], list[j]) = (list[j], list[i]);
 			}
+		}
+	
+		/// <summary>True when the object was destroyed (a destroyed object equals null).</summary>
+		public static bool IsDestroyed(this GameObject gameObject)
+		{
+			return gameObject == null;
 		}
 	}
 }

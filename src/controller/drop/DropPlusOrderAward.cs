@@ -11,7 +11,7 @@ using Brirerix.objects.brirerixObject.view;
 using Brirerix.app;
 using Brirerix.model.provider;
 using UnityEngine;
-using Inject = Mivotix.Di.InjectAttribute;
+using Inject = Mivotix.Di.Inject;
 using IInjector = Mivotix.Di.IInjector;
 using Vector3 = UnityEngine.Vector3;
 using org.osflash.signals;
