@@ -6,7 +6,7 @@ namespace Brirerix
     using Brirerix.app;
     using Brirerix.confs;
     using Brirerix.logSystem.data;
-    using Glib.commands;
+    using global::Glib.commands;
 
     public class AppProxy
     {

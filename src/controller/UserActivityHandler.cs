@@ -14,7 +14,7 @@ using Brirerix.Glib.utils.commands;
 using Mivotix.Di;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using StateMachine = Brirerix.Glib.utils.Fsm.StateMachine;
+using StateMachine = Brirerix.controller.behaviors.stateMachine.StateMachine;
 using Brirerix.net;
 using Brirerix.utils.appTime;
 using Brirerix.net.sock.requests.data_request;

@@ -1,6 +1,6 @@
 namespace Brirerix.iso {
 	using System.Collections.Generic;
-	using Glib.math;
+	using global::Glib.math;
 	using Brirerix.utils;
 	using xpr.iso;
 

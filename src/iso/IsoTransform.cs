@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Brirerix.iso {
 	public class IsoTransform : IAxonometricTransformation {
-		private static readonly Glib.math.Vector3 V = new Glib.math.Vector3();
+		private static readonly global::Glib.math.Vector3 V = new Glib.math.Vector3();
 		
 		private readonly Matrix4 _matrix;
 		private readonly Matrix4 _matrixInvert;

@@ -97,7 +97,7 @@ namespace Brirerix.model.provider
 			return area == null || area.IsOpened;
 		}
 
-		public bool CheckRectangleInOpenedArea(Glib.utils.IntRectangle r)
+		public bool CheckRectangleInOpenedArea(global::Glib.utils.IntRectangle r)
 		{
 			// Checks every cell of the rectangle, with right and bottom edges exclusive; an empty
 			// rectangle returns true.

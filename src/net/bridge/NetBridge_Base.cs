@@ -1,5 +1,5 @@
 namespace Brirerix.net.bridge {
-	using Glib.socket;
+	using global::Glib.socket;
 
 	public class NetBridge_Base : INetBridge {
 		private SocketController _socket;

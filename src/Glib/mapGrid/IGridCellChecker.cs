@@ -1,0 +1,7 @@
+namespace Glib.mapGrid
+{
+	public interface IGridCellChecker
+	{
+		bool checkCell(IGridCell cell);
+	}
+}
