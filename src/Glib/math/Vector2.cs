@@ -1,0 +1,8 @@
+namespace Glib.math
+{
+	public class Vector2
+	{
+		public float x;
+		public float y;
+	}
+}
