@@ -33,7 +33,7 @@ namespace Brirerix.model.proxy.parallel
             get
             {
                 // The null-conditional yields null when there is no state, and null > 0 is false.
-                return OpenSlots?.Values.Count(x => x.State == ParalCraftSlotState.IN_PROGRESS) > 0;
+                return OpenSlots?.Values.Count(x => x.State == ParalCraftSlotState.PROCESS) > 0;
             }
         }
 
@@ -41,7 +41,7 @@ namespace Brirerix.model.proxy.parallel
         {
             get
             {
-                return OpenSlots?.Values.Count(x => x.State == ParalCraftSlotState.DONE) > 0;
+                return OpenSlots?.Values.Count(x => x.State == ParalCraftSlotState.COMPLETE) > 0;
             }
         }
 

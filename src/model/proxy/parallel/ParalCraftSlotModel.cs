@@ -26,11 +26,11 @@ namespace Brirerix.model.proxy.parallel
             };
 
             // Empty slots carry no recipe in the buffer.
-            if (m.State != ParalCraftSlotState.EMPTY)
+            if (m.State != ParalCraftSlotState.WAITING)
                 m.RecipeId = b.ReadShort();
 
             // Only in-progress slots carry a start timestamp.
-            if (m.State == ParalCraftSlotState.IN_PROGRESS)
+            if (m.State == ParalCraftSlotState.PROCESS)
                 m.StartTimestamp = b.ReadInt();
 
             return m;
