@@ -1,6 +1,7 @@
 using Glib.commands;
 using Glib.utils.commands;
 using Brirerix.confs.utils;
+using Brirerix.confs;
 using Brirerix.confs.parsers;
 using Brirerix.gui.utils;
 using Brirerix.net.sock;

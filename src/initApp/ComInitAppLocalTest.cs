@@ -1,5 +1,6 @@
 using Glib.commands;
 using Glib.utils.commands;
+using Brirerix.confs;
 using Brirerix.confs.parsers;
 using Brirerix.confs.utils;
 using System;

@@ -14,7 +14,7 @@ namespace Brirerix.model.provider
     public class ResourceProxyProvider
     {
         [Inject] public proxy.ResourceProxy           ResourceProxy;
-        [Inject] public model.items.IItemInfoProvider ItemInfoProvider;
+        [Inject] public IItemInfoProvider ItemInfoProvider;
 
         /// <summary>
         /// Sums counts of non-empty items whose info matches any of the groups. An item in two

@@ -20,7 +20,7 @@ namespace Brirerix.model.provider
         /// </summary>
         private const int LEVEL_DELTA = 50;
         
-        [Inject] public model.items.IItemInfoProvider ItemInfoProvider;
+        [Inject] public IItemInfoProvider ItemInfoProvider;
         [Inject] public ShopProxy shopProxy;
         [Inject] public LevelsProxy levelsProxy;
         [Inject] public ResourceProxy resourceProxy;

@@ -3,6 +3,7 @@ using Brirerix.confs.craft;
 using Brirerix.objects;
 using Brirerix.gameObjs;
 using Brirerix.confs;
+using Brirerix.items;
 
 namespace Brirerix.model.proxy.craft
 {

@@ -5,6 +5,7 @@ using Brirerix.net.bridge;
 using Brirerix.model.proxy;
 using Mivotix.Di;
 using Brirerix.model.provider;
+using Brirerix.items;
 using Brirerix.modules.party.states;
 
 namespace Brirerix.modules.party.com

@@ -4,6 +4,7 @@ using Brirerix.items;
 using Brirerix.modules.shop.com;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.shop;
+using Brirerix.gui;
 using Brirerix.model.provider;
 using Brirerix.script.proccess.ui;
 using Brirerix.script.v2;
