@@ -14,6 +14,10 @@ namespace Brirerix.confs
 
         public List<ItemPoint> Drop;
 
+        public const string SOUND_FEED_KEY = "feed";
+        public const string SOUND_HARVEST_KEY = "harvest";
+        public const string SOUND_CLICK_KEY = "click";
+
         public Dictionary<string, string> Sounds;
 
         public string GetSound(string actionKey) => Sounds?.Get(actionKey);

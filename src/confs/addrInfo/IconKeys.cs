@@ -8,14 +8,14 @@ namespace Brirerix.confs.addrInfo
     /// </summary>
     public static class IconKeys
     {
-        public static readonly AssetLink BuildIcon  = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleName(Atlases.UI), "note_08", Atlases.UI);
-        public static readonly AssetLink BoxIcon    = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleName(Atlases.UI), "note_08", Atlases.UI);
-        public static readonly AssetLink AcademyIcon= AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleName(Atlases.UI), "note_08", Atlases.UI);
+        public static readonly AssetLink BuildIcon  = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleNameWithVariant(Atlases.UI), "note_08", Atlases.UI);
+        public static readonly AssetLink BoxIcon    = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleNameWithVariant(Atlases.UI), "note_08", Atlases.UI);
+        public static readonly AssetLink AcademyIcon= AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleNameWithVariant(Atlases.UI), "note_08", Atlases.UI);
 
-		public static readonly AssetLink OrderNew   = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleName(Atlases.UI), "note_07", Atlases.UI);
-		public static readonly AssetLink OrderComplete = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleName(Atlases.UI), "note_08", Atlases.UI);
+		public static readonly AssetLink OrderNew   = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleNameWithVariant(Atlases.UI), "note_07", Atlases.UI);
+		public static readonly AssetLink OrderComplete = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleNameWithVariant(Atlases.UI), "note_08", Atlases.UI);
             
-        public static readonly AssetLink BalancerNew = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleName(Atlases.UI), "note_07", Atlases.UI);
-        public static readonly AssetLink BalancerComplete = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleName(Atlases.UI), "note_08", Atlases.UI);
+        public static readonly AssetLink BalancerNew = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleNameWithVariant(Atlases.UI), "note_07", Atlases.UI);
+        public static readonly AssetLink BalancerComplete = AssetLink.ImageFactoryMethod(Atlases.GetAtlasBundleNameWithVariant(Atlases.UI), "note_08", Atlases.UI);
     }
 }

@@ -19,7 +19,7 @@ namespace Brirerix.confs.craft
 
                 if (_condition != null) {
                     List<BaseCondition> conditions = _condition.conditionsList();
-                    List<BaseCondition> levelConditions = _condition.conditionsList("level");
+                    List<BaseCondition> levelConditions = _condition.conditionsList(new[] { "level" });
                     int conditionCount = conditions?.Count ?? 0;
                     int levelConditionCount = levelConditions?.Count ?? 0;
                     // Special when the group holds any condition besides level ones; a null list

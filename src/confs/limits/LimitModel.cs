@@ -6,6 +6,8 @@ namespace Brirerix.confs.limits
 {
     public class LimitModel : AbstractInfo
     {
+        public const int DEFAULT_LIMIT_ID = ShopInfoParser.DEFAULT_LIMIT_ID;
+
         public List<BaseLimit> Limits { get; } = new List<BaseLimit>();
 
         public BaseLimit FirstLimit

@@ -41,7 +41,7 @@ namespace Brirerix.confs.parsers
                 foreach (XML costXml in elementXML.GetChildren("cost"))
                 {
                     var cost = new ElementCosts();
-                    cost.parse(costXml); 
+                    cost.parse(costXml, null);
 
                     elementInfo.addCost(cost);
                 }

@@ -4,6 +4,11 @@ namespace Brirerix.model.box
 {
 	public class BoxSlotModel
 	{
+		public const int STATE_EMPTY = BoxSlotStates.EMPTY;
+		public const int STATE_STATIC = BoxSlotStates.CRAFT_WAIT;
+		public const int STATE_PROCESS = BoxSlotStates.CRAFT_WORK;
+		public const int STATE_READY = BoxSlotStates.CRAFT_COMPLETE;
+
 		/// <summary>
 		/// The index is fixed when the slot is created.
 		/// </summary>

@@ -1,6 +1,6 @@
 namespace Brirerix.model.provider
 {
-	using Glib.utils;
+	using global::Glib.utils;
 	using Brirerix.model.proxy;
 	using Brirerix.model.proxy.localizeText;
 	using System;

@@ -7,6 +7,7 @@ namespace Brirerix.model.proxy
     {
         Normal,
         Bubble1,
-        Bubble2
+        Bubble2,
+        WindowMode = Normal
     }
 }

@@ -6,6 +6,7 @@ namespace Brirerix.model.proxy.craft
     public enum CraftStates
     {
         WAIT,
-        WORK
+        WORK,
+        IDLE = WAIT
     }
 }

@@ -7,6 +7,7 @@ namespace Brirerix.model.proxy.farms
     {
         HUNGRY,
         PROCESS,
-        COMPLETE
+        COMPLETE,
+        EMPTY = HUNGRY
     }
 }

@@ -7,6 +7,7 @@ namespace Brirerix.model.proxy.payment
     {
         Undefined,
         Loading,
-        Loaded
+        Loaded,
+        NotLoaded = Undefined
     }
 }

@@ -7,6 +7,7 @@ namespace Brirerix.model.proxy.plant
     {
         Undefined,
         Work,
-        Complete
+        Complete,
+        Ready = Complete
     }
 }
