@@ -149,7 +149,7 @@ namespace Brirerix.animations.view {
                 return;
             }
 
-            AnimationCompleteDelegate mainComplete;
+            BrirerixObjectComponent.AnimationCompleteDelegate mainComplete;
 
             // A pending callback from an earlier play is held here and invoked at the end, unless
             // it is the same delegate that is being passed in now.
