@@ -31,7 +31,7 @@ namespace Brirerix.gui.behaviours
 			{
 				_model = value;
 				// Setting the model repositions only while the mediator is enabled.
-				if (Mediator.State == UIState.Enabled)
+				if (Mediator.State == gui.controls.UiMediatorState.Enabled)
 				{
 					ValidatePosition();
 				}
