@@ -4,6 +4,7 @@ using Glib.initApp;
 using Glib.xml;
 using Brirerix.gameObjs;
 using Brirerix.gameObjs.decor;
+using Brirerix.gameObjs.modules;
 using Brirerix.items;
 using Brirerix.model.proxy;
 

@@ -7,7 +7,7 @@ using static Brirerix.gameModes.GameModeUiInteraction;
 using Brirerix.locations;
 using Brirerix.model.proxy.plant;
 using Brirerix.objects;
-using Brirerix.objects.brirerixObject;
+using Brirerix.objects.brirerixObject.view;
 using Mivotix.Di;
 using UnityEngine;
 using Object=System.Object;

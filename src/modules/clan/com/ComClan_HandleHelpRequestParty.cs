@@ -1,5 +1,6 @@
 using Glib.utils.commands;
 using Brirerix.items;
+using Brirerix.controller.storage;
 using Brirerix.modules.clan.data;
 using Brirerix.modules.clan.data.helpRequest;
 using Brirerix.modules.resource;
