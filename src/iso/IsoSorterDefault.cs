@@ -1,8 +1,7 @@
 namespace Brirerix.iso {
 	using System.Collections.Generic;
-	using Glib.math;
+	using global::Glib.math;
 	using Brirerix.utils;
-	using xpr.iso;
 
 	/// <summary>
 	/// Nested sorting by two sets of objects. Do not support the nesting depth more than two.

@@ -1,5 +1,4 @@
 using Brirerix.locations;
-using internal_vk;
 
 using Brirerix.objects.brirerixObject.view;
 
