@@ -3,7 +3,7 @@ namespace Brirerix.animations.view {
     using Brirerix.Glib.utils;
     using Brirerix.objects.brirerixObject.view;
     using Brirerix.ov;
-    using Glib.utils;
+    using global::Glib.utils;
     using UnityEngine;
 
     /// <summary>
