@@ -3,7 +3,7 @@ namespace Brirerix.items
     using System.Collections;
     using System.Collections.Generic;
     using confs;
-    using Glib.utils;
+    using global::Glib.utils;
     using model.provider;
     using modules.storage.model;
     using UnityEngine;

@@ -59,9 +59,9 @@ namespace Brirerix.objects.cmds
             if (model == null)
                 throw new Exception(String.Format("recipe not found. recipeUid:{0}", _plant.RecipeUid));
 
-            // Recipe state 2 counts as Ready. Every other state is treated as still working.
+            // Recipe state 2 counts as Complete. Every other state is treated as still working.
             return model.State == 2
-                ? PlantStates.Ready
+                ? PlantStates.Complete
                 : PlantStates.Work;
         }
     }
