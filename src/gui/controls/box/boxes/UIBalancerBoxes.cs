@@ -8,6 +8,7 @@ using Brirerix.gui.controls.lists;
 using Brirerix.gui.controls.mainMenu;
 using Brirerix.gui.core;
 using Brirerix.gui.utils;
+using Brirerix.items;
 using Brirerix.model.box;
 using Brirerix.model.proxy;
 using Mivotix.Di;
