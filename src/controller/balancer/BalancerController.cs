@@ -52,7 +52,7 @@ namespace Brirerix.controller.balancer {
         private void Check() {
             if (_model.State == BalancerStates.InOrder && _model.AllSlotsLoaded) {
                 BalancerCmds.CompleteOrder(_balancerGid);
-            } else if (_model.State == BalancerStates.None) {
+            } else if (_model.State == BalancerStates.WaitOrder) {
                 BalancerCmds.GetNewOrder(_balancerGid);
             } else if (_model.State == BalancerStates.WaitAward) {
                 BalancerCmds.GetAward(_balancerGid);

@@ -1,0 +1,5 @@
+namespace Brirerix.controller.drop {
+    public enum DropPlusCallTypes {
+        PlantAward, CraftingAward, OrderAward, MoneyAward, StorageSell
+    }
+}
