@@ -78,13 +78,13 @@ namespace Brirerix.controller.crafting
 			}
 			RecipeModel recipeModel = RecipesProxy.GetRecipeModel(_slot.RecipeUid);
 			// Already working on this slot with a started recipe: nothing to do.
-			if (_craft.CraftState == CraftStates.WORK && _slot.State == CraftSlotStates.Process && recipeModel.State != RecipeStates.None)
+			if (_craft.CraftState == CraftStates.WORK && _slot.State == CraftSlotStates.Process && recipeModel.State != recipes.RecipeStates.None)
 			{
 				return;
 			}
 			// A new timer is needed when the craft is idle or the recipe was never started;
 			// otherwise only the slot state and time handler are restored.
-			if (_craft.CraftState != CraftStates.WORK || recipeModel.State == RecipeStates.None)
+			if (_craft.CraftState != CraftStates.WORK || recipeModel.State == recipes.RecipeStates.None)
 			{
 				_start();
 			}

@@ -1,0 +1,10 @@
+namespace Brirerix.controller.google
+{
+    /// <summary>
+    /// Platform types of the account links, as saved under "link.&lt;type&gt;".
+    /// </summary>
+    public static class LinkNames
+    {
+        public const int Google = 20;
+    }
+}

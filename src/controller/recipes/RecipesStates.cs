@@ -1,0 +1,8 @@
+namespace Brirerix.controller.recipes
+{
+    public static class RecipesStates
+    {
+        public const int ACTIVE = RecipeStates.Started;
+        public const int DONE = RecipeStates.Complete;
+    }
+}
