@@ -5,9 +5,7 @@ using Brirerix.gui.controls.bubble;
 using Brirerix.gui.utils;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.objects.brirerixObject.view;
-using PFocus.Services.Interfaces;
 using Brirerix.gui.core;
-using Newtonsoft.Json;
 
 namespace Brirerix.script
 {

@@ -28,7 +28,6 @@ using Brirerix.script.scenario.common;
 using Mivotix.Di;
 using Brirerix.net.http;
 using Brirerix.model.proxy.@event;
-using ObjectSpaceLibForUnity;
 using Brirerix.model.proxy.craft;
 using Brirerix.controller.serialCrafting;
 

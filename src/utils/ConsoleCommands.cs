@@ -47,7 +47,6 @@ using Mivotix.Di;
 using UnityEngine;
 using Object = System.Object;
 using Brirerix.model.proxy.movement;
-using ObjectSpaceLibForUnity;
 using Brirerix.analytics.cmds;
 
 namespace Brirerix.utils {

@@ -8,7 +8,6 @@ using Brirerix.model.proxy.payment;
 using Brirerix.net.bridge;
 using Brirerix.utils;
 
-using strange.extensions.command.impl;
 
 using Mivotix.Di;
 

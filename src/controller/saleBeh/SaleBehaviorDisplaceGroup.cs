@@ -12,7 +12,6 @@ using Brirerix.model.saleBeh;
 using Brirerix.net.bridge;
 using Brirerix.utils;
 
-using strange.extensions.command.impl;
 
 using Mivotix.Di;
 

@@ -11,7 +11,6 @@ using Brirerix.net;
 using Brirerix.net.bridge;
 using Brirerix.utils;
 
-using strange.extensions.command.impl;
 
 using Mivotix.Di;
 

@@ -7,7 +7,6 @@ using Brirerix.model.proxy.shop;
 using Brirerix.model.provider;
 using Brirerix.script.proccess.ui;
 using Brirerix.script.v2;
-using strange.framework.api;
 using Mivotix.Di;
 
 namespace Brirerix.script.scenario.common
