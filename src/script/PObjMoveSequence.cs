@@ -10,7 +10,6 @@ using Brirerix.inputs;
 using Brirerix.logSystem;
 using Brirerix.objects;
 using Brirerix.script.core;
-using Brirerix.script.utils;
 
 namespace Brirerix.script
 {

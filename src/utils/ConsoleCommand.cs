@@ -14,8 +14,6 @@ using Brirerix.locations;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.net.bridge;
 using Brirerix.objects;
-using Brirerix.objects.@params;
-using Brirerix.objects.@params.resources;
 using Brirerix.gameObjs;
 using Brirerix.items;
 using Brirerix.model.proxy.@object.actions;

@@ -3,7 +3,7 @@ namespace Brirerix.controller.behaviors.taskTransitions
     using System;
     using System.Collections.Generic;
     using Brirerix.controller.behaviors;
-    using Glib.src.utils;
+    using global::Glib.src.utils;
 
     /// <summary>
     /// Runs queued transitions on the tick dispatcher, starting each one only when none of its
