@@ -8,7 +8,6 @@ using Brirerix.gui;
 using Brirerix.model.provider;
 using Brirerix.script.proccess.ui;
 using Brirerix.script.v2;
-using strange.framework.api;
 using Mivotix.Di;
 
 namespace Brirerix.script.scenario.common
