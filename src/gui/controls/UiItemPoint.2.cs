@@ -15,7 +15,7 @@ namespace Brirerix.gui.controls {
 	/// Item slot mediator: count text, image, object key and hint for one item point; hides itself
 	/// when data is null.
 	/// </summary>
-	public class UiItemPoint<TData, TView> : UiMediatorComposite<TData, TView> where TData : items.ItemPoint where TView : CompItemPoint {
+	public class UiItemPoint<TData, TView> : UiMediatorComposite<TData, TView> where TData : Brirerix.items.ItemPoint where TView : CompItemPoint {
 
 		[Inject]
 		public IItemInfoProvider InfoProvider;

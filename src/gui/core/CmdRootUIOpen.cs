@@ -2,14 +2,12 @@ using System.Collections.Generic;
 
 
 using UnityEngine;
-using Ragnarok;
 using Brirerix.Glib.utils.commands;
 using Glib.utils;
 
 using Brirerix.controller.worlds;
 using Brirerix.gui.controls;
 
-using com.ixsavo.orange.message.global;
 
 
 namespace Brirerix.gui.core

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Ragnarok;
 
 using Brirerix.controller.utils;
 using Brirerix.gui.controls;

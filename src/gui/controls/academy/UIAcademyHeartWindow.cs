@@ -1,5 +1,4 @@
 using Brirerix.gui.comp.academy;
-using Brirerix.mediator;
 using UnityEngine.EventSystems;
 
 namespace Brirerix.gui.controls.academy

@@ -5,7 +5,6 @@ using Brirerix.gui.controls.items;
 using Brirerix.gui.controls.lists;
 using Brirerix.gui.utils;
 using Brirerix.items;
-using Brirerix.mediator;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.localizeText;
 using System.Collections.Generic;

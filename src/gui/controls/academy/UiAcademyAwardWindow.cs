@@ -3,7 +3,7 @@ namespace Brirerix.gui.controls.academy
   using System.Collections.Generic;
   using comp.academy;
   using core;
-  using items;
+  using Brirerix.items;
   using model.proxy;
   using model.proxy.localizeText;
   using Mivotix.Di;

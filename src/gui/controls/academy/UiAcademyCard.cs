@@ -6,10 +6,10 @@ namespace Brirerix.gui.controls.academy
   using modules.resource;
   using UnityEngine;
   using Mivotix.Di;
-  using items;
+  using Brirerix.items;
   using model.proxy;
   using utils;
-  using ItemPoint = items.ItemPoint;
+  using ItemPoint = Brirerix.items.ItemPoint;
 
   /// <summary>
   /// Academy card showing upgrade progress and bonus; it refreshes on upgrade and on resource

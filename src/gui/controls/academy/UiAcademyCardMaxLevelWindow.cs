@@ -1,7 +1,7 @@
 namespace Brirerix.gui.controls.academy
 {
   using comp.academy;
-  using items;
+  using Brirerix.items;
   using model.academy;
   using model.proxy;
 

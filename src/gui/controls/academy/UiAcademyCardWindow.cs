@@ -3,7 +3,7 @@ namespace Brirerix.gui.controls.academy
   using comp;
   using comp.academy;
   using controller.academy;
-  using items;
+  using Brirerix.items;
   using model.academy;
   using model.proxy;
   using UnityEngine;

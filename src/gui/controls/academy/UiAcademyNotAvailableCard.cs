@@ -1,6 +1,6 @@
 using Brirerix.confs;
 using Brirerix.gui.comp.academy;
-using Brirerix.mediator;
+using Brirerix.gui.utils;
 using Brirerix.model.academy;
 using Brirerix.model.proxy.localizeText;
 using Mivotix.Di;

@@ -1,7 +1,6 @@
 using Brirerix.controller.academy;
 using Brirerix.gui.comp;
 using Brirerix.gui.comp.academy;
-using Brirerix.mediator;
 using Brirerix.model.proxy;
 using Mivotix.Di;
 using UnityEngine.EventSystems;

@@ -4,7 +4,6 @@ using Brirerix.gui.comp.academy;
 using Brirerix.gui.comp.list;
 using Brirerix.gui.controls.lists;
 using Brirerix.gui.utils;
-using Brirerix.mediator;
 using Brirerix.model.academy;
 using Brirerix.model.provider;
 using Mivotix.Di;

@@ -1,7 +1,6 @@
 using Brirerix.confs;
 using Brirerix.gui.comp.academy;
 using Brirerix.items;
-using Brirerix.mediator;
 using Brirerix.model.provider;
 using Brirerix.model.proxy;
 using Mivotix.Di;

@@ -2,7 +2,6 @@ using System;
 using Brirerix.controller.behaviors.stateMachine;
 using Brirerix.gui.comp.animal;
 using Brirerix.gui.utils;
-using Brirerix.mediator;
 using Brirerix.model.proxy.farms;
 using Mivotix.Di;
 using Brirerix.objects;

@@ -1,6 +1,5 @@
 using Brirerix.gui.comp.animal;
 using Brirerix.gui.utils;
-using Brirerix.mediator;
 using Brirerix.model.proxy.farms;
 using Mivotix.Di;
 using UIWidgets;

@@ -2,7 +2,6 @@ using Brirerix.controller.behaviors.stateMachine;
 using Brirerix.controller.farms;
 using Brirerix.gui.comp.animal;
 using Brirerix.gui.utils;
-using Brirerix.mediator;
 using Brirerix.objects;
 
 using Mivotix.Di;

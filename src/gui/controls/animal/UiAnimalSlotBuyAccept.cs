@@ -2,7 +2,6 @@ using Brirerix.controller.farms;
 using Brirerix.gui.comp.animal;
 using Brirerix.gui.utils;
 using Brirerix.items;
-using Brirerix.mediator;
 using Brirerix.model.provider;
 using Brirerix.modules.storage.model;
 using Mivotix.Di;

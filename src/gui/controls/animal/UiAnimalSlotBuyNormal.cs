@@ -1,5 +1,4 @@
 using Brirerix.gui.comp.animal;
-using Brirerix.mediator;
 
 using UnityEngine.EventSystems;
 

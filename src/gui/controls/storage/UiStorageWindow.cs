@@ -9,16 +9,14 @@ namespace Brirerix.gui.controls.storage {
 	using comp.storage;
 	using utils;
 	using UIWidgets;
-	using items;
+	using Brirerix.items;
 	using lists;
 	using model.provider;
 	using model.proxy.localizeText;
 	using modules.storage.model;
 	using controller.storage;
-	using base_.utils;
 	using comp.list;
 	using UnityEngine.EventSystems;
-	using ugui.base_;
 	using Brirerix.utils;
 	using Mivotix.Di;
 

@@ -4,7 +4,7 @@ using Di = Mivotix.Di;
 
 namespace Brirerix.gui.controls.box.statCards
 {
-    public class UiCardStatisticFaceElement : UiMediatorComposite<items.ItemPoint, CompCardStat_FaceElement>
+    public class UiCardStatisticFaceElement : UiMediatorComposite<Brirerix.items.ItemPoint, CompCardStat_FaceElement>
     {
         [Di.Inject]
         public UIBuilder UIBuilder;
