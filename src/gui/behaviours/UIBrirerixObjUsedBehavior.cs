@@ -2,7 +2,6 @@ using Brirerix.controller.behaviors;
 using Brirerix.gui.controls;
 using Brirerix.model.proxy;
 using Brirerix.objects;
-using org.as3commons.collections.framework;
 using Mivotix.Di;
 
 namespace Brirerix.gui.behaviours {

@@ -5,7 +5,6 @@ using Brirerix.locations;
 using Brirerix.objects;
 using Brirerix.objects.brirerixObject.view;
 using Mivotix.Di;
-using UnityCommons;
 using UnityEngine;
 
 namespace Brirerix.gui.behaviours

@@ -1,7 +1,6 @@
 using Brirerix.inputs;
 using Brirerix.objects;
 using Mivotix.Di;
-using UnityCommons;
 using UnityEngine;
 
 namespace Brirerix.gui.behaviours

@@ -44,7 +44,6 @@ using Brirerix.service;
 using Brirerix.userData;
 using Brirerix.utils;
 using Brirerix.utils.shapeGfx;
-using mulova.unicore;
 using TMPro;
 using UIWidgets;
 using Mivotix.Di;

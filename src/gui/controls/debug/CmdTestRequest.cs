@@ -14,7 +14,6 @@ using Brirerix.objects.@params.resources;
 using Brirerix.service;
 using Brirerix.utils;
 using UnityEngine;
-using ObjectSpaceLibForUnity;
 using Brirerix.analytics;
 using Object = System.Object;
 using Brirerix.model.proxy.craft;

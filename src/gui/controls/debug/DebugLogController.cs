@@ -4,7 +4,6 @@ using Brirerix.net.http;
 using Brirerix.objects;
 using Brirerix.script;
 using Brirerix.gui;
-using ObjectSpaceLibForUnity;
 using org.osflash.signals;
 using Brirerix;
 using Brirerix.net;
@@ -12,10 +11,7 @@ using Brirerix.gui.core;
 using Brirerix.utils;
 using Brirerix.script.scenario.common;
 using Brirerix.objects.@params.resources;
-using ObjectSpaceLibSharp;
 using Object = UnityEngine.Object;
-using Foundation.Numeric;
-using fastJson;
 using Brirerix.inputs;
 
 namespace Brirerix.gui.controls.debug {

@@ -8,7 +8,6 @@ using Brirerix.controller.behaviors.stateMachine;
 using Brirerix.gui.comp;
 using Brirerix.gui.utils;
 using Brirerix.inputs;
-using ObjectSpaceLibForUnity;
 using Object = UnityEngine.Object;
 using Brirerix.app;
 using Mivotix.Di;
