@@ -3,13 +3,15 @@ using Mivotix.Di;
 namespace Brirerix.modules.clan.data
 {
     /// <summary>
-    /// Status codes: PLAYER 0, ADMIN 10, SUBADMIN 20.
+    /// Status codes: PLAYER 0, ADMIN (MANAGER) 10, SUBADMIN 20; NONE for no member.
     /// </summary>
     public class ClanUserStatus
     {
         public const int ADMIN = 10;
         public const int SUBADMIN = 20;
         public const int PLAYER = 0;
+        public const int MANAGER = ADMIN;
+        public const int NONE = -1;
 
         public int gid;
         public int status;

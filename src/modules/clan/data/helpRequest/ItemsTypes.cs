@@ -1,0 +1,10 @@
+namespace Brirerix.modules.clan.data.helpRequest
+{
+	/// <summary>
+	/// Element ids of the clan items.
+	/// </summary>
+	public class ItemsTypes
+	{
+		public const int HEART = 1107;
+	}
+}
