@@ -7,6 +7,7 @@ using Brirerix.locations;
 using Brirerix.modules;
 using Brirerix.model.orders;
 using Brirerix.modules.storage.model;
+using Brirerix.model.proxy;
 using Brirerix.items;
 using Brirerix.model.items;
 using Brirerix.model.provider;

@@ -3,6 +3,7 @@ using Glib.initApp;
 using Glib.xml;
 using Brirerix.modules.posting;
 using Brirerix.modules;
+using Brirerix.confs.parsers;
 using Brirerix.conditions;
 
 namespace Brirerix.confs {

@@ -6,6 +6,7 @@ using UnityEngine;
 using Brirerix.modules.socialEvent.data;
 using Brirerix.conditions;
 using Brirerix.modules;
+using Brirerix.confs.parsers;
 
 namespace Brirerix.confs {
     public class SocialEventParser : GameModuleInfoParser, IXMLParser { 

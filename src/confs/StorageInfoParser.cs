@@ -10,7 +10,7 @@ using Brirerix.conditions;
 namespace Brirerix.confs {
     public class StorageInfoParser : IXMLParser {
         [Inject]
-        public Brirerix.modules.storage.model.StorageProxy manager;
+        public Brirerix.model.proxy.StorageProxy manager;
 
         [Inject]
         public IConditionsFactory conditions;

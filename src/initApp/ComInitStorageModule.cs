@@ -1,5 +1,6 @@
 using Glib.commands;
 using Brirerix.modules.storage.model;
+using Brirerix.model.proxy;
 using Brirerix.net.bridge;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,6 +5,7 @@ using Brirerix.items;
 using Brirerix.model.provider;
 using Brirerix.modules.resource;
 using Brirerix.modules.storage.model;
+using Brirerix.model.proxy;
 using Brirerix.objects;
 using Mivotix.Di;
 

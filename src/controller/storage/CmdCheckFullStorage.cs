@@ -5,6 +5,7 @@ using Brirerix.gui.utils;
 using Brirerix.items;
 using Brirerix.model.provider;
 using Brirerix.modules.storage.model;
+using Brirerix.model.proxy;
 using System.Collections.Generic;
 using Glib.utils.commands;
 using System;

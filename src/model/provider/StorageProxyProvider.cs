@@ -18,7 +18,7 @@ namespace Brirerix.model.provider
     /// </summary>
     public class StorageProxyProvider
     {
-        [Inject] public modules.storage.model.StorageProxy StorageProxy;
+        [Inject] public Brirerix.model.proxy.StorageProxy StorageProxy;
         [Inject] public ResourceProxy             Resource;
         [Inject] public ResourceProxyProvider     ResourceProxyProvider;
         [Inject] public IItemInfoProvider         ItemInfoProvider;

@@ -318,7 +318,7 @@ namespace Brirerix.modules.rep {
 
         public virtual bool card_is_new(ItemPoint item)
         {
-            return notice.getNoticeBy(NoticeConstants.TYPE_ITEM, item.id) != null;
+            return notice.getNoticeBy(NoticeType.REP, item.id) != null;
         }
 
         public virtual int[] get_item_rep(RepItem item)

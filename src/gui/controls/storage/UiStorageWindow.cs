@@ -14,6 +14,7 @@ namespace Brirerix.gui.controls.storage {
 	using model.provider;
 	using model.proxy.localizeText;
 	using modules.storage.model;
+	using model.proxy;
 	using controller.storage;
 	using base_.utils;
 	using comp.list;

@@ -5,6 +5,7 @@ using Brirerix.net.bridge;
 using Brirerix.model.account;
 using Brirerix.modules.labels;
 using Brirerix.modules.labels.data;
+using Brirerix.confs.labels;
 using Brirerix.modules.party;
 using Brirerix.modules.modificator.mainMod;
 using Brirerix.catalystEvent;

@@ -2,6 +2,7 @@ using System;
 using Mivotix.Di;
 using Brirerix.modules.labels;
 using Brirerix.modules.labels.data;
+using Brirerix.confs.labels;
 namespace Brirerix.modules.labels.control
 {
 	/// <summary>

@@ -107,7 +107,7 @@ namespace Brirerix.modules.metaBots.cmd
 					var craft = item as Brirerix.model.proxy.craft.CraftObjectModel;
 					if(craft != null) {
 						// Проверка состояния крафта
-						if(craft.CraftState == CraftObjectStates.WORKING && craft.HasFreeSlot) {
+						if(craft.CraftState == Brirerix.model.proxy.craft.CraftStates.WORK && craft.HasFreeSlot) {
 							if(craft.CraftInfo.CraftGroup != null) {
 								var recipes = CraftInfoProxy.GetCraftAvailableRecipes(craft.CraftInfo.CraftGroup);
 								if(recipes != null && recipes.Count > 0) {
@@ -199,7 +199,7 @@ namespace Brirerix.modules.metaBots.cmd
 				foreach(var item in items) {
 					var craft = item as Brirerix.model.proxy.craft.CraftObjectModel;
 					if(craft != null) {
-						if(craft.CraftState == CraftObjectStates.WORKING && craft.IsAllCraftsComplete) {
+						if(craft.CraftState == Brirerix.model.proxy.craft.CraftStates.WORK && craft.IsAllCraftsComplete) {
 							fullQueues++;
 						}
 					}

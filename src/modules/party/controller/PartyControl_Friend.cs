@@ -89,7 +89,7 @@ namespace Brirerix.modules.party.controller
 		protected override bool _isValidateToOpen()
 		{
 			// A friend's party also needs the party label controller to be accessed.
-			return base._isValidateToOpen() && labels.controllerIsAccessed(LabelControlType.PARTY);
+			return base._isValidateToOpen() && labels.controllerIsAccessed(LabelTypes.PARTY);
 		}
 		
 		protected override void _initStateToStateMachine()

@@ -5,6 +5,7 @@ using Brirerix.modules.modificator.mainMod;
 using Brirerix.confs;
 using Brirerix.modules.stateMachine;
 using Brirerix.modules.party.states;
+using Brirerix.modules.party.data;
 using Mivotix.Di;
 
 namespace Brirerix.modules.party.controller
