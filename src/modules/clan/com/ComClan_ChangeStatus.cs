@@ -72,7 +72,7 @@ namespace Brirerix.modules.clan.com
 						}
 						_setRankHandle();
 						break;
-					case ClanStatusItem.NORANK:
+					case ClanStatusItem.STATUS:
 						_setStatusHandle();
 						break;
 				}

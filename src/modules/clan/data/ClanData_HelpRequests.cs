@@ -186,7 +186,7 @@ namespace Brirerix.modules.clan.data
 			base._fromBuffer(buffer);
 			// Count is a signed short. A negative value reads no entries. Entries with a repeated
 			// requestId overwrite the earlier one.
-			short size = buffer.ReadShort();
+			int size = buffer.ReadShort();
 			for (int i = size; i > 0; i--)
 			{
 				ClanHelpRequest_Base helper = ClanHelpsUtils.fromBuffer(buffer);

@@ -121,7 +121,7 @@ namespace Brirerix.modules.clan.data
 			base._fromBuffer(buffer);
 			// Entry layout: inviteId, gid, timestamp, all ints. The count is a signed short, so a
 			// negative value reads nothing.
-			short size = buffer.ReadShort();
+			int size = buffer.ReadShort();
 			for (int i = size; i > 0; i--)
 			{
 				ClanInvite invite = new ClanInvite();

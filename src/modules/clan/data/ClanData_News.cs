@@ -45,7 +45,7 @@ namespace Brirerix.modules.clan.data
       {
 			base._fromBuffer(buffer);
 			// Entry layout: newsId, gid, a one-byte type, timestamp.
-			short size = buffer.ReadShort();
+			int size = buffer.ReadShort();
 			for (int i = size; i > 0; i--)
 			{
 				ClanNews news = new ClanNews();

@@ -44,7 +44,7 @@ namespace Brirerix.modules.clan.data
       {
 			base._fromBuffer(buffer);
 			// Entry layout: requestId, gid, timestamp, all ints; the count is a signed short.
-			short size = buffer.ReadShort();
+			int size = buffer.ReadShort();
 			for (int i = size; i > 0; i--)
 			{
 				ClanRequest request = new ClanRequest();

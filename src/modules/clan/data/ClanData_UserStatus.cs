@@ -4,7 +4,7 @@ using org.osflash.signals;
 namespace Brirerix.modules.clan.data
 {
 	/// <summary>
-	/// Statuses of the clan members (admin, subadmin, player) keyed by gid, and the status
+	/// Special statuses of the clan members (admin, subadmin) keyed by gid, and the status
 	/// transitions waiting for an answer.
 	/// </summary>
 	public class ClanData_UserStatus : ClanData_Base
@@ -25,7 +25,7 @@ namespace Brirerix.modules.clan.data
 			get { return _transitions; }
 		}
 
-		/// <summary>ClanUserStatus.NONE for a gid that is not a member.</summary>
+		/// <summary>ClanUserStatus.NONE for a gid with no special status.</summary>
 		public virtual int getUserStatus(int gid)
 		{
 			ClanUserStatus status;

@@ -3,7 +3,7 @@ using Mivotix.Di;
 namespace Brirerix.modules.clan.data
 {
     /// <summary>
-    /// Status codes: PLAYER 0, ADMIN (MANAGER) 10, SUBADMIN 20; NONE for no member.
+    /// Status codes: PLAYER (NONE, no special status) 0, ADMIN (MANAGER) 10, SUBADMIN 20.
     /// </summary>
     public class ClanUserStatus
     {
@@ -11,7 +11,7 @@ namespace Brirerix.modules.clan.data
         public const int SUBADMIN = 20;
         public const int PLAYER = 0;
         public const int MANAGER = ADMIN;
-        public const int NONE = -1;
+        public const int NONE = PLAYER;
 
         public int gid;
         public int status;

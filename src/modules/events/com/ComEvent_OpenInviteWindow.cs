@@ -27,7 +27,7 @@ namespace Brirerix.modules.events.com
             {
                 // On success this command does not complete itself; _onCompleted is its only way
                 // to finish with a key.
-                if (!(this.events.getController(this.eventId) is Brirerix.modules.events.controller.B_EventControllerInvite controller) || (EventStates) controller.eventState != EventStates.EXECUTE)
+                if (!(this.events.getController(this.eventId) is Brirerix.modules.events.controller.B_EventControllerInvite controller) || controller.eventState != EventStates.EXECUTE)
                     this._execute_complete(OUT_ERROR);
             }
         }

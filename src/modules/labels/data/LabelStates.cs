@@ -16,6 +16,9 @@ namespace Brirerix.modules.labels.data
 
 		public const int DECLINED = 4;
 
+		/// <summary>A label still open for help (NEW).</summary>
+		public const int ACTUAL = NEW;
+
 		/// <summary>
 		/// A separate set of help-result codes. The values overlap with the states above, so the
 		/// two must not be mixed.

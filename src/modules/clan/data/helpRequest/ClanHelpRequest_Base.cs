@@ -11,6 +11,10 @@ namespace Brirerix.modules.clan.data.helpRequest
     /// </summary>
     public class ClanHelpRequest_Base
     {
+        public const int NONE_ACCEPTED = ClanHelpRequestStates.WORK;
+        public const int ACCEPT_FREE = ClanHelpsType.HELP_TYPE_FREE;
+        public const int ACCEPT_DIAMOND = ClanHelpsType.HELP_TYPE_PAY;
+
         private int _type;
 
         private int _requestId;
