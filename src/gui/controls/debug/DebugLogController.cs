@@ -10,7 +10,6 @@ using Brirerix.net;
 using Brirerix.gui.core;
 using Brirerix.utils;
 using Brirerix.script.scenario.common;
-using Brirerix.objects.@params.resources;
 using Object = UnityEngine.Object;
 using Brirerix.inputs;
 

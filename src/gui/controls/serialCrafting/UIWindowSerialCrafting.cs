@@ -7,6 +7,7 @@ using Mivotix.Di;
 using Brirerix.utils;
 using Brirerix.gui.behaviours;
 using Brirerix.gui.comp;
+using Brirerix.gui.comp.list;
 using Brirerix.gui.comp.serialCrafting;
 using Brirerix.gui.controls.lists;
 using Brirerix.gui.controls.mainMenu;
