@@ -933,7 +933,7 @@ namespace Brirerix.gui.debug {
             // nothing.
             var tab = _tabs.TabObjects.Where(x => x.Name == tabName);
             foreach (var t in tab) {
-                var go = Instantiate(_links.ButtonPrefab, t.TabObject.transform);
+                var go = GameObject.Instantiate(_links.ButtonPrefab, t.TabObject.transform);
                 var text = UiUtils.FindComponentInChild<TextMeshProUGUI>(go, "Text");
                 text.text = name;
 
@@ -952,7 +952,7 @@ namespace Brirerix.gui.debug {
         private void addSlider(string tabName, UnityAction<float> onValueChange, float initialValue = 0) {
             var tab = _tabs.TabObjects.Where(x => x.Name == tabName);
             foreach (var t in tab) {
-                var go = Instantiate(_links.SliderPrefab, t.TabObject.transform);
+                var go = GameObject.Instantiate(_links.SliderPrefab, t.TabObject.transform);
                 var slider = go.GetComponent<Slider>();
                 // The value is set before the listener is attached. Setting it raises
                 // onValueChanged, and the setting must not be rewritten during setup.
