@@ -19,7 +19,6 @@ using Brirerix.gui.controls.options;
 using Brirerix.gui.core;
 using Brirerix.gui.debug;
 using Brirerix.gui.utils;
-using Brirerix.data.confs.@new;
 using Brirerix.inputs;
 using Brirerix.items;
 using Brirerix.locations;
@@ -37,8 +36,6 @@ using Brirerix.net.bridge;
 using Brirerix.net.http;
 using Brirerix.objects;
 using Brirerix.objects.brirerixObject.view;
-using Brirerix.objects.@params;
-using Brirerix.objects.@params.resources;
 using Brirerix.script;
 using Brirerix.script.scenario.common;
 using Brirerix.service;
@@ -47,7 +44,6 @@ using Mivotix.Di;
 using UnityEngine;
 using Object = System.Object;
 using Brirerix.model.proxy.movement;
-using ObjectSpaceLibForUnity;
 using Brirerix.analytics.cmds;
 
 namespace Brirerix.utils {

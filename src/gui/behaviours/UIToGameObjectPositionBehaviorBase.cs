@@ -1,7 +1,6 @@
 using Brirerix.inputs;
 using Brirerix.objects;
 using Mivotix.Di;
-using UnityCommons;
 using UnityEngine;
 
 namespace Brirerix.gui.behaviours
@@ -31,7 +30,7 @@ namespace Brirerix.gui.behaviours
 			{
 				_model = value;
 				// Setting the model repositions only while the mediator is enabled.
-				if (Mediator.State == UIState.Enabled)
+				if (Mediator.State == gui.controls.UiMediatorState.Enabled)
 				{
 					ValidatePosition();
 				}

@@ -1,7 +1,6 @@
 using Brirerix.gui.core;
 using Brirerix.gui.controls.lists;
 using UIWidgets;
-using UIWidgets.Examples.ListView;
 using UnityEngine;
 
 namespace Brirerix.gui.comp.list
