@@ -243,7 +243,7 @@ namespace Brirerix.modules.den.states
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.modules.events.data;
     using Brirerix.net;
     using Brirerix.net.bridge;
@@ -285,7 +285,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.confs.info_mng;
     using Brirerix.modules.events.data;
     using Brirerix.modules.users_area;
@@ -463,7 +463,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.confs.info_mng;
     using Brirerix.items;
     using Brirerix.modules.events.data;
@@ -546,7 +546,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.modules.events.data;
     using Mivotix.Di;
 
@@ -573,7 +573,7 @@ namespace Brirerix.modules.events.com
             {
                 // On success this command does not complete itself; _onCompleted is its only way
                 // to finish with a key.
-                if (!(this.events.getController(this.eventId) is Brirerix.modules.events.controller.B_EventControllerInvite controller) || (EventStates) controller.eventState != EventStates.EXECUTE)
+                if (!(this.events.getController(this.eventId) is Brirerix.modules.events.controller.B_EventControllerInvite controller) || controller.eventState != EventStates.EXECUTE)
                     this._execute_complete(OUT_ERROR);
             }
         }
@@ -592,7 +592,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.model.account;
     using Brirerix.modules.events.data;
     using Brirerix.modules.invites;
@@ -778,7 +778,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.modules.events.data;
     using Brirerix.modules.invites;
     using Brirerix.modules.invites.data;
@@ -854,7 +854,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.controller
 {
-    using Glib.behavior;
+    using global::Glib.behavior;
     using Brirerix.modules.events.data;
 
     public class B_EventBase : Behavior
@@ -896,7 +896,7 @@ namespace Brirerix.modules.events.controller
 
 namespace Brirerix.modules.events.controller
 {
-    using Glib.behavior;
+    using global::Glib.behavior;
     using Brirerix.modules.events.data;
     using Brirerix.net;
     using System;

@@ -1,9 +1,0 @@
-namespace Brirerix.modules.den.states
-{
-    public class DenState_ReadyToWork : DenState_Hired
-    {
-        public DenState_ReadyToWork()
-        {
-        }
-    }
-}
