@@ -1,3 +1,4 @@
+using Brirerix.controller.respObj;
 using Brirerix.gui.behaviours;
 using Brirerix.model.proxy.respObj;
 using Brirerix.model.provider;
