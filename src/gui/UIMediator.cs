@@ -24,6 +24,7 @@ namespace Brirerix.gui.controls {
 		private Signal _onEnabled;
 		private Signal _onDisabled;
 		private Promise _onDestroyed;
+		private Signal _onVisibleChanged;
 
 		public GameObject gameObject { get; private set; }
 		public CompAnimatorUtil Animations { get; private set; }
@@ -32,11 +33,13 @@ namespace Brirerix.gui.controls {
 		public bool IsInited { get; private set; }
 		public bool IsIniting { get; set; }
 		public bool IsRegisteredInLinkProvider { get; set; }
+		public bool IsActive => _active.Value;
 
 		public Promise Inited => _inited ?? (_inited = new Promise());
 		public Signal OnEnabled => _onEnabled ?? (_onEnabled = new Signal());
 		public Signal OnDisabled => _onDisabled ?? (_onDisabled = new Signal());
 		public Promise OnDestroyed => _onDestroyed ?? (_onDestroyed = new Promise());
+		public Signal OnVisibleChanged => _onVisibleChanged ?? (_onVisibleChanged = new Signal());
 
 		private UIBehaviorControl behaviors => _behaviors ?? (_behaviors = new UIBehaviorControl(this));
 
@@ -143,12 +146,16 @@ namespace Brirerix.gui.controls {
 		}
 
 		/// <summary>
-		/// The view is active only while no key asks for it to be hidden.
+		/// The view is active only while no key asks for it to be hidden; OnVisibleChanged tells
+		/// when that flips.
 		/// </summary>
 		public void ChangeActive(bool value, string key = "native") {
-			_active.SetValue(key, value);
+			bool changed = _active.SetValue(key, value);
 			if (gameObject != null && gameObject.activeSelf != _active.Value) {
 				gameObject.SetActive(_active.Value);
+			}
+			if (changed) {
+				_onVisibleChanged?.dispatch();
 			}
 		}
 

@@ -103,6 +103,8 @@ namespace Brirerix.gui.controls {
 			cancelDelayClose();
 		}
 
+		public comp.GameButton CloseBtn => View != null ? View.BtnClose : null;
+
 		public string CloseKey {
 			get {
 				return View != null && View.BtnClose != null ? View.BtnClose.GetObjectKey() : null;

@@ -34,7 +34,7 @@ namespace Brirerix.gui.controls.academy
             }
             if(View.Bg != null)
             {
-                View.Bg.Validate(addrInfo.Atlases.FromAtlas(addrInfo.Atlases.Cards, AcademyProxy.GetCardBackground(Data)));
+                View.Bg.Validate(confs.addrInfo.Atlases.FromAtlas(confs.addrInfo.Atlases.Cards, AcademyProxy.GetCardBackground(Data)));
             }
         }
     }

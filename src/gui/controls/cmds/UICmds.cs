@@ -1,5 +1,6 @@
 using System;
-using Brirerix.assets;
+using System.Collections.Generic;
+using Brirerix.Glib.assets;
 using Brirerix.controller.utils;
 using Brirerix.gui.core.animations;
 using Brirerix.gui.core.cmds;
@@ -73,11 +74,35 @@ namespace Brirerix.gui.controls.cmds
 		}
 
 		/// <summary>
-		/// Loads the UI bundles in the background once the game has started.
+		/// Loads in the background every bundle that the UI asset links name, once the game has
+		/// started, so that windows open without waiting for their bundle.
 		/// </summary>
 		public void PreloadUiBundles()
 		{
-			Injector.GetInstance<CmdFonLoadUIAssets>().execute();
+			if (!AssetsInstance.IsInited())
+			{
+				return;
+			}
+			var bundles = new HashSet<string>();
+			foreach (AssetLink link in AssetLinkProxy.Links.Values)
+			{
+				string bundle = link.TrueBundleName;
+				if (string.IsNullOrEmpty(bundle) || !bundles.Add(bundle))
+				{
+					continue;
+				}
+				BundleTask task = AssetsInstance.AssetProxy.GetBundleTask(bundle, true);
+				task.OnLoaded = () => releaseTask(task);
+				task.OnErrored = error => releaseTask(task);
+				AssetsInstance.AssetCmds.GetAssetAsyncStart(task);
+			}
+		}
+
+		private static void releaseTask(BundleTask task)
+		{
+			AssetsInstance.AssetCmds.GetAssetAsyncStop(task);
+			AssetsInstance.AssetProxy.TaskToStore(task);
+			task.Reset();
 		}
 	}
 }

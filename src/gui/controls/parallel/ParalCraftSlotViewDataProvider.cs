@@ -1,4 +1,5 @@
 using Brirerix.gui.utils;
+using Brirerix.model.items;
 using Brirerix.model.provider;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.parallel;
@@ -31,17 +32,18 @@ namespace Brirerix.gui.controls.parallel
         }
 
         /// <summary>
-        /// The icon of the item the slot's recipe makes; null when the slot has no recipe.
+        /// The icon of the item the slot's recipe makes; an empty link when the slot has no recipe.
         /// </summary>
         public AssetLink GetImageAssetLink()
         {
             ParalCraftSlotModel slot = SlotModel;
             if (slot == null || slot.RecipeId == -1)
             {
-                return null;
+                return default;
             }
             RecipeInfo recipe = RecipesProxy.GetRecipeInfo(slot.RecipeId);
-            return recipe == null ? null : ItemInfoProvider.getInfo(recipe.OutputItem)?.GetIcon();
+            ItemInfo item = recipe != null ? ItemInfoProvider.getInfo(recipe.OutputItem) : null;
+            return item != null ? item.GetIcon() : default;
         }
     }
 }

@@ -64,7 +64,7 @@ namespace Brirerix.gui.controls.box.boxes
 
             View.Bg.Click.add(OnBgClick);
 
-            _uiList = UIBuilder.BuildDesignList<BoxSlotModel, CompBoxRenderer, UiBoxRenderer>(View.BoxList, this, transform);
+            _uiList = UIBuilder.BuildDesignList<BoxSlotModel, CompBoxRenderer, UiBoxRenderer>(View.BoxList, this, gameObject.transform);
 
             var textDiamonds = UIBuilder.BuildTypedMediator<UiTextResourceCount, TextData, comp.LocalizeText>(View.TxtDiamonds, this);
             textDiamonds.ItemType = ItemType.RESOURCE;

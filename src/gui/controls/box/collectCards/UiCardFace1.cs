@@ -48,7 +48,7 @@ namespace Brirerix.gui.controls.box.collectCards
 			_itemPoint.Data = Data;
 			if( Data.type==5 && AcademyProxy.GetItemInfo(Data.id,false)!=null)
 			{
-				View.Background.Validate(addrInfo.Atlases.FromAtlas(addrInfo.Atlases.Cards, AcademyProxy.GetCardBackground(Data)));
+				View.Background.Validate(confs.addrInfo.Atlases.FromAtlas(confs.addrInfo.Atlases.Cards, AcademyProxy.GetCardBackground(Data)));
 				var level = AcademyProxy.GetItemLevel(Data.id);
 				// Level shown as an item point of type 5; it is hidden at level 0.
 				_uiPoint.Data = new ItemPoint(0,5,level);

@@ -42,7 +42,7 @@ namespace Brirerix.gui.controls.box.statCards
 			{
 				if(View.Background!=null)
 				{
-					View.Background.Validate(addrInfo.Atlases.FromAtlas(addrInfo.Atlases.Cards, AcademyProxy.GetCardBackground(Data)));
+					View.Background.Validate(confs.addrInfo.Atlases.FromAtlas(confs.addrInfo.Atlases.Cards, AcademyProxy.GetCardBackground(Data)));
 				}
 				var upgradeData = AcademyProxy.GetCardUpgradePrice(Data.id);
 				if(upgradeData != null)
