@@ -66,12 +66,12 @@ namespace Brirerix.gui.controls
             // A plain composite mediator is enough here; the notice behaviour is attached before
             // InitializeTyped so it exists when the button is set up.
             UiMediatorComposite<int, GameButton> mailboxNoticeControl = injector.InstantiateUnmapped<UiMediatorComposite<int, GameButton>>();
-            UIBehaviorBuilder.BuildMailboxNoticeBehaviour(mediator: mailboxNoticeControl, container: View.NewsNotificationContainer);
-            mailboxNoticeControl.InitializeTyped(composite: View.BtnNews,viewProto: null);
+            UIBehaviorBuilder.BuildMailboxNoticeBehaviour(mediator: mailboxNoticeControl, viewContainer: View.NewsNotificationContainer);
+            mailboxNoticeControl.InitializeTyped(view: View.BtnNews, parent: null);
 
             UiMediatorComposite<int, GameButton> shopNoticeControl = injector.InstantiateUnmapped<UiMediatorComposite<int, GameButton>>();
-            UIBehaviorBuilder.BuildShopNoticeBehaviour(mediator: shopNoticeControl, container: View.BtnShopNotif,hideOffers: true, type: UIShopNoticeBehaviour.NoticeType.ShopButton);
-            shopNoticeControl.InitializeTyped(composite: View.BtnShop, viewProto: null);
+            UIBehaviorBuilder.BuildShopNoticeBehaviour(mediator: shopNoticeControl, viewContainer: View.BtnShopNotif,autoUpdate: true, noticeType: UIShopNoticeBehaviour.NoticeType.ShopButton);
+            shopNoticeControl.InitializeTyped(view: View.BtnShop, parent: null);
             // ALWAYS_INTERACTIVE keeps the options button usable when other menu links are locked.
             View.BtnOptions.Link = UILinks.ALWAYS_INTERACTIVE;
             View.BtnOptions.HintData = HintUtils.GetTextHintData(View.BtnOptions.transform,

@@ -48,8 +48,8 @@ namespace Brirerix.gui.controls.balancer
             _awardState = UIBuilder.BuildProto<UIBalancerAward>(View.StateAward);
             _boxesState = UIBuilder.BuildProto<UIBalancerBoxes>(View.StateBoxes);
 
-            // autoreset is false here, unlike the child state machines.
-            _stateMachine = UIBehaviorBuilder.BuildStateMachine(this, autoreset: false);
+            // No animated transition here, unlike the child state machines.
+            _stateMachine = UIBehaviorBuilder.BuildStateMachine(this, defaultAnimTransition: false);
 
             StateTransitionUIAnim t = null;
 

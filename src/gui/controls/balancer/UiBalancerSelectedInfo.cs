@@ -41,7 +41,7 @@ namespace Brirerix.gui.controls.balancer
             _full.Initialize(View.StateReady);
 
             // Both child views share one state machine, so only one of them is shown at a time.
-            _stateMachine = UIBehaviorBuilder.BuildStateMachine(this, autoreset: true);
+            _stateMachine = UIBehaviorBuilder.BuildStateMachine(this, defaultAnimTransition: true);
             _selfTransition = new UISelfStateTransition();
             _selfTransition.Init(injector, this);
 

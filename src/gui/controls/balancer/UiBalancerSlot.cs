@@ -46,7 +46,7 @@ namespace Brirerix.gui.controls.balancer
             _order = UIBuilder.BuildProto<UiBalancerSlotOrder>(View.Order);
             _ready = UIBuilder.BuildProto(View.Ready);
 
-            _stateMachine = UIBehaviorBuilder.BuildStateMachine(container, autoreset: true);
+            _stateMachine = UIBehaviorBuilder.BuildStateMachine(container, defaultAnimTransition: true);
 
             var orderToFull = injector.InstantiateUnmapped<UiBalancerSlotOrderToFull>();
             orderToFull.Prototype = View.OrderToFull;

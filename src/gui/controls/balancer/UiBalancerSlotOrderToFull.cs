@@ -31,8 +31,8 @@ namespace Brirerix.gui.controls.balancer
         {
             base.dataChanged();
             _itemPoint.Data = Data.BalancerSlot.Target;
-            // skipLocked is passed as true when looking up the item info for the images.
-            var info = InfoProvider.getInfo(Data.BalancerSlot.Target, skipLocked: true);
+            // The item info for the images is looked up strictly (strong).
+            var info = InfoProvider.getInfo(Data.BalancerSlot.Target, strong: true);
             ItemInfoUtils.UpdateImage(View.Image0, info, _itemPoint.IconType);
             ItemInfoUtils.UpdateImage(View.Image1, info, _itemPoint.IconType);
             ItemInfoUtils.UpdateImage(View.Image2, info, _itemPoint.IconType);

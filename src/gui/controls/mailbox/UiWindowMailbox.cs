@@ -39,7 +39,7 @@ namespace Brirerix.gui.controls.mailbox
 			// The observer must be handed over before InitializeTyped, because UiMailboxStates
 			// throws during init when it is unset.
 			_states.MailboxWindowObserver = MailboxWindowObserver;
-			_states.InitializeTyped(composite: View.States, viewProto: null);
+			_states.InitializeTyped(view: View.States, parent: null);
 			AddChild(_states);
 		}
 

@@ -32,7 +32,7 @@ namespace Brirerix.gui.controls.mainMenu
 		protected override void init()
 		{
 			base.init();
-			_updateCountBehavior = UIBehaviorBuilder.BuildResourceUpdater(mediator: this, action: updateCount, track: true);
+			_updateCountBehavior = UIBehaviorBuilder.BuildResourceUpdater(mediator: this, updateCallback: updateCount, useViewProxy: true);
 			// ItemType and ItemId are read only here, so they must be set before init; later
 			// changes do not reach the updater.
 			_updateCountBehavior.ItemType = ItemType;

@@ -54,7 +54,7 @@ namespace Brirerix.gui.controls.serialCrafting
 
             // Only Buy->Normal, Buy->Unvisible and Unvisible->Normal get custom transitions; other
             // pairs use the state machine's default behaviour.
-            _stateMachine = UIBehaviorBuilder.BuildStateMachine(this, trackChanges: true);
+            _stateMachine = UIBehaviorBuilder.BuildStateMachine(this, defaultAnimTransition: true);
             UIBehaviorBuilder.AddUIState(_stateMachine, States.Normal, _normalState);
             UIBehaviorBuilder.AddUIState(_stateMachine, States.Buy, _buyState);
             UIBehaviorBuilder.AddUIState(_stateMachine, States.Empty, _emptyState);

@@ -27,7 +27,7 @@ namespace Brirerix.gui.controls.serialCrafting
                 // addOnce so the handler fires a single time; reset and destroy remove it if the
                 // transition is cut short.
                 _buyState.StateMachine.Changed.addOnce(onChanged);
-                _buyState.StateMachine.ChangeState("Normal", animatedTransitions: true);
+                _buyState.StateMachine.ChangeState("Normal", useTransition: true);
             }
             else
             {

@@ -24,7 +24,7 @@ namespace Brirerix.gui.controls.serialCrafting
             if (_buyState.StateMachine.ViewedState != "Normal")
             {
                 _buyState.StateMachine.Changed.addOnce(onChanged);
-                _buyState.StateMachine.ChangeState("Normal", animatedTransitions: true);
+                _buyState.StateMachine.ChangeState("Normal", useTransition: true);
             }
             else
             {

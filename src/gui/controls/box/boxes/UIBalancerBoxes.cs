@@ -185,7 +185,7 @@ namespace Brirerix.gui.controls.box.boxes
 
         void openDiamondsWindow(PointerEventData pointerEventData)
         {
-            PayCmds.ShowBaseUI(resType: ItemType.RESOURCE);
+            PayCmds.ShowBaseUI(payment.UIPamentWindowStates.DIAMONDS);
         }
     }
 }

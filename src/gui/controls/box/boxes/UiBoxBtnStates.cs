@@ -46,7 +46,7 @@ namespace Brirerix.gui.controls.box.boxes
             _start = UIBuilder.BuildProto<UIBoxBtnStart>(View.StartPrefab);
             _skip = UIBuilder.BuildProto<UIBoxBtnSkip>(View.SkipPrefab);
 
-            _stateMachine = UIBehaviorBuilder.BuildStateMachine(this, autoreset: true);
+            _stateMachine = UIBehaviorBuilder.BuildStateMachine(this, defaultAnimTransition: true);
 
             UIBehaviorBuilder.AddUIState(_stateMachine, States.SKIP, _skip);
             UIBehaviorBuilder.AddUIState(_stateMachine, States.START, _start);
