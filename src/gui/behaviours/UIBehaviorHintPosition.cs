@@ -71,7 +71,7 @@ public class UIBehaviorHintPosition : UIBehavior
 		set
 		{
 			_target = value;
-			if (Mediator.State == BehStates.Enabled && Mediator.IsInited)
+			if (Mediator.State == UiMediatorState.Enabled && Mediator.IsInited)
 			{
 				caclulateHintPosition();
 			}

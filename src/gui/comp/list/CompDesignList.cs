@@ -38,14 +38,14 @@ namespace Brirerix.gui.comp.list
 
             if (Renderers == null)
             {
-                PrintAssert("Renderers", gameObject, this);
+                UIComp.PrintAssert("Renderers", gameObject, this);
             }
 
             // Needs at least one non-null renderer; an empty list is reported the same as a
             // missing first entry.
             if (Renderers is not { Count: > 0 } || Renderers[0] == null)
             {
-                PrintAssert("Renderer[0]", gameObject, this);
+                UIComp.PrintAssert("Renderer[0]", gameObject, this);
             }
         }
 

@@ -42,7 +42,7 @@ namespace Brirerix.gui.comp.list
 
             if (defaultItem == null)
             {
-                PrintAssert("defaultItem", gameObject, this);
+                UIComp.PrintAssert("defaultItem", gameObject, this);
             }
         }
 

@@ -55,7 +55,7 @@ namespace Brirerix.gui.controls.academy
     {
       // Signals can arrive before data is set, so an empty card is skipped.
       if(Data == null) return;
-      ItemPoint bonus = AcademyProxy.GetBonusItem(Data.Id);
+      ItemPoint bonus = AcademyProxy.GetBonusItem(Data.Id, 1);
       // With no bonus item the star item is shown instead.
       _bonus.Data = bonus ?? AcademyProxy.Star;
       // A card at max level hides the progress bar and arrow, since there is no further price.

@@ -27,7 +27,7 @@ namespace Brirerix.gui.controls.academy
       base.dataChanged();
       _card.Data = Data.ToItemPoint();
 
-      int amount = AcademyProxy.GetBonusCount(Data.Id);
+      int amount = AcademyProxy.GetBonusCount(Data.Id, 1);
       _ui.Data = AcademyProxy.Star.cloneItem(amount);
     }
   }

@@ -58,7 +58,7 @@ namespace Brirerix.gui.controls.mainMenu {
 
 		void onOrderClick(PointerEventData pointerEventData)
 		{
-			orderCommands.OpenDesk();
+			orderCommands.OpenDesk(null);
 		}
 
 		protected override void enable() {

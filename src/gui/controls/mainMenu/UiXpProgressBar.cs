@@ -32,7 +32,7 @@ namespace Brirerix.gui.controls.mainMenu
             base.init();
             // The max-level text is fetched once at init, so a language change later does not
             // refresh it.
-            _maxMessage = LocalizeTextProvider.GetText("MainMenu.Xp.MaxLevel");
+            _maxMessage = LocalizeTextProvider.GetUIText("MainMenu.Xp.MaxLevel");
         }
 
 	    protected override float getMaxValue()

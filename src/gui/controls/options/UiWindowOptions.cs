@@ -87,15 +87,15 @@ namespace Brirerix.gui.controls.options
 			                               Settings.build_index);
 			View.TxtDescription.Data = LocalizeTextUtils.GetTextDataWithSimpleParams( "UI",
 			                                                                           "WindowOptions.Description",
-			                                                                           version,
-			                                                                           UserProxy.Gid);
+			                                                                           new object[] { version,
+			                                                                           UserProxy.Gid });
 
 			View.TxtWeAreInSocial.Data = new TextData
 			{
 				TextLink = "WindowOptions.Social"
 			};
 
-			_btnFacebook = Builder.BuildSelectableStatesBtn(View.BtnFacebook, this,
+			_btnFacebook = Builder.BuildSelectableStatesBtn<int>(View.BtnFacebook, this,
 				new TextData
 				{
 					TextLink = "WindowOptions.BtnFacebookOn"
@@ -109,7 +109,7 @@ namespace Brirerix.gui.controls.options
 			// non-interactive.
 			_btnFacebook.interactable = false;
 
-			_btnGoogle = Builder.BuildSelectableStatesBtn( View.BtnGoogle, this,
+			_btnGoogle = Builder.BuildSelectableStatesBtn<int>( View.BtnGoogle, this,
 				new TextData
 				{
 					TextLink = "WindowOptions.BtnGooglePlayOn"
@@ -120,8 +120,8 @@ namespace Brirerix.gui.controls.options
 				});
 
 			// Music and sound toggles have no state texts, only the selected look.
-			_btnMusik = Builder.BuildSelectableStatesBtn(View.BtnMusik, this, null, null);
-			_btnSound = Builder.BuildSelectableStatesBtn(View.BtnSound, this, null, null);
+			_btnMusik = Builder.BuildSelectableStatesBtn<int>(View.BtnMusik, this, null, null);
+			_btnSound = Builder.BuildSelectableStatesBtn<int>(View.BtnSound, this, null, null);
 
 			_btnPrivatePolicy = Builder.BuildTextBtn(View.BtnPrivatePolicy, this);
 			_btnUserAgree = Builder.BuildTextBtn(View.BtnUserAgree, this);

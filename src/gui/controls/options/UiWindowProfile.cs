@@ -53,7 +53,7 @@ namespace Brirerix.gui.controls.options
 			// With no data the level argument is -1.
 			View.TxtDescription.Data = LocalizeTextUtils.GetTextDataWithSimpleParams( "UI", 
 			                                                                         Data != null && Data.DestroyFlag ? "WindowProfile.Warning" :"WindowProfile.Description",
-			                                                                         Data != null ? Data.LocationLevel : -1 );
+			                                                                         new object[] { Data != null ? Data.LocationLevel : -1 } );
 		}
 
 		protected override void enable()

@@ -291,7 +291,7 @@ namespace Brirerix.gui.controls.quest {
     protected override void init() {
       base.init();
       View.BtnSearch.Click.add(onSearchClick);
-      View.BtnSearch.HintData = HintUtils.GetTextHintData(View.BtnSearch.transform, "WindowQuest.Hint.ShowTarget");
+      View.BtnSearch.HintData = HintUtils.GetTextHintData(View.BtnSearch.transform, "WindowQuest.Hint.ShowTarget", null);
     }
     
     public override void Destroy(bool destroyGameObject = true) {

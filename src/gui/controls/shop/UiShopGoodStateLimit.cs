@@ -22,7 +22,7 @@ namespace Brirerix.gui.controls.shop {
                     // A positive limit shows "count/limit", for example "3/5"; otherwise only the
                     // count is shown.
                     string text = limitCount > 0 ? productCount + "/" + limitCount : productCount.ToString();
-                    View.TxtCount.Data = LocalizeTextUtils.GetTextDataWithSimpleParams("UI", "WindowShop.GoodCount", text);
+                    View.TxtCount.Data = LocalizeTextUtils.GetTextDataWithSimpleParams("UI", "WindowShop.GoodCount", new object[] { text });
                 }
                 else {
                     View.TxtCount.Data = null;

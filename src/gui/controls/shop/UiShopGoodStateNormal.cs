@@ -37,7 +37,7 @@ namespace Brirerix.gui.controls.shop {
                     // exists.
                     string countText =  limitCount > 0 ? productCount + "/" + limitCount : productCount.ToString();
                     View.TxtCount.Data = 
-                        LocalizeTextUtils.GetTextDataWithSimpleParams("UI", "WindowShop.GoodCount", countText);
+                        LocalizeTextUtils.GetTextDataWithSimpleParams("UI", "WindowShop.GoodCount", new object[] { countText });
                 } else {
                     View.TxtCount.Data = null;
                 }

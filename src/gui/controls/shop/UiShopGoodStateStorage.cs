@@ -23,7 +23,7 @@ namespace Brirerix.gui.controls.shop {
                     // The count is read from real storage with type 1, matching the produce check
                     // in the renderer.
                     string productCount = ResourceProxy.RealStore.GetCount(Data.GoodTarget.id, 1).ToString();
-                    View.TxtCount.Data =  LocalizeTextUtils.GetTextDataWithSimpleParams("UI", "WindowShop.StoreCount", productCount);
+                    View.TxtCount.Data =  LocalizeTextUtils.GetTextDataWithSimpleParams("UI", "WindowShop.StoreCount", new object[] { productCount });
                 } else {
                     View.TxtCount.Data = null;
                 }

@@ -85,8 +85,8 @@ namespace Brirerix.gui.controls.storage {
 			View.TxtCount.Data = LocalizeTextUtils.GetTextDataWithSimpleParams(
 				"UI",
 				"WindowStorage.Descr",
-				( _listItems.Data as List< ItemPoint > ).Sum( x => x?.count ),
-				StorageProxy.GetStorageCapacity( Data )
+				new object[] { ( _listItems.Data as List< ItemPoint > ).Sum( x => x?.count ),
+				StorageProxy.GetStorageCapacity( Data ) }
 			);
 		}
 
