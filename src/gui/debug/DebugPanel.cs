@@ -866,7 +866,7 @@ namespace Brirerix.gui.debug {
 
         private void raiseError() {
             netSignal.CHANNEL_ERROR.dispatch("test type", " test error message");
-            netSignal.CHANNEL_CLOSED.dispatch("test type");
+            netSignal.CHANNEL_CLOSED.dispatch("test type", " test error message");
         }
 
         private void ToggleMainMenu() {
