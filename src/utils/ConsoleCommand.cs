@@ -16,16 +16,13 @@ using Brirerix.net.bridge;
 using Brirerix.objects;
 using Brirerix.gameObjs;
 using Brirerix.items;
-using Brirerix.model.proxy.@object.actions;
 using Brirerix.modules.resource;
 using Brirerix.modules.resource.cmds;
 using Brirerix.script.scenario;
 using Brirerix.net;
-using Brirerix.model.proxy.@object;
 using Brirerix.script.scenario.common;
 using Mivotix.Di;
 using Brirerix.net.http;
-using Brirerix.model.proxy.@event;
 using Brirerix.model.proxy.craft;
 using Brirerix.controller.serialCrafting;
 

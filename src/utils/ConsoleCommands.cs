@@ -27,7 +27,6 @@ using Brirerix.model;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.craft;
 using Brirerix.model.proxy.localizeText;
-using Brirerix.model.proxy.@object.actions;
 using Brirerix.model.proxy.quests;
 using Brirerix.model.provider;
 using Brirerix.modules.resource;
