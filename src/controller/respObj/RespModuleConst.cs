@@ -1,10 +1,11 @@
 namespace Brirerix.controller.respObj {
     /// <summary>
-    /// States of a respawning object: off, regrowing on its timer, and ready to collect.
+    /// States of a respawning object, as CmdInitObjectResp reads them: off, ready to collect, and
+    /// regrowing on its timer.
     /// </summary>
     public static class RespModuleConst {
         public const int STATE_OFF = 0;
-        public const int STATE_MANE = 1;
-        public const int STATE_COMPLITE = 2;
+        public const int STATE_COMPLITE = 1;
+        public const int STATE_MANE = 2;
     }
 }
