@@ -10,7 +10,7 @@ namespace Brirerix.utils.appTime
 	/// </summary>
 	public class AppTimeService
 	{
-		[Inject] public AppSignals AppSignals;
+		[Inject] public Brirerix.app.AppSignals AppSignals;
 
 		private readonly Stopwatch _clock = new Stopwatch();
 		private float _initComplete = -1f;
