@@ -7,7 +7,6 @@ using Brirerix.net;
 using Brirerix.net.bridge;
 using Brirerix.items;
 using Brirerix.modules.resource;
-using UnityEngine.Serialization;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.model.provider;
 using Brirerix.controller.drop;

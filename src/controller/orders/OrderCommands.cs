@@ -2,7 +2,6 @@ using Brirerix.net.bridge;
 using Brirerix.net;
 using Mivotix.Di;
 using UnityEngine;
-using UnityEngine.Serialization;
 using Brirerix.objects.brirerixObject.view;
 
 namespace Brirerix.controller.orders {

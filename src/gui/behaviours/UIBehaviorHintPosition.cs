@@ -6,7 +6,6 @@ using Brirerix.gui.controls;
 using Brirerix.gui.core;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Profiling;
 using Mivotix.Di;
 
 namespace Brirerix.gui.behaviours {

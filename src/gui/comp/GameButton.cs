@@ -1,7 +1,6 @@
 using Brirerix.gui.controls.btns;
 using Brirerix.gui.controls.hints;
 using UnityEngine;
-using UnityEngine.Serialization;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.UI.systems;

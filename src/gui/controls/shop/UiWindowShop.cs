@@ -12,7 +12,6 @@ using Brirerix.model.proxy;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.controller.sound;
 using Mivotix.Di;
-using UnityEngine.Assertions;
 using UnityEngine.EventSystems;
 
 namespace Brirerix.gui.controls.shop
