@@ -6,7 +6,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = 18 }
 
@@ -16,34 +16,23 @@ namespace UnityEngine
 		public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
 		public static event LogCallback logMessageReceived;
-		public static event LogCallback logMessageReceivedThreaded;
-		public static event Action quitting;
 
 		internal static void Raise(string text, string stackTrace, LogType type)
 		{
 			logMessageReceived?.Invoke(text, stackTrace, type);
-			logMessageReceivedThreaded?.Invoke(text, stackTrace, type);
 		}
 
 		public static RuntimePlatform platform =>
 			OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 		public static bool isEditor => false;
 		public static bool isPlaying => true;
-		public static bool isMobilePlatform => false;
-		public static bool isFocused { get; internal set; } = true;
 		public static string persistentDataPath => Folder("persistent");
 		public static string temporaryCachePath => Folder("cache");
-		public static string dataPath => Folder("data");
-		public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
 		static string Folder(string name) { string p = Path.Combine(Host.DataFolder, name); Directory.CreateDirectory(p); return p; }
 
 		public static string identifier { get; set; } = "com.player.game";
 		public static string version { get; set; } = "1.0";
-		public static string productName { get; set; } = "Game";
-		public static string companyName { get; set; } = "Company";
-		public static string unityVersion => "2019.4.0f1";
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static SystemLanguage systemLanguage
@@ -66,7 +55,6 @@ namespace UnityEngine
 		{
 			if (Host.QuitRequested) return;
 			Player.Broadcast("OnApplicationQuit", null, false);
-			quitting?.Invoke();
 			Host.QuitRequested = true;
 		}
 

@@ -7,26 +7,15 @@ using System.IO.Compression;
 namespace UnityEngine
 {
 	// The stand-in's bundle is a zip archive of asset files; the archive's comment holds the bundle's name
-	// (the file name when loaded from a file). Assets are made as AssetFiles describes.
+	// (else the file name it was fetched from). Assets are made as AssetFiles describes.
 	public class AssetBundle : Object
 	{
 		static readonly List<AssetBundle> all = new List<AssetBundle>();
 		readonly Dictionary<string, byte[]> _entries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
 		readonly Dictionary<(string, Type), Object> _made = new Dictionary<(string, Type), Object>();
 
-		public bool isStreamedSceneAssetBundle => false;
-
 		public static AssetBundle LoadFromMemory(byte[] binary) => LoadFromMemory(binary, 0);
 		public static AssetBundle LoadFromMemory(byte[] binary, uint crc) => Open(binary, null);
-		public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) => Async(LoadFromMemory(binary));
-		public static AssetBundle LoadFromFile(string path) => File.Exists(path) ? Open(File.ReadAllBytes(path), Path.GetFileName(path)) : null;
-		public static AssetBundleCreateRequest LoadFromFileAsync(string path) => Async(LoadFromFile(path));
-		static AssetBundleCreateRequest Async(AssetBundle b)
-		{
-			var r = new AssetBundleCreateRequest { assetBundle = b };
-			Player.Delay(0f, r.Finish);
-			return r;
-		}
 
 		internal static AssetBundle Open(byte[] binary, string fileName)
 		{
@@ -53,9 +42,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles() => all.FindAll(b => b);
-
-		public string[] GetAllAssetNames() => new List<string>(_entries.Keys).ToArray();
 		public bool Contains(string name) => Entry(name) != null;
 		string Entry(string name)
 		{
@@ -82,13 +68,6 @@ namespace UnityEngine
 			Player.Delay(0f, r.Finish);
 			return r;
 		}
-		public T[] LoadAllAssets<T>() where T : Object
-		{
-			var l = new List<T>();
-			foreach (string e in _entries.Keys) if (LoadAsset(e, typeof(T)) is T t) l.Add(t);
-			return l.ToArray();
-		}
-		public Object[] LoadAllAssets() => LoadAllAssets<Object>();
 
 		public void Unload(bool unloadAllLoadedObjects)
 		{
@@ -98,18 +77,9 @@ namespace UnityEngine
 			all.Remove(this);
 			DestroyImmediate(this);
 		}
-		public static void UnloadAllAssetBundles(bool unloadAllObjects) { foreach (AssetBundle b in all.ToArray()) b.Unload(unloadAllObjects); }
 	}
 
-	public class AssetBundleRequest : ResourceRequest
-	{
-		public Object[] allAssets => asset == null ? new Object[0] : new[] { asset };
-	}
-
-	public class AssetBundleCreateRequest : AsyncOperation
-	{
-		public AssetBundle assetBundle { get; internal set; }
-	}
+	public class AssetBundleRequest : ResourceRequest { }
 
 	// Read from text, a line per bundle: its name, its hash, then the names of the bundles it depends on.
 	public class AssetBundleManifest : Object
@@ -130,7 +100,6 @@ namespace UnityEngine
 			return m;
 		}
 
-		public string[] GetAllAssetBundles() => new List<string>(_bundles.Keys).ToArray();
 		public Hash128 GetAssetBundleHash(string assetBundleName) => _bundles.TryGetValue(assetBundleName, out var b) ? b.Key : default(Hash128);
 		public string[] GetDirectDependencies(string assetBundleName) => _bundles.TryGetValue(assetBundleName, out var b) ? (string[])b.Value.Clone() : new string[0];
 		public string[] GetAllDependencies(string assetBundleName)
@@ -160,27 +129,15 @@ namespace UnityEngine
 			try { return new Hash128(Convert.ToUInt64(h.Substring(0, 16), 16), Convert.ToUInt64(h.Substring(16, 16), 16)); }
 			catch (FormatException) { return default(Hash128); }
 		}
-		public static Hash128 Compute(string data)
-		{
-			byte[] md5 = System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(data ?? ""));
-			return new Hash128(BitConverter.ToUInt64(md5, 0), BitConverter.ToUInt64(md5, 8));
-		}
 		public override string ToString() => _u0.ToString("x16") + _u1.ToString("x16");
 		public bool Equals(Hash128 o) => _u0 == o._u0 && _u1 == o._u1;
 		public override bool Equals(object o) => o is Hash128 h && Equals(h);
 		public override int GetHashCode() => _u0.GetHashCode() ^ _u1.GetHashCode();
-		public static bool operator ==(Hash128 a, Hash128 b) => a.Equals(b);
-		public static bool operator !=(Hash128 a, Hash128 b) => !a.Equals(b);
 	}
 
 	public struct Cache
 	{
 		public string path { get; internal set; }
-		public bool valid => path != null;
-		public bool ready => valid;
-		public long spaceOccupied => Directory.Exists(path) ? Size(new DirectoryInfo(path)) : 0;
-		static long Size(DirectoryInfo d) { long s = 0; foreach (FileInfo f in d.GetFiles("*", SearchOption.AllDirectories)) s += f.Length; return s; }
-		public bool ClearCache() { if (Directory.Exists(path)) Directory.Delete(path, true); Directory.CreateDirectory(path); return true; }
 	}
 
 	// Bundles fetched with a hash are kept under the cache folder, named by bundle and hash.
@@ -188,9 +145,6 @@ namespace UnityEngine
 	{
 		public static Cache currentCacheForWriting => defaultCache;
 		public static Cache defaultCache { get { string p = Path.Combine(Application.temporaryCachePath, "UnityCache"); Directory.CreateDirectory(p); return new Cache { path = p }; } }
-		public static bool ready => true;
-		public static bool ClearCache() => defaultCache.ClearCache();
-		public static bool IsVersionCached(string url, Hash128 hash) => File.Exists(CachedFile(url, hash));
 		internal static string CachedFile(string url, Hash128 hash) => Path.Combine(defaultCache.path, Path.GetFileName(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).AbsolutePath : url) + "_" + hash);
 	}
 }

@@ -81,23 +81,6 @@ namespace UnityEngine
 			if (o != null) loaded[(path, systemTypeInstance)] = o;
 			return o;
 		}
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-		public static ResourceRequest LoadAsync(string path, Type type)
-		{
-			var r = new ResourceRequest { asset = Load(path, type) };
-			Player.Delay(0f, r.Finish);
-			return r;
-		}
-		public static T[] LoadAll<T>(string path) where T : Object
-		{
-			var all = new List<T>();
-			string dir = Path.Combine(Host.ResourcesFolder, path);
-			if (Directory.Exists(dir))
-				foreach (string f in Directory.GetFiles(dir))
-					if (Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), typeof(T)) is T t) all.Add(t);
-			return all.ToArray();
-		}
-		public static void UnloadAsset(Object assetToUnload) { }
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			foreach (var k in new List<(string, Type)>(loaded.Keys)) if (!loaded[k]) loaded.Remove(k);

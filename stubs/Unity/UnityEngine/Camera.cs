@@ -1,6 +1,5 @@
 // Stands in for the Unity engine.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -9,38 +8,18 @@ namespace UnityEngine
 	// Projects with real math; it draws nothing.
 	public sealed class Camera : Behaviour
 	{
-		static readonly List<Camera> all = new List<Camera>();
-
-		public static Camera main { get { foreach (Camera c in all) if (c && c.isActiveAndEnabled && c.CompareTag("MainCamera")) return c; return null; } }
-		public static Camera current => main;
-		public static Camera[] allCameras => all.FindAll(c => c && c.isActiveAndEnabled).ToArray();
-		public static int allCamerasCount => allCameras.Length;
-
-		public Camera() { all.Add(this); }
-		internal override void OnRemoved() { base.OnRemoved(); all.Remove(this); }
-
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
-		public float depth { get; set; }
-		public int cullingMask { get; set; } = -1;
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-		public RenderTexture targetTexture { get; set; }
-		public bool allowHDR { get; set; }
-		public bool allowMSAA { get; set; }
-		public bool useOcclusionCulling { get; set; } = true;
-		public int pixelWidth => targetTexture != null ? targetTexture.width : (int)(Screen.width * rect.width);
-		public int pixelHeight => targetTexture != null ? targetTexture.height : (int)(Screen.height * rect.height);
+		public int pixelWidth => (int)(Screen.width * rect.width);
+		public int pixelHeight => (int)(Screen.height * rect.height);
 		public Rect pixelRect => new Rect(Screen.width * rect.x, Screen.height * rect.y, pixelWidth, pixelHeight);
 		public float aspect => pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight;
-		public Matrix4x4 worldToCameraMatrix => Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix;
-		public Matrix4x4 projectionMatrix => orthographic
-			? Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane)
-			: Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane);
 
 		// Half the view's height at the given distance.
 		float HalfHeight(float distance) => orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) * distance;
@@ -65,32 +44,18 @@ namespace UnityEngine
 		public Ray ViewportPointToRay(Vector3 p)
 		{
 			Vector3 near = ViewportToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
-			return new Ray(near, orthographic ? transform.forward : near - transform.position);
+			return new Ray(near, orthographic ? transform.rotation * Vector3.forward : near - transform.position);
 		}
 		public Ray ScreenPointToRay(Vector3 p) => ViewportPointToRay(ScreenToViewportPoint(p));
-		public void Render() { }
 	}
 
-	public class RenderTexture : Texture
-	{
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-		public static RenderTexture active { get; set; }
-		public bool Create() => true;
-		public void Release() { }
-	}
-
+	// The host sets the size with SetResolution.
 	public sealed class Screen
 	{
 		public static int width { get; private set; } = 1280;
 		public static int height { get; private set; } = 720;
 		public static float dpi { get; set; } = 96f;
-		public static bool fullScreen { get; set; }
-		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Landscape;
-		public static Rect safeArea => new Rect(0f, 0f, width, height);
-		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; fullScreen = fullscreen; }
+		public static int sleepTimeout { get; set; } = -2;
+		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
 	}
-
-	public sealed class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
 }

@@ -10,25 +10,19 @@ namespace UnityEngine
 
 		public GameObject gameObject => _go;
 		public Transform transform => _go?.transform;
-		public string tag { get { return _go.tag; } set { _go.tag = value; } }
 		public bool CompareTag(string tag) => _go.CompareTag(tag);
 
 		public T GetComponent<T>() => _go.GetComponent<T>();
 		public Component GetComponent(Type type) => _go.GetComponent(type);
-		public bool TryGetComponent<T>(out T component) => _go.TryGetComponent(out component);
 		public T[] GetComponents<T>() => _go.GetComponents<T>();
-		public void GetComponents<T>(List<T> results) => _go.GetComponents(results);
 		public T GetComponentInChildren<T>() => _go.GetComponentInChildren<T>(false);
 		public T GetComponentInChildren<T>(bool includeInactive) => _go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>() => _go.GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => _go.GetComponentsInChildren<T>(includeInactive);
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) => _go.GetComponentsInChildren(includeInactive, results);
-		public void GetComponentsInChildren<T>(List<T> results) => _go.GetComponentsInChildren(false, results);
 		public T GetComponentInParent<T>() => _go.GetComponentInParent<T>();
 		public T[] GetComponentsInParent<T>() => _go.GetComponentsInParent<T>(false);
 		public T[] GetComponentsInParent<T>(bool includeInactive) => _go.GetComponentsInParent<T>(includeInactive);
-		public void SendMessage(string methodName) => _go.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => _go.SendMessage(methodName, value);
 
 		// Runs the engine's reaction to the owner's activation or to enabling.
 		internal virtual void RefreshState() { }

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -56,16 +55,12 @@ namespace UnityEngine
 
 	public class AsyncOperation : YieldInstruction
 	{
-		float _progress;
 		bool _done;
 		Func<bool> _poll;
 		public bool isDone { get { if (!_done && _poll != null && _poll()) Finish(); return _done; } }
-		public float progress => isDone ? 1f : _progress;
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; } = true;
+		public float progress => isDone ? 1f : 0f;
 		public event Action<AsyncOperation> completed;
 
-		internal void Report(float value) => _progress = value;
 		// Done once poll answers true; the frame loop asks it every frame.
 		internal void Watch(Func<bool> poll) { _poll = poll; Player.Watched.Add(this); }
 		internal void Finish()

@@ -5,5 +5,4 @@ namespace UnityEngine
 {
 	public class UnityException : Exception { public UnityException() { } public UnityException(string message) : base(message) { } }
 	public class MissingReferenceException : Exception { public MissingReferenceException(string message) : base(message) { } }
-	public class MissingComponentException : Exception { public MissingComponentException(string message) : base(message) { } }
 }

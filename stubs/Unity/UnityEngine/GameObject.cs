@@ -17,7 +17,6 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-		public bool isStatic { get; set; }
 		public Scene scene => _scene;
 
 		public GameObject() : this("New Game Object") { }
@@ -47,18 +46,12 @@ namespace UnityEngine
 			return g;
 		}
 
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject g in All) if (g && g.activeInHierarchy && (name.Contains("/") ? g.Path() .EndsWith(name.TrimStart('/')) : g.name == name)) return g;
-			return null;
-		}
 		internal int RootIndex()
 		{
 			int i = 0;
 			foreach (GameObject g in All) { if (g == this) return i; if (g.transform._parent == null && g._scene == _scene) i++; }
 			return -1;
 		}
-		string Path() => transform.parent == null ? name : transform.parent.gameObject.Path() + "/" + name;
 
 		public bool activeSelf => _active;
 		public bool activeInHierarchy => _active && !destroyed && _scene.handle != 0 && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -115,9 +108,7 @@ namespace UnityEngine
 			foreach (Component c in components) if (!c.destroyed && c.GetType().Name == type) return c;
 			return null;
 		}
-		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 		public T[] GetComponents<T>() { var l = new List<T>(); GetComponents(l); return l.ToArray(); }
-		public Component[] GetComponents(Type type) => Array.ConvertAll(GetComponents<Component>(), c => c).FindAll(type);
 		public void GetComponents<T>(List<T> results)
 		{
 			results.Clear();
@@ -147,7 +138,6 @@ namespace UnityEngine
 		}
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); GetComponentsInChildren(includeInactive, l); return l.ToArray(); }
-		public void GetComponentsInChildren<T>(List<T> results) => GetComponentsInChildren(false, results);
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
 		{
 			results.Clear();
@@ -172,13 +162,6 @@ namespace UnityEngine
 			for (Transform t = transform; t != null; t = t.parent)
 				if (includeInactive || t.gameObject.activeInHierarchy) foreach (Component c in t.gameObject.components) if (!c.destroyed && c is T x) l.Add(x);
 			return l.ToArray();
-		}
-
-		public void SendMessage(string methodName) => SendMessage(methodName, null);
-		public void SendMessage(string methodName, object value)
-		{
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour b && !c.destroyed) Messages.Send(b, methodName, value, value != null && Messages.Find(b.GetType(), methodName, 1) != null);
 		}
 
 		internal void MoveToScene(Scene s)
@@ -224,10 +207,5 @@ namespace UnityEngine
 			transform.destroyed = true;
 			All.Remove(this);
 		}
-	}
-
-	internal static class ComponentArrays
-	{
-		internal static Component[] FindAll(this Component[] all, Type type) => Array.FindAll(all, type.IsInstanceOfType);
 	}
 }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum TouchType { Direct, Indirect, Stylus }
 
 	public struct Touch
 	{
@@ -16,8 +15,6 @@ namespace UnityEngine
 		public float deltaTime { get; set; }
 		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
-		public TouchType type { get; set; }
-		public float pressure { get; set; }
 	}
 
 	// Nothing is pressed unless the host feeds it (Host.SetKey, SetMouse, SetTouches, SetAxis).
@@ -40,12 +37,7 @@ namespace UnityEngine
 		static bool ChangedNow(KeyCode key) => changed.TryGetValue(key, out int f) && f == Time.frameCount;
 
 		public static Vector3 mousePosition { get; private set; }
-		public static Vector2 mouseScrollDelta => new Vector2(0f, GetAxis("Mouse ScrollWheel"));
-		public static bool anyKey => held.Count > 0;
-		public static bool anyKeyDown { get { foreach (KeyCode k in held) if (ChangedNow(k)) return true; return false; } }
 		public static bool touchSupported => false;
-		public static bool mousePresent => true;
-		public static bool multiTouchEnabled { get; set; } = true;
 		public static int touchCount => touches.Length;
 		public static Touch GetTouch(int index) => touches[index];
 		public static bool GetKey(KeyCode key) => held.Contains(key);
@@ -65,10 +57,7 @@ namespace UnityEngine
 		}
 		public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-		public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
-		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
-		public static bool GetButton(string buttonName) => GetAxis(buttonName) != 0f;
 	}
 
 	public enum KeyCode

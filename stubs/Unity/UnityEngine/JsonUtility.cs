@@ -9,7 +9,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	// Writes and reads what Unity serializes: public and [SerializeField] fields; enums as numbers.
+	// Writes what Unity serializes: public and [SerializeField] fields; enums as numbers.
 	public static class JsonUtility
 	{
 		static IEnumerable<FieldInfo> Fields(Type t)
@@ -60,45 +60,5 @@ namespace UnityEngine
 			sb.Append('}');
 		}
 
-		public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-		public static object FromJson(string json, Type type)
-		{
-			object target = Activator.CreateInstance(type, true);
-			FromJsonOverwrite(json, target);
-			return target;
-		}
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			if (string.IsNullOrEmpty(json)) return;
-			using (JsonDocument doc = JsonDocument.Parse(json)) Fill(doc.RootElement, objectToOverwrite);
-		}
-
-		static void Fill(JsonElement e, object target)
-		{
-			foreach (FieldInfo f in Fields(target.GetType()))
-				if (e.TryGetProperty(f.Name, out JsonElement v)) f.SetValue(target, Read(v, f.FieldType, f.GetValue(target)));
-		}
-
-		static object Read(JsonElement v, Type t, object current)
-		{
-			if (t == typeof(string)) return v.ValueKind == JsonValueKind.String ? v.GetString() : v.ToString();
-			if (t.IsEnum) return Enum.ToObject(t, v.GetInt64());
-			if (t == typeof(bool)) return v.GetBoolean();
-			if (t.IsPrimitive) return Convert.ChangeType(v.GetDouble(), t, CultureInfo.InvariantCulture);
-			if (typeof(Object).IsAssignableFrom(t)) return current;
-			if (t.IsArray || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-			{
-				Type et = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
-				var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
-				foreach (JsonElement item in v.EnumerateArray()) list.Add(Read(item, et, null));
-				if (!t.IsArray) return list;
-				Array a = Array.CreateInstance(et, list.Count);
-				list.CopyTo(a, 0);
-				return a;
-			}
-			object o = current ?? Activator.CreateInstance(t, true);
-			Fill(v, o);
-			return o;
-		}
 	}
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-		public bool useGUILayout { get; set; }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -37,8 +36,6 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.MethodName == methodName) c.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 
-		public void Invoke(string methodName, float time) => Player.Delay(time, () => { if (this) Messages.Send(this, methodName); });
-		public bool IsInvoking() => false;
 
 		public static void print(object message) => Debug.Log(message);
 

@@ -18,7 +18,6 @@ namespace UnityEngine
 			get { return this is Component c && c.gameObject is GameObject g && !ReferenceEquals(g, this) ? g.name : _name; }
 			set { if (this is Component c && c.gameObject != null) c.gameObject.name = value; else _name = value; }
 		}
-		public HideFlags hideFlags { get; set; }
 		public int GetInstanceID() => _id;
 		public override string ToString() => (name ?? "") + " (" + GetType().FullName + ")";
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && !this;
@@ -152,5 +151,4 @@ namespace UnityEngine
 		}
 	}
 
-	[Flags] public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 }

@@ -7,8 +7,6 @@ namespace UnityEngine
 
 		public RectTransform() { }
 
-		public enum Edge { Left, Right, Top, Bottom }
-		public enum Axis { Horizontal, Vertical }
 
 		Rect ParentRect => _parent is RectTransform p ? p.rect : default(Rect);
 		// The point in the parent's space that anchoredPosition is measured from.
@@ -48,12 +46,6 @@ namespace UnityEngine
 			get { Vector2 r = AnchorReference; return new Vector2(_localPosition.x - r.x, _localPosition.y - r.y); }
 			set { Vector2 r = AnchorReference; _localPosition = new Vector3(value.x + r.x, value.y + r.y, _localPosition.z); }
 		}
-		public Vector3 anchoredPosition3D
-		{
-			get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, _localPosition.z); }
-			set { anchoredPosition = value; _localPosition.z = value.z; }
-		}
-
 		public Rect rect
 		{
 			get
@@ -85,26 +77,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			int i = (int)axis;
-			Vector2 s = _sizeDelta;
-			s[i] = size - ParentRect.size[i] * (_anchorMax[i] - _anchorMin[i]);
-			_sizeDelta = s;
-		}
-
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-		{
-			int i = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-			bool end = edge == Edge.Top || edge == Edge.Right;
-			Vector2 min = _anchorMin, max = _anchorMax, s = _sizeDelta, p = anchoredPosition;
-			min[i] = max[i] = end ? 1 : 0;
-			s[i] = size;
-			p[i] = end ? -inset - size * (1 - _pivot[i]) : inset + size * _pivot[i];
-			_anchorMin = min; _anchorMax = max; _sizeDelta = s;
-			anchoredPosition = p;
-		}
-
 		public void GetLocalCorners(Vector3[] corners)
 		{
 			Rect r = rect;
@@ -117,6 +89,5 @@ namespace UnityEngine
 			for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
 		}
 
-		public void ForceUpdateRectTransforms() { }
 	}
 }

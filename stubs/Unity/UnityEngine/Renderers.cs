@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 	public enum LightShadows { None, Hard, Soft }
-	public enum LightType { Spot, Directional, Point, Area }
 
 	// Renderers hold what they would draw.
 	public class Renderer : Component
@@ -14,9 +13,7 @@ namespace UnityEngine
 		bool _enabled = true;
 
 		public bool enabled { get { return _enabled; } set { _enabled = value; } }
-		public bool isVisible => _enabled && _go != null && _go.activeInHierarchy;
 		public Material sharedMaterial { get; set; }
-		public Material[] sharedMaterials { get { return sharedMaterial == null ? new Material[0] : new[] { sharedMaterial }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
 		// As in Unity, reading material gives this renderer its own copy of the shared material.
 		public Material material
 		{
@@ -27,10 +24,8 @@ namespace UnityEngine
 			}
 			set { _material = value; sharedMaterial = value; }
 		}
-		public Material[] materials { get { return material == null ? new Material[0] : new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
 		public int sortingOrder { get; set; }
 		public string sortingLayerName { get; set; } = "Default";
-		public int sortingLayerID { get; set; }
 		public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
 		public bool receiveShadows { get; set; } = true;
 		public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
@@ -52,17 +47,7 @@ namespace UnityEngine
 			}
 		}
 	}
-	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
 	public sealed class ParticleSystemRenderer : Renderer { }
-	public sealed class LineRenderer : Renderer { public int positionCount { get; set; } }
-	public sealed class SpriteRenderer : Renderer
-	{
-		public Sprite sprite { get; set; }
-		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
-		public Vector2 size { get; set; }
-	}
 
 	public sealed class MeshFilter : Component
 	{
@@ -77,10 +62,6 @@ namespace UnityEngine
 
 	public sealed class Light : Behaviour
 	{
-		public LightType type { get; set; } = LightType.Point;
 		public LightShadows shadows { get; set; }
-		public Color color { get; set; } = Color.white;
-		public float intensity { get; set; } = 1f;
-		public float range { get; set; } = 10f;
 	}
 }

@@ -9,14 +9,10 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float smoothDeltaTime => deltaTime;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float fixedTime => time - time % fixedDeltaTime;
-		public static float fixedUnscaledTime => unscaledTime - unscaledTime % fixedDeltaTime;
-		public static float timeSinceLevelLoad => time - levelLoadTime;
-		internal static float levelLoadTime;
 		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		// Real time, never behind the frame clock when the host runs frames faster than real time.
 		public static float realtimeSinceStartup => (float)(Player.Clock.Elapsed.TotalSeconds + _skew);

@@ -13,8 +13,7 @@ namespace UnityEngine.Networking
 	// on the main thread. An asset bundle fetched with a hash is kept in, and read back from, the Caching folder.
 	public class UnityWebRequest : IDisposable
 	{
-		public const string kHttpVerbGET = "GET", kHttpVerbHEAD = "HEAD", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT", kHttpVerbCREATE = "CREATE", kHttpVerbDELETE = "DELETE";
-		public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+		public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST";
 
 		static readonly HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = true });
 		readonly Dictionary<string, string> _headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -25,7 +24,6 @@ namespace UnityEngine.Networking
 
 		public UnityWebRequest() { method = kHttpVerbGET; }
 		public UnityWebRequest(string url) : this() { this.url = url; }
-		public UnityWebRequest(Uri uri) : this(uri.AbsoluteUri) { }
 		public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 		public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
 		{
@@ -33,12 +31,8 @@ namespace UnityEngine.Networking
 		}
 
 		public string url { get; set; }
-		public Uri uri { get { return new Uri(url); } set { url = value.AbsoluteUri; } }
 		public string method { get; set; }
 		public int timeout { get; set; }
-		public int redirectLimit { get; set; } = 32;
-		public bool chunkedTransfer { get; set; }
-		public bool useHttpContinue { get; set; } = true;
 		public bool disposeDownloadHandlerOnDispose { get; set; } = true;
 		public bool disposeUploadHandlerOnDispose { get; set; } = true;
 		public DownloadHandler downloadHandler { get; set; }
@@ -48,19 +42,13 @@ namespace UnityEngine.Networking
 		public long responseCode { get; private set; }
 		public string error { get; private set; }
 		public bool isDone => _done;
-		public bool isModifiable => _cts == null;
-		public Result result => !_done ? Result.InProgress : error == null ? Result.Success : isHttpError ? Result.ProtocolError : Result.ConnectionError;
 		public bool isNetworkError { get; private set; }
 		public bool isHttpError => responseCode >= 400;
 		public float downloadProgress => _done ? 1f : downloadedBytes > 0 ? 0.5f : 0f;
-		public float uploadProgress => _done || _cts != null ? 1f : 0f;
 		public ulong downloadedBytes { get; private set; }
-		public ulong uploadedBytes { get; private set; }
 
 		public void SetRequestHeader(string name, string value) => _headers[name] = value;
-		public string GetRequestHeader(string name) => _headers.TryGetValue(name, out string v) ? v : null;
 		public string GetResponseHeader(string name) => _responseHeaders != null && _responseHeaders.TryGetValue(name, out string v) ? v : null;
-		public Dictionary<string, string> GetResponseHeaders() => _responseHeaders;
 
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
@@ -71,7 +59,6 @@ namespace UnityEngine.Networking
 			Task.Run(() => Run(_cts.Token));
 			return _op;
 		}
-		[Obsolete("Use SendWebRequest")] public UnityWebRequestAsyncOperation Send() => SendWebRequest();
 
 		async Task Run(CancellationToken token)
 		{
@@ -107,7 +94,6 @@ namespace UnityEngine.Networking
 			{
 				msg.Content = new ByteArrayContent(uploadHandler.data);
 				if (uploadHandler.contentType != null) msg.Content.Headers.TryAddWithoutValidation("Content-Type", uploadHandler.contentType);
-				uploadedBytes = (ulong)uploadHandler.data.Length;
 			}
 			foreach (KeyValuePair<string, string> h in _headers)
 				if (!msg.Headers.TryAddWithoutValidation(h.Key, h.Value) && msg.Content != null) { msg.Content.Headers.Remove(h.Key); msg.Content.Headers.TryAddWithoutValidation(h.Key, h.Value); }
@@ -142,27 +128,9 @@ namespace UnityEngine.Networking
 		}
 
 		public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-		public static UnityWebRequest Head(string uri) => new UnityWebRequest(uri, kHttpVerbHEAD);
-		public static UnityWebRequest Delete(string uri) => new UnityWebRequest(uri, kHttpVerbDELETE);
-		public static UnityWebRequest Put(string uri, byte[] bodyData) => new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData));
-		public static UnityWebRequest Put(string uri, string bodyData) => Put(uri, Encoding.UTF8.GetBytes(bodyData));
 		public static UnityWebRequest Post(string uri, string postData) =>
 			new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" });
-		public static UnityWebRequest Post(string uri, WWWForm formData) =>
-			new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(formData.data) { contentType = "application/x-www-form-urlencoded" });
-		public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
-		{
-			var form = new WWWForm();
-			foreach (KeyValuePair<string, string> f in formFields) form.AddField(f.Key, f.Value);
-			return Post(uri, form);
-		}
-		public static UnityWebRequest GetAssetBundle(string uri) => UnityWebRequestAssetBundle.GetAssetBundle(uri);
-		public static UnityWebRequest GetAssetBundle(string uri, uint crc) => UnityWebRequestAssetBundle.GetAssetBundle(uri, crc);
-		public static UnityWebRequest GetAssetBundle(string uri, uint version, uint crc) => UnityWebRequestAssetBundle.GetAssetBundle(uri, version, crc);
-		public static UnityWebRequest GetAssetBundle(string uri, Hash128 hash, uint crc) => UnityWebRequestAssetBundle.GetAssetBundle(uri, hash, crc);
-
 		public static string EscapeURL(string s) => s == null ? null : Uri.EscapeDataString(s).Replace("%20", "+");
-		public static string UnEscapeURL(string s) => s == null ? null : Uri.UnescapeDataString(s.Replace('+', ' '));
 	}
 
 	public class UnityWebRequestAsyncOperation : AsyncOperation
@@ -175,15 +143,8 @@ namespace UnityEngine.Networking
 	{
 		public static UnityWebRequest GetAssetBundle(string uri) => GetAssetBundle(uri, 0u);
 		public static UnityWebRequest GetAssetBundle(string uri, uint crc) => new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerAssetBundle(uri, crc), null);
-		public static UnityWebRequest GetAssetBundle(string uri, uint version, uint crc) => GetAssetBundle(uri, new Hash128(0, version), crc);
 		public static UnityWebRequest GetAssetBundle(string uri, Hash128 hash, uint crc = 0) =>
 			new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerAssetBundle(uri, hash, crc), null) { cacheHash = hash };
-	}
-
-	public static class UnityWebRequestTexture
-	{
-		public static UnityWebRequest GetTexture(string uri) => GetTexture(uri, false);
-		public static UnityWebRequest GetTexture(string uri, bool nonReadable) => new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerTexture(!nonReadable), null);
 	}
 
 	public class DownloadHandler : IDisposable
@@ -198,10 +159,7 @@ namespace UnityEngine.Networking
 		public virtual void Dispose() { }
 	}
 
-	public sealed class DownloadHandlerBuffer : DownloadHandler
-	{
-		public static string GetContent(UnityWebRequest www) => www.downloadHandler?.text;
-	}
+	public sealed class DownloadHandlerBuffer : DownloadHandler { }
 
 	public sealed class DownloadHandlerAssetBundle : DownloadHandler
 	{
@@ -209,7 +167,6 @@ namespace UnityEngine.Networking
 		AssetBundle _bundle;
 		bool _opened;
 		public DownloadHandlerAssetBundle(string url, uint crc) { _url = url; }
-		public DownloadHandlerAssetBundle(string url, uint version, uint crc) { _url = url; }
 		public DownloadHandlerAssetBundle(string url, Hash128 hash, uint crc) { _url = url; }
 		// The bundle is opened on first read, on the main thread.
 		public AssetBundle assetBundle
@@ -219,36 +176,6 @@ namespace UnityEngine.Networking
 				if (!_opened && isDone && base.GetData() is byte[] b && b.Length > 0) { _opened = true; _bundle = AssetBundle.Open(b, Path.GetFileName(_url.Split('?')[0])); }
 				return _bundle;
 			}
-		}
-		public static AssetBundle GetContent(UnityWebRequest www) => (www.downloadHandler as DownloadHandlerAssetBundle)?.assetBundle;
-	}
-
-	public sealed class DownloadHandlerTexture : DownloadHandler
-	{
-		Texture2D _texture;
-		public DownloadHandlerTexture() { }
-		public DownloadHandlerTexture(bool readable) { }
-		public Texture2D texture
-		{
-			get
-			{
-				if (_texture == null && isDone && base.GetData() is byte[] b) { var t = new Texture2D(2, 2); if (t.LoadImage(b)) _texture = t; }
-				return _texture;
-			}
-		}
-		public static Texture2D GetContent(UnityWebRequest www) => (www.downloadHandler as DownloadHandlerTexture)?.texture;
-	}
-
-	public sealed class DownloadHandlerFile : DownloadHandler
-	{
-		readonly string _path;
-		public DownloadHandlerFile(string path) { _path = path; }
-		public bool removeFileOnAbort { get; set; }
-		internal override void Receive(byte[] bytes)
-		{
-			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(_path)));
-			File.WriteAllBytes(_path, bytes);
-			base.Receive(bytes);
 		}
 	}
 

@@ -15,8 +15,6 @@ namespace UnityEngine.SceneManagement
 		public string name => handle == -1 ? "DontDestroyOnLoad" : Data?.name;
 		public string path => name == null ? null : "Assets/Scenes/" + name + ".unity";
 		public bool isLoaded => handle == -1 || Data != null && Data.isLoaded;
-		public int buildIndex => -1;
-		public int rootCount => GetRootGameObjects().Length;
 		public bool IsValid() => handle == -1 || Data != null;
 		public GameObject[] GetRootGameObjects()
 		{
@@ -54,7 +52,6 @@ namespace UnityEngine.SceneManagement
 		public static event Action<Scene> sceneUnloaded;
 		public static event Action<Scene, Scene> activeSceneChanged;
 
-		public static int sceneCount => loaded.Count;
 		public static Scene GetActiveScene() => new Scene(_active);
 		public static bool SetActiveScene(Scene scene)
 		{
@@ -64,16 +61,12 @@ namespace UnityEngine.SceneManagement
 			activeSceneChanged?.Invoke(old, scene);
 			return true;
 		}
-		public static Scene GetSceneAt(int index) => new Scene(loaded[index].handle);
 		public static Scene GetSceneByName(string name)
 		{
 			Loaded l = loaded.Find(s => s.name == name);
 			return new Scene(l == null ? 0 : l.handle);
 		}
 
-		public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-		public static void LoadScene(string sceneName, LoadSceneMode mode)
-			=> Load(sceneName, mode);
 		public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
@@ -99,7 +92,6 @@ namespace UnityEngine.SceneManagement
 			catch (Exception e) { Debug.LogException(e); }
 			finally { _building = outer; }
 			scene.Data.isLoaded = true;
-			if (mode == LoadSceneMode.Single) { SetActiveScene(scene); Time.levelLoadTime = Time.time; }
 			sceneLoaded?.Invoke(scene, mode);
 			return new AsyncOperation();
 		}

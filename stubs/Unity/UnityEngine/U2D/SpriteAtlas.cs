@@ -9,20 +9,11 @@ namespace UnityEngine.U2D
 		internal readonly List<Sprite> sprites = new List<Sprite>();
 
 		public string tag => name;
-		public bool isVariant => false;
-		public int spriteCount => sprites.Count;
-		public bool CanBindTo(Sprite sprite) => sprites.Exists(s => s.name == sprite?.name);
 		// Each call gives a copy of the packed sprite, as in Unity.
 		public Sprite GetSprite(string name)
 		{
 			Sprite s = sprites.Find(x => x.name == name);
 			return s == null ? null : Instantiate(s);
-		}
-		public int GetSprites(Sprite[] result)
-		{
-			int n = Math.Min(result.Length, sprites.Count);
-			for (int i = 0; i < n; i++) result[i] = Instantiate(sprites[i]);
-			return n;
 		}
 	}
 
