@@ -15,11 +15,12 @@ namespace UnityEngine
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
+		// Raised on the main thread only, as in Unity.
 		public static event LogCallback logMessageReceived;
 
 		internal static void Raise(string text, string stackTrace, LogType type)
 		{
-			logMessageReceived?.Invoke(text, stackTrace, type);
+			if (System.Threading.Thread.CurrentThread == Player.MainThread) logMessageReceived?.Invoke(text, stackTrace, type);
 		}
 
 		public static RuntimePlatform platform =>

@@ -8,7 +8,8 @@ namespace UnityEngine
 
 		public Camera worldCamera { get; set; }
 		public int sortingOrder { get; set; }
-		// A nested canvas takes the root canvas's scale; a root canvas covers the screen at its scale, as in Unity.
+		// A nested canvas takes the root canvas's scale. A root canvas covers the screen at its scale, as in Unity; without a
+		// camera it lies on the screen, so that world and screen points agree.
 		public float scaleFactor
 		{
 			get { Canvas[] up = GetComponentsInParent<Canvas>(true); return up[up.Length - 1]._scaleFactor; }
@@ -18,6 +19,7 @@ namespace UnityEngine
 				if (transform.parent != null || value <= 0f) return;
 				transform.localScale = new Vector3(value, value, value);
 				((RectTransform)transform).sizeDelta = new Vector2(Screen.width / value, Screen.height / value);
+				if (worldCamera == null) transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
 			}
 		}
 	}

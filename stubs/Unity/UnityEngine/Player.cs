@@ -15,6 +15,8 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<float, Action>> delayed = new List<KeyValuePair<float, Action>>();
 		static readonly HashSet<Behaviour> enlisted = new HashSet<Behaviour>();
 		internal static readonly Stopwatch Clock = Stopwatch.StartNew();
+		// The thread that first touched the engine: the host's.
+		internal static readonly System.Threading.Thread MainThread = System.Threading.Thread.CurrentThread;
 
 		internal static void Enlist(Behaviour b) { if (b is MonoBehaviour && enlisted.Add(b)) Behaviours.Add(b); }
 		internal static void Delay(float seconds, Action action) => delayed.Add(new KeyValuePair<float, Action>(Time.time + seconds, action));
