@@ -54,7 +54,7 @@ namespace UnityEngine
 		{
 			if (destroyed || _go == null) return;
 			bool active = _go.activeInHierarchy;
-			if (active && !awoken) { awoken = true; Awoken(); if (destroyed || destroyPending && !_go) return; active = _go.activeInHierarchy; }
+			if (active && !awoken) { awoken = true; Awoken(); if (destroyed || _go.destroyed) return; active = _go.activeInHierarchy; }
 			bool on = active && _enabled && !destroyPending;
 			if (on == onEnabled) return;
 			onEnabled = on;

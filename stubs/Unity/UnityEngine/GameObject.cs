@@ -1,7 +1,6 @@
 // Stands in for the Unity engine.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -103,11 +102,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (!c.destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() { var l = new List<T>(); GetComponents(l); return l.ToArray(); }
 		public void GetComponents<T>(List<T> results)
 		{
@@ -127,14 +121,6 @@ namespace UnityEngine
 				if (found != null) return found;
 			}
 			return default(T);
-		}
-		public Component GetComponentInChildren(Type type, bool includeInactive = false)
-		{
-			if (!includeInactive && !activeInHierarchy) return null;
-			Component own = GetComponent(type);
-			if (own != null) return own;
-			foreach (Transform child in transform.children) { Component found = child.gameObject.GetComponentInChildren(type, includeInactive); if (found != null) return found; }
-			return null;
 		}
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); GetComponentsInChildren(includeInactive, l); return l.ToArray(); }

@@ -10,13 +10,12 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (!_go || !_go.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
 				return null;
 			}
 			var c = new Coroutine(this, routine);
@@ -35,9 +34,6 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines.ToArray()) if (c.Root == routine) c.Stop(); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.MethodName == methodName) c.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
-
-
-		public static void print(object message) => Debug.Log(message);
 
 		internal override void RefreshState()
 		{

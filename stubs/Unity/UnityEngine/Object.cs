@@ -150,5 +150,4 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 	}
-
 }

@@ -3,10 +3,9 @@ namespace UnityEngine
 {
 	public sealed class RectTransform : Transform
 	{
-		Vector2 _anchorMin = new Vector2(0.5f, 0.5f), _anchorMax = new Vector2(0.5f, 0.5f), _sizeDelta = new Vector2(100f, 100f), _pivot = new Vector2(0.5f, 0.5f);
+		Vector2 _anchorMin = new Vector2(0.5f, 0.5f), _anchorMax = new Vector2(0.5f, 0.5f), _sizeDelta = new Vector2(100f, 100f), _pivot = new Vector2(0.5f, 0.5f), _anchoredPosition;
 
 		public RectTransform() { }
-
 
 		Rect ParentRect => _parent is RectTransform p ? p.rect : default(Rect);
 		// The point in the parent's space that anchoredPosition is measured from.
@@ -20,32 +19,18 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector2 anchorMin { get { return _anchorMin; } set { Keep(() => _anchorMin = value); } }
-		public Vector2 anchorMax { get { return _anchorMax; } set { Keep(() => _anchorMax = value); } }
-		public Vector2 pivot
+		// As in Unity, the anchored position is kept: the local position follows the anchors, the pivot and the parent's rect.
+		internal override Vector3 LocalPos
 		{
-			get { return _pivot; }
-			set
-			{
-				Vector2 size = rect.size;
-				Vector2 shift = Vector2.Scale(value - _pivot, size);
-				_pivot = value;
-				localPosition += localRotation * Vector3.Scale(localScale, new Vector3(shift.x, shift.y, 0f));
-			}
-		}
-		void Keep(System.Action change)
-		{
-			Vector2 ap = anchoredPosition;
-			change();
-			anchoredPosition = ap;
+			get { Vector2 r = AnchorReference; return new Vector3(_anchoredPosition.x + r.x, _anchoredPosition.y + r.y, _localPosition.z); }
+			set { Vector2 r = AnchorReference; _anchoredPosition = new Vector2(value.x - r.x, value.y - r.y); _localPosition.z = value.z; }
 		}
 
+		public Vector2 anchorMin { get { return _anchorMin; } set { _anchorMin = value; } }
+		public Vector2 anchorMax { get { return _anchorMax; } set { _anchorMax = value; } }
+		public Vector2 pivot { get { return _pivot; } set { _pivot = value; } }
 		public Vector2 sizeDelta { get { return _sizeDelta; } set { _sizeDelta = value; } }
-		public Vector2 anchoredPosition
-		{
-			get { Vector2 r = AnchorReference; return new Vector2(_localPosition.x - r.x, _localPosition.y - r.y); }
-			set { Vector2 r = AnchorReference; _localPosition = new Vector3(value.x + r.x, value.y + r.y, _localPosition.z); }
-		}
+		public Vector2 anchoredPosition { get { return _anchoredPosition; } set { _anchoredPosition = value; } }
 		public Rect rect
 		{
 			get
@@ -88,6 +73,5 @@ namespace UnityEngine
 			GetLocalCorners(corners);
 			for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
 		}
-
 	}
 }

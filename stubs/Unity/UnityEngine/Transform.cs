@@ -10,6 +10,8 @@ namespace UnityEngine
 		[NonSerialized] internal Transform _parent;
 		[NonSerialized] internal List<Transform> children = new List<Transform>();
 		internal Vector3 _localPosition;
+		// Where the local position comes from: a RectTransform derives it from its anchors.
+		internal virtual Vector3 LocalPos { get { return _localPosition; } set { _localPosition = value; } }
 		internal Quaternion _localRotation = Quaternion.identity;
 		internal Vector3 _localScale = Vector3.one;
 
@@ -18,20 +20,20 @@ namespace UnityEngine
 		internal void CopyTo(Transform t)
 		{
 			t._go = _go; t._parent = _parent; t.children = children;
-			t._localPosition = _localPosition; t._localRotation = _localRotation; t._localScale = _localScale;
+			t.LocalPos = LocalPos; t._localRotation = _localRotation; t._localScale = _localScale;
 			if (_parent != null) _parent.children[_parent.children.IndexOf(this)] = t;
 			foreach (Transform c in children) c._parent = t;
 		}
 
-		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
+		public Vector3 localPosition { get { return LocalPos; } set { LocalPos = value; } }
 		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
 		public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
 		public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { _localRotation = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
-			get { return _parent == null ? _localPosition : _parent.TransformPoint(_localPosition); }
-			set { _localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
+			get { return _parent == null ? LocalPos : _parent.TransformPoint(LocalPos); }
+			set { LocalPos = _parent == null ? value : _parent.InverseTransformPoint(value); }
 		}
 		public Quaternion rotation
 		{
@@ -40,18 +42,16 @@ namespace UnityEngine
 		}
 		public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
 
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
-			Vector3 local = _localPosition + _localRotation * Vector3.Scale(_localScale, p);
+			Vector3 local = LocalPos + _localRotation * Vector3.Scale(_localScale, p);
 			return _parent == null ? local : _parent.TransformPoint(local);
 		}
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			if (_parent != null) p = _parent.InverseTransformPoint(p);
-			return Vector3.Scale(Inv(_localScale), Quaternion.Inverse(_localRotation) * (p - _localPosition));
+			return Vector3.Scale(Inv(_localScale), Quaternion.Inverse(_localRotation) * (p - LocalPos));
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 		static Vector3 Inv(Vector3 s) => new Vector3(s.x == 0 ? 0 : 1 / s.x, s.y == 0 ? 0 : 1 / s.y, s.z == 0 ? 0 : 1 / s.z);
 
 		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
@@ -108,6 +108,4 @@ namespace UnityEngine
 
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 	}
-
-	public enum Space { World, Self }
 }
