@@ -43,7 +43,7 @@ namespace UnityEngine
 				var atlas = new SpriteAtlas();
 				using (var zip = new ZipArchive(new MemoryStream(data)))
 					foreach (ZipArchiveEntry e in zip.Entries)
-						if (Make(e.FullName, Read(e), typeof(Sprite)) is Sprite s) { s.packed = true; atlas.sprites.Add(s); }
+						if (Make(e.FullName, Read(e), typeof(Sprite)) is Sprite s) atlas.sprites.Add(s);
 				made = atlas;
 			}
 			else if (type == typeof(AssetBundleManifest)) made = AssetBundleManifest.Parse(Encoding.UTF8.GetString(data));

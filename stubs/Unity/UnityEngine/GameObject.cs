@@ -16,7 +16,6 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-		public Scene scene => _scene;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, Type.EmptyTypes) { }
@@ -48,7 +47,7 @@ namespace UnityEngine
 		internal int RootIndex()
 		{
 			int i = 0;
-			foreach (GameObject g in All) { if (g == this) return i; if (g.transform._parent == null && g._scene == _scene) i++; }
+			foreach (GameObject g in All) { if (g == this) return i; if (g.transform._parent == null && g._scene.handle == _scene.handle) i++; }
 			return -1;
 		}
 

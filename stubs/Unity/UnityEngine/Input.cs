@@ -43,9 +43,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) => held.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => held.Contains(key) && ChangedNow(key);
 		public static bool GetKeyUp(KeyCode key) => !held.Contains(key) && ChangedNow(key);
-		public static bool GetKey(string name) => GetKey(Key(name));
 		public static bool GetKeyDown(string name) => GetKeyDown(Key(name));
-		public static bool GetKeyUp(string name) => GetKeyUp(Key(name));
 		// Unity's key names: "a", "1", "[1]" for the keypad, "f1", "left shift", "escape".
 		static KeyCode Key(string name)
 		{

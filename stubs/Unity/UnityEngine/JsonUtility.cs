@@ -19,20 +19,19 @@ namespace UnityEngine
 					if (!f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))) yield return f;
 		}
 
-		public static string ToJson(object obj) => ToJson(obj, false);
-		public static string ToJson(object obj, bool prettyPrint)
+		public static string ToJson(object obj)
 		{
 			if (obj == null) return "";
 			var sb = new StringBuilder();
 			Write(sb, obj);
-			return prettyPrint ? JsonSerializer.Serialize(JsonDocument.Parse(sb.ToString()).RootElement, new JsonSerializerOptions { WriteIndented = true }) : sb.ToString();
+			return sb.ToString();
 		}
 
 		static void Write(StringBuilder sb, object v)
 		{
 			switch (v)
 			{
-				case null: sb.Append(v is string ? "\"\"" : "{}"); return;
+				case null: sb.Append("{}"); return;
 				case string s: sb.Append(JsonSerializer.Serialize(s)); return;
 				case bool b: sb.Append(b ? "true" : "false"); return;
 				case Enum e: sb.Append(Convert.ToInt64(e, CultureInfo.InvariantCulture)); return;
@@ -59,6 +58,5 @@ namespace UnityEngine
 			}
 			sb.Append('}');
 		}
-
 	}
 }

@@ -24,9 +24,9 @@ namespace UnityEngine
 		internal static void Frame(float deltaTime)
 		{
 			Time.Advance(deltaTime);
-			foreach (AsyncOperation op in Watched.ToArray()) _ = op.isDone;
+			foreach (AsyncOperation op in Watched.ToArray()) Safe(() => _ = op.isDone);
 			foreach (KeyValuePair<float, Action> d in delayed.ToArray())
-				if (d.Key <= Time.time) { delayed.Remove(d); d.Value(); }
+				if (d.Key <= Time.time) { delayed.Remove(d); Safe(d.Value); }
 			Behaviours.RemoveAll(b => b.destroyed && enlisted.Remove(b));
 			Behaviour[] live = Behaviours.ToArray();
 			foreach (Behaviour b in live)
@@ -40,6 +40,13 @@ namespace UnityEngine
 			Each(live, "LateUpdate");
 			Resume(true);
 			DestroyPending();
+		}
+
+		// A failing callback is logged, as Unity does, and the frame goes on.
+		static void Safe(Action a)
+		{
+			try { a(); }
+			catch (Exception e) { Debug.LogException(e); }
 		}
 
 		static void Each(Behaviour[] live, string message)

@@ -31,22 +31,9 @@ namespace UnityEngine
 		public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
 		public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
 		public bool allowOcclusionWhenDynamic { get; set; } = true;
-		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 	}
 
-	public class MeshRenderer : Renderer
-	{
-		public override Bounds bounds
-		{
-			get
-			{
-				Mesh m = GetComponent<MeshFilter>()?.sharedMesh;
-				if (m == null) return base.bounds;
-				Bounds b = m.bounds;
-				return new Bounds(transform.TransformPoint(b.center), Vector3.Scale(b.size, transform.lossyScale));
-			}
-		}
-	}
+	public class MeshRenderer : Renderer { }
 	public sealed class ParticleSystemRenderer : Renderer { }
 
 	public sealed class MeshFilter : Component

@@ -44,7 +44,7 @@ namespace UnityEngine.Networking
 		public bool isDone => _done;
 		public bool isNetworkError { get; private set; }
 		public bool isHttpError => responseCode >= 400;
-		public float downloadProgress => _done ? 1f : downloadedBytes > 0 ? 0.5f : 0f;
+		public float downloadProgress => _done ? 1f : 0f;
 		public ulong downloadedBytes { get; private set; }
 
 		public void SetRequestHeader(string name, string value) => _headers[name] = value;

@@ -13,19 +13,14 @@ namespace UnityEngine.SceneManagement
 
 		internal SceneManager.Loaded Data { get { int h = handle; return SceneManager.loaded.Find(s => s.handle == h); } }
 		public string name => handle == -1 ? "DontDestroyOnLoad" : Data?.name;
-		public string path => name == null ? null : "Assets/Scenes/" + name + ".unity";
 		public bool isLoaded => handle == -1 || Data != null && Data.isLoaded;
 		public bool IsValid() => handle == -1 || Data != null;
-		public GameObject[] GetRootGameObjects()
+		internal GameObject[] Roots()
 		{
 			var roots = new List<GameObject>();
 			foreach (GameObject g in GameObject.All) if (!g.destroyed && g.transform.parent == null && g._scene.handle == handle) roots.Add(g);
 			return roots.ToArray();
 		}
-		public override int GetHashCode() => handle;
-		public override bool Equals(object other) => other is Scene s && s.handle == handle;
-		public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
-		public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
 	}
 
 	// A scene's objects are made by the builder the host registers under its name.
@@ -48,19 +43,6 @@ namespace UnityEngine.SceneManagement
 			finally { _building = outer; }
 		}
 
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
-		public static event Action<Scene> sceneUnloaded;
-		public static event Action<Scene, Scene> activeSceneChanged;
-
-		public static Scene GetActiveScene() => new Scene(_active);
-		public static bool SetActiveScene(Scene scene)
-		{
-			if (!scene.isLoaded || scene.handle == -1) return false;
-			Scene old = GetActiveScene();
-			_active = scene.handle;
-			activeSceneChanged?.Invoke(old, scene);
-			return true;
-		}
 		public static Scene GetSceneByName(string name)
 		{
 			Loaded l = loaded.Find(s => s.name == name);
@@ -75,12 +57,12 @@ namespace UnityEngine.SceneManagement
 			return op;
 		}
 
-		static AsyncOperation Load(string sceneName, LoadSceneMode mode)
+		static void Load(string sceneName, LoadSceneMode mode)
 		{
 			if (!builders.TryGetValue(sceneName, out Action<Scene> build))
 			{
-				Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
-				return null;
+				Debug.LogError("Scene '" + sceneName + "' couldn't be loaded: no builder is registered for it.");
+				return;
 			}
 			if (mode == LoadSceneMode.Single)
 				foreach (Loaded l in loaded.ToArray()) Unload(new Scene(l.handle));
@@ -92,8 +74,7 @@ namespace UnityEngine.SceneManagement
 			catch (Exception e) { Debug.LogException(e); }
 			finally { _building = outer; }
 			scene.Data.isLoaded = true;
-			sceneLoaded?.Invoke(scene, mode);
-			return new AsyncOperation();
+			if (mode == LoadSceneMode.Single) _active = scene.handle;
 		}
 
 		public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));
@@ -108,11 +89,10 @@ namespace UnityEngine.SceneManagement
 
 		static void Unload(Scene scene)
 		{
-			foreach (GameObject g in scene.GetRootGameObjects()) Object.Destroy(g);
+			foreach (GameObject g in scene.Roots()) Object.Destroy(g);
 			Player.DestroyPending();
 			loaded.RemoveAll(l => l.handle == scene.handle);
 			if (_active == scene.handle && loaded.Count > 0) _active = loaded[0].handle;
-			sceneUnloaded?.Invoke(scene);
 		}
 	}
 }
