@@ -28,6 +28,7 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<int, object> _params = new Dictionary<int, object>();
+		internal readonly HashSet<int> states = new HashSet<int>();
 		int _state;
 		float _stateStart;
 
@@ -57,6 +58,10 @@ namespace UnityEngine
 		public void Play(int stateNameHash) => Play(stateNameHash, -1, 0f);
 		public void Play(int stateNameHash, int layer) => Play(stateNameHash, layer, 0f);
 		public void Play(int stateNameHash, int layer, float normalizedTime) { _state = stateNameHash; _stateStart = Time.time - normalizedTime; }
+
+		// The states are those the host gave it (Host.SetAnimatorStates), by full path or name.
+		public bool HasState(int layerIndex, int stateID) => states.Contains(stateID);
+		public void Rebind() { _params.Clear(); _state = 0; _stateStart = Time.time; }
 
 		// A played state lasts a second: its normalizedTime counts the seconds since Play.
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>

@@ -47,7 +47,7 @@ namespace UnityEngine
 				made = atlas;
 			}
 			else if (type == typeof(AssetBundleManifest)) made = AssetBundleManifest.Parse(Encoding.UTF8.GetString(data));
-			else if (type == typeof(AudioClip)) made = new AudioClip();
+			else if (type == typeof(AudioClip)) made = AudioClip.FromFile(data);
 			else if (type.IsAssignableFrom(typeof(TextAsset))) made = new TextAsset(data);
 			else return null;
 			made.name = name;

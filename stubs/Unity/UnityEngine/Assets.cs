@@ -76,5 +76,32 @@ namespace UnityEngine
 		public override string ToString() => text;
 	}
 
-	public sealed class AudioClip : Object { }
+	public sealed class AudioClip : Object
+	{
+		public float length { get; internal set; }
+		// The length of a WAV file, from its header; other formats are not read.
+		internal static AudioClip FromFile(byte[] data)
+		{
+			var clip = new AudioClip();
+			if (data.Length > 44 && Encoding.ASCII.GetString(data, 0, 4) == "RIFF" && Encoding.ASCII.GetString(data, 8, 4) == "WAVE")
+			{
+				int byteRate = System.BitConverter.ToInt32(data, 28);
+				if (byteRate > 0) clip.length = (float)(data.Length - 44) / byteRate;
+			}
+			return clip;
+		}
+	}
+
+	// Holds what it is told to play; it makes no sound.
+	public sealed class AudioSource : Behaviour
+	{
+		public AudioClip clip { get; set; }
+		public bool loop { get; set; }
+		public float volume { get; set; } = 1f;
+		public bool isPlaying { get; private set; }
+		public void Play() => isPlaying = clip != null;
+		public void Pause() => isPlaying = false;
+		public void UnPause() => isPlaying = clip != null;
+		public void Stop() => isPlaying = false;
+	}
 }

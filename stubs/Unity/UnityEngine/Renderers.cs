@@ -31,9 +31,24 @@ namespace UnityEngine
 		public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
 		public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
 		public bool allowOcclusionWhenDynamic { get; set; } = true;
+		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 	}
 
-	public class MeshRenderer : Renderer { }
+	public class MeshRenderer : Renderer
+	{
+		// The world bounds of the filter's mesh.
+		public override Bounds bounds
+		{
+			get
+			{
+				Vector3[] v = GetComponent<MeshFilter>()?.sharedMesh?.vertices;
+				if (v == null || v.Length == 0) return base.bounds;
+				var b = new Bounds(transform.TransformPoint(v[0]), Vector3.zero);
+				foreach (Vector3 p in v) b.Encapsulate(transform.TransformPoint(p));
+				return b;
+			}
+		}
+	}
 	public sealed class ParticleSystemRenderer : Renderer { }
 
 	public sealed class MeshFilter : Component
