@@ -13,6 +13,10 @@ namespace TMPro
 		public OnChangeEvent onValueChanged = new OnChangeEvent();
 		string _text = "";
 
+		public bool isFocused { get; private set; }
+
+		public void ActivateInputField() => isFocused = true;
+
 		public string text
 		{
 			get { return _text; }
