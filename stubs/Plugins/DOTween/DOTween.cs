@@ -47,7 +47,12 @@ namespace DG.Tweening
 		internal static void Update(float deltaTime)
 		{
 			foreach (Tween t in _tweens.ToArray())
-				if (t.active && t.isPlaying) t.Advance(deltaTime);
+				if (t.active && t.isPlaying)
+				{
+					// As DOTween's safe mode: a tween whose getter or setter fails (its target destroyed) is killed, the others go on.
+					try { t.Advance(deltaTime); }
+					catch (System.Exception e) { t.active = false; Debug.LogWarning("DOTween: a tween was killed after an error: " + e.Message); }
+				}
 			_tweens.RemoveAll(t => !t.active);
 		}
 	}

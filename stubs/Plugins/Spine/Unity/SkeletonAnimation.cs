@@ -5,7 +5,7 @@ namespace Spine.Unity
 {
 	public class SkeletonAnimation : SkeletonRenderer, ISkeletonAnimation, IAnimationStateComponent
 	{
-		public AnimationState state;
+		[System.NonSerialized] public AnimationState state;
 		public bool preventUpdates;
 
 		public AnimationState AnimationState => state;

@@ -14,7 +14,7 @@ namespace UnityEngine.UI
 
 		void Press()
 		{
-			if (IsActive() && interactable) onClick.Invoke();
+			if (IsActive() && IsInteractable()) onClick.Invoke();
 		}
 
 		public virtual void OnPointerClick(PointerEventData eventData)

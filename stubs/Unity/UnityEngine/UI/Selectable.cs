@@ -11,6 +11,20 @@ namespace UnityEngine.UI
 		protected bool isPointerInside { get; set; }
 		protected bool isPointerDown { get; set; }
 
+		// False when it, or an enabled CanvasGroup above it (up to one that ignores its parents), is not interactable.
+		public virtual bool IsInteractable()
+		{
+			if (!interactable) return false;
+			for (Transform t = transform; t != null; t = t.parent)
+				foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())
+				{
+					if (!g.enabled) continue;
+					if (!g.interactable) return false;
+					if (g.ignoreParentGroups) return true;
+				}
+			return true;
+		}
+
 		public virtual void Select()
 		{
 			if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
@@ -19,7 +33,7 @@ namespace UnityEngine.UI
 		public virtual void OnPointerDown(PointerEventData eventData)
 		{
 			if (eventData.button != PointerEventData.InputButton.Left) return;
-			if (IsActive() && interactable) Select();
+			if (IsActive() && IsInteractable()) Select();
 			isPointerDown = true;
 		}
 
