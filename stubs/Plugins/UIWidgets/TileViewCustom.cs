@@ -8,7 +8,6 @@ namespace UIWidgets
 	{
 		public TComponent DefaultItem;
 		public UnityEvent<int> OnSelectObject = new UnityEvent<int>();
-		public UnityEvent<int> OnDeselectObject = new UnityEvent<int>();
 		public UnityEvent<int, ListViewItem> OnItemClick = new UnityEvent<int, ListViewItem>();
 
 		protected ListComponentPool<TComponent> ComponentsPool = new ListComponentPool<TComponent>();
@@ -75,10 +74,7 @@ namespace UIWidgets
 
 		public void Deselect()
 		{
-			if (SelectedIndex < 0) return;
-			int old = SelectedIndex;
 			SelectedIndex = -1;
-			OnDeselectObject.Invoke(old);
 		}
 
 		protected virtual void OnDestroy()

@@ -8,11 +8,10 @@ namespace Spine.Unity
 	{
 		public SpineAnimation(string startsWith = "", string dataField = "", bool includeNone = true, bool fallbackToTextField = false)
 		{
-			StartsWith = startsWith;
 			DataField = dataField;
 		}
 
-		public string StartsWith { get; }
+		// The field of the same script that holds the SkeletonDataAsset whose animations are meant.
 		public string DataField { get; }
 	}
 }

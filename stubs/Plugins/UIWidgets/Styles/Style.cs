@@ -5,6 +5,5 @@ namespace UIWidgets.Styles
 {
 	public class Style : ScriptableObject
 	{
-		public StyleTabs Tabs = new StyleTabs();
 	}
 }

@@ -15,8 +15,6 @@ namespace UnityEngine.EventSystems
 
 		public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
 
-		public bool IsPointerOverGameObject() => IsPointerOverGameObject(-1);
-
 		// True when the mouse (-1) or the finger with that id is over a graphic that takes raycasts, on a screen-space overlay canvas.
 		public bool IsPointerOverGameObject(int pointerId)
 		{

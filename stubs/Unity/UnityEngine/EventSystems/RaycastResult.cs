@@ -5,11 +5,5 @@ namespace UnityEngine.EventSystems
 	{
 		public GameObject gameObject;
 		public BaseRaycaster module;
-		public float distance;
-		public Vector3 worldPosition;
-		public Vector3 worldNormal;
-		public Vector2 screenPosition;
-
-		public bool isValid => module != null && gameObject != null;
 	}
 }

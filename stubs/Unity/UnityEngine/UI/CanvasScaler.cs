@@ -5,7 +5,5 @@ namespace UnityEngine.UI
 {
 	public class CanvasScaler : UIBehaviour
 	{
-		public Vector2 referenceResolution = new Vector2(800, 600);
-		public float matchWidthOrHeight;
 	}
 }

@@ -10,7 +10,6 @@ namespace UnityEngine.UI
 		[Serializable]
 		public class ScrollRectEvent : UnityEvent<Vector2> { }
 
-		public RectTransform content;
 		public RectTransform viewport;
 		public Scrollbar horizontalScrollbar;
 		public Scrollbar verticalScrollbar;

@@ -5,8 +5,6 @@ namespace UnityEngine.UI
 {
 	public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
 	{
-		public Graphic targetGraphic;
-
 		public bool interactable { get; set; } = true;
 		protected bool isPointerInside { get; set; }
 		protected bool isPointerDown { get; set; }
