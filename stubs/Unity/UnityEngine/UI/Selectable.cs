@@ -9,17 +9,13 @@ namespace UnityEngine.UI
 		protected bool isPointerInside { get; set; }
 		protected bool isPointerDown { get; set; }
 
-		// False when it, or an enabled CanvasGroup above it (up to one that ignores its parents), is not interactable.
+		// False when it, or an enabled CanvasGroup on it or above it, is not interactable.
 		public virtual bool IsInteractable()
 		{
 			if (!interactable) return false;
 			for (Transform t = transform; t != null; t = t.parent)
 				foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())
-				{
-					if (!g.enabled) continue;
-					if (!g.interactable) return false;
-					if (g.ignoreParentGroups) return true;
-				}
+					if (g.enabled && !g.interactable) return false;
 			return true;
 		}
 
