@@ -13,6 +13,7 @@ namespace UnityEngine.UI
 
 		public virtual Color color { get; set; } = Color.white;
 		public virtual bool raycastTarget { get; set; } = true;
+		public virtual Material material { get; set; }
 		public RectTransform rectTransform => GetComponent<RectTransform>();
 
 		// Nothing is drawn, so there is no mesh or material to rebuild.
