@@ -6,6 +6,6 @@ namespace Spine
 		public Animation(string name, float duration) { Name = name; Duration = duration; }
 
 		public string Name { get; }
-		public float Duration { get; set; }
+		public float Duration { get; }
 	}
 }

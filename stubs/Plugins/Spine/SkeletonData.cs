@@ -3,7 +3,6 @@ namespace Spine
 {
 	public class SkeletonData
 	{
-		public string Name;
 		public ExposedList<Animation> Animations { get; } = new ExposedList<Animation>();
 
 		public Animation FindAnimation(string animationName)

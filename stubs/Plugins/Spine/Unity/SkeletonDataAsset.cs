@@ -17,7 +17,7 @@ namespace Spine.Unity
 				if (!quiet) Debug.LogError("Skeleton JSON file not set for SkeletonData asset: " + name);
 				return null;
 			}
-			var data = new SkeletonData { Name = name };
+			var data = new SkeletonData();
 			using (var doc = JsonDocument.Parse(skeletonJSON.text))
 				if (doc.RootElement.TryGetProperty("animations", out var animations))
 					foreach (var a in animations.EnumerateObject())
