@@ -5,11 +5,19 @@ namespace UnityEngine.UI
 {
 	public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
 	{
-		public Graphic targetGraphic;
-
 		public bool interactable { get; set; } = true;
 		protected bool isPointerInside { get; set; }
 		protected bool isPointerDown { get; set; }
+
+		// False when it, or an enabled CanvasGroup on it or above it, is not interactable.
+		public virtual bool IsInteractable()
+		{
+			if (!interactable) return false;
+			for (Transform t = transform; t != null; t = t.parent)
+				foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())
+					if (g.enabled && !g.interactable) return false;
+			return true;
+		}
 
 		public virtual void Select()
 		{
@@ -19,7 +27,7 @@ namespace UnityEngine.UI
 		public virtual void OnPointerDown(PointerEventData eventData)
 		{
 			if (eventData.button != PointerEventData.InputButton.Left) return;
-			if (IsActive() && interactable) Select();
+			if (IsActive() && IsInteractable()) Select();
 			isPointerDown = true;
 		}
 
