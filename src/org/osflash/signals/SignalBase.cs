@@ -7,14 +7,23 @@ namespace org.osflash.signals
     /// Listener list shared by the signals. A listener stands at most once; higher priority runs
     /// first, equal priority in the order added. A dispatch calls the listeners present when it
     /// starts, skipping those removed meanwhile; a once-listener is removed before it runs.
+    /// A signal that remembers (Promise) is resolved by its first dispatch: addOnce then calls the
+    /// listener at once with the last dispatched values.
     /// </summary>
     public abstract class SignalBase<TListener, TSlot> where TListener : Delegate where TSlot : Slot, new()
     {
         readonly List<TSlot> _slots = new List<TSlot>();
+        protected bool remember;
+        Action<TListener> _resolved;
 
         public int numListeners => _slots.Count;
 
-        public TSlot addOnce(TListener listener) => register(listener, true, 0);
+        public TSlot addOnce(TListener listener)
+        {
+            if (_resolved == null || listener == null) return register(listener, true, 0);
+            _resolved(listener);
+            return new TSlot { listener = listener, once = true, removed = true };
+        }
 
         protected TSlot register(TListener listener, bool once, int priority)
         {
@@ -46,6 +55,7 @@ namespace org.osflash.signals
 
         protected void each(Action<TListener> call)
         {
+            if (remember) _resolved = call;
             if (_slots.Count == 0) return;
             foreach (var slot in _slots.ToArray())
             {
