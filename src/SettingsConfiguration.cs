@@ -38,13 +38,13 @@ public static class SettingsConfiguration
 		XmlDocument document = new XmlDocument();
 		document.LoadXml(data.text);
 		
-		Glib.xml.XML xml = new Glib.xml.XML(document.DocumentElement);
+		global::Glib.xml.XML xml = new global::Glib.xml.XML(document.DocumentElement);
 		parseConfigurationXML(xml);
 	}
 	
 	private static void parseConfigurationXML(global::Glib.xml.XML xml)
 	{
-		foreach(Glib.xml.XML savedProp in xml.Children())
+		foreach(global::Glib.xml.XML savedProp in xml.Children())
 		{
 			Type settingsType = typeof(Settings);
 			object propValue = getPropValue(savedProp.GetAttribute("type", null), savedProp.GetAttribute("value", null));

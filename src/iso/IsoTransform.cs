@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Brirerix.iso {
 	public class IsoTransform : IAxonometricTransformation {
-		private static readonly global::Glib.math.Vector3 V = new Glib.math.Vector3();
+		private static readonly global::Glib.math.Vector3 V = new global::Glib.math.Vector3();
 		
 		private readonly Matrix4 _matrix;
 		private readonly Matrix4 _matrixInvert;
@@ -21,8 +21,8 @@ namespace Brirerix.iso {
 		static private Matrix4 createMatrix(bool invert) {
 			var matrix = new Matrix4();
 			matrix.scl(1f, -1f, 1f);
-			MatrixUtil.appendRotation3D(matrix, Glib.math.Vector3.Z, -45);
-			MatrixUtil.appendRotation3D(matrix, Glib.math.Vector3.X, 45);
+			MatrixUtil.appendRotation3D(matrix, global::Glib.math.Vector3.Z, -45);
+			MatrixUtil.appendRotation3D(matrix, global::Glib.math.Vector3.X, 45);
 			if (invert) matrix.inv();
 			return matrix;
 		}

@@ -28,7 +28,7 @@ namespace Brirerix.confs.parsers
 
 			marketModuleInfo.slots_data = new System.Collections.Generic.List<SlotData_Base>();
 
-			foreach(Glib.xml.XML xSlot in xml.GetChildren("slot_info").GetChildren("*"))
+			foreach(global::Glib.xml.XML xSlot in xml.GetChildren("slot_info").GetChildren("*"))
 			{
 				int type = int.Parse(xSlot.GetAttribute("type", null));
 
@@ -52,7 +52,7 @@ namespace Brirerix.confs.parsers
 			}
 
 			//вью товаров
-			foreach(Glib.xml.XML x in xml.GetChildren("view").GetChildren("*"))
+			foreach(global::Glib.xml.XML x in xml.GetChildren("view").GetChildren("*"))
 			{
 				MarketGoodViewInfo info = new MarketGoodViewInfo();
 

@@ -2,7 +2,7 @@ namespace Brirerix.controller.balancer
 {
     using UnityEngine;
     using Mivotix.Di;
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
 
     using Brirerix.confs;
     using Brirerix.model.box;

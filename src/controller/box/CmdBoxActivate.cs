@@ -2,7 +2,7 @@ namespace Brirerix.controller.box
 {
     using Mivotix.Di;
 
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using UnityEngine;
 
     using Brirerix.model.proxy;

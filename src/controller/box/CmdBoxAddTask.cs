@@ -2,7 +2,7 @@ namespace Brirerix.controller.box
 {
     using System;
     using Mivotix.Di;
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
 
     using Brirerix.model.proxy;
     using Brirerix.items;

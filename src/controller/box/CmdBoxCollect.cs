@@ -3,7 +3,7 @@ namespace Brirerix.controller.box
     using System;
     using System.Collections.Generic;
     using Mivotix.Di;
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
 
     using Brirerix.items;
     using Brirerix.net.bridge;

@@ -1,7 +1,7 @@
 namespace Brirerix.controller.box
 {
     using Mivotix.Di;
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
 
     using Brirerix.model.proxy;
     using Brirerix.model.box;

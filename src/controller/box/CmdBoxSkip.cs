@@ -3,7 +3,7 @@ namespace Brirerix.controller.box
     using Mivotix.Di;
     using UnityEngine;
 
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
 
     using Brirerix.model.proxy;
     using Brirerix.model.provider;

@@ -15,7 +15,6 @@ namespace Brirerix.gui.controls.storage {
 	using model.proxy.localizeText;
 	using modules.storage.model;
 	using controller.storage;
-	using base_.utils;
 	using comp.list;
 	using UnityEngine.EventSystems;
 	using ugui.base_;

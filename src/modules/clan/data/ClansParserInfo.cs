@@ -37,7 +37,7 @@ namespace Brirerix.modules.clan.data
             
             var states_xml = xml.GetChild("states");
             // States are keyed by their own id; a repeated id overwrites the earlier entry.
-            foreach (Glib.xml.XML state_item in states_xml.GetChildren("state"))
+            foreach (global::Glib.xml.XML state_item in states_xml.GetChildren("state"))
             {
                 var info = new ClanUserStateInfo();
                 info.parse(state_item);
@@ -50,7 +50,7 @@ namespace Brirerix.modules.clan.data
 
             // Cards are keyed by upgrade level, so two cards with the same upgrade leave only the
             // last one.
-            foreach (Glib.xml.XML card_item in help_requests_xml.GetChildren("card"))
+            foreach (global::Glib.xml.XML card_item in help_requests_xml.GetChildren("card"))
             {
                 var info = new ClanHelpCardInfo();
 
@@ -65,7 +65,7 @@ namespace Brirerix.modules.clan.data
             }
 
             var ranks_xml = xml.GetChild("ranks");
-            foreach (Glib.xml.XML rank_item in ranks_xml.GetChildren("item"))
+            foreach (global::Glib.xml.XML rank_item in ranks_xml.GetChildren("item"))
             {
                 var info = new ClanStatusInfo();
 
@@ -80,7 +80,7 @@ namespace Brirerix.modules.clan.data
             }
 
             var status_xml = xml.GetChild("status");
-            foreach (Glib.xml.XML status_item in status_xml.GetChildren("item"))
+            foreach (global::Glib.xml.XML status_item in status_xml.GetChildren("item"))
             {
                 var info = new ClanStatusInfo();
 
@@ -100,7 +100,7 @@ namespace Brirerix.modules.clan.data
             {
                 var hearts_xml = xml.GetChild("hearts_info");
 
-                foreach (Glib.xml.XML awards_item in hearts_xml.GetChildren("awards"))
+                foreach (global::Glib.xml.XML awards_item in hearts_xml.GetChildren("awards"))
                 {
                     var info = new ClanFinalAwardInfo();
                     info.hearts = awards_item.GetAttributeInt("hearts");
@@ -113,7 +113,7 @@ namespace Brirerix.modules.clan.data
             if (xml.HasChild("reputations"))
             {
                 var reputations_xml = xml.GetChild("reputations");
-                foreach (Glib.xml.XML reputations_item in reputations_xml.GetChildren("item"))
+                foreach (global::Glib.xml.XML reputations_item in reputations_xml.GetChildren("item"))
                 {
                     var info = new _ReputationInfo();
 
@@ -128,7 +128,7 @@ namespace Brirerix.modules.clan.data
             {
                 var hearts_xml = xml.GetChild("party_help_requests");
 
-                foreach (Glib.xml.XML party_help_item in hearts_xml.GetChildren("item"))
+                foreach (global::Glib.xml.XML party_help_item in hearts_xml.GetChildren("item"))
                 {
                     // An item with groups sets hearts for each listed group; an item without
                     // groups sets the fallback, and a later one of either kind overwrites an

@@ -854,7 +854,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.controller
 {
-    using Glib.behavior;
+    using global::Glib.behavior;
     using Brirerix.modules.events.data;
 
     public class B_EventBase : Behavior
@@ -896,7 +896,7 @@ namespace Brirerix.modules.events.controller
 
 namespace Brirerix.modules.events.controller
 {
-    using Glib.behavior;
+    using global::Glib.behavior;
     using Brirerix.modules.events.data;
     using Brirerix.net;
     using System;

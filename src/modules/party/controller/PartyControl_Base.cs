@@ -88,7 +88,7 @@ namespace Brirerix.modules.party.controller
 		{
 			get
 			{
-				throw new Glib.nk.errors.AbstractMethodError("Method should be override!");
+				throw new global::Glib.nk.errors.AbstractMethodError("Method should be override!");
 			}
 		}
 		
@@ -183,7 +183,7 @@ namespace Brirerix.modules.party.controller
 		
 		protected virtual void _initStateToStateMachine()
 		{
-			throw new Glib.nk.errors.AbstractMethodError("Method should be override!");
+			throw new global::Glib.nk.errors.AbstractMethodError("Method should be override!");
 		}
 		
 		protected virtual void _init()

@@ -1,0 +1,7 @@
+namespace Brirerix.Glib.google.auth
+{
+	public class GoogleContext
+	{
+		public IApp App;
+	}
+}
