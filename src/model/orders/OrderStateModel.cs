@@ -1,6 +1,6 @@
 namespace Brirerix.model.orders
 {
-    using Glib.utils;
+    using global::Glib.utils;
     using global::Brirerix.model.orders;
 
     /// <summary>

@@ -243,7 +243,7 @@ namespace Brirerix.modules.den.states
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.modules.events.data;
     using Brirerix.net;
     using Brirerix.net.bridge;
@@ -285,7 +285,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.confs.info_mng;
     using Brirerix.modules.events.data;
     using Brirerix.modules.users_area;
@@ -463,7 +463,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.confs.info_mng;
     using Brirerix.items;
     using Brirerix.modules.events.data;
@@ -546,7 +546,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.modules.events.data;
     using Mivotix.Di;
 
@@ -592,7 +592,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.model.account;
     using Brirerix.modules.events.data;
     using Brirerix.modules.invites;
@@ -778,7 +778,7 @@ namespace Brirerix.modules.events.com
 
 namespace Brirerix.modules.events.com
 {
-    using Glib.utils.commands;
+    using global::Glib.utils.commands;
     using Brirerix.modules.events.data;
     using Brirerix.modules.invites;
     using Brirerix.modules.invites.data;
