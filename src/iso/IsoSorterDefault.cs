@@ -2,7 +2,6 @@ namespace Brirerix.iso {
 	using System.Collections.Generic;
 	using global::Glib.math;
 	using Brirerix.utils;
-	using xpr.iso;
 
 	/// <summary>
 	/// Nested sorting by two sets of objects. Do not support the nesting depth more than two.

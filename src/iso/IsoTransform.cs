@@ -1,5 +1,4 @@
 using Glib.math;
-using IAxonometricTransformation = xpr.iso.IAxonometricTransformation;
 using UnityEngine;
 
 namespace Brirerix.iso {
