@@ -30,7 +30,7 @@ namespace Brirerix.Glib.web
 
         public static IWebRequest Get(string url, bool metrics = false) => create(UnityWebRequest.Get(url), metrics);
 
-        public static IWebRequest Get(Uri uri, bool metrics = false) => create(UnityWebRequest.Get(uri), metrics);
+        public static IWebRequest Get(Uri uri, bool metrics = false) => create(UnityWebRequest.Get(uri.AbsoluteUri), metrics);
 
         public static IWebRequest GetAssetBundle(string url, bool metrics = false)
         {
