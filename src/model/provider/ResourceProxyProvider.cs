@@ -4,6 +4,7 @@ using Brirerix.confs;
 using Brirerix.items;
 using Brirerix.model.items;
 using Brirerix.model.proxy;
+using Brirerix.modules.resource;
 
 namespace Brirerix.model.provider
 {
