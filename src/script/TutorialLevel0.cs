@@ -11,6 +11,7 @@ namespace Brirerix.script{
 	using Brirerix.utils;
 	using Brirerix.model.provider;
 	using Brirerix.model.proxy;
+	using Brirerix.model.orders;
 	using Brirerix.objects.brirerixObject.view;
 	using Brirerix.items;
 	using Brirerix.script.v2;

@@ -1,6 +1,7 @@
 using Brirerix.controller.hint;
 using Brirerix.controller.orders;
 using Brirerix.model.proxy;
+using Brirerix.model.orders;
 using Brirerix.model.provider;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.gui.comp.mainMenu;
