@@ -1,16 +1,17 @@
 using System.Collections.Generic;
+using System.Xml;
 using Brirerix.conditions;
-using Brirerix.items;
-using Brirerix.model.proxy;
-using Brirerix.model.proxy.shop;
+using Brirerix.confs.parsers;
+using Brirerix.modules.clan.emblems;
 using Brirerix.net;
 using Brirerix.userData;
+using Glib.xml;
 using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Requirement strings become trees of conditions that decide from the player's state; the shop
-	// picks goods by their filters and targets.
+	// Requirement strings become trees of conditions that decide from the player's state; configs
+	// fill the model from XML.
 	public class ModelTests
 	{
 		private static SimpleConditionStruct Leaf(string source, UserProxy user)
@@ -65,16 +66,18 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
-		public void ShopFiltersGoodsAndFindsThemByTarget()
+		public void EmblemsConfigListsPartsByTypeWithTheFirstAsDefault()
 		{
-			var shop = new ShopProxy();
-			shop.goods[1] = new GoodInfo { id = 1, filters = new List<int> { 7 }, targets = { new ItemPoint(ItemTypes.STRUCT, 50, 1) } };
-			shop.goods[2] = new GoodInfo { id = 2, targets = { new ItemPoint(ItemTypes.ELEMENTS, 50, 1) } };
+			var doc = new XmlDocument();
+			doc.LoadXml("<emblems><arms><item id='3'/><item id='5'/></arms><textures><item id='7'/></textures></emblems>");
+			var info = new EmblemsInfo();
 
-			Assert.Equal(new List<int> { 1 }, shop.FilterGoods(new List<int> { 1, 2, 3 }, 7));
-			Assert.Same(shop.goods[2], shop.GetGoodByTarget(new ItemPoint(ItemTypes.ELEMENTS, 50, 3)));
-			Assert.True(shop.goods[1].IsStruct());
-			Assert.False(shop.goods[2].IsStruct());
+			new EmblemsParser { info = info }.parse(new XML(doc.DocumentElement), "emblems");
+
+			Assert.Equal(new List<int> { 3, 5 }, info.items[EmblemsInfo.ARMS]);
+			EmblemItem item = info.getDefault();
+			Assert.Equal(3, item.arms);
+			Assert.Equal(7, item.textures);
 		}
 	}
 }
