@@ -6,6 +6,6 @@ namespace Brirerix.model.balancer
 	/// </summary>
 	public enum BalancerStates
 	{
-		WaitOrder, InOrder, WaitAward, InAward, RespWaitNewOrder, None = WaitOrder
+		WaitOrder, InOrder, WaitAward, InAward, RespWaitNewOrder
 	}
 }

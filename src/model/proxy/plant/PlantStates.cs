@@ -7,7 +7,6 @@ namespace Brirerix.model.proxy.plant
     {
         Undefined,
         Work,
-        Complete,
-        Ready = Complete
+        Complete
     }
 }
