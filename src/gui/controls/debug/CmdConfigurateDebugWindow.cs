@@ -976,11 +976,11 @@ namespace Brirerix.gui.controls.debug
         {
             if (AppProxy.IsActive)
             {
-                App.OnApplicationPause(true);
+                app.AppData.App.OnApplicationPause(true);
             }
             else
             {
-                App.OnApplicationPause(false);
+                app.AppData.App.OnApplicationPause(false);
             }
         }
 
@@ -1013,7 +1013,7 @@ namespace Brirerix.gui.controls.debug
 
         private void ReloadApp()
         {
-            App.Reload();
+            app.AppData.App.Reload();
         }
 
         private void togglePending()

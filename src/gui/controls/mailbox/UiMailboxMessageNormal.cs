@@ -104,7 +104,7 @@ namespace Brirerix.gui.controls.mailbox
             View.TxtHead.text = Data.Title;
             View.TxtDescription.text = Data.Description;
             // The timestamp is formatted as day.month.year.
-            View.TxtDate.text = Data.Time.TimestampToDateTime().ToString("dd.MM.yyyy");
+            View.TxtDate.text = TimeUtil.TimestampToDateTime(Data.Time).ToString("dd.MM.yyyy");
             View.AwardIcon.gameObject.SetActive(Data.HasAward);
             View.OpenButton.gameObject.SetActive(Data.CanOpen);
             // When there is no preview image, the current image is left unchanged.
