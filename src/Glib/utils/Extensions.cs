@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -21,6 +22,16 @@ namespace Glib.utils
 			return item;
 		}
 
+		/// <summary>Removes the item at index and returns it; the last item takes its place, so the order is not kept.</summary>
+		public static T FastRemove<T>(this List<T> list, int index)
+		{
+			var item = list[index];
+			int last = list.Count - 1;
+			list[index] = list[last];
+			list.RemoveAt(last);
+			return item;
+		}
+
 		/// <summary>Puts the items in random order, in place (Fisher-Yates).</summary>
 		public static void Shuffle<T>(this IList<T> list)
 		{
@@ -31,6 +42,11 @@ namespace Glib.utils
 			}
 		}
 	
+		public static DateTime TimestampToDateTime(this int timestamp) => TimeUtil.TimestampToDateTime(timestamp);
+
+		/// <summary>The 32 bits of the float as an int, as a float is sent over the socket.</summary>
+		public static int FloatToIntBits(this float value) => BitConverter.SingleToInt32Bits(value);
+
 		/// <summary>True when the object was destroyed (a destroyed object equals null).</summary>
 		public static bool IsDestroyed(this GameObject gameObject)
 		{

@@ -36,8 +36,17 @@ namespace Glib.utils
 		public int Right => x + width;
 		public int Bottom => y + height;
 		public bool IsEmpty => width <= 0 || height <= 0;
-		public IntPoint Position => new IntPoint(x, y);
-		public IntPoint Size => new IntPoint(width, height);
+		public IntPoint Position
+		{
+			get => new IntPoint(x, y);
+			set { x = value.X; y = value.Y; }
+		}
+
+		public IntPoint Size
+		{
+			get => new IntPoint(width, height);
+			set { width = value.X; height = value.Y; }
+		}
 
 		public bool Intersects(IntRectangle r) => Intersects(x, y, width, height, r.x, r.y, r.width, r.height);
 

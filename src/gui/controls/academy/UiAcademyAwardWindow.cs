@@ -46,7 +46,7 @@ namespace Brirerix.gui.controls.academy
     {
       base.enable();
       // Subscribed on enable and removed on disable, so a hidden window doesn't react to clicks.
-      View.Btn.Click += collect;
+      View.Btn.Click.add(collect);
     }
 
     private void collect(PointerEventData obj)
@@ -56,7 +56,7 @@ namespace Brirerix.gui.controls.academy
 
     protected override void disable()
     {
-      View.Btn.Click -= collect;
+      View.Btn.Click.remove(collect);
       base.disable();
     }
 

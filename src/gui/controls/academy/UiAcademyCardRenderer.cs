@@ -58,14 +58,14 @@ namespace Brirerix.gui.controls.academy
 
     protected override void disable()
     {
-      SignalMng.LEVEL_UP -= levelUp;
+      SignalMng.LEVEL_UP.remove(levelUp);
       base.disable();
     }
 
     protected override void enable()
     {
       base.enable();
-      SignalMng.LEVEL_UP += levelUp;
+      SignalMng.LEVEL_UP.add(levelUp);
     }
 
     /// <summary>

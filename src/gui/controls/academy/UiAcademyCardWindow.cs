@@ -82,7 +82,7 @@ namespace Brirerix.gui.controls.academy
     {
       base.enable();
       AcademySignals.ItemUpgraded.add(itemUpgraded);
-      _btn.View.Btn.Click += clicked;
+      _btn.View.Btn.Click.add(clicked);
       // The upgrade button key is set on every enable.
       _btn.View.Btn.SetObjectKey(UILinks.CARD_UPGRADE_BTN);
     }
@@ -127,7 +127,7 @@ namespace Brirerix.gui.controls.academy
 
     protected override void disable()
     {
-      _btn.View.Btn.Click -= clicked;
+      _btn.View.Btn.Click.remove(clicked);
       AcademySignals.ItemUpgraded.remove(itemUpgraded);
       base.disable();
     }

@@ -19,7 +19,7 @@ namespace Brirerix.gui.controls.serialCrafting
         {
             // Unsubscribe before base.disable so no click reaches OnClicked after the view is
             // disabled; it pairs with the subscription in enable.
-            View.Btn.Click -= OnClicked;
+            View.Btn.Click.remove(OnClicked);
             base.disable();
         }
         /// <summary> Called by UIEvents </summary>
@@ -28,7 +28,7 @@ namespace Brirerix.gui.controls.serialCrafting
             base.enable();
             // Subscribed after base.enable, so each enable adds exactly one handler and disable
             // removes it.
-            View.Btn.Click += OnClicked;
+            View.Btn.Click.add(OnClicked);
         }
         private void OnClicked(PointerEventData obj)
         {

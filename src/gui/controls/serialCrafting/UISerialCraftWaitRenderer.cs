@@ -92,7 +92,7 @@ namespace Brirerix.gui.controls.serialCrafting
                 if (_observer == null)
                 {
                     _observer = Data.Observer;
-                    _observer.SetPreviewSlotIcon += SetPreviewSlotIcon;
+                    _observer.SetPreviewSlotIcon.add(SetPreviewSlotIcon);
                 }
 
                 switch (Data.State)
@@ -146,7 +146,7 @@ namespace Brirerix.gui.controls.serialCrafting
         /// </summary>
         protected override void disable()
         {
-            if (_observer != null) _observer.SetPreviewSlotIcon -= SetPreviewSlotIcon;
+            if (_observer != null) _observer.SetPreviewSlotIcon.remove(SetPreviewSlotIcon);
             _observer = null;
             base.disable();
         }
