@@ -46,7 +46,7 @@ namespace Brirerix.Glib.web
         private static IWebRequest create(UnityWebRequest request, bool metrics)
         {
             var result = new WebRequest(request);
-            if (metrics) _watched.Add(result);
+            if (metrics && _tick != null) _watched.Add(result);
             return result;
         }
 
