@@ -4,6 +4,7 @@ using UnityEngine;
 public class Settings
 {
     public static int ReloadAttempt = 0;
+    public static Mivotix.Di.IInjector Injector;
 
     public static int LOCAL_SOCIAL_ID = 1;
     public static bool USE_LOG = true;

@@ -27,6 +27,11 @@ namespace Brirerix.app
             get { return AppData.Application != null ? AppData.Application.LateUpdateSignal : new Signal(); }
         }
 
+        public Signal OnDestroy
+        {
+            get { return AppData.Application != null ? AppData.Application.AppDestroyStart : new Signal(); }
+        }
+
         /// <summary>
         /// One-shot promises for the stages of app startup.
         /// </summary>

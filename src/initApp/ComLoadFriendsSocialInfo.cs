@@ -69,7 +69,7 @@ namespace Brirerix.initApp
             if (lst.Count > 0)
             {
                 // lis. tagi sidille
-                map.addTags_bySids(lst, "friends", "app");
+                map.addTags_bySids(lst, new[] {"friends", "app"});
 
                 // hakee gidit sid-idden arvosta
                 _srvSgn = srv.GetGids(lst);
@@ -87,7 +87,7 @@ namespace Brirerix.initApp
             map.updateGids_bySids(list);
 
             // app friends ovat players varaluokassa
-            map.addTags_bySids(list, "players");
+            map.addTags_bySids(list, new[] {"players"});
             _complete();
         }
 

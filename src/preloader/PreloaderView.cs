@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Glib.commands;
-using static Brirerix.app.AppData;
+using Brirerix.app;
 using Brirerix.model.proxy.localizeText;
 using Brirerix.model.provider;
 using Brirerix.statistic.core.data;
@@ -56,7 +56,7 @@ namespace Brirerix.preloader
 		{
 			if ( info.IsError() )
 			{
-				this.Clicked = App.Reload;
+				this.Clicked = AppData.App.Reload;
 				ToErrorState( info.LogCode, info.Message );
 			}
 		}

@@ -4,6 +4,7 @@ using Brirerix.controller.quests;
 using Brirerix.model.proxy;
 using Brirerix.objects.brirerixObject.view;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 using Brirerix.utils;
 using Brirerix.model;
 using Brirerix.script;

@@ -41,6 +41,7 @@ using Brirerix.service;
 using Brirerix.utils;
 using Mivotix.Di;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 using Object = System.Object;
 using Brirerix.model.proxy.movement;
 using Brirerix.analytics.cmds;

@@ -16,6 +16,7 @@ using Brirerix.utils;
 using Brirerix.utils.coroutine;
 using Mivotix.Di;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 namespace Brirerix.app.cmds
 {

@@ -35,5 +35,7 @@ namespace Brirerix.app.core
         void OnAppFocus(bool isFocused);
 
         void OnDestroyApplication();
+
+        void OnAppToErrorState();
     }
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Debug = UnityEngine.Debug;
+using Debug = UnityEngine.Debug;
 using Settings = global::Settings;
 using Brirerix.app;
 using Brirerix.model.account;

@@ -48,6 +48,7 @@ using TMPro;
 using UIWidgets;
 using Mivotix.Di;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -8,6 +8,7 @@ namespace Brirerix.logSystem.data
         AppError,
         ServerError,
         AppLog,
-        ServerLog
+        ServerLog,
+        Empty
     }
 }

@@ -12,6 +12,7 @@ namespace Brirerix.logSystem.data
         /// Not read by anything in this class.
         /// </summary>
         public const int DELTA_TIME_OF_SEND_SAME_LOG_CODE = 15;
+        public readonly Dictionary<string, float> ProccessDurations = new Dictionary<string, float>();
         private readonly Dictionary<int, List<StatLogInfo>> _logs = new Dictionary<int, List<StatLogInfo>>();
 
         public void Add(StatLogInfo Info)

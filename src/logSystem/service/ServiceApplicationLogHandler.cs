@@ -1,4 +1,4 @@
-using static Brirerix.app.AppData;
+using Brirerix.app;
 using Brirerix.assets;
 using Brirerix.logSystem.data;
 using Brirerix.model.proxy.quests;
@@ -62,11 +62,11 @@ namespace Brirerix.logSystem.service
             // applies.
             if (AppProxy.NeedSilentReloadApp(info.Prefix, info.LogCode))
             {
-                App.Reload();
+                AppData.App.Reload();
             }
             else if (info.IsError())
             {
-                Application.OnAppToErrorState();
+                AppData.Application.OnAppToErrorState();
             }
         }
 

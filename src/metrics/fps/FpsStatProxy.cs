@@ -33,7 +33,7 @@ namespace Brirerix.metrics.fps
                 return 0;
             }
 
-            return Mat.MidWithNormal(list, 2);
+            return Mat.Avg(list.ToArray(), 2);
         }
     }
 }

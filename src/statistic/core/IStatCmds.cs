@@ -11,6 +11,7 @@ namespace Brirerix.statistic.core
 		void LevelAchieved(int level);
 		
 		void SendAppSessionStart(StatSessionStartInfo info);
+		void SendAppInitStart(int attempt);
 		void SendProcessDuration(StatListProccessDuration info);
 		void SendUserInfo(StatUserInfo info);
 		/// <summary>

@@ -23,7 +23,8 @@ namespace Brirerix.statistic.implementation
 
 		private HTTPSendPaymentInfo _chSendPaymentInfo;
 
-		private AppsFlyerCmdAppInitStart _afAppSessionStart;
+		private AppsFlyerCmdAppSessionStart _afAppSessionStart;
+		private AppsFlyerCmdAppInitStart _afAppInitStart;
 		private AppsFlyerCmdAppInitComplete _afAppInitComplete;
 		private AppsFlyerCmdLevelAchieved _afLevelAchieved;
 		private AppsFlyerCmdLevel10Achieved _afLevel10Achieved;
@@ -72,7 +73,7 @@ namespace Brirerix.statistic.implementation
 				return;
 			}
 			if ((this._afAppSessionStart == null)) {
-				this._afAppSessionStart = new AppsFlyerCmdAppInitStart();
+				this._afAppSessionStart = new AppsFlyerCmdAppSessionStart();
 			}
 			// Session start goes to the attribution service first, then to the log server.
 			this._afAppSessionStart.Init(info.ReloadIndex).execute();
@@ -80,6 +81,16 @@ namespace Brirerix.statistic.implementation
 				this._chSessionStart = new HTTPSendSessionStart();
 			}
 			this._chSessionStart.Init(info).execute();
+		}
+
+		public void SendAppInitStart(int attempt) {
+			if ((!Settings.AppStatisticEnabled)) {
+				return;
+			}
+			if ((this._afAppInitStart == null)) {
+				this._afAppInitStart = new AppsFlyerCmdAppInitStart();
+			}
+			this._afAppInitStart.Init(attempt).execute();
 		}
 
 		/// <summary>

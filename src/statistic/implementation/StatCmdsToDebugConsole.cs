@@ -37,6 +37,11 @@ namespace Brirerix.statistic.implementation
 				+ "</color>"))));
 		}
 
+		public void SendAppInitStart(int attempt) {
+			UnityEngine.Debug.Log((((("<color=magenta>SendAppInitStart " + attempt) 
+				+ "</color>"))));
+		}
+
 		/// <summary>
 		/// Only the attempt number is printed, matching what the HTTP variant passes on.
 		/// </summary>

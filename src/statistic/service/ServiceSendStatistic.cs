@@ -39,12 +39,12 @@ namespace Brirerix.statistic.service
 
         private void onInitAppStart()
         {
-            _cmds.AppInitStart(Settings.ReloadAttempt);
+            _cmds.SendAppInitStart(Settings.ReloadAttempt);
         }
 
         private void onInitAppComplete()
         {
-            _cmds.AppInitComplete(Settings.ReloadAttempt);
+            _cmds.SendAppInitComplete(Settings.ReloadAttempt);
         }
     }
 }

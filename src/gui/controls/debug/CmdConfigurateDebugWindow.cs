@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Glib.utils.commands;
 using Brirerix;
-using static Brirerix.app.AppData;
+using Brirerix.app;
 using Brirerix.controller.google;
 using Brirerix.controller.quests;
 using Brirerix.gui.core;
@@ -976,11 +976,11 @@ namespace Brirerix.gui.controls.debug
         {
             if (AppProxy.IsActive)
             {
-                App.OnApplicationPause(true);
+                AppData.App.OnApplicationPause(true);
             }
             else
             {
-                App.OnApplicationPause(false);
+                AppData.App.OnApplicationPause(false);
             }
         }
 
@@ -1013,7 +1013,7 @@ namespace Brirerix.gui.controls.debug
 
         private void ReloadApp()
         {
-            App.Reload();
+            AppData.App.Reload();
         }
 
         private void togglePending()

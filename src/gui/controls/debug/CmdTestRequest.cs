@@ -12,6 +12,7 @@ using Brirerix.objects;
 using Brirerix.service;
 using Brirerix.utils;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 using Brirerix.analytics;
 using Object = System.Object;
 using Brirerix.model.proxy.craft;

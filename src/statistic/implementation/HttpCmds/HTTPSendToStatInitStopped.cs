@@ -13,7 +13,7 @@ namespace Brirerix.statistic.implementation.HttpCmds
         {
             var request = new HTTPRequestBase("initStopped");
             request.SetLong("sessionId", _info.SessionId);
-            request.SetStringOrValue("proccess", _info.ProccessKey);
+            request.SetStringOrValue("proccess", _info.ProccessKey, "-");
             request.SetFloat("duration", _info.ProccessDuration);
             request.Url = Settings.LogUrl;
             request.Immidiate = true;
