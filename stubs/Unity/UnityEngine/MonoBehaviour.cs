@@ -10,14 +10,12 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-		public bool useGUILayout { get; set; }
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (!_go || !_go.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
 				return null;
 			}
 			var c = new Coroutine(this, routine);
@@ -36,11 +34,6 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines.ToArray()) if (c.Root == routine) c.Stop(); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.MethodName == methodName) c.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
-
-		public void Invoke(string methodName, float time) => Player.Delay(time, () => { if (this) Messages.Send(this, methodName); });
-		public bool IsInvoking() => false;
-
-		public static void print(object message) => Debug.Log(message);
 
 		internal override void RefreshState()
 		{
