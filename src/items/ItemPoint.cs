@@ -78,5 +78,17 @@ namespace Brirerix.items {
 			}
 			return clone;
 		}
+		/// <summary>
+		/// The ItemTypes numbers under the names that item lookups switch on.
+		/// </summary>
+		public static class Types {
+			public const int ELEMENT    = ItemTypes.ELEMENTS;
+			public const int OBJECT     = ItemTypes.STRUCT;
+			public const int DROP       = ItemTypes.DROP_PACKET;
+			public const int BOX        = ItemTypes.BOX;
+			public const int BOOSTER    = ItemTypes.BOOSTER;
+			public const int CARD       = ItemTypes.ELEMENT_CARDS;
+			public const int FIGHT_CARD = ItemTypes.STRUCT_CARDS;
+		}
 	}
 }
