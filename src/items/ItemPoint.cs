@@ -65,7 +65,7 @@ namespace Brirerix.items {
 		static public ItemPoint factoryMethod(int type, int id, int count = 0) => new ItemPoint(type, id, count);
 		static public string   buildUniqId(int id, int type)                   => type + "/" + id;
 		static public ItemPoint NewElement(int id, int count)                  => new ItemPoint(ItemTypes.ELEMENTS, id, count);
-		public List<ItemPoint> toVector()                                       => ItemUtils.toVector(this);
+		public List<ItemPoint> toVector()                                       => new List<ItemPoint>(4) { this };
 
 		static public List<ItemPoint> CloneItemsList(List<ItemPoint> source) {
 			if (source == null) throw new System.ArgumentException("source list is null");
