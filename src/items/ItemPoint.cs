@@ -65,7 +65,7 @@ namespace Brirerix.items {
 		static public ItemPoint factoryMethod(int type, int id, int count = 0) => new ItemPoint(type, id, count);
 		static public string   buildUniqId(int id, int type)                   => type + "/" + id;
 		static public ItemPoint NewElement(int id, int count)                  => new ItemPoint(ItemTypes.ELEMENTS, id, count);
-		public List<ItemPoint> toVector()                                       => ItemUtils.toVector(this);
+		public List<ItemPoint> toVector()                                       => new List<ItemPoint>(4) { this };
 
 		static public List<ItemPoint> CloneItemsList(List<ItemPoint> source) {
 			if (source == null) throw new System.ArgumentException("source list is null");
@@ -77,6 +77,18 @@ namespace Brirerix.items {
 				clone.Add(source[i].cloneItem());
 			}
 			return clone;
+		}
+		/// <summary>
+		/// The ItemTypes numbers under the names that item lookups switch on.
+		/// </summary>
+		public static class Types {
+			public const int ELEMENT    = ItemTypes.ELEMENTS;
+			public const int OBJECT     = ItemTypes.STRUCT;
+			public const int DROP       = ItemTypes.DROP_PACKET;
+			public const int BOX        = ItemTypes.BOX;
+			public const int BOOSTER    = ItemTypes.BOOSTER;
+			public const int CARD       = ItemTypes.ELEMENT_CARDS;
+			public const int FIGHT_CARD = ItemTypes.STRUCT_CARDS;
 		}
 	}
 }
