@@ -15,7 +15,9 @@ namespace Brirerix.model.account
 		{
 			Undefined = 0,
 			Accepted = 1,
-			Declined = 2
+			Declined = 2,
+			LINKED = Accepted,
+			UNLINKED = Declined
 		}
 
 		public int PlatformType;

@@ -107,7 +107,7 @@ namespace Brirerix.model.provider
 			// skipped.
 			foreach (var item in items)
 			{
-				if (item.type == ItemPoint.Types.DROP)
+				if (item.type == ItemTypes.DROP_PACKET)
 				{
 					var info = getDropItemInfo(item.id);
 					if (!info.BoxAnim.IsNull())
@@ -139,22 +139,22 @@ namespace Brirerix.model.provider
 				if (!_itemsCost.ContainsKey(uniqId))
 				{
 					int cost = 0;
-					if (a.type == ItemPoint.Types.ELEMENT)
+					if (a.type == ItemTypes.ELEMENTS)
 					{
 						cost = ResID.isRes(a) ? 1000000 : 100000;
 					}
-					else if (a.type == ItemPoint.Types.CARD)
+					else if (a.type == ItemTypes.ELEMENT_CARDS)
 					{
 						var upgId = AcademyProxy.GetItemInfo(a.id, true).UpgradeId;
 						// Lower upgrade ids rank higher, e.g. UpgradeId 3 gives 9997 and UpgradeId
 						// 5 gives 9995; ids above 9000 would drop cards below fight cards.
 						cost = 10000 - (upgId);
 					}
-					else if (a.type == ItemPoint.Types.FIGHT_CARD)
+					else if (a.type == ItemTypes.STRUCT_CARDS)
 					{
 						cost = 1000;
 					}
-					else if (a.type == ItemPoint.Types.OBJECT)
+					else if (a.type == ItemTypes.STRUCT)
 					{
 						var repInfo = RepInfoManager.get_item(a.id);
 						cost = repInfo != null ? 100 : 10;
@@ -234,33 +234,33 @@ namespace Brirerix.model.provider
 
 			switch (type)
 			{
-				case ItemPoint.Types.BOX:
+				case ItemTypes.BOX:
 					o = getBoxInfo(id);
 					break;
 
-				case ItemPoint.Types.ELEMENT:
+				case ItemTypes.ELEMENTS:
 					o = getElementInfo(id);
 					break;
 
-				case ItemPoint.Types.OBJECT:
+				case ItemTypes.STRUCT:
 					o = BrirerixObjectsInfo.GetObjectInfo(id);
 					break;
 
-				case ItemPoint.Types.DROP:
+				case ItemTypes.DROP_PACKET:
 					o = getDropItemInfo(id);
 					break;
 
-				case ItemPoint.Types.BOOSTER:
+				case ItemTypes.BOOSTER:
 					o = getBoosterInfo(id);
 					break;
 
-				case ItemPoint.Types.CARD:
+				case ItemTypes.ELEMENT_CARDS:
 					// The looked-up element or object is passed to _getCardInfo but not used
 					// there; cards always get their own ElementInfo.
 					o = _getCardInfo(id, type, getElementInfo(id));
 					break;
 
-				case ItemPoint.Types.FIGHT_CARD:
+				case ItemTypes.STRUCT_CARDS:
 					o = _getCardInfo(id, type, BrirerixObjectsInfo.GetObjectInfo(id));
 					break;
 			}

@@ -72,7 +72,7 @@ namespace Brirerix.modules.shop.com
 
             _shopWindow = UIRootMngProxy.GetMediator("ShopWindow") as UiWindowShop;
             // The window must be open, shown and initialized; otherwise nothing happens.
-            if (_shopWindow == null || _shopWindow.State != UIWindow.STATES.SHOW || _shopWindow.IsInited == false)
+            if (_shopWindow == null || _shopWindow.State != UiMediatorState.Enabled || _shopWindow.IsInited == false)
             {
                 return;
             }
