@@ -107,7 +107,7 @@ namespace Brirerix.model.provider
 			// skipped.
 			foreach (var item in items)
 			{
-				if (item.type == ItemTypes.DROP_PACKET)
+				if (item.type == ItemPoint.Types.DROP)
 				{
 					var info = getDropItemInfo(item.id);
 					if (!info.BoxAnim.IsNull())
@@ -139,22 +139,22 @@ namespace Brirerix.model.provider
 				if (!_itemsCost.ContainsKey(uniqId))
 				{
 					int cost = 0;
-					if (a.type == ItemTypes.ELEMENTS)
+					if (a.type == ItemPoint.Types.ELEMENT)
 					{
 						cost = ResID.isRes(a) ? 1000000 : 100000;
 					}
-					else if (a.type == ItemTypes.ELEMENT_CARDS)
+					else if (a.type == ItemPoint.Types.CARD)
 					{
 						var upgId = AcademyProxy.GetItemInfo(a.id, true).UpgradeId;
 						// Lower upgrade ids rank higher, e.g. UpgradeId 3 gives 9997 and UpgradeId
 						// 5 gives 9995; ids above 9000 would drop cards below fight cards.
 						cost = 10000 - (upgId);
 					}
-					else if (a.type == ItemTypes.STRUCT_CARDS)
+					else if (a.type == ItemPoint.Types.FIGHT_CARD)
 					{
 						cost = 1000;
 					}
-					else if (a.type == ItemTypes.STRUCT)
+					else if (a.type == ItemPoint.Types.OBJECT)
 					{
 						var repInfo = RepInfoManager.get_item(a.id);
 						cost = repInfo != null ? 100 : 10;
@@ -234,33 +234,33 @@ namespace Brirerix.model.provider
 
 			switch (type)
 			{
-				case ItemTypes.BOX:
+				case ItemPoint.Types.BOX:
 					o = getBoxInfo(id);
 					break;
 
-				case ItemTypes.ELEMENTS:
+				case ItemPoint.Types.ELEMENT:
 					o = getElementInfo(id);
 					break;
 
-				case ItemTypes.STRUCT:
+				case ItemPoint.Types.OBJECT:
 					o = BrirerixObjectsInfo.GetObjectInfo(id);
 					break;
 
-				case ItemTypes.DROP_PACKET:
+				case ItemPoint.Types.DROP:
 					o = getDropItemInfo(id);
 					break;
 
-				case ItemTypes.BOOSTER:
+				case ItemPoint.Types.BOOSTER:
 					o = getBoosterInfo(id);
 					break;
 
-				case ItemTypes.ELEMENT_CARDS:
+				case ItemPoint.Types.CARD:
 					// The looked-up element or object is passed to _getCardInfo but not used
 					// there; cards always get their own ElementInfo.
 					o = _getCardInfo(id, type, getElementInfo(id));
 					break;
 
-				case ItemTypes.STRUCT_CARDS:
+				case ItemPoint.Types.FIGHT_CARD:
 					o = _getCardInfo(id, type, BrirerixObjectsInfo.GetObjectInfo(id));
 					break;
 			}

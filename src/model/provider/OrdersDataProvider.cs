@@ -38,7 +38,7 @@ namespace Brirerix.model.provider
 				int bonusCount = AcademyProxy.GetBonusCount(slot.Order.Needs, "order");
 				if (bonusCount > 0)
 				{
-					awards.Add(ItemUtils.element(ItemTypes.ELEMENT_CARDS, bonusCount));
+					awards.Add(ItemUtils.element(ItemPoint.Types.CARD, bonusCount));
 				}
 			}
 
