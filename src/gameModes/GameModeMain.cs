@@ -237,7 +237,7 @@ namespace Brirerix.gameModes
                 _startSignalDispatched = false;
                 // Stops any running fling tween so it does not fight the new drag.
                 if (GameWorld.IsDragEnabled)
-                    GameWorld.KillGameWorldTween();
+                    GameWorld.KillGameWorldTween(inputs.GameWorldTweenTypes.Move);
                 if (TouchTarget != null)
                     InteractionListener.OnSetTouchTarget(TouchTarget);
             }

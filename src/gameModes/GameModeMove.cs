@@ -326,7 +326,7 @@ namespace Brirerix.gameModes
 			{
 				base.OnStart();
 
-				GameWorld.KillGameWorldTween();
+				GameWorld.KillGameWorldTween(GameWorldTweenTypes.Move);
 			}
 
 			public override void OnStop()
@@ -450,7 +450,7 @@ namespace Brirerix.gameModes
 			{
 				base.OnStart();
 
-				GameWorld.KillGameWorldTween();
+				GameWorld.KillGameWorldTween(GameWorldTweenTypes.Move);
 
 				// The start position comes from the mediator's cell rather than the touch point,
 				// so the object moves by the finger's offset and does not jump under the finger.

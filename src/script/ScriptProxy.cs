@@ -4,7 +4,7 @@ namespace Brirerix.script {
     using Brirerix.model;
     using Brirerix.locations;
     using Brirerix.objects.brirerixObject.view;
-    using Glib.utils;
+    using global::Glib.utils;
 
     /// <summary>
     /// Shared tutorial state: registered tutorials, their states, and the key of the one running.

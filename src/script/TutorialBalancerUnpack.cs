@@ -132,14 +132,14 @@ namespace Brirerix.script
             var mediator = UIRootMngProxy.GetOpenedMediator("BalancerWindow") as UIBalancerWindow;
             if (mediator != null && mediator.StateMachine.InTransition && mediator.StateMachine.TargetState == "BOXES")
             {
-                yield return new PSgnListener() {Sgn = mediator.StateMachine.TransitionComplete}.Build();
+                yield return b.Build(new PSgnListener() {Sgn = mediator.StateMachine.TransitionComplete});
             }
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialBalancerUnpack.StartUnpack.2");
-            yield return new BubbleShowAndWaitClose(BalancerBubbleFct.OpenBoxStart()).Build();
+            yield return b.Build(new BubbleShowAndWaitClose(BalancerBubbleFct.OpenBoxStart()));
             // The pickout ends only when SlotStartCraft fires for this same slot index; a craft
             // started in another slot is ignored.
-            yield return new PUIPickout(UILinks.BOX_START_BTN + slot.Index, new PSgnListener<int>() {Sgn = BoxSignals.SlotStartCraft, checkFunc = s => s == slot.Index}).Build();
+            yield return b.Build(new PUIPickout(UILinks.BOX_START_BTN + slot.Index, new PSgnListener<int>() {Sgn = BoxSignals.SlotStartCraft, checkFunc = s => s == slot.Index}));
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialBalancerUnpack.StartUnpack.3");
         }
@@ -172,7 +172,7 @@ namespace Brirerix.script
 
             // The skip button id is the link prefix joined with the slot index. The step waits for
             // SlotWorkComplete on that index.
-            yield return new PUIPickout(UILinks.BOX_SKIP_BTN + slot.Index, new PSgnListener<int>() {Sgn = BoxSignals.SlotWorkComplete, checkFunc = s => s == slot.Index}).Build();
+            yield return b.Build(new PUIPickout(UILinks.BOX_SKIP_BTN + slot.Index, new PSgnListener<int>() {Sgn = BoxSignals.SlotWorkComplete, checkFunc = s => s == slot.Index}));
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialBalancerUnpack.SkipUnpack.2");
         }
@@ -194,7 +194,7 @@ namespace Brirerix.script
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialBalancerUnpack.CollectBox.1");
             // The step ends only when SlotCollected fires for the highlighted slot.
-            yield return new PUIPickout(UILinks.BOX_SLOT + slot.Index, new PSgnListener<int>() {Sgn = BoxSignals.SlotCollected, checkFunc = s => s == slot.Index}).Build();
+            yield return b.Build(new PUIPickout(UILinks.BOX_SLOT + slot.Index, new PSgnListener<int>() {Sgn = BoxSignals.SlotCollected, checkFunc = s => s == slot.Index}));
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialBalancerUnpack.CollectBox.2");
         }
@@ -205,7 +205,7 @@ namespace Brirerix.script
         /// </summary>
         protected override IEnumerator beforeComplete()
         {
-            yield return new PUIAllWindowsClosed().Build();
+            yield return b.Build(new PUIAllWindowsClosed());
 
             var tent = LocationModule.Current.GetMediatorById(_tentOpenedObjId);
             if (tent == null)
@@ -220,9 +220,9 @@ namespace Brirerix.script
                 initHero(_heroObjId, tent, 4, 4);
             }
 
-            yield return new PFocus(defaultHero.ObjectModel).Build();
-            yield return new BubbleShowAndWaitClose(BalancerBubbleFct.OpenBoxFinish(defaultHero)).Build();
-            yield return new PObjAnim(defaultHero, "great").Build();
+            yield return b.Build(new PFocus(defaultHero.ObjectModel));
+            yield return b.Build(new BubbleShowAndWaitClose(BalancerBubbleFct.OpenBoxFinish(defaultHero)));
+            yield return b.Build(new PObjAnim(defaultHero, "great"));
 
             // An active balancer keeps the hero in place and tells the base class not to destroy
             // it. Otherwise he walks back to the tent.
@@ -232,7 +232,7 @@ namespace Brirerix.script
                 yield break;
             }
 
-            yield return ObjectMoveFacade.WalkToObject(defaultHero, tent, 2, 2).Build();
+            yield return b.Build(ObjectMoveFacade.WalkToObject(defaultHero, tent, 2, 2));
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace Brirerix.script
         /// </summary>
         private IEnumerator waitBalancerUiOpen(int slotIndex)
         {
-            yield return new PUIAllWindowsClosed().Build();
+            yield return b.Build(new PUIAllWindowsClosed());
 
             var tent = LocationModule.Current.GetMediatorById(_tentOpenedObjId);
             if (tent == null)
@@ -267,12 +267,12 @@ namespace Brirerix.script
             // up beside the tent.
             initHero(_heroObjId, tent, 4, 4);
 
-            yield return ObjectMoveFacade.WalkToObject(defaultHero, tent, 4, 4, true).Build();
-            yield return new PFocus(box.ObjectModel).Build();
+            yield return b.Build(ObjectMoveFacade.WalkToObject(defaultHero, tent, 4, 4, true));
+            yield return b.Build(new PFocus(box.ObjectModel));
             // The opening process is waited on first, then the real open. This keeps later
             // pickouts from targeting buttons that are not yet built.
-            yield return ObjectPickoutFacade.WaitUiStartOpen(box, "BalancerWindow", true).Build();
-            yield return new PUIRootRealOpened("BalancerWindow").Build();
+            yield return b.Build(ObjectPickoutFacade.WaitUiStartOpen(box, "BalancerWindow", true));
+            yield return b.Build(new PUIRootRealOpened("BalancerWindow"));
         }
 
         public override string Key

@@ -71,16 +71,16 @@ namespace Brirerix.script
 
             initHero(_heroObjId, farmCrashed, 4, 0);
 
-            yield return ObjectMoveFacade.RunToObject(defaultHero, farmCrashed, 4, 0, true, "running").Build();
-            yield return new PFocus(farmCrashed.ObjectModel).Build();
+            yield return b.Build(ObjectMoveFacade.RunToObject(defaultHero, farmCrashed, 4, 0, true, "running"));
+            yield return b.Build(new PFocus(farmCrashed.ObjectModel));
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialCows.RepairFarm.1");
 
-            yield return new BubbleShowAndWaitClose(MainBubbleFct.RepairCowFarmStart(farmCrashed)).Build();
+            yield return b.Build(new BubbleShowAndWaitClose(MainBubbleFct.RepairCowFarmStart(farmCrashed)));
             // WaitReplace finishes once the broken farm object is replaced by the working one with
             // id _cowFarmObjId.
-            yield return ObjectPickoutFacade.WaitReplace(farmCrashed, _cowFarmObjId, true).Build();
-            yield return new BubbleShowAndWaitClose(MainBubbleFct.RepairCowFarmComplete(defaultHero)).Build();
+            yield return b.Build(ObjectPickoutFacade.WaitReplace(farmCrashed, _cowFarmObjId, true));
+            yield return b.Build(new BubbleShowAndWaitClose(MainBubbleFct.RepairCowFarmComplete(defaultHero)));
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialCows.RepairFarm.2");
         }
@@ -97,14 +97,14 @@ namespace Brirerix.script
 
             initHero(_heroObjId, feedmillCrashed, 1, -1);
 
-            yield return ObjectMoveFacade.RunToObject(defaultHero, feedmillCrashed, 1, -1, true, "walk2").Build();
-            yield return new PFocus(feedmillCrashed.ObjectModel).Build();
+            yield return b.Build(ObjectMoveFacade.RunToObject(defaultHero, feedmillCrashed, 1, -1, true, "walk2"));
+            yield return b.Build(new PFocus(feedmillCrashed.ObjectModel));
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialCows.RepairFeedmill.1");
 
-            yield return new BubbleShowAndWaitClose(MainBubbleFct.RepairFeedmillStart(feedmillCrashed)).Build();
-            yield return ObjectPickoutFacade.WaitReplace(feedmillCrashed, _feedmillObjId, true).Build();
-            yield return new PObjAnim(defaultHero, "great").Build();
+            yield return b.Build(new BubbleShowAndWaitClose(MainBubbleFct.RepairFeedmillStart(feedmillCrashed)));
+            yield return b.Build(ObjectPickoutFacade.WaitReplace(feedmillCrashed, _feedmillObjId, true));
+            yield return b.Build(new PObjAnim(defaultHero, "great"));
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialCows.RepairFeedmill.2");
 
@@ -116,8 +116,8 @@ namespace Brirerix.script
                 yield break;
             }
 
-            yield return ObjectMoveFacade.RunToObject(defaultHero, farm, 4, 0, true, "walk2").Build();
-            yield return new PFocus(farm.ObjectModel).Build();
+            yield return b.Build(ObjectMoveFacade.RunToObject(defaultHero, farm, 4, 0, true, "walk2"));
+            yield return b.Build(new PFocus(farm.ObjectModel));
         }
 
         protected override IEnumerator beforeComplete()
@@ -132,7 +132,7 @@ namespace Brirerix.script
             var good = ShopProxy.GetGoodByTarget(ItemUtils.Struct(_cowObjId));
             if (good == null || !ShopProxyProvider.CanBuy(good.id))
             {
-                yield return new BubbleShowAndWaitClose(MainBubbleFct.BuyCowNoMoney(defaultHero)).Build();
+                yield return b.Build(new BubbleShowAndWaitClose(MainBubbleFct.BuyCowNoMoney(defaultHero)));
                 yield break;
             }
 

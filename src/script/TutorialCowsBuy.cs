@@ -96,25 +96,25 @@ namespace Brirerix.script
 
             initHero(_heroObjId, farm, 4, 0);
 
-            yield return ObjectMoveFacade.RunToObject(defaultHero, farm, 4, 0, true, "walk2").Build();
-            yield return new PFocus(farm.ObjectModel).Build();
+            yield return b.Build(ObjectMoveFacade.RunToObject(defaultHero, farm, 4, 0, true, "walk2"));
+            yield return b.Build(new PFocus(farm.ObjectModel));
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialCows.BuyCow.1");
 
-            yield return new BubbleShowAndWaitClose(MainBubbleFct.BuyCowStart(farm)).Build();
-            yield return ObjectPickoutFacade.WaitUiStartOpen(farm, "AnimalWindow", true).Build();
-            yield return new PUIRootRealOpened("AnimalWindow").Build();
+            yield return b.Build(new BubbleShowAndWaitClose(MainBubbleFct.BuyCowStart(farm)));
+            yield return b.Build(ObjectPickoutFacade.WaitUiStartOpen(farm, "AnimalWindow", true));
+            yield return b.Build(new PUIRootRealOpened("AnimalWindow"));
 
             // Cancelling the purchase, or the window clashing with another UI root, starts the
             // wait for a buy again. Only a completed cow purchase ends the loop.
             while (true)
             {
-                yield return UIPickoutFacade.WaitAnimalBuyStart(AnimalSignals).Build();
+                yield return b.Build(UIPickoutFacade.WaitAnimalBuyStart(AnimalSignals));
                 var pp = new ParallelProccess();
                 pp.Proccesses.Add("CancelBuy", new PSgnListener() {OnceSgn = AnimalSignals.OnCancelBuy});
-                pp.Proccesses.Add("AnimalBuy", UIPickoutFacade.WaitAnimalBuy(AnimalSignals, _cowFarmObjId, _cowObjId).Build());
-                pp.Proccesses.Add("WindowConflictOccuped", new PSgnListener<UIRootData>() {Sgn = GuiSignals.UIRootConflictOccuped, checkFunc = data => data.UniKey == "AnimalWindow"}.Build());
-                yield return pp.Build();
+                pp.Proccesses.Add("AnimalBuy", b.Build(UIPickoutFacade.WaitAnimalBuy(AnimalSignals, _cowFarmObjId, _cowObjId)));
+                pp.Proccesses.Add("WindowConflictOccuped", b.Build(new PSgnListener<UIRootData>() {Sgn = GuiSignals.UIRootConflictOccuped, checkFunc = data => data.UniKey == "AnimalWindow"}));
+                yield return b.Build(pp);
 
                 if (pp.Out == "AnimalBuy")
                 {
@@ -150,18 +150,18 @@ namespace Brirerix.script
 
             initHero(_heroObjId, farm, 4, 0);
 
-            yield return ObjectMoveFacade.RunToObject(defaultHero, farm, 4, 0, true, "running").Build();
-            yield return new PFocus(farm.ObjectModel).Build();
+            yield return b.Build(ObjectMoveFacade.RunToObject(defaultHero, farm, 4, 0, true, "running"));
+            yield return b.Build(new PFocus(farm.ObjectModel));
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialCows.FeedCow.1");
 
-            yield return ObjectPickoutFacade.WaitUiStartOpen(farm, "AnimalWindow", true).Build();
-            yield return new PUIRootRealOpened("AnimalWindow").Build();
-            yield return UIPickoutFacade.WaitAnimalFeed(AnimalSignals, _cowObjId).Build();
+            yield return b.Build(ObjectPickoutFacade.WaitUiStartOpen(farm, "AnimalWindow", true));
+            yield return b.Build(new PUIRootRealOpened("AnimalWindow"));
+            yield return b.Build(UIPickoutFacade.WaitAnimalFeed(AnimalSignals, _cowObjId));
             // The window must be closed before the closing bubble so that the bubble is shown on
             // the map.
-            yield return UIPickoutFacade.WaitUiClosed(UILinks.BTN_CLOSE_ANIMAL, "AnimalWindow", "PickoutClickRightTop").Build();
-            yield return new BubbleShowAndWaitClose(MainBubbleFct.BuyCowComplete(defaultHero)).Build();
+            yield return b.Build(UIPickoutFacade.WaitUiClosed(UILinks.BTN_CLOSE_ANIMAL, "AnimalWindow", "PickoutClickRightTop"));
+            yield return b.Build(new BubbleShowAndWaitClose(MainBubbleFct.BuyCowComplete(defaultHero)));
 
             if (Settings.UseTutorialAutoStop) yield return AutoRestart("TutorialCows.FeedCow.2");
         }
@@ -173,8 +173,8 @@ namespace Brirerix.script
                 yield break;
             }
 
-            yield return new PObjAnim(defaultHero, "great").Build();
-            yield return ObjectMoveSeqFacade.BridgeCrossOut(defaultHero, false, "running").Build();
+            yield return b.Build(new PObjAnim(defaultHero, "great"));
+            yield return b.Build(ObjectMoveSeqFacade.BridgeCrossOut(defaultHero, false, "running"));
         }
 
         public override string Key

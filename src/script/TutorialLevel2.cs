@@ -207,7 +207,7 @@ namespace Brirerix.script
 					return false;
 				}
 
-				var itemPoint = ItemPoint.factoryMethod(eItemType.PLANT, _emptyPlantObjId);
+				var itemPoint = ItemPoint.factoryMethod(ItemTypes.STRUCT, _emptyPlantObjId);
 				var goodInfo = ShopProxy.GetGoodByTarget(itemPoint);
 				// Starts only when the empty plot is sold in the shop and the player can afford
 				// it, since BuyFields requires a purchase.

@@ -144,7 +144,7 @@ namespace Brirerix.utils {
                 FlyMessageCmds.FlyMessage(new TextData() {Value = String.Format("No object! id={0}", id)});
             }
             else {
-                GameWorldCmds.FocusOnGameObject(model);
+                GameWorldCmds.FocusOnGameObject(model, true);
             }
             return string.Empty;
         }
@@ -210,12 +210,12 @@ namespace Brirerix.utils {
         private string craft7000_skip(string arg) {
             // The as cast gives null when object 7000 is absent from the current location or is
             // not a SerialCraftObjectModel.
-            SerialCraftingCmds.SkipTime(LocationModule.Current.GetObjectById(7000) as SerialCraftObjectModel);
+            SerialCraftingCmds.SkipTime(LocationModule.Current.GetObjectById(7000) as SerialCraftObjectModel, null);
             return String.Empty;
         }
 
         private string craft7000_start(string arg) {
-            SerialCraftingCmds.AddTask(LocationModule.Current.GetObjectById(7000) as SerialCraftObjectModel,77);
+            SerialCraftingCmds.AddTask(LocationModule.Current.GetObjectById(7000) as SerialCraftObjectModel,77, null);
             return String.Empty;
         }
 
@@ -496,7 +496,7 @@ namespace Brirerix.utils {
         }
 
         private String AddItem(int type, int id, int count) {
-            AdminController.AddItems(type, id, count);
+            AdminController.Service.addItems(type + "/" + id + "/" + count);
             // Builds the message text only; AdminController grants the items on the line above.
             return "Зачисленны итемки на склад "+new ItemPoint(type,id,count);
         }

@@ -39,7 +39,7 @@ namespace Brirerix.controller.academy
 					foreach (AcademyItemStateModel item in items)
 					{
 						Proxy.ItemStateModels[item.ItemId] = item;
-						AcademyLevelInfo levelInfo = Proxy.GetUpgradeLevelInfo(Proxy.GetItemInfo(item.ItemId, true).UpgradeId, item.Level);
+						AcademyUpgradeLevelInfo levelInfo = Proxy.GetUpgradeLevelInfo(Proxy.GetItemInfo(item.ItemId, true).UpgradeId, item.Level);
 						// Stars are summed from each item's order bonus at its current level, not
 						// loaded directly.
 						Proxy.GettedStars += levelInfo.GetBonus("order");

@@ -135,13 +135,13 @@ namespace Brirerix.controller.academy
 			}
 			else
 			{
-				AcademyLevelInfo levelInfoCurrent =
+				AcademyUpgradeLevelInfo levelInfoCurrent =
 					AcademyProxy.GetUpgradeLevelInfo(_itemInfo.UpgradeId, model.Level);
 				currentOrder = levelInfoCurrent.GetBonus("order");
 				model.Level++;
 			}
 
-			AcademyLevelInfo levelInfoNext = AcademyProxy.GetUpgradeLevelInfo(_itemInfo.UpgradeId, model.Level);
+			AcademyUpgradeLevelInfo levelInfoNext = AcademyProxy.GetUpgradeLevelInfo(_itemInfo.UpgradeId, model.Level);
 			int nextOrder = levelInfoNext.GetBonus("order");
 			// Only the difference is added; for example, going from order 3 to 5 adds 2 stars.
 			AcademyProxy.GettedStars += nextOrder - currentOrder;

@@ -26,7 +26,7 @@ namespace Brirerix.controller.crafting
 			Injector.GetInstance<CmdCraftStart>().Init(craft).execute();
 		}
 
-		public void FinishTask(CraftObjectModel craft, bool asSkip)
+		public void FinishTask(CraftObjectModel craft, bool asSkip = false)
 		{
 			Injector.GetInstance<CmdCraftFinishTask>().Init(craft, asSkip).execute();
 		}

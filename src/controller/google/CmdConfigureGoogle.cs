@@ -3,7 +3,6 @@ using Brirerix.app;
 using Brirerix.Glib.google;
 using Brirerix.Glib.google.auth;
 using org.osflash.signals;
-using Settings = global::Settings;
 using Mivotix.Di;
 using UnityEngine;
 using Debug = UnityEngine.Debug;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Debug = UnityEngine.Debug;
-using Debug = UnityEngine.Debug;
-using Settings = global::Settings;
 using Brirerix.app;
 using Brirerix.model.account;
 using Brirerix.userData;

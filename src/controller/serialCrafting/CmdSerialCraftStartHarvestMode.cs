@@ -94,7 +94,7 @@ namespace Brirerix.controller.serialCrafting {
 		private bool HasSlotsWithProduct() {
 			foreach (DndNode<UISerialCraftStoreData> node in _slots) {
 				if (node != null && node.Model != null
-				    && node.Model.State == UISerialCraftStoreData.States.PRODUCT_READY
+				    && node.Model.State == UISerialCraftStoreData.States.Normal
 				    && node.Model.Production != null) {
 					
 					return true;
@@ -131,7 +131,7 @@ namespace Brirerix.controller.serialCrafting {
 					continue;
 				}
 
-				if (node.Model.State != UISerialCraftStoreData.States.PRODUCT_READY) {
+				if (node.Model.State != UISerialCraftStoreData.States.Normal) {
 					continue;
 				}
 

@@ -36,7 +36,7 @@ namespace Brirerix.controller.user
             if (PlayerPrefs.HasKey(vk))
             {
                 UserProxy.SetLink(platformType, pid,
-                    PlayerPrefs.GetInt(vk) == 1 ? PlatformLink.States.LINKED : PlatformLink.States.UNLINKED);
+                    PlayerPrefs.GetInt(vk) == 1 ? PlatformLink.States.Accepted : PlatformLink.States.Declined);
             }
         }
 

@@ -133,5 +133,24 @@ namespace Brirerix.inputs.modes
             VelocityTracker.Update(worldMovePos, Time.realtimeSinceStartup);
             return true;
         }
+
+        /// <summary>
+        /// Moves a point by the finger's plane offset from the first touched point, as
+        /// MoveWorldWithTouch does for the world, without moving the world.
+        /// </summary>
+        protected bool MoveVectorWithTouch(TouchInfo touchInfo, Vector3 startPosition, out Vector3 result)
+        {
+            result = startPosition;
+            Vector3 p;
+            if (!GameWorld.GetWorldIntersectionPoint(GameWorld.CreateRayFromTouchPoint(touchInfo.Position), out p))
+            {
+                return false;
+            }
+
+            Vector3 originalIntersectionPoint = TouchPlainIntersectionPoints[touchInfo.FingerId];
+            result = new Vector3(startPosition.x + (p.x - originalIntersectionPoint.x), startPosition.y,
+                startPosition.z + (p.z - originalIntersectionPoint.z));
+            return true;
+        }
     }
 }

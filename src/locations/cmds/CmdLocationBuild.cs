@@ -55,7 +55,7 @@ namespace Brirerix.locations.cmds
 			_location.Grid = GameGrid.GetInstance(256);
 			_location.PathFinder.pathNodeProvider = _location.Grid.PathNodeProvider;
 			_location.PathFinder.heuristic = _pathFinderHeuristicFunc;
-			_location.PathFinder.diagonalMovement = DiagonalMovement.EVERYWHERE;
+			_location.PathFinder.diagonalMovement = DiagonalMovement.Always;
 
 			// Bounds come from the global cell index of the first cell, split into x and y using
 			// the global map width.
@@ -105,7 +105,7 @@ namespace Brirerix.locations.cmds
 				// modified now.
 				if (gameObj.IsModificationReady)
 				{
-					LocationCmds.ModifyObject(gameObj);
+					LocationCmds.ModifyObject(gameObj, false);
 				}
 				else ObjectModificationManager.Register(gameObj);
 			}

@@ -83,7 +83,7 @@ namespace Brirerix.script.scenario.common
                 if (GameModeManager.IsDefault)
                 {
                     yield return b.Build(ObjectPickoutFacade.WaitUiStartOpen(_trash, UIKeys.WindowTrash));
-                    yield return b.Build(UIPickoutFacade.WaitWindowOpenedReal(UIKeys.WindowTrash));
+                    yield return b.Build(new PUIRootRealOpened(UIKeys.WindowTrash));
                     pp.Proccesses.Add("TrashHarvestStarted", UIPickoutFacade.WaitTrashHarvestStart(GameModeSignals, _trash, _pickoutAsset));
                     pp.Proccesses.Add("PopupClosed", new PSgnListener<UIRootData>
                     {

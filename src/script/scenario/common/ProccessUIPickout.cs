@@ -51,7 +51,7 @@ namespace Brirerix.script.scenario.common
         public override IEnumerator Execute()
         {
             yield return b.Build(new UIChangeInteractiveByLink(true, _uiKey));
-                  var gameObject = KeyObjectProvider.GetObject(_uiKey).GetGameObject();
+                  var gameObject = UIUtils.GetGameObject(KeyObjectProvider.GetObject(_uiKey));
             var pickoutData = new PickoutData();
             if (_targetObj != null)
             {
@@ -61,7 +61,7 @@ namespace Brirerix.script.scenario.common
             else if (_targetUi != null)
             {
                 yield return b.Build(new PUIRegistered(_targetUi));
-                var targetUiMediator = KeyObjectProvider.GetObject(_targetUi).GetGameObject();
+                var targetUiMediator = UIUtils.GetGameObject(KeyObjectProvider.GetObject(_targetUi));
                 pickoutData.StartTarget = UiBoundsTarget.Build(gameObject, Injector);
                 pickoutData.Target = UiBoundsTarget.Build(targetUiMediator, Injector);
             }
