@@ -10,7 +10,7 @@ namespace Brirerix.controller.quests.tasks
         /// Maps a quest task type code to a new controller instance; each call returns a fresh
         /// object.
         /// </summary>
-        public static TaskControllerBase Get(int type)
+        public static TaskServiceAbstract Get(int type)
         {
             switch (type)
             {
