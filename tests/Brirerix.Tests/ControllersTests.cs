@@ -1,15 +1,18 @@
 using System.Collections.Generic;
 using Brirerix.controller.mailbox;
 using Brirerix.controller.timers;
+using Brirerix.controller.user;
 using Brirerix.gameModes;
 using Brirerix.gameModes.cmds;
 using Brirerix.items;
+using Brirerix.model.account;
 using Brirerix.model.mailbox;
 using Brirerix.model.provider;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.timers;
 using Brirerix.net;
 using Brirerix.net.bridge;
+using Brirerix.userData;
 using Brirerix.utils;
 using org.osflash.signals;
 using Xunit;
@@ -133,6 +136,29 @@ namespace Brirerix.Tests
 			cmd.Init(true, "window").execute();
 			Assert.True(proxy.MoveModeEnabled);
 			Assert.Equal(1, manager.ToDefaults);
+		}
+			// The social link is kept across runs in PlayerPrefs: saved from UserProxy, restored into a new one.
+		[Fact]
+		public void SavedLinkStateIsRestoredAndAnUndefinedLinkErasesIt()
+		{
+			var saved = new UserProxy();
+			saved.SetLink(20, Pid.factoryMethod(20, "g-7"), PlatformLink.States.Accepted);
+			new ComUserSaveLink { UserProxy = saved }.Init(20).execute();
+			var restored = new UserProxy();
+			new ComUserGetLinkStatus { UserProxy = restored }.execute();
+			Assert.Equal(PlatformLink.States.Accepted, restored.GetLinkState(20));
+			Assert.Equal("g-7", restored.GetLink(20).Uid);
+
+			saved.SetLink(20, null, PlatformLink.States.Declined);
+			new ComUserSaveLink { UserProxy = saved }.Init(20).execute();
+			new ComUserGetLinkStatus { UserProxy = restored = new UserProxy() }.execute();
+			Assert.Equal(PlatformLink.States.Declined, restored.GetLinkState(20));
+			Assert.Null(restored.GetLink(20).Pid);
+
+			saved.GetLink(20).RemoveLink();
+			new ComUserSaveLink { UserProxy = saved }.Init(20).execute();
+			new ComUserGetLinkStatus { UserProxy = restored = new UserProxy() }.execute();
+			Assert.Null(restored.GetLink(20));
 		}
 	}
 }
