@@ -1,8 +1,11 @@
+using System.Collections;
+using Brirerix.gui.controls.cmds;
 using Brirerix.gui.controls.drop;
 using Brirerix.items;
 using Mivotix.Di;
 using Brirerix.controller.sound;
 using Brirerix.model.provider;
+using UnityEngine;
 
 namespace Brirerix.controller.drop {
     /// <summary>
@@ -56,6 +59,33 @@ namespace Brirerix.controller.drop {
                 // addOnce ensures each mediator reports its landing at most once.
                 mediator.DropComplete.addOnce(onDropComplete);
             }
+        }
+
+        /// <summary>
+        /// Per-item hook of the drop kinds that build each item's view themselves (DropPlusCrafting,
+        /// DropPlusMoney, DropPlusPlant, DropPlusStorageSell); start shows the items through
+        /// MediatorFactory and does not call it.
+        /// </summary>
+        protected virtual void CreateItemDrop(ItemPoint item) {
+        }
+
+        protected UICmds UICmds { get { return MediatorFactory.UICmds; } }
+
+        protected Transform _layer { get { return MediatorFactory.Layer; } }
+
+        protected UiDropPlus CreateDefaultDropPlusMediator(ItemPoint item) {
+            UiDropPlus mediator = MediatorFactory.CreateDefaultDropPlusMediator(new DropPlusItemData {
+                Item = item, ScaleModifier = _data.scaleModifier, StartWorldUIPosition = _data.StartWorldUIPosition });
+            mediator.DropComplete.addOnce(onDropComplete);
+            return mediator;
+        }
+
+        protected void MoveUIDropZ(UiDropPlus mediator, int zLevel) {
+            MediatorFactory.MoveUIDropZ(mediator, new DropPlusItemData { ZLevel = zLevel, StartWorldUIPosition = _data.StartWorldUIPosition });
+        }
+
+        protected IEnumerator createDelayedDrop(float delay, UiDropPlus mediator, string assetKey) {
+            return MediatorFactory.delayedInit(delay, mediator, assetKey);
         }
 
         protected virtual void onDropComplete(ItemPoint item) {

@@ -61,7 +61,7 @@ namespace Brirerix.controller.drop {
             return mediator;
         }
 
-        private UiDropPlus CreateDefaultDropPlusMediator(DropPlusItemData item) {
+        internal UiDropPlus CreateDefaultDropPlusMediator(DropPlusItemData item) {
             UiDropPlus mediator = injector.InstantiateUnmapped<UiDropPlus>();
             mediator.ScaleModifier = item.ScaleModifier;
             mediator.Data = item.Item;
@@ -72,7 +72,7 @@ namespace Brirerix.controller.drop {
         /// Both ends are pushed 20 units toward the camera per ZLevel. For example, ZLevel 2 gives
         /// z minus 40, which layers gold above xp and premium above gold.
         /// </summary>
-        private void MoveUIDropZ(UiDropPlus mediator, DropPlusItemData data) {
+        internal void MoveUIDropZ(UiDropPlus mediator, DropPlusItemData data) {
             var endPosition = DropCmds.GetDropFinishPosition(mediator.Data);
             endPosition.z -= 20f * data.ZLevel;
             mediator.EndPositionScreen = endPosition;
@@ -82,7 +82,7 @@ namespace Brirerix.controller.drop {
             mediator.StartPositionScreen = startPosition;
         }
 
-        private IEnumerator delayedInit(float delay, IUIMediator mediator, string assetKey) {
+        internal IEnumerator delayedInit(float delay, IUIMediator mediator, string assetKey) {
             yield return new WaitForSeconds(delay);
             UICmds.InitUI(mediator, "ui", assetKey, Layer);
         }
