@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using System.Xml;
 using Brirerix.conditions;
 using Brirerix.confs.parsers;
+using Brirerix.items;
+using Brirerix.model.proxy;
+using Brirerix.model.saleBeh;
 using Brirerix.modules.clan.emblems;
 using Brirerix.net;
 using Brirerix.userData;
@@ -78,6 +81,43 @@ namespace Brirerix.Tests
 			EmblemItem item = info.getDefault();
 			Assert.Equal(3, item.arms);
 			Assert.Equal(7, item.textures);
+		}
+
+		[Fact]
+		public void ResourceChecksSumRepeatedNeedsAndListWhatIsMissing()
+		{
+			var resources = new ResourceProxy();
+			resources.RealStore.AppendCount(ItemTypes.ELEMENTS, 2, 30);
+			resources.RealStore.AppendCount(new ItemPoint(ItemTypes.ELEMENTS, 2, 20));
+			resources.RealStore.SetItemCount(new ItemPoint(ItemTypes.ELEMENTS, 9), 4);
+			var needs = new List<ItemPoint> { ItemPoint.NewElement(2, 30), ItemPoint.NewElement(9, 3), ItemPoint.NewElement(2, 25) };
+
+			Assert.Equal(50, resources.RealStore.Coins);
+			Assert.Equal(0, resources.ViewStore.Coins);
+			Assert.False(resources.RealStore.check(needs));
+			ItemPoint missing = Assert.Single(resources.RealStore.GetMissing(needs));
+			Assert.True(missing.itemEquals(ItemPoint.NewElement(2, 5), true));
+			Assert.True(resources.RealStore.check(needs.GetRange(0, 2)));
+			Assert.True(resources.RealStore.Has(ItemPoint.NewElement(9, 3)));
+			Assert.False(resources.RealStore.Has(ItemPoint.NewElement(9, 3), 2));
+		}
+
+		[Fact]
+		public void SaleBehaviourParserBuildsByKeyAndKeepsGroupOrder()
+		{
+			var doc = new XmlDocument();
+			doc.LoadXml("<beh key='displace_group'><group group='b' priority='2'/><group group='a'/></beh>");
+			var parser = new ParserSaleBeh();
+
+			var groups = Assert.IsType<SaleBehInfoGroup>(parser.Parse(new XML(doc.DocumentElement)));
+			Assert.Equal("displace_group", groups.Type);
+			Assert.Equal(new[] { "b", "a" }, groups.Groups.ConvertAll(g => g.Group));
+			Assert.Equal(new[] { 2, 0 }, groups.Groups.ConvertAll(g => g.Priority));
+			doc.LoadXml("<beh key='lifetime' time='60'/>");
+			Assert.Equal(60, Assert.IsType<SaleBehInfoLifetime>(parser.Parse(new XML(doc.DocumentElement))).Lifetime);
+			doc.LoadXml("<beh key='other'/>");
+			Assert.Equal("other", Assert.IsType<SaleBehInfoBase>(parser.Parse(new XML(doc.DocumentElement))).Type);
+			Assert.Throws<System.ArgumentNullException>(() => parser.Parse(null));
 		}
 	}
 }
