@@ -15,9 +15,7 @@ namespace Brirerix.model.account
 		{
 			Undefined = 0,
 			Accepted = 1,
-			Declined = 2,
-			LINKED = Accepted,
-			UNLINKED = Declined
+			Declined = 2
 		}
 
 		public int PlatformType;
