@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Xml;
 using Brirerix.confs.parsers;
+using Brirerix.items;
+using Brirerix.net;
+using Brirerix.rl;
 using Brirerix.Glib.utils.commands;
 using Brirerix.locations.cellCheckers;
 using Brirerix.model.proxy.sound;
@@ -163,6 +166,22 @@ namespace Brirerix.Tests
 			injector.InjectInto(made);
 			Assert.Same(first.Service, made.Service);
 			Assert.NotSame(made, injector.InstantiateUnmapped<Client>());
+		}
+
+		[Fact]
+		public void AppConfigMapsInterfacesToSharedImplementationsAndUnmarkedTypesAnew()
+		{
+			var injector = new Injector(false);
+			injector.InstantiateUnmapped<AppConfig>().configure();
+
+			var time = injector.GetInstance<IServerTime>();
+			Assert.IsType<ServerTime>(time);
+			Assert.Same(time, injector.GetInstance<IServerTime>());
+			var first = injector.GetInstance<ItemPointDecorator>();
+			var second = injector.GetInstance<ItemPointDecorator>();
+			Assert.NotSame(first, second);
+			Assert.NotNull(first.item_info_provider);
+			Assert.Same(first.item_info_provider, second.item_info_provider);
 		}
 
 		[Fact]
