@@ -13,6 +13,7 @@ namespace Brirerix.statistic.core
 		void SendAppSessionStart(StatSessionStartInfo info);
 		void SendAppInitStart(int attempt);
 		void SendProcessDuration(StatListProccessDuration info);
+		void SendAppInit(StatAppInitInfo info);
 		void SendUserInfo(StatUserInfo info);
 		/// <summary>
 		/// Takes a plain int attempt count rather than an info object.

@@ -15,6 +15,8 @@ namespace Brirerix.statistic.implementation
 
 		private ISendToStatAppInit _chSendAppInitCmd;
 
+		private HTTPSendToStatInitInfo _chSendInitInfo;
+
 		private ISendUserInfo _chSendUserInfo;
 
 		private HTTPSendSessionStart _chSessionStart;
@@ -44,6 +46,16 @@ namespace Brirerix.statistic.implementation
 			}
 			this._chSendAppInitCmd.Init(info);
 			this._chSendAppInitCmd.execute();
+		}
+
+		public void SendAppInit(StatAppInitInfo info) {
+			if ((!Settings.AppStatisticEnabled)) {
+				return;
+			}
+			if ((this._chSendInitInfo == null)) {
+				this._chSendInitInfo = new HTTPSendToStatInitInfo();
+			}
+			this._chSendInitInfo.Init(info).execute();
 		}
 
 		public void SendUserInfo(StatUserInfo info) {

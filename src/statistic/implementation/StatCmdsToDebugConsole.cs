@@ -22,6 +22,11 @@ namespace Brirerix.statistic.implementation
 				+ "</color>"))));
 		}
 
+		public void SendAppInit(StatAppInitInfo info) {
+			UnityEngine.Debug.Log((((("<color=magenta>SendAppInit " + info) 
+				+ "</color>"))));
+		}
+
 		public void SendLog(StatLogInfo info) {
 			UnityEngine.Debug.Log((((("<color=magenta>SendLog " + info) 
 				+ "</color>"))));

@@ -71,6 +71,14 @@ namespace Brirerix.statistic.implementation
 			return new StatListProccessDuration(){SessionId = Settings.SessionId, Proccesses = sst, UserKey = ((this.UserProxy.Pid != null) ? this.UserProxy.Pid.Key : "-")};
 		}
 
+		public StatAppInitInfo CrateAppInitInfo(Dictionary<string, float> durations) {
+			StatAppInitInfo info = new StatAppInitInfo(){SessionId = Settings.SessionId};
+			foreach (KeyValuePair<string, float> el in durations) {
+				info.Proccesses.Add(new StatProccessDuration(){Key = el.Key, Duration = el.Value});
+			}
+			return info;
+		}
+
 		public StatLogInfo BuildLogInfo(int code, BrirerixLogPrefix prefix, string message = "") {
 			return new StatLogInfo(){LogCode = code, SessionId = Settings.SessionId, Prefix = prefix, Message = message, UserKey = ((this.UserProxy.Pid != null) ? this.UserProxy.Pid.Key : "-"), TutorialState = ScriptProxy.TutorialState, Level = this.LevelsProxy.Level, Timestamp = this.ServerTime.CurrentTime};
 		}

@@ -6,7 +6,7 @@ using Brirerix.statistic.core.data;
 
 namespace Brirerix.statistic.implementation.HttpCmds
 {
-    public class HTTPSendToStatInitInfo : ISendToStatAppInit
+    public class HTTPSendToStatInitInfo : ICommand
     {
         private StatAppInitInfo _info;
 
@@ -18,7 +18,7 @@ namespace Brirerix.statistic.implementation.HttpCmds
                 var request = new HTTPRequestBase("initComplete");
                 request.SetLong("sessionId", _info.SessionId);
                 var s = string.Join(",", _info.Proccesses.Select(x => string.Format("{0}:{1}", x.Key, x.Duration)));
-                request.SetStringOrValue("initPhases", s);
+                request.SetStringOrValue("initPhases", s, "-");
                 request.Immidiate = true;
                 request.Url = Settings.LogUrl;
                 request.Send();
