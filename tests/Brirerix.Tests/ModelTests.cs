@@ -9,6 +9,7 @@ using Brirerix.modules.clan.emblems;
 using Brirerix.net;
 using Brirerix.userData;
 using Glib.xml;
+using Mivotix.Di;
 using Xunit;
 
 namespace Brirerix.Tests
@@ -81,6 +82,20 @@ namespace Brirerix.Tests
 			EmblemItem item = info.getDefault();
 			Assert.Equal(3, item.arms);
 			Assert.Equal(7, item.textures);
+		}
+
+		[Fact]
+		public void FactoryParsesNestedRequirementsCachesThemAndFailsUnknownKeys()
+		{
+			var injector = new Injector(false);
+			injector.Map(typeof(UserProxy)).setSingleton();
+			injector.GetInstance<UserProxy>().Gid = 4;
+			var factory = new ConditionsFactory { injector = injector };
+
+			ConditionsGroup passes = factory.fromString("+/gidGroup/2/0 || +/noSuchKey");
+			Assert.True(passes.isTrue);
+			Assert.Same(passes, factory.fromString("+/gidGroup/2/0||+/noSuchKey"));
+			Assert.False(factory.fromString("+/gidGroup/2/0$$(+/gidGroup/2/1||+/noSuchKey)").isTrue);
 		}
 
 		[Fact]
