@@ -31,8 +31,8 @@ namespace Brirerix.controller.user
                 pid = Pid.factoryMethod(platformType, id);
             }
 
-            // The state is applied only if saved. A stored 1 means LINKED and any other value
-            // means UNLINKED. The pid is null when no id was stored.
+            // The state is applied only if saved. A stored 1 means Accepted and any other value
+            // means Declined. The pid is null when no id was stored.
             if (PlayerPrefs.HasKey(vk))
             {
                 UserProxy.SetLink(platformType, pid,
