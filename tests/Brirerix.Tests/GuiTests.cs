@@ -109,5 +109,34 @@ namespace Brirerix.Tests
 			cmd.execute();
 			Assert.Single(manager.Closed);
 		}
+
+		[Fact]
+		public void OpenWaitsForPendingThenForItsConflictGroup()
+		{
+			var proxy = new UIRootMngProxy();
+			var quest = new UIRootData { UniKey = "quest", Priority = 10, ConflictGroups = new List<string> { "center" } };
+			proxy.ConflictController.Register(quest);
+			proxy.ConflictController.Validate();
+			var pending = new UIPending();
+			pending.AddTag("Pendable");
+			var signals = new GuiSignals();
+			var cmd = new CmdRootUIOpen { UIPending = pending, UIRootMngProxy = proxy, GuiSignals = signals };
+			cmd.Init(new RecordingRootManager());
+			var initiated = new List<string>();
+			signals.UIRootOpenInitiate.add(d => initiated.Add(d.UniKey));
+			var news = new UIRootData { UniKey = "news", Tags = new List<string> { "Pendable" }, ConflictGroups = new List<string> { "center" } };
+
+			pending.SetEnable("tutorial", true);
+			cmd.execute(news);
+			Assert.Empty(initiated);
+			Assert.Contains(news, pending.GetPendingList());
+			Assert.Same(news, proxy.RootDataPools["news"]);
+
+			pending.SetEnable("tutorial", false);
+			Assert.Equal(new[] { "news" }, initiated);
+			Assert.Empty(pending.GetPendingList());
+			Assert.True(proxy.IsInConflict("news"));
+			Assert.False(proxy.IsDataOpen("news"));
+		}
 	}
 }
