@@ -27,7 +27,6 @@ namespace UnityEngine
 			OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 		public static bool isEditor => false;
 		public static bool isPlaying => true;
-		public static string persistentDataPath => Folder("persistent");
 		public static string temporaryCachePath => Folder("cache");
 		static string Folder(string name) { string p = Path.Combine(Host.DataFolder, name); Directory.CreateDirectory(p); return p; }
 

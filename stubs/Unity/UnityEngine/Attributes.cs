@@ -26,14 +26,6 @@ namespace UnityEngine
 		public int componentOrder { get; }
 	}
 
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class CreateAssetMenuAttribute : Attribute
-	{
-		public string menuName { get; set; }
-		public string fileName { get; set; }
-		public int order { get; set; }
-	}
-
 	public abstract class PropertyAttribute : Attribute { public int order { get; set; } }
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]

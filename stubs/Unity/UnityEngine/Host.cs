@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		static double _last;
 
-		/// <summary>Folder that persistentDataPath, temporaryCachePath and the PlayerPrefs file live under.</summary>
+		/// <summary>Folder that temporaryCachePath and the PlayerPrefs file live under.</summary>
 		public static string DataFolder { get; set; } = Path.Combine(Path.GetTempPath(), "unity-player");
 		/// <summary>Folder that Resources.Load reads assets from.</summary>
 		public static string ResourcesFolder { get; set; } = "Resources";

@@ -16,7 +16,6 @@ namespace UnityEngine
 	public sealed class SphereCollider : Collider
 	{
 		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
 	}
 	public sealed class MeshCollider : Collider
 	{

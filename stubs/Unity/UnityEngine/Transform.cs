@@ -26,7 +26,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 localPosition { get { return LocalPos; } set { LocalPos = value; } }
-		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
 		public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
 		public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { _localRotation = Quaternion.Euler(value); } }
 

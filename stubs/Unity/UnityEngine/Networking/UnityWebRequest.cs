@@ -1,6 +1,5 @@
 // Stands in for the Unity engine.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
@@ -13,30 +12,22 @@ namespace UnityEngine.Networking
 	// on the main thread. An asset bundle fetched with a hash is kept in, and read back from, the Caching folder.
 	public class UnityWebRequest : IDisposable
 	{
-		public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST";
+		public const string kHttpVerbGET = "GET";
 
 		static readonly HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = true });
-		readonly Dictionary<string, string> _headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-		Dictionary<string, string> _responseHeaders;
 		CancellationTokenSource _cts;
 		volatile bool _done;
 		UnityWebRequestAsyncOperation _op;
 
-		public UnityWebRequest() { method = kHttpVerbGET; }
-		public UnityWebRequest(string url) : this() { this.url = url; }
-		public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
-		public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
+		public UnityWebRequest(string url, string method, DownloadHandler downloadHandler)
 		{
-			this.url = url; this.method = method; this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler;
+			this.url = url; this.method = method; this.downloadHandler = downloadHandler;
 		}
 
 		public string url { get; set; }
 		public string method { get; set; }
 		public int timeout { get; set; }
-		public bool disposeDownloadHandlerOnDispose { get; set; } = true;
-		public bool disposeUploadHandlerOnDispose { get; set; } = true;
 		public DownloadHandler downloadHandler { get; set; }
-		public UploadHandler uploadHandler { get; set; }
 		internal Hash128 cacheHash;
 
 		public long responseCode { get; private set; }
@@ -44,11 +35,7 @@ namespace UnityEngine.Networking
 		public bool isDone => _done;
 		public bool isNetworkError { get; private set; }
 		public bool isHttpError => responseCode >= 400;
-		public float downloadProgress => _done ? 1f : 0f;
 		public ulong downloadedBytes { get; private set; }
-
-		public void SetRequestHeader(string name, string value) => _headers[name] = value;
-		public string GetResponseHeader(string name) => _responseHeaders != null && _responseHeaders.TryGetValue(name, out string v) ? v : null;
 
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
@@ -90,20 +77,9 @@ namespace UnityEngine.Networking
 		async Task<byte[]> Fetch(CancellationToken token)
 		{
 			var msg = new HttpRequestMessage(new HttpMethod(method), url);
-			if (uploadHandler?.data != null)
-			{
-				msg.Content = new ByteArrayContent(uploadHandler.data);
-				if (uploadHandler.contentType != null) msg.Content.Headers.TryAddWithoutValidation("Content-Type", uploadHandler.contentType);
-			}
-			foreach (KeyValuePair<string, string> h in _headers)
-				if (!msg.Headers.TryAddWithoutValidation(h.Key, h.Value) && msg.Content != null) { msg.Content.Headers.Remove(h.Key); msg.Content.Headers.TryAddWithoutValidation(h.Key, h.Value); }
 			using (HttpResponseMessage resp = await client.SendAsync(msg, token))
 			{
 				responseCode = (long)resp.StatusCode;
-				var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-				foreach (var h in resp.Headers) headers[h.Key] = string.Join(", ", h.Value);
-				foreach (var h in resp.Content.Headers) headers[h.Key] = string.Join(", ", h.Value);
-				_responseHeaders = headers;
 				byte[] data = await resp.Content.ReadAsByteArrayAsync(token);
 				if (responseCode >= 400) error = "HTTP/1.1 " + responseCode + " " + resp.ReasonPhrase;
 				return data;
@@ -123,13 +99,10 @@ namespace UnityEngine.Networking
 		public void Dispose()
 		{
 			Abort();
-			if (disposeDownloadHandlerOnDispose) downloadHandler?.Dispose();
-			if (disposeUploadHandlerOnDispose) uploadHandler?.Dispose();
+			downloadHandler?.Dispose();
 		}
 
-		public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-		public static UnityWebRequest Post(string uri, string postData) =>
-			new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" });
+		public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer());
 		public static string EscapeURL(string s) => s == null ? null : Uri.EscapeDataString(s).Replace("%20", "+");
 	}
 
@@ -142,9 +115,9 @@ namespace UnityEngine.Networking
 	public static class UnityWebRequestAssetBundle
 	{
 		public static UnityWebRequest GetAssetBundle(string uri) => GetAssetBundle(uri, 0u);
-		public static UnityWebRequest GetAssetBundle(string uri, uint crc) => new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerAssetBundle(uri, crc), null);
+		public static UnityWebRequest GetAssetBundle(string uri, uint crc) => new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerAssetBundle(uri, crc));
 		public static UnityWebRequest GetAssetBundle(string uri, Hash128 hash, uint crc = 0) =>
-			new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerAssetBundle(uri, hash, crc), null) { cacheHash = hash };
+			new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerAssetBundle(uri, hash, crc)) { cacheHash = hash };
 	}
 
 	public class DownloadHandler : IDisposable
@@ -177,17 +150,5 @@ namespace UnityEngine.Networking
 				return _bundle;
 			}
 		}
-	}
-
-	public class UploadHandler : IDisposable
-	{
-		public byte[] data { get; protected set; }
-		public string contentType { get; set; }
-		public void Dispose() { }
-	}
-
-	public sealed class UploadHandlerRaw : UploadHandler
-	{
-		public UploadHandlerRaw(byte[] data) { this.data = data; }
 	}
 }
