@@ -5,11 +5,8 @@ namespace SA.Android.GMS.Games
 {
 	public class AN_GamesClient
 	{
-		public AN_MainActivity PopupsView { get; private set; }
-		public int PopupsGravity { get; private set; }
-
-		public void SetViewForPopups(AN_MainActivity activity) => PopupsView = activity;
-		public void SetGravityForPopups(int gravity) => PopupsGravity = gravity;
+		public void SetViewForPopups(AN_MainActivity activity) { }
+		public void SetGravityForPopups(int gravity) { }
 		public void Dispose() { }
 	}
 }

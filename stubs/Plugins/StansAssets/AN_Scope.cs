@@ -3,8 +3,6 @@ namespace SA.Android.GMS.Common
 {
 	public class AN_Scope
 	{
-		public AN_Scope(string scopeUri) { ScopeUri = scopeUri; }
-
-		public string ScopeUri { get; }
+		public AN_Scope(string scopeUri) { }
 	}
 }

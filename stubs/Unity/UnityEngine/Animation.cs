@@ -12,7 +12,6 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		public int fullPathHash { get; internal set; }
-		public int shortNameHash { get; internal set; }
 		public float normalizedTime { get; internal set; }
 		public float length { get; internal set; }
 		public float speed { get; internal set; }
@@ -65,7 +64,7 @@ namespace UnityEngine
 
 		// A played state lasts a second: its normalizedTime counts the seconds since Play.
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
-			new AnimatorStateInfo { fullPathHash = _state, shortNameHash = _state, normalizedTime = (Time.time - _stateStart) * speed, length = 1f, speed = speed };
+			new AnimatorStateInfo { fullPathHash = _state, normalizedTime = (Time.time - _stateStart) * speed, length = 1f, speed = speed };
 		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
 	}
 

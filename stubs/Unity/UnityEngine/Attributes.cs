@@ -20,10 +20,8 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class AddComponentMenu : Attribute
 	{
-		public AddComponentMenu(string menuName) { componentMenu = menuName; }
-		public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
-		public string componentMenu { get; }
-		public int componentOrder { get; }
+		public AddComponentMenu(string menuName) { }
+		public AddComponentMenu(string menuName, int order) { }
 	}
 
 	public abstract class PropertyAttribute : Attribute { public int order { get; set; } }

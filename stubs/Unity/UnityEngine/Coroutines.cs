@@ -46,13 +46,6 @@ namespace UnityEngine
 		public override bool keepWaiting => !_predicate();
 	}
 
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> _predicate;
-		public WaitWhile(Func<bool> predicate) { _predicate = predicate; }
-		public override bool keepWaiting => _predicate();
-	}
-
 	public class AsyncOperation : YieldInstruction
 	{
 		bool _done;

@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static float Max(params float[] values) { if (values.Length == 0) return 0f; float m = values[0]; foreach (float v in values) if (v > m) m = v; return m; }
 		public static int Max(int a, int b) => a > b ? a : b;
 		public static int Max(params int[] values) { if (values.Length == 0) return 0; int m = values[0]; foreach (int v in values) if (v > m) m = v; return m; }
-		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
 		public static float Log(float f, float p) => (float)Math.Log(f, p);
 		public static float Log(float f) => (float)Math.Log(f);
 		public static float Floor(float f) => (float)Math.Floor(f);

@@ -134,20 +134,5 @@ namespace UnityEngine
 			GameObject g = target as GameObject ?? (target as Component)?.gameObject;
 			if (g != null) g.transform.root.gameObject.MoveToScene(SceneManagement.SceneManager.DontDestroyScene);
 		}
-
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static Object FindObjectOfType(Type type) { foreach (Object o in FindObjectsOfType(type)) return o; return null; }
-		public static T[] FindObjectsOfType<T>() where T : Object => Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			var found = new List<Object>();
-			foreach (GameObject g in GameObject.All)
-			{
-				if (!g || !g.activeInHierarchy) continue;
-				if (type.IsInstanceOfType(g)) found.Add(g);
-				foreach (Component c in g.components) if (c && type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
-			}
-			return found.ToArray();
-		}
 	}
 }

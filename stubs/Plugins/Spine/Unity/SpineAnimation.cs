@@ -8,10 +8,6 @@ namespace Spine.Unity
 	{
 		public SpineAnimation(string startsWith = "", string dataField = "", bool includeNone = true, bool fallbackToTextField = false)
 		{
-			DataField = dataField;
 		}
-
-		// The field of the same script that holds the SkeletonDataAsset whose animations are meant.
-		public string DataField { get; }
 	}
 }

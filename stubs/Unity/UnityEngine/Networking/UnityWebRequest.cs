@@ -108,8 +108,7 @@ namespace UnityEngine.Networking
 
 	public class UnityWebRequestAsyncOperation : AsyncOperation
 	{
-		internal UnityWebRequestAsyncOperation(UnityWebRequest request) { webRequest = request; Watch(() => request.isDone); }
-		public UnityWebRequest webRequest { get; }
+		internal UnityWebRequestAsyncOperation(UnityWebRequest request) { Watch(() => request.isDone); }
 	}
 
 	public static class UnityWebRequestAssetBundle

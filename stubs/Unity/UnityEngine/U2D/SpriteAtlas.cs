@@ -20,13 +20,12 @@ namespace UnityEngine.U2D
 	public static class SpriteAtlasManager
 	{
 		public static event Action<string, Action<SpriteAtlas>> atlasRequested;
-		public static event Action<SpriteAtlas> atlasRegistered;
 
 		// Asks the game for a late-binding atlas by tag, as the engine does when a sprite of it is first shown.
 		internal static bool Request(string tag, Action<SpriteAtlas> bind)
 		{
 			if (atlasRequested == null) return false;
-			atlasRequested(tag, a => { bind(a); atlasRegistered?.Invoke(a); });
+			atlasRequested(tag, bind);
 			return true;
 		}
 	}
