@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace org.osflash.signals
 {
     /// <summary>
-    /// Listener list shared by the signals. A listener stands at most once; higher priority runs
-    /// first, equal priority in the order added. A dispatch calls the listeners present when it
+    /// Listener list shared by the signals. A listener stands at most once; listeners run in the
+    /// order added. A dispatch calls the listeners present when it
     /// starts, skipping those removed meanwhile; a once-listener is removed before it runs.
     /// A signal that remembers (Promise) is resolved by its first dispatch: addOnce then calls the
     /// listener at once with the last dispatched values.
@@ -20,20 +20,18 @@ namespace org.osflash.signals
 
         public TSlot addOnce(TListener listener)
         {
-            if (_resolved == null || listener == null) return register(listener, true, 0);
+            if (_resolved == null || listener == null) return register(listener, true);
             _resolved(listener);
             return new TSlot { listener = listener, once = true, removed = true };
         }
 
-        protected TSlot register(TListener listener, bool once, int priority)
+        protected TSlot register(TListener listener, bool once)
         {
             if (listener == null) throw new ArgumentNullException(nameof(listener));
             var slot = _slots.Find(s => s.listener.Equals(listener));
             if (slot != null) return slot;
-            slot = new TSlot { listener = listener, once = once, priority = priority };
-            int i = _slots.Count;
-            while (i > 0 && _slots[i - 1].priority < priority) i--;
-            _slots.Insert(i, slot);
+            slot = new TSlot { listener = listener, once = once };
+            _slots.Add(slot);
             return slot;
         }
 

@@ -9,7 +9,6 @@ namespace org.osflash.signals
     {
         public Delegate listener { get; internal set; }
         public bool once { get; internal set; }
-        public int priority { get; internal set; }
         internal bool removed;
     }
 
