@@ -4,7 +4,7 @@ namespace Glib.math
 {
 	public static class MathUtil
 	{
-		public const float RadsToDegrees = 180f / (float)Math.PI;
+		public const float RadsToDegrees = Mat.RadsToDegrees;
 
 		/// <summary>Uniform random value in [min, max).</summary>
 		public static long LongRandom(long min, long max, Random rand)

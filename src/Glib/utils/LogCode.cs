@@ -1,3 +1,5 @@
+using Brirerix.logSystem.data;
+
 namespace Brirerix.Glib.utils
 {
 	/// <summary>
@@ -5,6 +7,6 @@ namespace Brirerix.Glib.utils
 	/// </summary>
 	public static class LogCode
 	{
-		public const int _420_SPINE_INVALID_ANIMATION_NAME = 420;
+		public const int _420_SPINE_INVALID_ANIMATION_NAME = ErrorCode.AnimationNotFound;
 	}
 }
