@@ -12,14 +12,8 @@ namespace Brirerix.utils.events
         [Flags]
         public enum MouseEventFlags
         {
-            Move = 0x0001,
             LeftDown = 0x0002,
-            LeftUp = 0x0004,
-            RightDown = 0x0008,
-            RightUp = 0x0010,
-            MiddleDown = 0x0020,
-            MiddleUp = 0x0040,
-            Absolute = 0x8000
+            LeftUp = 0x0004
         }
 
         [StructLayout(LayoutKind.Sequential)]
