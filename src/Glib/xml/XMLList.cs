@@ -17,6 +17,5 @@ namespace Glib.xml
 			return result;
 		}
 
-		public XMLList this[string name] => GetChildren(name);
 	}
 }
