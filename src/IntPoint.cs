@@ -24,7 +24,5 @@ public struct IntPoint : IEquatable<IntPoint>
 	public bool Equals(IntPoint other) => X == other.X && Y == other.Y;
 	public override bool Equals(object obj) => obj is IntPoint other && Equals(other);
 	public override int GetHashCode() => (X * 397) ^ Y;
-	public static bool operator ==(IntPoint a, IntPoint b) => a.Equals(b);
-	public static bool operator !=(IntPoint a, IntPoint b) => !a.Equals(b);
 	public override string ToString() => "(" + X + "," + Y + ")";
 }

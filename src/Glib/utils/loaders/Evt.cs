@@ -10,7 +10,6 @@ namespace Glib.utils.loaders
     {
         readonly List<Action> _handlers = new List<Action>();
         public void Add(Action handler) { if (!_handlers.Contains(handler)) _handlers.Add(handler); }
-        public void Remove(Action handler) => _handlers.Remove(handler);
         public void RemoveAll() => _handlers.Clear();
         public void Dispatch() { foreach (var h in _handlers.ToArray()) h(); }
     }
