@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Brirerix.modules.chat.data;
-using Brirerix.net;
 using Brirerix.net.bridge;
 using Mivotix.Di;
-using org.osflash.signals;
 
 namespace Brirerix.modules.chat
 {
@@ -15,16 +13,9 @@ namespace Brirerix.modules.chat
     {
         [Inject] public IInjector injector;
         [Inject] public INetBridge_Chat srv;
-        [Inject] public IServerTime serverTime;
-
-        public Signal<RoomBehavior> ROOM_CONNECTED = new Signal<RoomBehavior>();
-        public Signal<RoomId> ROOM_DISCONNECTED = new Signal<RoomId>();
-        public Signal<RoomId> ROOM_INVITED = new Signal<RoomId>();
 
         private ChatStateInfo _info;
         private Dictionary<string, RoomBehavior> _rooms = new Dictionary<string, RoomBehavior>();
-
-        public virtual ChatStateInfo info => _info;
 
         public override void Init()
         {
@@ -74,7 +65,6 @@ namespace Brirerix.modules.chat
             behavior.init();
             behavior.play();
             _rooms[room.id.uid] = behavior;
-            ROOM_CONNECTED.dispatch(behavior);
         }
 
         public virtual void disconnect(RoomId roomId)
@@ -85,29 +75,6 @@ namespace Brirerix.modules.chat
             _rooms.Remove(roomId.uid);
             room.destroy();
             srv.ChatDisconnect(roomId);
-            ROOM_DISCONNECTED.dispatch(roomId);
-        }
-
-        /// <summary>
-        /// Marks the room as read now, locally and on the server.
-        /// </summary>
-        public virtual void markViewed(RoomId roomId)
-        {
-            int time = serverTime.CurrentTime;
-            _info.setViewTime(roomId, time);
-            srv.PlayerRoomUpdate(roomId, time);
-        }
-
-        /// <summary>
-        /// Messages of a connected room sent after the player last viewed it.
-        /// </summary>
-        public virtual int unreadCount(RoomId roomId)
-        {
-            RoomBehavior room = getRoom(roomId);
-            if (room == null)
-                return 0;
-            int viewTime = _info.getViewTime(roomId);
-            return room.room.messages.FindAll(m => m.timestamp > viewTime).Count;
         }
 
         private void _onMessage(RoomId roomId, ChatMessage message)
@@ -135,7 +102,6 @@ namespace Brirerix.modules.chat
         {
             if (roomId.type == RoomTypes.P2P_ROOM && !_info.hasP2P(roomId))
                 _info.p2plist.Add(roomId);
-            ROOM_INVITED.dispatch(roomId);
         }
 
         public override void Destroy()

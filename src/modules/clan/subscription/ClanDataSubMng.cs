@@ -41,11 +41,6 @@ namespace Brirerix.modules.clan.subscription
 				_subs.Remove(data);
 		}
 
-		public virtual bool hasSub(ClanData_Base data)
-		{
-			return data != null && _subs.ContainsKey(data);
-		}
-
 		private void _apply<T>(int clanId, Action<T> action) where T : ClanData_Base
 		{
 			foreach (ClanData_Base data in new List<ClanData_Base>(_subs.Keys))
