@@ -30,8 +30,6 @@ namespace Brirerix.modules.userMessages.data
 		private bool _active;
 		private bool _handling;
 
-		public virtual bool isActive => _active;
-
 		public virtual void init(UMStateInfo stateInfo, UserMessagesInfo info, UserMessagesViewInfo_Base view)
 		{
 			this.stateInfo = stateInfo;
