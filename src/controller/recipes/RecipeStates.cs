@@ -5,8 +5,8 @@ namespace Brirerix.controller.recipes
     /// </summary>
     public static class RecipeStates
     {
-        public const int None = 0;
-        public const int Started = 1;
-        public const int Complete = 2;
+        public const int None = model.proxy.recipes.RecipeStates.Undefined;
+        public const int Started = model.proxy.recipes.RecipeStates.Work;
+        public const int Complete = model.proxy.recipes.RecipeStates.Complete;
     }
 }
