@@ -3,6 +3,5 @@ namespace Spine
 {
 	public class AtlasPage
 	{
-		public string name;
 	}
 }

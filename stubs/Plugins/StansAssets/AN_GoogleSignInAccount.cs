@@ -5,8 +5,6 @@ namespace SA.Android.GMS.Auth
 	{
 		readonly string _id, _idToken;
 
-		internal AN_GoogleSignInAccount(string id, string idToken) { _id = id; _idToken = idToken; }
-
 		public string GetId() => _id;
 		public string GetIdToken() => _idToken;
 	}

@@ -20,7 +20,6 @@ namespace UnityEngine
 	public struct AnimatorClipInfo
 	{
 		public AnimationClip clip { get; internal set; }
-		public float weight { get; internal set; }
 	}
 
 	// Holds the parameters and the state it was told to play; it animates nothing.
@@ -45,17 +44,9 @@ namespace UnityEngine
 		}
 
 		public void SetBool(string name, bool value) => _params[StringToHash(name)] = value;
-		public void SetBool(int id, bool value) => _params[id] = value;
 		public void SetFloat(string name, float value) => _params[StringToHash(name)] = value;
-		public void SetFloat(int id, float value) => _params[id] = value;
 		public void SetTrigger(string name) => _params[StringToHash(name)] = true;
-		public void SetTrigger(int id) => _params[id] = true;
 
-		public void Play(string stateName) => Play(StringToHash(stateName), -1, 0f);
-		public void Play(string stateName, int layer) => Play(StringToHash(stateName), layer, 0f);
-		public void Play(string stateName, int layer, float normalizedTime) => Play(StringToHash(stateName), layer, normalizedTime);
-		public void Play(int stateNameHash) => Play(stateNameHash, -1, 0f);
-		public void Play(int stateNameHash, int layer) => Play(stateNameHash, layer, 0f);
 		public void Play(int stateNameHash, int layer, float normalizedTime) { _state = stateNameHash; _stateStart = Time.time - normalizedTime; }
 
 		// The states are those the host gave it (Host.SetAnimatorStates), by full path or name.

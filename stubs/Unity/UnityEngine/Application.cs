@@ -31,7 +31,6 @@ namespace UnityEngine
 		static string Folder(string name) { string p = Path.Combine(Host.DataFolder, name); Directory.CreateDirectory(p); return p; }
 
 		public static string identifier { get; set; } = "com.player.game";
-		public static string version { get; set; } = "1.0";
 		public static int targetFrameRate { get; set; } = -1;
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 

@@ -42,15 +42,12 @@ namespace UnityEngine
 			}
 		}
 
-		public bool Contains(string name) => Entry(name) != null;
 		string Entry(string name)
 		{
 			foreach (string e in _entries.Keys) if (AssetFiles.Matches(e, name)) return e;
 			return null;
 		}
 
-		public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
-		public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
 		public Object LoadAsset(string name, Type type)
 		{
 			string e = Entry(name);
@@ -60,8 +57,6 @@ namespace UnityEngine
 			if (o != null) _made[(e, type)] = o;
 			return o;
 		}
-		public AssetBundleRequest LoadAssetAsync<T>(string name) => LoadAssetAsync(name, typeof(T));
-		public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));
 		public AssetBundleRequest LoadAssetAsync(string name, Type type)
 		{
 			var r = new AssetBundleRequest { asset = LoadAsset(name, type) };

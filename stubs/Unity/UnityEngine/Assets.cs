@@ -69,7 +69,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly byte[] _bytes;
-		public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(byte[] bytes) { _bytes = bytes; }
 		public string text => Encoding.UTF8.GetString(_bytes);
 		public byte[] bytes => (byte[])_bytes.Clone();

@@ -7,7 +7,6 @@ namespace UnityEngine
 		float _scaleFactor = 1f;
 
 		public Camera worldCamera { get; set; }
-		public int sortingOrder { get; set; }
 		// A nested canvas takes the root canvas's scale. A root canvas covers the screen at its scale, as in Unity; without a
 		// camera it lies on the screen, so that world and screen points agree.
 		public float scaleFactor

@@ -10,18 +10,10 @@ namespace UnityEngine
 
 		public GameObject gameObject => _go;
 		public Transform transform => _go?.transform;
-		public bool CompareTag(string tag) => _go.CompareTag(tag);
 
 		public T GetComponent<T>() => _go.GetComponent<T>();
-		public Component GetComponent(Type type) => _go.GetComponent(type);
 		public T[] GetComponents<T>() => _go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => _go.GetComponentInChildren<T>(false);
-		public T GetComponentInChildren<T>(bool includeInactive) => _go.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>() => _go.GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => _go.GetComponentsInChildren<T>(includeInactive);
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) => _go.GetComponentsInChildren(includeInactive, results);
-		public T GetComponentInParent<T>() => _go.GetComponentInParent<T>();
-		public T[] GetComponentsInParent<T>() => _go.GetComponentsInParent<T>(false);
 		public T[] GetComponentsInParent<T>(bool includeInactive) => _go.GetComponentsInParent<T>(includeInactive);
 
 		// Runs the engine's reaction to the owner's activation or to enabling.

@@ -51,7 +51,6 @@ namespace UnityEngine
 		bool _done;
 		Func<bool> _poll;
 		public bool isDone { get { if (!_done && _poll != null && _poll()) Finish(); return _done; } }
-		public float progress => isDone ? 1f : 0f;
 		public event Action<AsyncOperation> completed;
 
 		// Done once poll answers true; the frame loop asks it every frame.

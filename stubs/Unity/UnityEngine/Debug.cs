@@ -15,12 +15,9 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) => Write(LogType.Log, message, null);
-		public static void Log(object message, Object context) => Write(LogType.Log, message, context);
 		public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args), null);
 		public static void LogWarning(object message) => Write(LogType.Warning, message, null);
-		public static void LogWarning(object message, Object context) => Write(LogType.Warning, message, context);
 		public static void LogError(object message) => Write(LogType.Error, message, null);
-		public static void LogError(object message, Object context) => Write(LogType.Error, message, context);
 		public static void LogException(Exception exception) => LogException(exception, null);
 		public static void LogException(Exception exception, Object context) =>
 			Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, context, exception.StackTrace ?? "");

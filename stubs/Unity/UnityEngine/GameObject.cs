@@ -17,7 +17,6 @@ namespace UnityEngine
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, Type.EmptyTypes) { }
 		public GameObject(string name, params Type[] components)
 		{
@@ -67,8 +66,6 @@ namespace UnityEngine
 			foreach (Transform child in transform.children.ToArray()) child.gameObject.RefreshTree();
 		}
 
-		public bool CompareTag(string tag) => this.tag == tag;
-
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
 		{
@@ -86,8 +83,7 @@ namespace UnityEngine
 			}
 			if (type.IsDefined(typeof(DisallowMultipleComponent), true) && GetComponent(type) != null) return null;
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (need != null && GetComponent(need) == null) AddComponent(need);
+				if (r.m_Type0 != null && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c._go = this;
 			components.Add(c);
@@ -121,7 +117,6 @@ namespace UnityEngine
 			}
 			return default(T);
 		}
-		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); GetComponentsInChildren(includeInactive, l); return l.ToArray(); }
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
 		{
@@ -135,12 +130,6 @@ namespace UnityEngine
 			foreach (Transform child in transform.children) child.gameObject.Collect(includeInactive, results);
 		}
 
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent)
-				if (t.gameObject.activeInHierarchy) { T found = t.gameObject.GetComponent<T>(); if (found != null) return found; }
-			return default(T);
-		}
 		public T[] GetComponentsInParent<T>(bool includeInactive = false)
 		{
 			var l = new List<T>();

@@ -20,7 +20,6 @@ namespace UnityEngine
 	{
 		static int _level = 2;
 		public static string[] names { get; } = { "Low", "Medium", "High" };
-		public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) => _level = Mathf.Clamp(index, 0, names.Length - 1);
 	}
 
@@ -62,7 +61,6 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value) => Set(key, value);
 		public static int GetInt(string key) => Get(key, 0);
-		public static int GetInt(string key, int defaultValue) => Get(key, defaultValue);
 		public static void SetString(string key, string value) => Set(key, value ?? "");
 		public static string GetString(string key) => Get(key, "");
 		public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
@@ -74,8 +72,6 @@ namespace UnityEngine
 	{
 		static readonly System.Random _rng = new System.Random();
 		public static float value => (float)_rng.NextDouble();
-		public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)_rng.NextDouble() * (maxInclusive - minInclusive);
-		public static int Range(int minInclusive, int maxExclusive) => maxExclusive <= minInclusive ? minInclusive : _rng.Next(minInclusive, maxExclusive);
 	}
 
 	public class WWW

@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Events.UnityEvent with 0 to 3 arguments: Invoke runs the listeners in the order they were added.
+// Stands in for UnityEngine.Events.UnityEvent with 0 to 2 arguments: Invoke runs the listeners in the order they were added.
 using System;
 
 namespace UnityEngine.Events
@@ -7,7 +7,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) => AddCall(call);
-		public void RemoveListener(UnityAction call) => RemoveCall(call);
 		public void Invoke() { foreach (UnityAction c in Calls()) c(); }
 	}
 
@@ -25,13 +24,5 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction<T0, T1> call) => AddCall(call);
 		public void RemoveListener(UnityAction<T0, T1> call) => RemoveCall(call);
 		public void Invoke(T0 arg0, T1 arg1) { foreach (UnityAction<T0, T1> c in Calls()) c(arg0, arg1); }
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1, T2> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1, T2> call) => AddCall(call);
-		public void RemoveListener(UnityAction<T0, T1, T2> call) => RemoveCall(call);
-		public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (UnityAction<T0, T1, T2> c in Calls()) c(arg0, arg1, arg2); }
 	}
 }

@@ -12,7 +12,6 @@ namespace UnityEngine.SceneManagement
 		internal Scene(int handle) { this.handle = handle; }
 
 		internal SceneManager.Loaded Data { get { int h = handle; return SceneManager.loaded.Find(s => s.handle == h); } }
-		public string name => handle == -1 ? "DontDestroyOnLoad" : Data?.name;
 		public bool isLoaded => handle == -1 || Data != null && Data.isLoaded;
 		public bool IsValid() => handle == -1 || Data != null;
 		internal GameObject[] Roots()
@@ -49,7 +48,6 @@ namespace UnityEngine.SceneManagement
 			return new Scene(l == null ? 0 : l.handle);
 		}
 
-		public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			var op = new AsyncOperation();

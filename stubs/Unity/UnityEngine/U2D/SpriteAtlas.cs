@@ -8,7 +8,6 @@ namespace UnityEngine.U2D
 	{
 		internal readonly List<Sprite> sprites = new List<Sprite>();
 
-		public string tag => name;
 		// Each call gives a copy of the packed sprite, as in Unity.
 		public Sprite GetSprite(string name)
 		{
