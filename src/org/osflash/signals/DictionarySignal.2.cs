@@ -13,7 +13,6 @@ namespace org.osflash.signals
         Signal _default;
 
         public virtual Slot add(Action listener, TKeyType key) => get(key).add(listener);
-        public virtual Slot add(Action listener) => (_default ??= new Signal()).add(listener);
         public virtual Slot addOnce(Action listener, TKeyType key) => get(key).addOnce(listener);
         public virtual Slot addOnce(Action listener) => (_default ??= new Signal()).addOnce(listener);
 
@@ -27,14 +26,6 @@ namespace org.osflash.signals
         {
             _default?.dispatch();
             if (_signals != null && _signals.TryGetValue(key, out var signal)) signal.dispatch();
-        }
-
-        public void removeAll()
-        {
-            if (_signals != null)
-                foreach (var signal in _signals.Values) signal.removeAll();
-            _signals = null;
-            _default?.removeAll();
         }
 
         Signal get(TKeyType key)
