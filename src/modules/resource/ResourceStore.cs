@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Brirerix.items;
+using Brirerix.modules.storage.model;
 
 namespace Brirerix.modules.resource
 {
@@ -9,16 +10,11 @@ namespace Brirerix.modules.resource
 	/// </summary>
 	public class ResourceStore
 	{
-		// Elements that stand for the currencies: xp 0, diamonds 1, coins 2.
-		private const int XP_ID = 0;
-		private const int DIAMONDS_ID = 1;
-		private const int COINS_ID = 2;
-
 		public Dictionary<string, ItemPoint> Store = new Dictionary<string, ItemPoint>();
 
-		public int Xp => GetCount(XP_ID);
-		public int Diamonds => GetCount(DIAMONDS_ID);
-		public int Coins => GetCount(COINS_ID);
+		public int Xp => GetCount(ResID.XP);
+		public int Diamonds => GetCount(ResID.DIAMONDS);
+		public int Coins => GetCount(ResID.COINS);
 
 		public int GetCount(int id, int type = ItemTypes.ELEMENTS)
 		{
