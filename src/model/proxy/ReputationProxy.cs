@@ -1,4 +1,5 @@
 using Brirerix.items;
+using Brirerix.modules.storage.model;
 
 namespace Brirerix.model.proxy
 {
@@ -7,8 +8,6 @@ namespace Brirerix.model.proxy
 	/// </summary>
 	public static class ReputationProxy
 	{
-		public const int CURRENCY_ID = 22;
-
-		public static ItemPoint CURRENCY => ItemUtils.element(CURRENCY_ID);
+		public static ItemPoint CURRENCY => ItemUtils.element(ResID.REPA);
 	}
 }

@@ -5,7 +5,6 @@ namespace Brirerix.modules.clan.data.helpRequest
 	/// </summary>
 	public class ClanHelpRequestType
 	{
-		public const int ACADEMY = 0;
-		public const int PARTY_COMPLETE = 1;
+		public const int PARTY_COMPLETE = ClanHelpsType.PARTY;
 	}
 }

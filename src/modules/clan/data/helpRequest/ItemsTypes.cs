@@ -5,6 +5,6 @@ namespace Brirerix.modules.clan.data.helpRequest
 	/// </summary>
 	public class ItemsTypes
 	{
-		public const int HEART = 1107;
+		public const int HEART = Brirerix.modules.storage.model.ResID.HEARTS;
 	}
 }
