@@ -17,6 +17,6 @@ namespace Brirerix.items {
 		public const int CARD       = ItemTypes.STRUCT_CARDS;
 		public const int FOOD_SMOKE = 7;
 
-		public const int REPUTATION = 22;
+		public const int REPUTATION = modules.storage.model.ResID.REPA;
 	}
 }
