@@ -4,14 +4,13 @@ using UnityEngine;
 namespace Brirerix.gui.core.animations
 {
 	/// <summary>
-	/// Sits beside the Animator of a view: fires its triggers and passes on the state enter, exit
-	/// and update events that AnimationStateUtil reports, keyed by the state's full path hash.
+	/// Sits beside the Animator of a view: fires its triggers and passes on the state exit events
+	/// that AnimationStateUtil reports, keyed by the state's full path hash; nothing listens to
+	/// enter and update.
 	/// </summary>
 	public class CompAnimatorUtil : MonoBehaviour
 	{
-		public readonly AnimationSignal StateEnter = new AnimationSignal();
 		public readonly AnimationSignal StateExit = new AnimationSignal();
-		public readonly AnimationSignal StateUpdate = new AnimationSignal();
 		/// <summary>
 		/// Animation events of the clips, by their string parameter.
 		/// </summary>
@@ -23,7 +22,6 @@ namespace Brirerix.gui.core.animations
 
 		public void OnStateEnter(int fullPathHash)
 		{
-			StateEnter.dispatch(fullPathHash);
 		}
 
 		public void OnStateExit(int fullPathHash)
@@ -33,7 +31,6 @@ namespace Brirerix.gui.core.animations
 
 		public void OnStateUpdate(int fullPathHash)
 		{
-			StateUpdate.dispatch(fullPathHash);
 		}
 
 		/// <summary>
