@@ -29,10 +29,5 @@ namespace Brirerix.logSystem.commands
         {
             Net.TutorialComplete(tutorialId);
         }
-
-        public void LevelUp(int level)
-        {
-            Net.LevelUp(level);
-        }
     }
 }

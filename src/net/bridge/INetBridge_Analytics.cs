@@ -9,6 +9,5 @@ namespace Brirerix.net.bridge
 		void TutorialStart (string tutorialId);
 		void TutorialStep (int stepIndex, string tutorialId);
 		void TutorialComplete (string tutorialId);
-		void LevelUp (int newLevel);
 	}
 }
