@@ -5,6 +5,6 @@ namespace Brirerix.controller.google
     /// </summary>
     public static class LinkNames
     {
-        public const int Google = 20;
+        public const int Google = model.platform.PlatformTypes.GOOGLE_ACCOUNT;
     }
 }

@@ -5,6 +5,6 @@ namespace Brirerix.gui.controls.drop
 	/// </summary>
 	public static class UiConst
 	{
-		public const string UI_LAYER = "ui";
+		public const string UI_LAYER = confs.addrInfo.BundleKeys.UI;
 	}
 }
