@@ -5,9 +5,9 @@ namespace Brirerix.gui.controls.drop
 	/// </summary>
 	public static class UiDropItem
 	{
-		public const string DROP_ITEM = "DropItem";
-		public const string DROP_XP = "DropXP";
-		public const string DROP_GOLD = "DropGold";
-		public const string DROP_PREMIUM = "DropPremium";
+		public const string DROP_ITEM = confs.addrInfo.AssetKeys.DropItem;
+		public const string DROP_XP = confs.addrInfo.AssetKeys.DropXp;
+		public const string DROP_GOLD = confs.addrInfo.AssetKeys.DropGold;
+		public const string DROP_PREMIUM = confs.addrInfo.AssetKeys.DropPremium;
 	}
 }
