@@ -1,29 +1,9 @@
-using Brirerix.ov;
-
 namespace Brirerix.objects.brirerixObject.view
 {
 	/// <summary>
-	/// The balancer tent. In tutorial mode it stays static, so that the tutorial alone leads the player's eye;
-	/// leaving it brings back the default animation.
+	/// The balancer tent; a tutorial holds it still through TutorialMode.
 	/// </summary>
-	public class BalancerMediator : BrirerixObjectMediator
+	public class BalancerMediator : TutorialModeMediator
 	{
-		private bool _tutorialMode;
-
-		public bool TutorialMode
-		{
-			get { return _tutorialMode; }
-			set
-			{
-				if (_tutorialMode == value) return;
-				_tutorialMode = value;
-				if (!IsDestroyed) UpdateAnimState();
-			}
-		}
-
-		protected override void UpdateAnimState()
-		{
-			PlayAnimation(_tutorialMode ? ObjectAnimationNames.Static : DefaultAnimation);
-		}
 	}
 }
