@@ -55,6 +55,7 @@ public class Settings
     public static string data_path = "Assets/Brirerix/Data";
 
     public static string LogUrl = "http://logs.example/AppLogs/";
+    public static string local_server_ip = "203.0.113.10";
     public static int REQUIRED_SPACE = 150; //мегабайт требуется дополнительного места для загрузки если  основная версия помещается в кэш
 
     public static bool USE_SOCKET_DELAY = false;

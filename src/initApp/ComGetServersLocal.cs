@@ -26,7 +26,7 @@ namespace Brirerix.initApp
 
 		public string BranchMappingIP(string branch_key)
 		{
-			return "203.0.113.10";
+			return Settings.local_server_ip;
 		}
 		public int BranchMappingPORT(string branch_key)
 		{

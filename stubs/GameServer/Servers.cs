@@ -1,0 +1,63 @@
+// Stands in for the game's servers: starts the HTTP and TCP stand-ins on 127.0.0.1 and takes typed commands.
+using System;
+using System.IO;
+using System.Linq;
+
+namespace GameServer
+{
+	public static class Servers
+	{
+		internal static string Root;
+		internal static PlayerState State;
+		internal static int DiscoveryStatus = 1;
+		static HttpServer _http;
+		static GameSocket _socket;
+
+		public static void Start(string projectRoot)
+		{
+			Stop();
+			Root = Path.GetFullPath(projectRoot);
+			State = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
+			DiscoveryStatus = 1;
+			_http = new HttpServer("http://127.0.0.1:8080/");
+			_socket = new GameSocket(8448);
+		}
+
+		public static void Stop()
+		{
+			_http?.Stop();
+			_socket?.Stop();
+			_http = null;
+			_socket = null;
+		}
+
+		// "discovery status <n>": whereToConnect answers status n (2 = the update window);
+		// "push <id> [tokens]": a DATA frame of type id to the client, payload as Tokens.Write reads it.
+		public static string Command(string line)
+		{
+			string[] a = (line ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			try
+			{
+				if (a.Length == 3 && a[0] == "discovery" && a[1] == "status")
+					return "discovery status " + (DiscoveryStatus = int.Parse(a[2]));
+				if (a.Length >= 2 && a[0] == "push" && _socket != null)
+				{
+					var body = new ByteArray();
+					body.WriteShort(int.Parse(a[1]));
+					Tokens.Write(body, string.Join(" ", a.Skip(2)));
+					return "pushed " + a[1] + " to " + _socket.Push(body) + " client(s)";
+				}
+			}
+			catch (Exception e)
+			{
+				return "error: " + e.Message;
+			}
+			return "commands: discovery status <n> | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
+		}
+
+		internal static void Log(string s)
+		{
+			Console.WriteLine("[server] " + s);
+		}
+	}
+}
