@@ -117,7 +117,7 @@ namespace GameServer
 				if (h == null) throw new InvalidDataException("unknown request");
 				name = h.Name;
 				lock (Servers.State) h.Run(c);
-				Servers.Log((frameType == SERVICE ? "service " : frameType == AUTH ? "auth " : "data ") + id + " " + name + " (" + body.Length + " bytes)" + (h.Reply ? " -> " + c.Out.Length + " bytes" : ", no reply"));
+				Servers.Log((frameType == AUTH ? "auth" : (frameType == SERVICE ? "service " : "data ") + id) + " " + name + " (" + body.Length + " bytes)" + (h.Reply ? " -> " + c.Out.Length + " bytes" : ", no reply"));
 				if (h.Reply) Send(s, frameType, c.Out);
 			}
 			catch (Exception e) when (!(e is IOException))

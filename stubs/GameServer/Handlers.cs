@@ -42,7 +42,7 @@ namespace GameServer
 
 		internal static Entry Find(bool service, int id)
 		{
-			if (_map == null) _map = Build();
+			lock (SendOnly) if (_map == null) _map = Build();
 			if (_map.TryGetValue((service, id), out Entry e)) return e;
 			string raw = null;
 			if (!service && Servers.State?.Raw.TryGetValue(id, out raw) == true)

@@ -52,8 +52,11 @@ namespace GameServer
 					Send(c, 200, File.ReadAllBytes(local));
 				else if (local != null && parts[2].StartsWith("asset_bundles/") && Directory.Exists(local))
 					Send(c, 200, Zip(local, Path.GetFileName(local.TrimEnd('/'))));
-				else if (local != null && parts[2].StartsWith("asset_bundles/"))
+				else if (local != null && (parts[2].StartsWith("asset_bundles/") || parts[2].StartsWith("Assets/")))
+				{
+					Servers.Log("http 404 " + path);
 					Send(c, 404, "");
+				}
 				else
 				{
 					Servers.Log("http " + c.Request.HttpMethod + " " + path + (query == "" ? "" : " " + query));
