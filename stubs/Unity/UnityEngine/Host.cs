@@ -26,6 +26,9 @@ namespace UnityEngine
 			Player.Frame(dt);
 		}
 
+		/// <summary>The root objects of the loaded scenes (and of DontDestroyOnLoad), as the hierarchy window shows them.</summary>
+		public static GameObject[] Roots() => GameObject.All.FindAll(g => !g.destroyed && g.transform.parent == null && g._scene.handle != 0).ToArray();
+
 		/// <summary>Registers the builder that makes the objects of a scene when the scene loads.</summary>
 		public static void RegisterScene(string name, Action<SceneManagement.Scene> builder) => SceneManagement.SceneManager.builders[name] = builder;
 

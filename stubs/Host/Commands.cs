@@ -1,0 +1,196 @@
+// Stands in for the player's user: typed commands become pointer, touch and key input, and `screen` says what is shown.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Brirerix.animations.view;
+using Brirerix.locations;
+using Brirerix.objects.brirerixObject.view;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+	public static class Commands
+	{
+		/// <summary>Runs one command line and returns what it has to say.</summary>
+		public static string Run(string line)
+		{
+			string[] w = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) return "";
+			string arg = w.Length > 1 ? w[1].Trim() : "";
+			try
+			{
+				switch (w[0])
+				{
+					case "click": return Click(Find(arg));
+					case "tap": return Touch(arg, 0f);
+					case "press":
+						int cut = arg.LastIndexOf(' ');
+						return Touch(arg.Substring(0, cut), Num(arg.Substring(cut + 1)));
+					case "drag":
+						int sp = SplitDrag(arg);
+						return Drag(Find(arg.Substring(0, sp)), arg.Substring(sp + 1).Trim());
+					case "key":
+						var key = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
+						UnityEngine.Host.SetKey(key, true);
+						Program.Frames(0f);
+						UnityEngine.Host.SetKey(key, false);
+						Program.Frames(0f);
+						return "key " + key;
+					case "type": return Type(arg);
+					case "wait": Program.Frames(Num(arg)); return "waited " + arg + " s";
+					case "screen": return Screen();
+					case "server": return "server stand-in not wired"; // SERVERS: return GameServer.Servers.Command(arg);
+					case "quit": Application.Quit(); return "quit";
+					default: return "unknown command: " + w[0] + " (click, tap, press, drag, key, type, wait, screen, server, quit)";
+				}
+			}
+			catch (Exception e) { return "error: " + e.Message; }
+		}
+
+		static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+		// "drag <ui path or name> <object name | cell x,y>": the target is the last word, or "cell x,y".
+		static int SplitDrag(string arg)
+		{
+			int i = arg.LastIndexOf(" cell ", StringComparison.Ordinal);
+			return i >= 0 ? i : arg.LastIndexOf(' ');
+		}
+
+		// An active object by hierarchy path (its end, "Window/BtnClose") or by name; the last one found wins, as the topmost.
+		static GameObject Find(string pathOrName)
+		{
+			GameObject found = null;
+			foreach (GameObject g in All())
+				if (g.name == pathOrName || ("/" + Path(g)).EndsWith("/" + pathOrName)) found = g;
+			return found ?? throw new ArgumentException("no active object " + pathOrName);
+		}
+
+		static IEnumerable<GameObject> All() => UnityEngine.Host.Roots().SelectMany(Tree).Where(g => g.activeInHierarchy);
+		static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(Enumerable.Range(0, g.transform.childCount).SelectMany(i => Tree(g.transform.GetChild(i).gameObject)));
+		static string Path(GameObject g) => g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
+
+		// The first object from g up whose enabled components handle T, as ExecuteEvents.GetEventHandler finds it.
+		static GameObject Handler<T>(GameObject g)
+		{
+			for (Transform t = g.transform; t != null; t = t.parent)
+				if (Handlers<T>(t.gameObject).Any()) return t.gameObject;
+			return null;
+		}
+		static IEnumerable<T> Handlers<T>(GameObject g) => g.GetComponents<Component>().Where(c => c is T && (!(c is Behaviour b) || b.isActiveAndEnabled)).Cast<T>();
+
+		static PointerEventData Pointer(GameObject g) => new PointerEventData(EventSystem.current)
+		{
+			pointerId = -1, button = PointerEventData.InputButton.Left, position = g.transform.position, pressPosition = g.transform.position,
+			eligibleForClick = true, clickCount = 1, clickTime = Time.unscaledTime, rawPointerPress = g,
+			pointerCurrentRaycast = new RaycastResult { gameObject = g }, pointerPressRaycast = new RaycastResult { gameObject = g }
+		};
+
+		// Down on the first handler up from the object, up on it, click when the click handler is the one pressed (as Unity's input module).
+		static GameObject Down(GameObject g, PointerEventData data)
+		{
+			GameObject press = Handler<IPointerDownHandler>(g);
+			if (press != null) foreach (var h in Handlers<IPointerDownHandler>(press)) h.OnPointerDown(data);
+			return press ?? Handler<IPointerClickHandler>(g);
+		}
+		static void Up(GameObject g, GameObject press, PointerEventData data, bool click)
+		{
+			if (press == null) return;
+			foreach (var h in Handlers<IPointerUpHandler>(press).ToArray()) h.OnPointerUp(data);
+			if (click && press == Handler<IPointerClickHandler>(g)) foreach (var h in Handlers<IPointerClickHandler>(press).ToArray()) h.OnPointerClick(data);
+		}
+
+		static string Click(GameObject g)
+		{
+			PointerEventData data = Pointer(g);
+			GameObject press = Down(g, data);
+			Program.Frames(0f);
+			Up(g, press, data, true);
+			Program.Frames(0f);
+			return press == null ? "nothing takes a click at " + Path(g) : "clicked " + Path(press);
+		}
+
+		// The screen point of a map target: "cell x,y" (or "x,y"), or an object's bounds centre.
+		static Vector3 MapPoint(string target)
+		{
+			string t = target.StartsWith("cell ") ? target.Substring(5) : target;
+			string[] xy = t.Split(',');
+			Vector3 world;
+			if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+				world = Scenes.WorldLayer.transform.position + GameGrid.IsoCellToMapCoors(x, y);
+			else
+			{
+				GameObject g = Find(target);
+				var anim = g.GetComponentInChildren<IAnimationComponent>();
+				var col = g.GetComponentInChildren<Collider>();
+				world = anim != null ? anim.GetBounds().center : col != null ? col.bounds.center : g.transform.position;
+			}
+			return Scenes.WorldCamera.WorldToScreenPoint(world);
+		}
+
+		// Mouse button 0 down on the point, held for the seconds, then up: InputManager turns it into a touch.
+		static string Touch(string target, float seconds)
+		{
+			Vector3 p = MapPoint(target);
+			UnityEngine.Host.SetMouse(p, 0, true);
+			Program.Frames(Math.Max(seconds, 2f / 60f));
+			UnityEngine.Host.SetMouse(p, 0, false);
+			Program.Frames(2f / 60f);
+			return (seconds > 0f ? "pressed " : "tapped ") + target + " at screen " + p;
+		}
+
+		// Pointer down on the UI element with the mouse on it, the mouse moves to the map target over frames, then up there.
+		static string Drag(GameObject from, string target)
+		{
+			PointerEventData data = Pointer(from);
+			Vector3 start = from.transform.position, end = MapPoint(target);
+			UnityEngine.Host.SetMouse(start, 0, true);
+			GameObject press = Down(from, data);
+			for (int i = 1; i <= 20; i++)
+			{
+				Vector3 p = start + (end - start) * (i / 20f);
+				UnityEngine.Host.SetMouse(p, 0, true);
+				data.position = p;
+				Program.Frames(0f);
+			}
+			UnityEngine.Host.SetMouse(end, 0, false);
+			Up(from, press, data, false);
+			Program.Frames(2f / 60f);
+			return "dragged " + Path(from) + " to " + target + " at screen " + end;
+		}
+
+		static string Type(string text)
+		{
+			GameObject sel = EventSystem.current?.currentSelectedGameObject;
+			TMP_InputField field = sel != null ? sel.GetComponent<TMP_InputField>() : null;
+			field = field ?? All().Select(g => g.GetComponent<TMP_InputField>()).LastOrDefault(f => f != null);
+			if (field == null) return "no input field";
+			field.text = text;
+			Program.Frames(0f);
+			return "typed into " + Path(field.gameObject);
+		}
+
+		// The active texts and buttons under each root (headed by the open windows of the UI layers), then the map objects.
+		static string Screen()
+		{
+			var sb = new StringBuilder();
+			var layers = new HashSet<Transform>(Scenes.Layers == null ? new Transform[0] : Scenes.Layers.layers.Select(l => l.obj));
+			foreach (GameObject g in All())
+			{
+				if (g.transform.parent != null && layers.Contains(g.transform.parent)) sb.AppendLine("window " + Path(g));
+				string text = g.GetComponent<TMP_Text>()?.text ?? g.GetComponent<Text>()?.text;
+				if (!string.IsNullOrEmpty(text)) sb.AppendLine("  text   " + Path(g) + ": " + text.Replace("\n", " | "));
+				if (g.GetComponent<Button>() is Button b) sb.AppendLine("  button " + Path(g) + (b.IsInteractable() ? "" : " (not interactable)"));
+			}
+			if (Scenes.WorldLayer)
+				foreach (var anim in Scenes.WorldLayer.GetComponentsInChildren<IAnimationComponent>(false))
+					if (anim.GetMediator() is BrirerixObjectMediator m && m.ObjectModel != null)
+						sb.AppendLine("map " + ((Component)anim).name + " cell " + m.ObjectModel.X + "," + m.ObjectModel.Y + " " + m.GetType().Name + " " + m.ObjectModel);
+			return sb.ToString().TrimEnd();
+		}
+	}
+}

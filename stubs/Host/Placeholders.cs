@@ -1,0 +1,54 @@
+// Stands in for the game's prefabs and scene objects: a blank object carrying the component, with blank children for its serialized references.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+	public static class Placeholders
+	{
+		static List<Type> _types;
+
+		// Every component type of the game and of the engine stand-in.
+		static List<Type> Types => _types ??= new[] { typeof(Brirerix.App).Assembly, typeof(Component).Assembly }
+			.SelectMany(a => a.GetTypes())
+			.Where(t => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)
+			.ToList();
+
+		/// <summary>Registers a prefab builder under each component type's full name (a prefab entry of a bundle holds that name).</summary>
+		public static void Register()
+		{
+			foreach (Type t in Types) UnityEngine.Host.RegisterPrefab(t.FullName, go => Fill(go, t));
+		}
+
+		/// <summary>Adds the component to the object and fills its serialized Component and GameObject fields with blank children.</summary>
+		public static Component Fill(GameObject go, Type type) => Fill(go, type, new HashSet<Type>());
+
+		static Component Fill(GameObject go, Type type, HashSet<Type> path)
+		{
+			if (!(go.transform is RectTransform)) go.AddComponent(typeof(RectTransform));
+			if (typeof(Transform).IsAssignableFrom(type)) return go.transform;
+			Component c = go.GetComponent(type) ?? go.AddComponent(type);
+			if (c == null) return null;
+			path.Add(type);
+			for (Type t = type; t != null && t.Assembly != typeof(Component).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
+					if (f.FieldType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(f.FieldType) || f.GetValue(c) is UnityEngine.Object o && o) continue;
+					Type want = Concrete(f.FieldType);
+					if (want == null || path.Contains(want)) continue;
+					var child = new GameObject(f.Name, typeof(RectTransform));
+					child.transform.SetParent(go.transform, false);
+					f.SetValue(c, want == typeof(GameObject) ? child : (object)Fill(child, want, path));
+				}
+			path.Remove(type);
+			return c;
+		}
+
+		// The type itself, or for an abstract one the first component type that derives from it.
+		static Type Concrete(Type t) => t == typeof(GameObject) || !t.IsAbstract ? t : Types.FirstOrDefault(t.IsAssignableFrom);
+	}
+}
