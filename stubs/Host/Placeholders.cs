@@ -1,4 +1,4 @@
-// Stands in for the game's prefabs and scene objects: a blank object carrying the component, with blank children for its serialized references.
+// Stands in for the game's prefabs and scene objects: a blank object (no size) carrying the component, with blank children for its serialized references.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,6 +29,7 @@ namespace Host
 		static Component Fill(GameObject go, Type type, HashSet<Type> path)
 		{
 			if (!(go.transform is RectTransform)) go.AddComponent(typeof(RectTransform));
+			((RectTransform)go.transform).sizeDelta = Vector2.zero;
 			if (typeof(Transform).IsAssignableFrom(type)) return go.transform;
 			Component c = go.GetComponent(type) ?? go.AddComponent(type);
 			if (c == null) return null;
@@ -37,6 +38,9 @@ namespace Host
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
+					// Unity never leaves a serialized string, array or list null.
+					if (f.GetValue(c) == null && (f.FieldType == typeof(string) || f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+						f.SetValue(c, f.FieldType == typeof(string) ? "" : f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 					if (f.FieldType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(f.FieldType) || f.GetValue(c) is UnityEngine.Object o && o) continue;
 					Type want = Concrete(f.FieldType);
 					if (want == null || path.Contains(want)) continue;

@@ -11,7 +11,7 @@ namespace Host
 {
 	public static class Scenes
 	{
-		// The UI layers that the game names (gui/utils/UIDataUtils and the commands), lowest first; "world" is the world layer.
+		// The UI layers that the game names (gui/utils/UIDataUtils and the commands), lowest first, on RootUI ("debug" on DebugCanvas); "world" is the world layer.
 		static readonly string[] UiLayers = { "main_menu", "window", "window2", "window3", "hint", "drop", "pickoutUp", "DragAndDrop", "debug" };
 
 		public static Camera WorldCamera { get; private set; }
@@ -49,14 +49,14 @@ namespace Host
 			plain.size = new Vector3(4000f, 0.01f, 4000f);
 
 			var root = Get<GameObject>(app, "RootUI");
-			root.AddComponent<Canvas>();
-			Set(app, "UICanvas", root.GetComponent<Canvas>());
+			UnityEngine.Object.DestroyImmediate(Get<Canvas>(app, "UICanvas").gameObject);
+			Set(app, "UICanvas", root.AddComponent<Canvas>());
 			Layers = Get<UILayerManager>(app, "layerManager");
 			Layers.layers.Add(new LayerData { key = "world", obj = WorldLayer.transform, index = 0 });
 			for (int i = 0; i < UiLayers.Length; i++)
 			{
 				var layer = new GameObject(UiLayers[i], typeof(RectTransform));
-				layer.transform.SetParent(root.transform, false);
+				layer.transform.SetParent(UiLayers[i] == "debug" ? Get<Canvas>(app, "DebugCanvas").transform : root.transform, false);
 				Layers.layers.Add(new LayerData { key = UiLayers[i], obj = layer.transform, index = i + 1 });
 			}
 

@@ -27,7 +27,7 @@ namespace UnityEngine
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
 				string key = data != null && data.Length > 0 ? Encoding.UTF8.GetString(data).Trim() : name;
-				GameObject prefab = BuildPrefab(key) ?? BuildPrefab(path);
+				GameObject prefab = BuildPrefab(key, name) ?? BuildPrefab(path, name);
 				if (prefab == null) return null;
 				return type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
 			}
@@ -60,10 +60,10 @@ namespace UnityEngine
 		}
 
 		// A prefab is an asset: it belongs to no scene, so nothing of it wakes until it is instantiated.
-		static GameObject BuildPrefab(string key)
+		static GameObject BuildPrefab(string key, string name)
 		{
 			if (!prefabs.TryGetValue(key, out Action<GameObject> build) && !prefabs.TryGetValue(Short(key), out build)) return null;
-			return SceneManagement.SceneManager.InAssetScope(() => { var g = new GameObject(Short(key)); build(g); return g; });
+			return SceneManagement.SceneManager.InAssetScope(() => { var g = new GameObject(name); build(g); return g; });
 		}
 	}
 

@@ -15,7 +15,7 @@ namespace UnityEngine.EventSystems
 
 		public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
 
-		// True when the mouse (-1) or the finger with that id is over a graphic that takes raycasts, on a screen-space overlay canvas.
+		// True when the mouse (-1) or the finger with that id is over (as Rect.Contains: min inclusive, max exclusive) a graphic that takes raycasts, on a screen-space overlay canvas.
 		public bool IsPointerOverGameObject(int pointerId)
 		{
 			Vector2 p;
@@ -31,7 +31,7 @@ namespace UnityEngine.EventSystems
 			{
 				if (!g.raycastTarget || g.rectTransform == null) continue;
 				g.rectTransform.GetWorldCorners(corners);
-				if (p.x >= corners[0].x && p.x <= corners[2].x && p.y >= corners[0].y && p.y <= corners[2].y) return true;
+				if (p.x >= corners[0].x && p.x < corners[2].x && p.y >= corners[0].y && p.y < corners[2].y) return true;
 			}
 			return false;
 		}
