@@ -178,7 +178,7 @@ namespace Host
 		static string Screen()
 		{
 			var sb = new StringBuilder();
-			var layers = new HashSet<Transform>(Scenes.Layers == null ? new Transform[0] : Scenes.Layers.layers.Select(l => l.obj));
+			var layers = new HashSet<Transform>(Scenes.Layers == null ? new Transform[0] : Scenes.Layers.layers.Where(l => l.key != "world").Select(l => l.obj));
 			foreach (GameObject g in All())
 			{
 				if (g.transform.parent != null && layers.Contains(g.transform.parent)) sb.AppendLine("window " + Path(g));
