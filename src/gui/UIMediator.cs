@@ -101,8 +101,8 @@ namespace Brirerix.gui.controls {
 		}
 
 		protected virtual void onStateEnabled() {
-			enable();
 			behaviors.EnableBehaviors();
+			enable();
 			OnEnabled.dispatch();
 		}
 
@@ -116,8 +116,8 @@ namespace Brirerix.gui.controls {
 			bool wasEnabled = _state == UiMediatorState.Enabled;
 			_state = UiMediatorState.Disabled;
 			if (IsInited && wasEnabled) {
-				behaviors.DisableBehaviors();
 				disable();
+				behaviors.DisableBehaviors();
 				OnDisabled.dispatch();
 			}
 		}

@@ -74,7 +74,7 @@ namespace GameServer
 				c.W32(t.Uid).W32(t.Timestamp).W16(t.Params.Count);
 				foreach (int p in t.Params) c.W16(p);
 			}
-			c.W32(c.P.LastUid);
+			c.W32(c.P.LastTimerUid);
 		}
 
 		[Req(10)]
