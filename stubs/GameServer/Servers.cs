@@ -32,7 +32,8 @@ namespace GameServer
 		}
 
 		// "discovery status <n>": whereToConnect answers status n (2 = the update window);
-		// "push <id> [tokens]": a DATA frame of type id to the client, payload as Tokens.Write reads it.
+		// "push <id> [tokens]": a DATA frame of type id to the client, payload as Tokens.Write reads it;
+		// "state": the player state as JSON, as the stand-in has recorded it.
 		public static string Command(string line)
 		{
 			string[] a = (line ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -40,6 +41,8 @@ namespace GameServer
 			{
 				if (a.Length == 3 && a[0] == "discovery" && a[1] == "status")
 					return "discovery status " + (DiscoveryStatus = int.Parse(a[2]));
+				if (a.Length == 1 && a[0] == "state")
+					return System.Text.Json.JsonSerializer.Serialize(State, PlayerState.Json);
 				if (a.Length >= 2 && a[0] == "push" && _socket != null)
 				{
 					var body = new ByteArray();
@@ -52,7 +55,7 @@ namespace GameServer
 			{
 				return "error: " + e.Message;
 			}
-			return "commands: discovery status <n> | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
+			return "commands: state | discovery status <n> | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
 		}
 
 		internal static void Log(string s)

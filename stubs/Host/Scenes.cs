@@ -23,7 +23,10 @@ namespace Host
 		{
 			var go = new GameObject("Preloader");
 			go.SetActive(false);
-			Placeholders.Fill(go, typeof(PreloaderMonoBehavior));
+			var view = ((PreloaderMonoBehavior)Placeholders.Fill(go, typeof(PreloaderMonoBehavior))).View;
+			// The view's widgets are drawn by its canvas, so hiding the canvas hides them.
+			Transform canvas = Get<Canvas>(view, "PreloaderCanvas").transform;
+			foreach (string w in new[] { "TxtInfo", "TxtProgress", "Slider", "_messageWindow" }) Get<Component>(view, w).transform.SetParent(canvas, false);
 			go.SetActive(true);
 			return go;
 		}
