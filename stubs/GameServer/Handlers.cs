@@ -37,7 +37,7 @@ namespace GameServer
 		static Dictionary<(bool, int), Entry> _map;
 		internal static Entry AuthEntry = new Entry { Name = "Auth", Reply = true, Run = Auth };
 
-		internal static int Now => (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		internal static int Now => (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (Servers.State?.Future ?? 0);
 
 		internal static Entry Find(bool service, int id)
 		{

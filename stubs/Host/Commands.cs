@@ -62,13 +62,19 @@ namespace Host
 		}
 
 		// An active object by hierarchy path (its end, "Window/BtnClose") or by name; the last one found wins, as the topmost.
+		// "<path or name>=<text>": the one of them that shows that text on itself or inside (rows of a list look alike).
 		static GameObject Find(string pathOrName)
 		{
 			GameObject found = null;
+			int eq = pathOrName.IndexOf('=');
+			string text = eq < 0 ? null : pathOrName.Substring(eq + 1);
+			if (eq >= 0) pathOrName = pathOrName.Substring(0, eq);
 			foreach (GameObject g in All())
-				if (g.name == pathOrName || ("/" + Path(g)).EndsWith("/" + pathOrName)) found = g;
+				if ((g.name == pathOrName || ("/" + Path(g)).EndsWith("/" + pathOrName)) && (text == null || Tree(g).Any(c => c.activeInHierarchy && Text(c) == text))) found = g;
 			return found ?? throw new ArgumentException("no active object " + pathOrName);
 		}
+
+		static string Text(GameObject g) => g.GetComponent<TMP_Text>()?.text ?? g.GetComponent<Text>()?.text;
 
 		static IEnumerable<GameObject> All() => UnityEngine.Host.Roots().SelectMany(Tree).Where(g => g.activeInHierarchy);
 		static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(Enumerable.Range(0, g.transform.childCount).SelectMany(i => Tree(g.transform.GetChild(i).gameObject)));
@@ -182,7 +188,7 @@ namespace Host
 			foreach (GameObject g in All())
 			{
 				if (g.transform.parent != null && layers.Contains(g.transform.parent)) sb.AppendLine("window " + Path(g));
-				string text = g.GetComponent<TMP_Text>()?.text ?? g.GetComponent<Text>()?.text;
+				string text = Text(g);
 				if (!string.IsNullOrEmpty(text)) sb.AppendLine("  text   " + Path(g) + ": " + text.Replace("\n", " | "));
 				if (g.GetComponent<Button>() is Button b) sb.AppendLine("  button " + Path(g) + (b.IsInteractable() ? "" : " (not interactable)"));
 			}

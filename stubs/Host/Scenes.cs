@@ -63,6 +63,8 @@ namespace Host
 				Layers.layers.Add(new LayerData { key = UiLayers[i], obj = layer.transform, index = i + 1 });
 			}
 
+			// The debug hotkeys (F1, Backquote, keypad +/-, Pause) sit on the debug canvas.
+			Placeholders.Fill(Get<Canvas>(app, "DebugCanvas").gameObject, typeof(Brirerix.app.debug.AppDebugBehavior));
 			foreach (Transform child in go.transform.GetComponentsInChildren<Transform>(true))
 				if (child.parent == go.transform) child.SetParent(null, false);
 			foreach (GameObject r in UnityEngine.Host.Roots())
