@@ -101,6 +101,8 @@ namespace Brirerix.utils {
         /// Must run before FireCommand; until then every command is reported as unknown.
         /// </summary>
         public void Init() {
+            // The console shows what the log receives.
+            new Brirerix.gui.controls.debug.DebugLogController().Init();
             // The console passes only one argument word, so use the slash form, e.g. "item.add
             // 0/2/100".
             AddCommand("item.add","Зачислить итемки (тип,ид,количество)",AddItem," type id count");

@@ -100,14 +100,21 @@ namespace Host
 		static GameObject Down(GameObject g, PointerEventData data)
 		{
 			GameObject press = Handler<IPointerDownHandler>(g);
-			if (press != null) foreach (var h in Handlers<IPointerDownHandler>(press)) h.OnPointerDown(data);
+			if (press != null) foreach (var h in Handlers<IPointerDownHandler>(press)) Safe(() => h.OnPointerDown(data));
 			return press ?? Handler<IPointerClickHandler>(g);
 		}
 		static void Up(GameObject g, GameObject press, PointerEventData data, bool click)
 		{
 			if (press == null) return;
-			foreach (var h in Handlers<IPointerUpHandler>(press).ToArray()) h.OnPointerUp(data);
-			if (click && press == Handler<IPointerClickHandler>(g)) foreach (var h in Handlers<IPointerClickHandler>(press).ToArray()) h.OnPointerClick(data);
+			foreach (var h in Handlers<IPointerUpHandler>(press).ToArray()) Safe(() => h.OnPointerUp(data));
+			if (click && press == Handler<IPointerClickHandler>(g)) foreach (var h in Handlers<IPointerClickHandler>(press).ToArray()) Safe(() => h.OnPointerClick(data));
+		}
+
+		// As Unity's ExecuteEvents, an exception of a handler is logged, and the input goes on.
+		static void Safe(Action a)
+		{
+			try { a(); }
+			catch (Exception e) { Debug.LogException(e); }
 		}
 
 		static string Click(GameObject g)
