@@ -1,4 +1,4 @@
-// Stands in for the game server's SERVICE channel: the cheats a debug user sends with the service key.
+// Stands in for the game server's SERVICE channel (the cheats a debug user sends with the service key), its Google links, friends' help labels and the purgatory's objects.
 using System.IO;
 
 namespace GameServer
@@ -62,6 +62,57 @@ namespace GameServer
 		{
 			Key(c);
 			Servers.State = PlayerState.Load(Path.Combine(Servers.Root, "stubs", "GameServer", "player.json"));
+		}
+
+		// str8 Google id, str16 token -> u8 state: 1 linked to this player; 2 the id owns another profile: i32 its level, bool destroyed
+		[Req(4600)]
+		static void GoogleIdLink(Ctx c)
+		{
+			string id = c.Str8();
+			c.Str16();
+			if (c.P.GoogleProfiles.TryGetValue(id, out int level))
+			{
+				c.P.GoogleLinking = id;
+				c.W8(2).W32(level).WBool(false);
+				return;
+			}
+			c.P.GoogleId = id;
+			c.W8(1);
+		}
+
+		// bool confirm -> u8 state: 1 the player goes over to that profile: str8 its game key, i16 links (none); 3 declined; 0 nothing asked
+		[Req(4601)]
+		static void GoogleIdLinkConfirm(Ctx c)
+		{
+			bool confirm = c.Bool();
+			string id = c.P.GoogleLinking;
+			c.P.GoogleLinking = null;
+			if (id == null) c.W8(0);
+			else if (!confirm) c.W8(3);
+			else
+			{
+				c.P.GoogleId = id;
+				c.W8(1).WStr8("google-" + id).W16(0);
+			}
+		}
+	
+		// i32 label id: the player takes the help a friend gave on the label
+		[Req(2506)]
+		static void LabelHelpAccept(Ctx c) => c.P.LabelsAccepted.Add(c.I32());
+	
+		// i16 object id, str8 position key, i32 cell (y*300 + x), bool flipped -> i32 uid: the object the purgatory held is on the map
+		[Req(1601)]
+		static void PurgatoryGetObj(Ctx c)
+		{
+			var o = new PlayerState.MapObject { Id = c.I16() };
+			c.Str8();
+			int cell = c.I32();
+			o.X = cell % 300;
+			o.Y = cell / 300;
+			o.Flip = c.Bool();
+			o.Uid = c.P.NewUid();
+			c.P.Objects.Add(o);
+			c.W32(o.Uid);
 		}
 	}
 }

@@ -9,6 +9,8 @@ namespace GameServer
 	// are Tokens texts ("u8:1 i32:5 str8:abc") written as the client's reader reads them.
 	//  gid, level, xp, serviceKey, lastUid (last uid given to an object), lastTimerUid (last uid given to a timer or recipe)
 //  future: seconds the server's clock runs ahead (service 1 ToFuture)
+//  labelsAccepted: ids of the player's labels whose help was taken (2506)
+//  googleId: the Google id linked to the player; googleProfiles: {"<Google id>": level of the other profile it owns}
 	//  map: {firstCell (= y*300 + x), width, height, areas: [{id, open}]}
 	//  objects: [{uid, id (object info id), x, y, flip, view, state: {"<StateModel key>": "<tokens>"}}]
 	//    (keys as StateModel.readInfoBytes: 1 craft, 4 modificator, 7 resp, 12 farm, 13 animal, 16 field, 17 plant, 54, 55)
@@ -33,6 +35,9 @@ namespace GameServer
 		public List<Payment> Payments = new List<Payment>();
 		public List<string> Purchases = new List<string>();
 		public Dictionary<int, string> Raw = new Dictionary<int, string>();
+		public List<int> LabelsAccepted = new List<int>();
+		public string GoogleId, GoogleLinking;
+		public Dictionary<string, int> GoogleProfiles = new Dictionary<string, int>();
 
 		public class MapInfo { public int FirstCell, Width, Height; public List<Area> Areas = new List<Area>(); }
 		public class Area { public int Id; public bool Open; }
