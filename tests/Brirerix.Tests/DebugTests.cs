@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.Json;
 using Xunit;
 
 namespace Brirerix.Tests
@@ -87,6 +88,55 @@ namespace Brirerix.Tests
 			Assert.DoesNotContain("Unknown command", _program.Screen());
 			_program.Run("click " + Btn + "Close");
 			Assert.DoesNotContain("DebugWindow2", _program.Screen());
+		}
+	
+		[Fact]
+		public void B3_GoogleIsMissingAndTheLinkConfirmRunsOnTheServersReplies()
+		{
+			Open("Tmp");
+			_program.Run("click " + Btn + "GoogleAuth");
+			_program.Run("click " + Btn + "GoogleSignOut");
+			Open("Console");
+			string screen = _program.Screen();
+			Assert.Contains("Text: CmdSignInGoogle::Fail AuthType=NoSilent failMessage=!GoogleAuthInstance.IsAvaible", screen);
+			Assert.Contains("Text: CmdSignOutGoogle::Complete", screen);
+			_program.Run("key F1");
+
+			var google = app.AppData.Application.DI.GetInstance<controller.google.IGoogleCmds>();
+			google.LinkAccount("google-mine", "token", null, true);
+			_program.Run("wait 0.3");
+			Assert.Equal("google-mine", _program.State().GetProperty("googleId").GetString());
+			// The id owns another profile: the profile window asks; cancel keeps this one.
+			google.LinkAccount("google-other", "token", null, true);
+			Assert.Contains("WindowProfile(Clone)/BtnLinkCancel", _program.WaitFor("BtnLinkCancel", 2));
+			_program.Run("click BtnLinkCancel");
+			_program.Run("wait 0.3");
+			Assert.DoesNotContain("WindowProfile", _program.Screen());
+			Assert.Equal("google-mine", _program.State().GetProperty("googleId").GetString());
+			Assert.Equal(JsonValueKind.Null, _program.State().GetProperty("googleLinking").ValueKind);
+		}
+
+		[Fact]
+		public void G4_G11_ServerPushesReachTheirHandlers()
+		{
+			// Minitrigger 4: an object to the purgatory, which asks the server for its place (1601); then deleted.
+			_program.Run("server push 4 u8:1 i16:6 u16:7101 i32:1 str8:xy:170/155");
+			string placed = _program.WaitFor("cell 170,155", 2);
+			Assert.Contains("map obj_stump(Clone) cell 170,155", placed);
+			var obj = _program.State().GetProperty("objects").EnumerateArray().Last();
+			Assert.Equal(170, obj.GetProperty("x").GetInt32());
+			_program.Run("server push 4 u8:1 i16:1 i32:" + obj.GetProperty("uid").GetInt32());
+			_program.Run("wait 0.3");
+			Assert.DoesNotContain("cell 170,155", _program.Screen());
+
+			// Labels: a friend helped the player's label 7 (2505), which the player takes (2506); friends' label news.
+			_program.Run("server push 2505 i32:2 i32:7");
+			_program.Run("wait 0.3");
+			Assert.Contains(7, _program.State().GetProperty("labelsAccepted").EnumerateArray().Select(e => e.GetInt32()));
+			foreach (string push in new[] { "2510 i32:2 i32:8 u8:0 u8:0 i32:0 i16:5030 u8:0 u8:0 i16:2 i32:3", "2511 i32:2 i32:8", "2512 i32:2 i32:8", "2513 i32:2 i32:8 i32:1", "2401 i32:10001 i32:0" })
+				_program.Run("server push " + push);
+			_program.Run("wait 0.3");
+			Assert.DoesNotContain("WindowError", _program.Screen());
 		}
 	}
 }
