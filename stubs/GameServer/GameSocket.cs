@@ -42,6 +42,27 @@ namespace GameServer
 			}
 		}
 
+		public int Close()
+		{
+			lock (_clients)
+			{
+				foreach (Stream s in _clients) s.Dispose();
+				return _clients.Count;
+			}
+		}
+
+		public int Error(int code, string message)
+		{
+			var b = new ByteArray();
+			b.WriteShort(code);
+			b.WriteStringShort(message);
+			lock (_clients)
+			{
+				foreach (Stream s in _clients) Send(s, ERROR, b);
+				return _clients.Count;
+			}
+		}
+
 		void Accept()
 		{
 			try

@@ -10,6 +10,7 @@ namespace GameServer
 			Obj(c, c.I32());
 			int timer = c.P.NewTimerUid(), recipe = c.P.NewTimerUid();
 			c.P.Recipes.Add(new PlayerState.Recipe { Uid = recipe, TimerUid = timer, State = 1, Start = Now });
+			c.P.Timers.Add(new PlayerState.Timer { Uid = timer, Timestamp = Now });
 			c.W32(recipe).W32(timer);
 		}
 	}

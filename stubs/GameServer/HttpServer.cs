@@ -46,11 +46,12 @@ namespace GameServer
 				// /<branch>/<version>/<path from the project root>
 				string[] parts = path.TrimStart('/').Split('/', 3);
 				string local = parts.Length == 3 && !parts[2].Contains("..") ? Path.Combine(Servers.Root, parts[2]) : null;
+				bool hidden = parts.Length == 3 && Servers.IsHidden(parts[2]);
 				if (query.Contains("\"whereToConnect\""))
 					Send(c, 200, "{\"status\":" + Servers.DiscoveryStatus + ",\"ip\":\"127.0.0.1\",\"port\":8448,\"servers\":\"http://127.0.0.1:8080/\"}");
-				else if (local != null && File.Exists(local))
+				else if (local != null && !hidden && File.Exists(local))
 					Send(c, 200, File.ReadAllBytes(local));
-				else if (local != null && parts[2].StartsWith("asset_bundles/") && Directory.Exists(local))
+				else if (local != null && !hidden && parts[2].StartsWith("asset_bundles/") && Directory.Exists(local))
 					Send(c, 200, Zip(local, Path.GetFileName(local.TrimEnd('/'))));
 				else if (local != null && (parts[2].StartsWith("asset_bundles/") || parts[2].StartsWith("Assets/")))
 				{

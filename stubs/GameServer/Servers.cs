@@ -10,6 +10,7 @@ namespace GameServer
 		internal static string Root;
 		internal static PlayerState State;
 		internal static int DiscoveryStatus = 1;
+		static readonly System.Collections.Generic.HashSet<string> Hidden = new System.Collections.Generic.HashSet<string>();
 		static HttpServer _http;
 		static GameSocket _socket;
 
@@ -19,6 +20,7 @@ namespace GameServer
 			Root = Path.GetFullPath(projectRoot);
 			State = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
 			DiscoveryStatus = 1;
+			lock (Hidden) Hidden.Clear();
 			_http = new HttpServer("http://127.0.0.1:8080/");
 			_socket = new GameSocket(8448);
 		}
@@ -33,6 +35,8 @@ namespace GameServer
 
 		// "discovery status <n>": whereToConnect answers status n (2 = the update window);
 		// "push <id> [tokens]": a DATA frame of type id to the client, payload as Tokens.Write reads it;
+		// "hide <path>" / "show <path>": the resource server answers 404 for that file or bundle (a path from the project root);
+		// "close": the game server drops its clients' connections; "error <code> [message]": an ERROR frame to the client;
 		// "state": the player state as JSON, as the stand-in has recorded it.
 		public static string Command(string line)
 		{
@@ -41,6 +45,12 @@ namespace GameServer
 			{
 				if (a.Length == 3 && a[0] == "discovery" && a[1] == "status")
 					return "discovery status " + (DiscoveryStatus = int.Parse(a[2]));
+				if (a.Length == 2 && (a[0] == "hide" || a[0] == "show"))
+					lock (Hidden) return a[0] + " " + a[1] + ": " + (a[0] == "hide" ? Hidden.Add(a[1]) : Hidden.Remove(a[1]));
+				if (a.Length == 1 && a[0] == "close" && _socket != null)
+					return "closed " + _socket.Close() + " client(s)";
+				if (a.Length >= 2 && a[0] == "error" && _socket != null)
+					return "error frame to " + _socket.Error(int.Parse(a[1]), string.Join(" ", a.Skip(2))) + " client(s)";
 				if (a.Length == 1 && a[0] == "state")
 					return System.Text.Json.JsonSerializer.Serialize(State, PlayerState.Json);
 				if (a.Length >= 2 && a[0] == "push" && _socket != null)
@@ -55,7 +65,12 @@ namespace GameServer
 			{
 				return "error: " + e.Message;
 			}
-			return "commands: state | discovery status <n> | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
+			return "commands: state | discovery status <n> | hide <path> | show <path> | close | error <code> [message] | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
+		}
+
+		internal static bool IsHidden(string path)
+		{
+			lock (Hidden) return Hidden.Contains(path);
 		}
 
 		internal static void Log(string s)

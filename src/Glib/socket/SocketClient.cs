@@ -299,8 +299,8 @@ namespace Glib.socket
 	    }
 
 	    /// <summary>
-	    /// A zero-byte read does not close here; the loop continues and Update later notices the
-	    /// lost connection.
+	    /// A zero-byte read means the server closed the connection: the client closes, and Update
+	    /// notices the lost connection.
 	    /// </summary>
 	    private void _receiveCallback(IAsyncResult ar)
 	    {
@@ -326,6 +326,11 @@ namespace Glib.socket
                 // Copy is required because _received is overwritten by the next BeginReceive.
                 var bytes = _received.Take(count).ToArray();
 				_addNotify(new _NotifyReceived(bytes, _RECEIVED));
+            }
+            else
+            {
+                ((TcpClient)ar.AsyncState).Close();
+                return;
             }
 
             _receive();

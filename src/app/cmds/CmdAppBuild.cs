@@ -80,6 +80,7 @@ namespace Brirerix.app.cmds
 			_appTickDispathcer = new AppTickDispatcher {
 				UpdateSignal = _app.UpdateSignal
 			};
+			_appTickDispathcer.Start( );
 			// Task order matters: network validation runs before asset bundles, and both run
 			// before the scene load.
 			_tasks.Add( new PreloaderTaskInitValidateNetwork( ) );
