@@ -33,7 +33,7 @@ namespace Host
 						return Touch(arg.Substring(0, cut), Num(arg.Substring(cut + 1)));
 					case "drag":
 						int sp = SplitDrag(arg);
-						return Drag(Find(arg.Substring(0, sp)), arg.Substring(sp + 1).Trim());
+						return Drag(arg.Substring(0, sp), arg.Substring(sp + 1).Trim());
 					case "key":
 						var key = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
 						UnityEngine.Host.SetKey(key, true);
@@ -41,12 +41,18 @@ namespace Host
 						UnityEngine.Host.SetKey(key, false);
 						Program.Frames(0f);
 						return "key " + key;
+					case "wheel":
+						UnityEngine.Host.SetAxis("Mouse ScrollWheel", Num(arg));
+						Program.Frames(0f);
+						UnityEngine.Host.SetAxis("Mouse ScrollWheel", 0f);
+						Program.Frames(0f);
+						return "wheel " + arg;
 					case "type": return Type(arg);
 					case "wait": Program.Frames(Num(arg)); return "waited " + arg + " s";
 					case "screen": return Screen();
 					case "server": return GameServer.Servers.Command(arg);
 					case "quit": Application.Quit(); return "quit";
-					default: return "unknown command: " + w[0] + " (click, tap, press, drag, key, type, wait, screen, server, quit)";
+					default: return "unknown command: " + w[0] + " (click, tap, press, drag, key, wheel, type, wait, screen, server, quit)";
 				}
 			}
 			catch (Exception e) { return "error: " + e.Message; }
@@ -143,13 +149,16 @@ namespace Host
 			return (seconds > 0f ? "pressed " : "tapped ") + target + " at screen " + p;
 		}
 
-		// Pointer down on the UI element with the mouse on it, the mouse moves to the map target over frames, then up there.
-		static string Drag(GameObject from, string target)
+		// Pointer down on the UI element (or the mouse down on a map target) with the mouse on it, the mouse moves to the map target over frames, then up there.
+		static string Drag(string fromArg, string target)
 		{
-			PointerEventData data = Pointer(from);
-			Vector3 start = from.transform.position, end = MapPoint(target);
+			GameObject from = fromArg.StartsWith("cell ") ? null : Find(fromArg);
+			bool map = from == null || from.transform.root == Scenes.WorldLayer.transform;
+			PointerEventData data = map ? new PointerEventData(EventSystem.current) : Pointer(from);
+			Vector3 start = map ? MapPoint(fromArg) : from.transform.position, end = MapPoint(target);
 			UnityEngine.Host.SetMouse(start, 0, true);
-			GameObject press = Down(from, data);
+			if (map) Program.Frames(2f / 60f);
+			GameObject press = map ? null : Down(from, data);
 			for (int i = 1; i <= 20; i++)
 			{
 				Vector3 p = start + (end - start) * (i / 20f);
@@ -160,7 +169,7 @@ namespace Host
 			UnityEngine.Host.SetMouse(end, 0, false);
 			Up(from, press, data, false);
 			Program.Frames(2f / 60f);
-			return "dragged " + Path(from) + " to " + target + " at screen " + end;
+			return "dragged " + (map ? fromArg : Path(from)) + " to " + target + " at screen " + end;
 		}
 
 		static string Type(string text)
@@ -186,6 +195,7 @@ namespace Host
 				if (!string.IsNullOrEmpty(text)) sb.AppendLine("  text   " + Path(g) + ": " + text.Replace("\n", " | "));
 				if (g.GetComponent<Button>() is Button b) sb.AppendLine("  button " + Path(g) + (b.IsInteractable() ? "" : " (not interactable)"));
 			}
+			if (Scenes.WorldLayer) sb.AppendLine("world layer at " + Scenes.WorldLayer.transform.position + ", camera at " + Scenes.WorldCamera.transform.position);
 			if (Scenes.WorldLayer)
 				foreach (var anim in Scenes.WorldLayer.GetComponentsInChildren<IAnimationComponent>(false))
 					if (anim.GetMediator() is BrirerixObjectMediator m && m.ObjectModel != null)

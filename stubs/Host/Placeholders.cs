@@ -21,6 +21,9 @@ namespace Host
 		public static void Register()
 		{
 			foreach (Type t in Types) UnityEngine.Host.RegisterPrefab(t.FullName, go => Fill(go, t));
+			// A map object's art carries its collider mesh; its placeholder carries a unit box at its origin instead, so taps reach it.
+			foreach (Type t in Types.Where(typeof(Brirerix.animations.view.IAnimationComponent).IsAssignableFrom))
+				UnityEngine.Host.RegisterPrefab(t.FullName, go => { Fill(go, t); go.AddComponent<BoxCollider>(); });
 		}
 
 		/// <summary>Adds the component to the object and fills its serialized Component and GameObject fields with blank children.</summary>
