@@ -61,12 +61,15 @@ namespace Host
 			return i >= 0 ? i : arg.LastIndexOf(' ');
 		}
 
-		// An active object by hierarchy path (its end, "Window/BtnClose") or by name; the last one found wins, as the topmost.
+		// An active object by hierarchy path (its end, "Window/BtnClose") or by name; the last one found wins, as the topmost;
+		// "<path>#n" takes the n-th found (from 1), for the cells of a list that share their path.
 		static GameObject Find(string pathOrName)
 		{
+			int hash = pathOrName.LastIndexOf('#'), n = hash > 0 ? int.Parse(pathOrName.Substring(hash + 1)) : 0;
+			if (hash > 0) pathOrName = pathOrName.Substring(0, hash);
 			GameObject found = null;
 			foreach (GameObject g in All())
-				if (g.name == pathOrName || ("/" + Path(g)).EndsWith("/" + pathOrName)) found = g;
+				if ((g.name == pathOrName || ("/" + Path(g)).EndsWith("/" + pathOrName)) && (found = g) != null && n > 0 && --n == 0) break;
 			return found ?? throw new ArgumentException("no active object " + pathOrName);
 		}
 

@@ -1,0 +1,143 @@
+// Stands in for the game server's handling of the economy requests (shop, storage, resources, payments, level-up).
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace GameServer
+{
+	internal static partial class Handlers
+	{
+		// A data file the client reads too (Assets/Brirerix/Data/...): prices, awards and costs come from it.
+		static XElement Data(string file) => XElement.Load(Path.Combine(Servers.Root, "Assets", "Brirerix", "Data", file));
+
+		// "type/id/count,..." as the data files write items
+		static List<PlayerState.Item> ItemList(string s) => (s ?? "").Split(',', System.StringSplitOptions.RemoveEmptyEntries)
+			.Select(p => p.Split('/')).Select(p => new PlayerState.Item { Type = int.Parse(p[0]), Id = int.Parse(p[1]), Count = int.Parse(p[2]) }).ToList();
+
+		static void Add(Ctx c, IEnumerable<PlayerState.Item> items, int sign = 1)
+		{
+			foreach (var i in items) c.P.Resource(i.Type, i.Id).Count += sign * i.Count;
+		}
+
+		static PlayerState.Item ReadItem(Ctx c) => new PlayerState.Item { Type = c.U8(), Id = c.U16(), Count = c.I32() };
+
+		static void WriteItems(Ctx c, List<PlayerState.Item> items, bool byteCount = false)
+		{
+			if (byteCount) c.W8(items.Count); else c.W16(items.Count);
+			Items(c, items);
+		}
+
+		// A shop good's price: its first tier whose count the map's objects of the target have not reached.
+		static (XElement good, List<PlayerState.Item> cost) Good(Ctx c, System.Func<XElement, bool> which)
+		{
+			XElement shop = Data("shopConfig.xml");
+			XElement good = shop.Element("goods").Elements().First(which);
+			var target = ItemList((string)good.Attribute("target"))[0];
+			int have = target.Type == 1 ? c.P.Objects.Count(o => o.Id == target.Id) : 0;
+			XElement tier = shop.Element("prices").Elements().First(p => (string)p.Attribute("id") == (string)good.Attribute("price"))
+				.Elements().First(t => t.Attribute("count") == null || have < (int)t.Attribute("count"));
+			return (good, ItemList((string)tier.Attribute("value")));
+		}
+
+		// SERVICE: service key -> level, the resources as recorded (the client compares its counts with them)
+		[Req(3, Service = true)]
+		static void ActRes(Ctx c)
+		{
+			c.Str8();
+			c.W16(c.P.Level);
+			WriteItems(c, c.P.Resources);
+		}
+
+		// good id -> the items bought
+		[Req(901)]
+		static void BuyGood(Ctx c)
+		{
+			int id = c.I16();
+			var (good, cost) = Good(c, g => (int)g.Attribute("id") == id);
+			var items = ItemList((string)good.Attribute("target"));
+			Add(c, cost, -1);
+			Add(c, items);
+			WriteItems(c, items);
+		}
+
+		// count, [object id, cell, flipped] -> count, the new objects' uids
+		[Req(900)]
+		static void BuyStrGood(Ctx c)
+		{
+			var uids = new List<int>();
+			for (int n = c.I16(); n > 0; n--)
+			{
+				int id = c.I16(), cell = c.I32();
+				bool flip = c.Bool();
+				Add(c, Good(c, g => (string)g.Attribute("target") == "1/" + id + "/1").cost, -1);
+				var o = new PlayerState.MapObject { Uid = c.P.NewUid(), Id = id, X = cell % 300, Y = cell / 300, Flip = flip };
+				c.P.Objects.Add(o);
+				uids.Add(o.Uid);
+			}
+			c.W16(uids.Count);
+			foreach (int u in uids) c.W32(u);
+		}
+
+		// item sold -> the coins it brings (elementConfig cost "market" times the count)
+		[Req(7)]
+		static void SellElements(Ctx c)
+		{
+			var item = ReadItem(c);
+			var market = Data("elementConfig.xml").Elements().First(e => (int)e.Attribute("id") == item.Id)
+				.Elements("cost").First(k => (string)k.Attribute("key") == "market");
+			var award = ItemList((string)market.Attribute("value"));
+			award.ForEach(a => a.Count *= item.Count);
+			Add(c, new[] { item }, -1);
+			Add(c, award);
+			WriteItems(c, award);
+		}
+
+		// storage id: the next level, for its cost
+		[Req(2, Reply = false)]
+		static void UpgradeStorage(Ctx c)
+		{
+			int id = c.I16();
+			c.P.Storage[id] = c.P.Storage.GetValueOrDefault(id) + 1;
+			var level = Data("storage.xml").Elements("storage").First(s => (int)s.Attribute("id") == id)
+				.Elements("level").First(l => (int)l.Attribute("index") == c.P.Storage[id]);
+			Add(c, ItemList((string)level.Attribute("cost")), -1);
+		}
+
+		// module id, count (u8), items -> the diamonds paid (elementConfig diamondCost a piece)
+		[Req(5)]
+		static void BuyItems(Ctx c)
+		{
+			c.I32();
+			var items = Enumerable.Range(0, c.U8()).Select(_ => ReadItem(c)).ToList();
+			var elements = Data("elementConfig.xml").Elements().ToList();
+			int diamonds = items.Sum(i => i.Count * ((int?)elements.First(e => (int)e.Attribute("id") == i.Id).Attribute("diamondCost") ?? 0));
+			Add(c, items);
+			c.P.Resource(0, 1).Count -= diamonds;
+			c.W16(diamonds);
+		}
+
+		// new level -> the level; the level's bonus is credited
+		[Req(11)]
+		static void Level_Up(Ctx c)
+		{
+			c.P.Level = c.I16();
+			var level = Data("levels.xml").Element("levels").Elements().First(l => (int)l.Attribute("value") == c.P.Level);
+			Add(c, ItemList((string)level.Attribute("bonus")));
+			c.W16(c.P.Level);
+		}
+
+		// pay good uid (payment/*.xml item id) paid in game currency -> the goods credited (u8 count)
+		[Req(1103)]
+		static void Payment_HandlePayVirtual(Ctx c)
+		{
+			int uid = c.I32();
+			var item = Directory.GetFiles(Path.Combine(Servers.Root, "Assets", "Brirerix", "Data", "payment"), "*.xml")
+				.SelectMany(f => XElement.Load(f).Descendants("item")).First(i => (int)i.Attribute("id") == uid);
+			var goods = ItemList((string)item.Attribute("goods"));
+			Add(c, ItemList((string)item.Element("cost").Attribute("value")), -1);
+			Add(c, goods);
+			WriteItems(c, goods, true);
+		}
+	}
+}
