@@ -40,15 +40,6 @@ namespace GameServer
 			return (good, ItemList((string)tier.Attribute("value")));
 		}
 
-		// SERVICE: service key -> level, the resources as recorded (the client compares its counts with them)
-		[Req(3, Service = true)]
-		static void ActRes(Ctx c)
-		{
-			c.Str8();
-			c.W16(c.P.Level);
-			WriteItems(c, c.P.Resources);
-		}
-
 		// good id -> the items bought
 		[Req(901)]
 		static void BuyGood(Ctx c)

@@ -67,17 +67,24 @@ namespace Host
 			return i >= 0 ? i : arg.LastIndexOf(' ');
 		}
 
-		// An active object by hierarchy path (its end, "Window/BtnClose") or by name; the last one found wins, as the topmost;
-		// "<path>#n" takes the n-th found (from 1), for the cells of a list that share their path.
+		// An active object by hierarchy path (its end, "Window/BtnClose") or by name; the last one found wins, as the topmost.
+		// Rows of a list look alike: "<path>#n" takes the n-th found (from 1), "<path or name>=<text>" the one that shows
+		// that text on itself or inside.
 		static GameObject Find(string pathOrName)
 		{
 			int hash = pathOrName.LastIndexOf('#'), n = hash > 0 ? int.Parse(pathOrName.Substring(hash + 1)) : 0;
 			if (hash > 0) pathOrName = pathOrName.Substring(0, hash);
 			GameObject found = null;
+			int eq = pathOrName.IndexOf('=');
+			string text = eq < 0 ? null : pathOrName.Substring(eq + 1);
+			if (eq >= 0) pathOrName = pathOrName.Substring(0, eq);
 			foreach (GameObject g in All())
-				if ((g.name == pathOrName || ("/" + Path(g)).EndsWith("/" + pathOrName)) && (found = g) != null && n > 0 && --n == 0) break;
+				if ((g.name == pathOrName || ("/" + Path(g)).EndsWith("/" + pathOrName)) && (text == null || Tree(g).Any(c => c.activeInHierarchy && Text(c) == text))
+					&& (found = g) != null && n > 0 && --n == 0) break;
 			return found ?? throw new ArgumentException("no active object " + pathOrName);
 		}
+
+		static string Text(GameObject g) => g.GetComponent<TMP_Text>()?.text ?? g.GetComponent<Text>()?.text;
 
 		static IEnumerable<GameObject> All() => UnityEngine.Host.Roots().SelectMany(Tree).Where(g => g.activeInHierarchy);
 		static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(Enumerable.Range(0, g.transform.childCount).SelectMany(i => Tree(g.transform.GetChild(i).gameObject)));
@@ -103,14 +110,21 @@ namespace Host
 		static GameObject Down(GameObject g, PointerEventData data)
 		{
 			GameObject press = Handler<IPointerDownHandler>(g);
-			if (press != null) foreach (var h in Handlers<IPointerDownHandler>(press)) h.OnPointerDown(data);
+			if (press != null) foreach (var h in Handlers<IPointerDownHandler>(press)) Safe(() => h.OnPointerDown(data));
 			return press ?? Handler<IPointerClickHandler>(g);
 		}
 		static void Up(GameObject g, GameObject press, PointerEventData data, bool click)
 		{
 			if (press == null) return;
-			foreach (var h in Handlers<IPointerUpHandler>(press).ToArray()) h.OnPointerUp(data);
-			if (click && press == Handler<IPointerClickHandler>(g)) foreach (var h in Handlers<IPointerClickHandler>(press).ToArray()) h.OnPointerClick(data);
+			foreach (var h in Handlers<IPointerUpHandler>(press).ToArray()) Safe(() => h.OnPointerUp(data));
+			if (click && press == Handler<IPointerClickHandler>(g)) foreach (var h in Handlers<IPointerClickHandler>(press).ToArray()) Safe(() => h.OnPointerClick(data));
+		}
+
+		// As Unity's ExecuteEvents, an exception of a handler is logged, and the input goes on.
+		static void Safe(Action a)
+		{
+			try { a(); }
+			catch (Exception e) { Debug.LogException(e); }
 		}
 
 		static string Click(GameObject g)
@@ -194,7 +208,7 @@ namespace Host
 			foreach (GameObject g in All())
 			{
 				if (g.transform.parent != null && layers.Contains(g.transform.parent)) sb.AppendLine("window " + Path(g));
-				string text = g.GetComponent<TMP_Text>()?.text ?? g.GetComponent<Text>()?.text;
+				string text = Text(g);
 				if (!string.IsNullOrEmpty(text)) sb.AppendLine("  text   " + Path(g) + ": " + text.Replace("\n", " | "));
 				if (g.GetComponent<Button>() is Button b) sb.AppendLine("  button " + Path(g) + (b.IsInteractable() ? "" : " (not interactable)"));
 			}
