@@ -56,6 +56,7 @@ public class Settings
 
     public static string LogUrl = "http://logs.example/AppLogs/";
     public static string local_server_ip = "203.0.113.10";
+    public static string slack_hook_url = "http://hooks.example/hook.php";
     public static int REQUIRED_SPACE = 150; //мегабайт требуется дополнительного места для загрузки если  основная версия помещается в кэш
 
     public static bool USE_SOCKET_DELAY = false;

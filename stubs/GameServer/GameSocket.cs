@@ -33,11 +33,11 @@ namespace GameServer
 			}
 		}
 
-		public int Push(ByteArray body)
+		public int Push(ByteArray body, bool error = false)
 		{
 			lock (_clients)
 			{
-				foreach (Stream s in _clients) Send(s, DATA, body);
+				foreach (Stream s in _clients) Send(s, error ? ERROR : DATA, body);
 				return _clients.Count;
 			}
 		}

@@ -16,6 +16,7 @@ namespace GameServer
 	//  orders, quests, boxes, academy: {access, timestamp, items: ["<tokens> per entry"], tail: "<tokens>"}
 	//  mailbox: [{id, state, time, awards: [{type, id, count}], title, description, text}]
 	//  payments: [{uid, timestamp, bought: [{goodId, count}]}]; purchases: ["<tokens> per bought item"]
+	//  options: {"<profile option id>": "<payload as hex>"} (Opt_Base.toBuffer's payload)
 	//  raw: {"<DATA request id>": "<tokens>"}: the reply payload of a request that has no handler of its own
 	public class PlayerState
 	{
@@ -32,6 +33,7 @@ namespace GameServer
 		public List<Payment> Payments = new List<Payment>();
 		public List<string> Purchases = new List<string>();
 		public Dictionary<int, string> Raw = new Dictionary<int, string>();
+		public Dictionary<int, string> Options = new Dictionary<int, string>();
 
 		public class MapInfo { public int FirstCell, Width, Height; public List<Area> Areas = new List<Area>(); }
 		public class Area { public int Id; public bool Open; }

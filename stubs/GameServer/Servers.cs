@@ -33,6 +33,7 @@ namespace GameServer
 
 		// "discovery status <n>": whereToConnect answers status n (2 = the update window);
 		// "push <id> [tokens]": a DATA frame of type id to the client, payload as Tokens.Write reads it;
+		// "push error <code> [message]": an ERROR frame (as the server's own errors, e.g. 100 double login);
 		// "state": the player state as JSON, as the stand-in has recorded it.
 		public static string Command(string line)
 		{
@@ -43,6 +44,13 @@ namespace GameServer
 					return "discovery status " + (DiscoveryStatus = int.Parse(a[2]));
 				if (a.Length == 1 && a[0] == "state")
 					return System.Text.Json.JsonSerializer.Serialize(State, PlayerState.Json);
+				if (a.Length >= 3 && a[0] == "push" && a[1] == "error" && _socket != null)
+				{
+					var err = new ByteArray();
+					err.WriteShort(int.Parse(a[2]));
+					err.WriteStringShort(string.Join(" ", a.Skip(3)));
+					return "pushed error " + a[2] + " to " + _socket.Push(err, true) + " client(s)";
+				}
 				if (a.Length >= 2 && a[0] == "push" && _socket != null)
 				{
 					var body = new ByteArray();
@@ -55,7 +63,7 @@ namespace GameServer
 			{
 				return "error: " + e.Message;
 			}
-			return "commands: state | discovery status <n> | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
+			return "commands: state | discovery status <n> | push error <code> [message] | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
 		}
 
 		internal static void Log(string s)

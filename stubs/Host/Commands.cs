@@ -111,7 +111,7 @@ namespace Host
 			Program.Frames(0f);
 			Up(g, press, data, true);
 			Program.Frames(0f);
-			return press == null ? "nothing takes a click at " + Path(g) : "clicked " + Path(press);
+			return (object)press == null ? "nothing takes a click at " + Path(g) : "clicked " + Path(press);
 		}
 
 		// The screen point of a map target: "cell x,y" (or "x,y"), or an object's bounds centre.
@@ -185,6 +185,7 @@ namespace Host
 				string text = g.GetComponent<TMP_Text>()?.text ?? g.GetComponent<Text>()?.text;
 				if (!string.IsNullOrEmpty(text)) sb.AppendLine("  text   " + Path(g) + ": " + text.Replace("\n", " | "));
 				if (g.GetComponent<Button>() is Button b) sb.AppendLine("  button " + Path(g) + (b.IsInteractable() ? "" : " (not interactable)"));
+				foreach (AudioSource a in g.GetComponents<AudioSource>()) if (a.isPlaying) sb.AppendLine("audio " + a.clip.name + (a.loop ? " (loop)" : ""));
 			}
 			if (Scenes.WorldLayer)
 				foreach (var anim in Scenes.WorldLayer.GetComponentsInChildren<IAnimationComponent>(false))

@@ -17,10 +17,30 @@ namespace Host
 			.Where(t => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)
 			.ToList();
 
-		/// <summary>Registers a prefab builder under each component type's full name (a prefab entry of a bundle holds that name).</summary>
+		/// <summary>Registers a prefab builder under each component type's full name (a prefab entry of a bundle holds that name).
+		/// An entry may add lines "<field path> <component type>": the blank child of that serialized GameObject field
+		/// (a path of field names from the root, "BtnMusik/ProtoSelected") carries that component and is kept inactive, as a
+		/// prototype; such an entry is registered under its text.</summary>
 		public static void Register()
 		{
 			foreach (Type t in Types) UnityEngine.Host.RegisterPrefab(t.FullName, go => Fill(go, t));
+			if (!System.IO.Directory.Exists("asset_bundles")) return;
+			foreach (string file in System.IO.Directory.GetFiles("asset_bundles", "*.prefab", System.IO.SearchOption.AllDirectories))
+			{
+				string text = System.Text.Encoding.UTF8.GetString(System.IO.File.ReadAllBytes(file)).Trim();
+				string[] lines = text.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+				Type root = lines.Length > 1 ? Types.Find(t => t.FullName == lines[0]) : null;
+				if (root != null) UnityEngine.Host.RegisterPrefab(text, go =>
+				{
+					Fill(go, root);
+					foreach (string[] l in lines.Skip(1).Select(l => l.Split(' ', 2)))
+					{
+						GameObject proto = go.transform.Find(l[0]).gameObject;
+						Fill(proto, Types.Find(t => t.FullName == l[1]));
+						proto.SetActive(false);
+					}
+				});
+			}
 		}
 
 		/// <summary>Adds the component to the object and fills its serialized Component and GameObject fields with blank children.</summary>

@@ -65,7 +65,7 @@ namespace Brirerix.logSystem.commands
 
             // The whole report is URL-escaped into the query string, so a long stack trace makes
             // the URL very long.
-            string url = string.Format("http://hooks.example/hook.php?message={0}",
+            string url = string.Format("{0}?message={1}", Settings.slack_hook_url,
                 UnityEngine.Networking.UnityWebRequest.EscapeURL(message));
             IWebRequest www = WebRequestBuidler.Get(url, true);
             www.SendWebRequest();
