@@ -28,12 +28,13 @@ namespace Brirerix.gui.controls.debug {
         public static Signal Clear = new Signal();
 
         public void Init() {
-            // Call this once. Each call adds another handler, and every message would then be
-            // stored and dispatched again for each extra handler.
+            // Each build of the app calls this (a reload too); the handler is static, so it is
+            // added once.
+            Application.logMessageReceived -= HandleUnityLog;
             Application.logMessageReceived += HandleUnityLog;
         }
 
-        private void HandleUnityLog(string logString, string trace, LogType logType) {
+        private static void HandleUnityLog(string logString, string trace, LogType logType) {
 			DebugLogData entry = new DebugLogData {StackTrace = trace, Type = logType, Value = logString};
             Logs.Add(entry);
             LogAdded.dispatch(entry);
