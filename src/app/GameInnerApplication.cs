@@ -174,9 +174,14 @@ namespace Brirerix.app
 
         private void toSpaceRequierd()
         {
+            // The window's texts come from the preloader texts, which only an injector can give.
+            DI = new Injector(false);
+            new AppConfig() { injector = DI }.configure();
+            DI.InstantiateUnmapped<CmdConfigurateLocalize>().Execute();
             _view.ToSpaceRequiredState();
-            // This is the instance Destroy method, not Object.Destroy. It runs the clear with DI
-            // still null, so the injected services are skipped.
+            DI = null;
+            // This is Object.Destroy(null), not the instance Destroy, so it does nothing: a clear
+            // would show the view again and hide the window.
             Destroy(null);
         }
 

@@ -92,8 +92,8 @@ namespace Brirerix.preloader
             // back.
             Destroy(Btn.gameObject);
             TxtHead.text = GetText("Window.HeadToSpaceRequired");
-            TxtBtn.text = GetText("Window.MessageToSpaceRequired");
-            TxtDescr.text = GetText("Window.BtnToSpaceRequired");
+            TxtBtn.text = GetText("Window.BtnToSpaceRequired");
+            TxtDescr.text = GetText("Window.MessageToSpaceRequired");
         }
 
         public void Hide()

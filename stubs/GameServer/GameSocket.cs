@@ -119,6 +119,7 @@ namespace GameServer
 		{
 			if (frameType == PING)
 			{
+				Interlocked.Increment(ref Servers.Pings);
 				var b = new ByteArray();
 				b.WriteInt(Handlers.Now);
 				Send(s, PING, b);

@@ -10,6 +10,7 @@ namespace GameServer
 		internal static string Root;
 		internal static PlayerState State;
 		internal static int DiscoveryStatus = 1;
+		internal static int Pings;
 		static readonly System.Collections.Generic.HashSet<string> Hidden = new System.Collections.Generic.HashSet<string>();
 		static HttpServer _http;
 		static GameSocket _socket;
@@ -36,6 +37,7 @@ namespace GameServer
 		// "discovery status <n>": whereToConnect answers status n (2 = the update window);
 		// "push <id> [tokens]": a DATA frame of type id to the client, payload as Tokens.Write reads it;
 		// "hide <path>" / "show <path>": the resource server answers 404 for that file or bundle (a path from the project root);
+		// "pings": how many PING frames the game server has answered;
 		// "close": the game server drops its clients' connections; "error <code> [message]": an ERROR frame to the client;
 		// "state": the player state as JSON, as the stand-in has recorded it.
 		public static string Command(string line)
@@ -47,6 +49,8 @@ namespace GameServer
 					return "discovery status " + (DiscoveryStatus = int.Parse(a[2]));
 				if (a.Length == 2 && (a[0] == "hide" || a[0] == "show"))
 					lock (Hidden) return a[0] + " " + a[1] + ": " + (a[0] == "hide" ? Hidden.Add(a[1]) : Hidden.Remove(a[1]));
+				if (a.Length == 1 && a[0] == "pings")
+					return "pings " + Pings;
 				if (a.Length == 1 && a[0] == "close" && _socket != null)
 					return "closed " + _socket.Close() + " client(s)";
 				if (a.Length >= 2 && a[0] == "error" && _socket != null)
@@ -65,7 +69,7 @@ namespace GameServer
 			{
 				return "error: " + e.Message;
 			}
-			return "commands: state | discovery status <n> | hide <path> | show <path> | close | error <code> [message] | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
+			return "commands: state | discovery status <n> | hide <path> | show <path> | pings | close | error <code> [message] | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
 		}
 
 		internal static bool IsHidden(string path)
