@@ -78,6 +78,13 @@ namespace Brirerix.Tests
 			_program.Run("click WindowExit(Clone)/Cancel");
 			MainScreen();
 
+			// The debug window's ReloadApp starts the program again.
+			if (!_program.Screen().Contains("DebugWindow2")) _program.Run("key F1");
+			_program.WaitFor("StateButton(Clone): Utils", 2);
+			_program.Run("click defaultItem(Clone)=Utils");
+			_program.Run("click StateButton(Clone)=ReloadApp");
+			Assert.DoesNotContain("DebugWindow2", MainScreen());
+
 			_program.Run("server close");
 			Assert.Contains("WindowError(Clone)/Description: The connection was lost.", _program.WaitFor("WindowError"));
 			_program.Run("click WindowError(Clone)/BtnNext");
