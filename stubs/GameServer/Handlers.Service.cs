@@ -95,11 +95,11 @@ namespace GameServer
 				c.W8(1).WStr8("google-" + id).W16(0);
 			}
 		}
-	
+
 		// i32 label id: the player takes the help a friend gave on the label
 		[Req(2506)]
 		static void LabelHelpAccept(Ctx c) => c.P.LabelsAccepted.Add(c.I32());
-	
+
 		// i16 object id, str8 position key, i32 cell (y*300 + x), bool flipped -> i32 uid: the object the purgatory held is on the map
 		[Req(1601)]
 		static void PurgatoryGetObj(Ctx c)
