@@ -91,6 +91,31 @@ namespace Brirerix.Tests
 		}
 	
 		[Fact]
+		public void K1_UtilsErrorsGoToTheLogAndTheErrorWindow()
+		{
+			Open("Utils");
+			_program.Run("click " + Btn + "ToggleMap");
+			Assert.DoesNotContain("\nmap ", _program.Screen());
+			_program.Run("click " + Btn + "ToggleMap");
+			Assert.Contains("\nmap ", _program.Screen());
+			_program.Run("click " + Btn + "unhandled error");
+			Open("Console");
+			Assert.Contains("Text: Exception: А ну иди сюда...", _program.Screen());
+			Open("Utils");
+			_program.Run("click " + Btn + "server error");
+			Assert.Contains("WindowError(Clone)/Description: Something went wrong.", _program.WaitFor("WindowError", 3));
+			_program.Run("click WindowError(Clone)/BtnNext");
+			string screen = _program.Screen();
+			for (int i = 0; i < 120 && (!screen.Contains("MenuMain2") || screen.Contains("Preloader/") || screen.Contains("WindowError")); i++)
+			{
+				_program.Run("wait 0.25");
+				screen = _program.Screen();
+			}
+			Assert.DoesNotContain("WindowError", screen);
+			Assert.DoesNotContain("DebugWindow2", screen);
+		}
+
+		[Fact]
 		public void B3_GoogleIsMissingAndTheLinkConfirmRunsOnTheServersReplies()
 		{
 			Open("Tmp");
