@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Issue 25: the debug window, its console and the service channel (K1, B4).
+	// Issue 25: the debug window, its console, the service channel, Google and server pushes (K1, B4, B3, G4, G11).
 	[Collection("Program")]
 	public class DebugTests
 	{
@@ -89,7 +89,7 @@ namespace Brirerix.Tests
 			_program.Run("click " + Btn + "Close");
 			Assert.DoesNotContain("DebugWindow2", _program.Screen());
 		}
-	
+
 		[Fact]
 		public void K1_UtilsErrorsGoToTheLogAndTheErrorWindow()
 		{
