@@ -118,6 +118,12 @@ namespace Brirerix.Tests
 		[Fact]
 		public void B3_GoogleIsMissingAndTheLinkConfirmRunsOnTheServersReplies()
 		{
+			_program.Run("click BtnOptions");
+			Assert.Contains("BtnGoogle/ProtoDeselected(Clone)/Text: Google Play: off", _program.WaitFor("Google Play", 2));
+			_program.Run("click BtnGoogle/ProtoDeselected(Clone)");
+			Assert.Contains("BtnGoogle/ProtoDeselected(Clone)/Text: Google Play: off", _program.Screen());
+			_program.Run("click WindowOptions(Clone)/BtnClose");
+			Assert.DoesNotContain("WindowOptions", _program.Screen());
 			Open("Tmp");
 			_program.Run("click " + Btn + "GoogleAuth");
 			_program.Run("click " + Btn + "GoogleSignOut");
@@ -125,6 +131,7 @@ namespace Brirerix.Tests
 			string screen = _program.Screen();
 			Assert.Contains("Text: CmdSignInGoogle::Fail AuthType=NoSilent failMessage=!GoogleAuthInstance.IsAvaible", screen);
 			Assert.Contains("Text: CmdSignOutGoogle::Complete", screen);
+			Assert.Contains("Text: CmdNormalAuthGoogle::OnSignInFailed failMessage=!GoogleAuthInstance.IsAvaible", screen);
 			_program.Run("key F1");
 
 			var google = app.AppData.Application.DI.GetInstance<controller.google.IGoogleCmds>();
