@@ -15,7 +15,7 @@ namespace Brirerix.items {
 		/// </summary>
 		public const int RECIPE     = ItemTypes.ELEMENT_CARDS;
 		public const int CARD       = ItemTypes.STRUCT_CARDS;
-		public const int FOOD_SMOKE = 7;
+		public const int FOOD_SMOKE = ItemTypes.STRUCT;
 
 		public const int REPUTATION = modules.storage.model.ResID.REPA;
 	}
