@@ -212,7 +212,14 @@ namespace Host
 				if (!string.IsNullOrEmpty(text)) sb.AppendLine("  text   " + Path(g) + ": " + text.Replace("\n", " | "));
 				if (g.GetComponent<Button>() is Button b) sb.AppendLine("  button " + Path(g) + (b.IsInteractable() ? "" : " (not interactable)"));
 			}
-			if (Scenes.WorldLayer) sb.AppendLine("world layer at " + Scenes.WorldLayer.transform.position + ", camera at " + Scenes.WorldCamera.transform.position);
+			if (Scenes.WorldLayer)
+			{
+				// The cell under the screen's centre (the ray meets the map's plane, y 0) and the camera, which zoom moves.
+				Ray r = Scenes.WorldCamera.ScreenPointToRay(new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f));
+				Vector2 c = GameGrid.MapCoorsToIsoCell(r.GetPoint(-r.origin.y / r.direction.y) - Scenes.WorldLayer.transform.position);
+				sb.AppendLine("world centre cell " + c.x + "," + c.y + " camera at " + Scenes.WorldCamera.transform.position
+					+ " mode " + Brirerix.AppContext.Injector?.GetInstance<Brirerix.gameModes.IGameModeManager>().CurrentId);
+			}
 			if (Scenes.WorldLayer)
 				foreach (var anim in Scenes.WorldLayer.GetComponentsInChildren<IAnimationComponent>(false))
 					if (anim.GetMediator() is BrirerixObjectMediator m && m.ObjectModel != null)
