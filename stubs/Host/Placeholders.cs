@@ -17,7 +17,10 @@ namespace Host
 			.Where(t => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)
 			.ToList();
 
-		/// <summary>Registers a prefab builder under each component type's full name (a prefab entry of a bundle holds that name).</summary>
+		/// <summary>Registers a prefab builder under each component type's full name (a prefab entry of a bundle holds that name).
+		/// An entry may add lines "<field path> <component type>": the blank child of that serialized GameObject field
+		/// (a path of field names from the root, "BtnMusik/ProtoSelected") carries that component and is kept inactive, as a
+		/// prototype; such an entry is registered under its text.</summary>
 		public static void Register()
 		{
 			foreach (Type t in Types) UnityEngine.Host.RegisterPrefab(t.FullName, go => Fill(go, t));
