@@ -55,6 +55,26 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
+		public void C2_ALongPressOnAMovableObjectEntersMoveAndCancelEndsInMain()
+		{
+			var modes = new System.Collections.Generic.List<Brirerix.gameModes.GameModeId>();
+			var signal = Brirerix.AppContext.Injector.GetInstance<Brirerix.gameModes.GameModeSignals>().GameModeChange;
+			System.Action<Brirerix.gameModes.GameModeId> add = modes.Add;
+			signal.add(add);
+			try
+			{
+				_p.Run("press obj_scarecrow(Clone) 1");
+				_p.Run("click CancelButton");
+				_p.Run("press cell 124,128 1");    // the locked stump does not move: the press is a tap
+				Assert.Contains("WindowBanner(Clone)/TxtInfo", _p.WaitFor("WindowBanner", 2));
+				Close("WindowBanner(Clone)");
+			}
+			finally { signal.remove(add); }
+			Assert.Equal("Move Main", string.Join(" ", modes));
+			Assert.EndsWith("mode Main", Centre());
+		}
+
+		[Fact]
 		public void C3_TheMapObjectsStandAtTheirCellsWithTheirKindsMediators()
 		{
 			string screen = _p.Screen();
