@@ -50,6 +50,7 @@ namespace Brirerix.Tests
 			Assert.Equal("C1100000", _p.State().GetProperty("options").GetProperty("2").GetString());
 
 			Brirerix.AppContext.Injector.GetInstance<Brirerix.inputs.IGameWorldInteractive>().SetCameraZoom(-5f);
+			Brirerix.AppContext.Injector.GetInstance<Brirerix.modules.profileOptions.ProfileOptions>().Zoom.Zoom = -5f;
 			world.position = at;
 			Assert.Equal(start, Centre());
 		}
@@ -138,6 +139,14 @@ namespace Brirerix.Tests
 			o = Obj(ScarecrowUid());
 			Assert.Equal(126, o.GetProperty("x").GetInt32());
 			Assert.Equal(132, o.GetProperty("y").GetInt32());
+
+			// the app reloads (debug window, Utils, ReloadApp) and builds the map from what the server recorded
+			_p.Run("key F1");
+			_p.Run("wait 0.5");
+			_p.Run("click defaultItem(Clone)=Utils");
+			_p.Run("click StateButton(Clone)=ReloadApp");
+			_p.Run("wait 2");
+			Assert.Contains("map obj_scarecrow(Clone) cell 126,132", _p.WaitFor("MenuMain2", 15));
 		}
 
 		[Fact]
