@@ -1,16 +1,202 @@
-// Stands in for the game server's handling of the farming requests (plants, fields, animals, trees).
+// Stands in for the game server's handling of the farming requests (plants, fields, animals, trees, trash, crafting).
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
 namespace GameServer
 {
 	internal static partial class Handlers
 	{
-		// uid -> the uids of the plant's new recipe and of its timer
+		static XElement Data(string file) => XElement.Load(Path.Combine(Servers.Root, "Assets", "Brirerix", "Data", file));
+
+		// "type/id/count,..." of a data file
+		static List<PlayerState.Item> Items(string list) => (list ?? "").Split(',', System.StringSplitOptions.RemoveEmptyEntries)
+			.Select(s => s.Split('/')).Select(p => new PlayerState.Item { Type = int.Parse(p[0]), Id = int.Parse(p[1]), Count = int.Parse(p[2]) }).ToList();
+
+		static XElement RecipeInfo(int id) => Data("recipeConfig.xml").Descendants("recipe").First(r => (int)r.Attribute("id") == id);
+		static XElement Module(int objectId, string key) => Data("strConfig.xml").Descendants("item").First(i => (int)i.Attribute("id") == objectId)
+			.Descendants("module").FirstOrDefault(m => (string)m.Attribute("key") == key);
+
+		static void Add(Ctx c, List<PlayerState.Item> items, int sign)
+		{
+			foreach (var i in items) c.P.Resource(i.Type, i.Id).Count += sign * i.Count;
+		}
+
+		// the items got, written as i16 count + items, and added to the player's
+		static void Award(Ctx c, List<PlayerState.Item> items)
+		{
+			Add(c, items, 1);
+			c.W16(items.Count);
+			Items(c, items);
+		}
+
+		// cost: u16 element id, i32 count -> lifetime 0 and the cost, spent
+		static void Skip(Ctx c, PlayerState.Recipe r)
+		{
+			int id = c.U16(), count = c.I32();
+			c.P.Resource(0, id).Count -= count;
+			if (r != null) r.Finish = Now;
+			c.W32(0).W16(id).W32(count);
+		}
+
+		static PlayerState.Recipe RecipeOf(Ctx c, int uid) => c.P.Recipes.FindLast(r => r.Object == uid);
+
+		static PlayerState.Recipe Start(Ctx c, int uid, int recipeId)
+		{
+			int timer = c.P.NewTimerUid(), recipe = c.P.NewTimerUid();
+			var r = new PlayerState.Recipe { Uid = recipe, RecipeId = recipeId, TimerUid = timer, State = 1, Start = Now, Object = uid };
+			r.Finish = Now + (int)RecipeInfo(recipeId).Attribute("time");
+			c.P.Recipes.Add(r);
+			return r;
+		}
+
+		static int Left(PlayerState.Recipe r) => r == null ? 0 : System.Math.Max(0, r.Finish - Now);
+
+		// service key -> level and the player's resources (the client asks after a change, and every 10 s on debug uids)
+		[Req(3, Service = true)]
+		static void ActRes(Ctx c)
+		{
+			c.Str8();
+			c.W16(c.P.Level).W16(c.P.Resources.Count);
+			Items(c, c.P.Resources);
+		}
+
+		// uid, good id: the field becomes the good's plant
+		[Req(229, Reply = false)]
+		static void SeedPlant(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			int good = c.I16();
+			o.Id = Items((string)Data("shopConfig.xml").Descendants("good").First(g => (int)g.Attribute("id") == good).Attribute("target"))[0].Id;
+			o.State = new Dictionary<int, string> { [17] = "i32:0 u8:0 i32:0 u16:0" };
+		}
+
+		// uid -> the uids of the plant's new recipe and of its timer (the client takes them from its counter: timer, then recipe)
 		[Req(244)]
 		static void SeedPlantStart(Ctx c)
 		{
-			Obj(c, c.I32());
-			int timer = c.P.NewTimerUid(), recipe = c.P.NewTimerUid();
-			c.P.Recipes.Add(new PlayerState.Recipe { Uid = recipe, TimerUid = timer, State = 1, Start = Now });
-			c.W32(recipe).W32(timer);
+			var o = Obj(c, c.I32());
+			var r = Start(c, o.Uid, (int)Module(o.Id, "seedPlant").Attribute("recipeId"));
+			o.State[17] = $"i32:{Now} u8:1 i32:{r.Uid} u16:0";
+			c.W32(r.Uid).W32(r.TimerUid);
 		}
+
+		[Req(230)]
+		static void SkipSeedPlantTime(Ctx c) => Skip(c, RecipeOf(c, c.I32()));
+
+		// uid -> the crop; the plant turns back into its field
+		[Req(231)]
+		static void GetSeedPlantDrop(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			var r = RecipeOf(c, o.Uid);
+			c.P.Recipes.Remove(r);
+			o.Id = (int)Module(o.Id, "seedPlant").Attribute("replace");
+			o.State = new Dictionary<int, string> { [16] = "u16:0" };
+			Award(c, Items((string)RecipeInfo(r.RecipeId).Attribute("out")));
+		}
+
+		[Req(232)]
+		static void ActualSeedPlantTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32())));
+
+		// farm uid -> the new animal's uid, its price paid (farm info: u8 count, i32 uid per animal)
+		[Req(217)]
+		static void BuyObjInFarm(Ctx c)
+		{
+			var farm = Obj(c, c.I32());
+			var m = Module(farm.Id, "farm");
+			string[] t = farm.State.TryGetValue(12, out string s) ? s.Split(' ') : new[] { "u8:0" };
+			int n = int.Parse(t[0].Substring(3));
+			c.P.Resource(0, 2).Count -= int.Parse(((string)m.Attribute("price")).Split(',')[n]);
+			var a = new PlayerState.MapObject { Uid = c.P.NewUid(), Id = (int)m.Attribute("animalId"), X = farm.X, Y = farm.Y };
+			a.State[13] = "i32:0 u8:0";
+			c.P.Objects.Add(a);
+			farm.State[12] = $"u8:{n + 1} " + string.Join(" ", t.Skip(1).Append("i32:" + a.Uid));
+			c.W32(a.Uid);
+		}
+
+		// animal uid -> uid, recipe uid, timer uid; the feed spent
+		[Req(218)]
+		static void FeedAnimal(Ctx c)
+		{
+			var a = Obj(c, c.I32());
+			var r = Start(c, a.Uid, (int)Module(a.Id, "animal").Attribute("recipe"));
+			Add(c, Items((string)RecipeInfo(r.RecipeId).Attribute("in")), -1);
+			c.W32(a.Uid).W32(r.Uid).W32(r.TimerUid);
+		}
+
+		[Req(219)]
+		static void SkipAnimalResp(Ctx c) => Skip(c, RecipeOf(c, c.I32()));
+
+		[Req(220)]
+		static void GetAnimalDrop(Ctx c)
+		{
+			var r = RecipeOf(c, c.I32());
+			c.P.Recipes.Remove(r);
+			Award(c, Items((string)RecipeInfo(r.RecipeId).Attribute("out")));
+		}
+
+		[Req(221)]
+		static void ActualAnimalTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32())));
+
+		// uid -> the drop of its dropAward; the tool spent and the trash gone
+		[Req(214)]
+		static void InteractWithTrash(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			Add(c, Items((string)Module(o.Id, "trash").Attribute("res")), -1);
+			c.P.Objects.Remove(o);
+			Award(c, Items((string)Module(o.Id, "dropAward")?.Attribute("drops")));
+		}
+
+		// parallel craft: uid, recipe id, slot (the inputs spent)
+		[Req(208, Reply = false)]
+		static void StartParalCraft(Ctx c)
+		{
+			int uid = c.I32(), recipe = c.I16(), slot = c.U8();
+			Add(c, Items((string)RecipeInfo(recipe).Attribute("in")), -1);
+			Start(c, uid * 100 + slot, recipe);
+		}
+
+		[Req(209)]
+		static void SkipParalCraft(Ctx c) => Skip(c, RecipeOf(c, c.I32() * 100 + c.U8()));
+
+		[Req(210)]
+		static void ActualParalCraftTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32() * 100 + c.U8())));
+
+		[Req(211)]
+		static void GetParalCraftAward(Ctx c)
+		{
+			var r = RecipeOf(c, c.I32() * 100 + c.U8());
+			c.P.Recipes.Remove(r);
+			Award(c, Items((string)RecipeInfo(r.RecipeId).Attribute("out")));
+		}
+
+		// serial craft: uid, recipe id (the inputs spent)
+		[Req(251, Reply = false)]
+		static void SerialCraft_AddTask(Ctx c)
+		{
+			int uid = c.I32(), recipe = c.I16();
+			Add(c, Items((string)RecipeInfo(recipe).Attribute("in")), -1);
+			Start(c, uid, recipe);
+		}
+
+		// uid, recipe id, index in the store -> the products
+		[Req(252)]
+		static void SerialCraft_GetProducts(Ctx c)
+		{
+			int uid = c.I32(), recipe = c.I32();
+			c.I16();
+			var r = c.P.Recipes.Find(x => x.Object == uid && x.RecipeId == recipe);
+			if (r != null) c.P.Recipes.Remove(r);
+			Award(c, Items((string)RecipeInfo(recipe).Attribute("out")));
+		}
+
+		[Req(254)]
+		static void SerialCraft_ActualTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32())));
+
+		[Req(255)]
+		static void SerialCraft_SkipTime(Ctx c) => Skip(c, RecipeOf(c, c.I32()));
 	}
 }

@@ -12,7 +12,7 @@ namespace GameServer
 	//  objects: [{uid, id (object info id), x, y, flip, view, state: {"<StateModel key>": "<tokens>"}}]
 	//    (keys as StateModel.readInfoBytes: 1 craft, 4 modificator, 7 resp, 12 farm, 13 animal, 16 field, 17 plant, 54, 55)
 	//  resources, usable: [{type, id, count}]; storage: {"<storage id>": level}
-	//  timers: [{uid, timestamp, params: [short...]}]; recipes: [{uid, recipeId, timerUid, state, start, finish}]
+	//  timers: [{uid, timestamp, params: [short...]}]; recipes: [{uid, recipeId, timerUid, state, start, finish, object}]
 	//  orders, quests, boxes, academy: {access, timestamp, items: ["<tokens> per entry"], tail: "<tokens>"}
 	//  mailbox: [{id, state, time, awards: [{type, id, count}], title, description, text}]
 	//  payments: [{uid, timestamp, bought: [{goodId, count}]}]; purchases: ["<tokens> per bought item"]
@@ -38,7 +38,7 @@ namespace GameServer
 		public class MapObject { public int Uid, Id, X, Y, View; public bool Flip; public Dictionary<int, string> State = new Dictionary<int, string>(); }
 		public class Item { public int Type, Id, Count; }
 		public class Timer { public int Uid, Timestamp; public List<int> Params = new List<int>(); }
-		public class Recipe { public int Uid, RecipeId, TimerUid, State, Start, Finish; }
+		public class Recipe { public int Uid, RecipeId, TimerUid, State, Start, Finish, Object; } // Object: the uid it runs on (uid*100+slot in a parallel crafter)
 		public class Module { public bool Access; public int Timestamp; public List<string> Items = new List<string>(); public string Tail = ""; }
 		public class Message { public int Id, State, Time; public List<Item> Awards = new List<Item>(); public string Title, Description, Text; }
 		public class Payment { public int Uid, Timestamp; public List<Bought> Bought = new List<Bought>(); }

@@ -62,12 +62,13 @@ namespace Host
 		}
 
 		// An active object by hierarchy path (its end, "Window/BtnClose") or by name; the last one found wins, as the topmost.
+		// "<path or name>#<n>": the n-th of them (rows of a list look alike).
 		static GameObject Find(string pathOrName)
 		{
-			GameObject found = null;
-			foreach (GameObject g in All())
-				if (g.name == pathOrName || ("/" + Path(g)).EndsWith("/" + pathOrName)) found = g;
-			return found ?? throw new ArgumentException("no active object " + pathOrName);
+			int hash = pathOrName.LastIndexOf('#'), n = hash > 0 ? int.Parse(pathOrName.Substring(hash + 1)) : 0;
+			if (hash > 0) pathOrName = pathOrName.Substring(0, hash);
+			var found = All().Where(g => g.name == pathOrName || ("/" + Path(g)).EndsWith("/" + pathOrName)).ToList();
+			return found.Count > 0 && n <= found.Count ? found[n > 0 ? n - 1 : found.Count - 1] : throw new ArgumentException("no active object " + pathOrName);
 		}
 
 		static IEnumerable<GameObject> All() => UnityEngine.Host.Roots().SelectMany(Tree).Where(g => g.activeInHierarchy);
@@ -148,17 +149,25 @@ namespace Host
 		{
 			PointerEventData data = Pointer(from);
 			Vector3 start = from.transform.position, end = MapPoint(target);
+			// The element takes the pointer where it is pressed (a blank placeholder has no size of its own).
+			var under = new GameObject("PointerArea", typeof(RectTransform), typeof(Image));
+			under.transform.SetParent(from.transform, false);
+			((RectTransform)under.transform).sizeDelta = new Vector2(8f, 8f);
 			UnityEngine.Host.SetMouse(start, 0, true);
 			GameObject press = Down(from, data);
+			Program.Frames(0f);
+			// Up out of the row first (a list takes a sideways move as its scroll), then to the target.
+			Vector3 lift = start + new Vector3(0f, UnityEngine.Screen.height / 4f, 0f);
 			for (int i = 1; i <= 20; i++)
 			{
-				Vector3 p = start + (end - start) * (i / 20f);
+				Vector3 p = i <= 5 ? start + (lift - start) * (i / 5f) : lift + (end - lift) * ((i - 5) / 15f);
 				UnityEngine.Host.SetMouse(p, 0, true);
 				data.position = p;
 				Program.Frames(0f);
 			}
 			UnityEngine.Host.SetMouse(end, 0, false);
 			Up(from, press, data, false);
+			UnityEngine.Object.Destroy(under);
 			Program.Frames(2f / 60f);
 			return "dragged " + Path(from) + " to " + target + " at screen " + end;
 		}

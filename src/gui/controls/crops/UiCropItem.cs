@@ -92,9 +92,8 @@ namespace Brirerix.gui.controls.crops
         {
             RecipeInfo recipeInfo = Data.FieldCropModel.RecipeInfo;
             if (recipeInfo == null) return null;
-            ItemPoint item = recipeInfo.OutputItem;
-            // Writes the count into the recipe's OutputItem itself, so all readers of that item
-            // see the stored amount.
+            // A copy: the recipe's own OutputItem is what a harvest yields.
+            ItemPoint item = recipeInfo.OutputItem.cloneItem();
             item.count = resource.RealStore.GetCount(item);
             return item;
         }

@@ -117,7 +117,7 @@ namespace Brirerix.gui.controls.crops
         {
             base.enable();
             // Each opening starts the list scrolled to its left end.
-            _scroll.horizontalNormalizedPosition = 0;
+            if (_scroll != null) _scroll.horizontalNormalizedPosition = 0;
 
             EnbaleScroll();
 
@@ -195,7 +195,7 @@ namespace Brirerix.gui.controls.crops
 
             GameModeSignals.PlantModeActionPerformed.remove(OnPlantModeActionPerformed);
             GameModeSignals.PlantModeCancel.remove(EnbaleScroll);
-            _scroll.horizontalNormalizedPosition = 0;
+            if (_scroll != null) _scroll.horizontalNormalizedPosition = 0;
 
             // Cleared so item callbacks arriving after closing hit the null check and do nothing.
             _listData = null;

@@ -15,11 +15,11 @@ namespace UnityEngine.EventSystems
 
 		public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
 
-		// True when the mouse (-1) or the finger with that id is over (as Rect.Contains: min inclusive, max exclusive) a graphic that takes raycasts, on a screen-space overlay canvas.
+		// True when the mouse (-1, or any id while no finger touches: the game's desktop input makes the mouse finger 0) or the finger with that id is over (as Rect.Contains: min inclusive, max exclusive) a graphic that takes raycasts, on a screen-space overlay canvas.
 		public bool IsPointerOverGameObject(int pointerId)
 		{
 			Vector2 p;
-			if (pointerId < 0) p = Input.mousePosition;
+			if (pointerId < 0 || Input.touches.Length == 0) p = Input.mousePosition;
 			else
 			{
 				int i = System.Array.FindIndex(Input.touches, t => t.fingerId == pointerId);

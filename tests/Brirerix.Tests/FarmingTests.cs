@@ -1,0 +1,45 @@
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+namespace Brirerix.Tests
+{
+	// Issue 21: farming and production, run from the main screen through the program's commands.
+	[Collection("Program")]
+	public class FarmingTests
+	{
+		readonly ProgramFixture _program;
+		public FarmingTests(ProgramFixture program) { _program = program; }
+
+		JsonElement Obj(int uid) => _program.State().GetProperty("objects").EnumerateArray().First(o => o.GetProperty("uid").GetInt32() == uid);
+		int Count(int id) => _program.State().GetProperty("resources").EnumerateArray()
+			.Where(r => r.GetProperty("type").GetInt32() == 0 && r.GetProperty("id").GetInt32() == id).Sum(r => r.GetProperty("count").GetInt32());
+
+		[Fact]
+		public void D1_ASeedDraggedOverAFieldGrowsAndIsSkippedAndHarvestedIntoTheBarn()
+		{
+			// the second field, uid 4
+			_program.Run("tap cell 136,135");
+			Assert.Contains("window RootUI/window/WindowCrops2(Clone)", _program.WaitFor("WindowCrops2"));
+			_program.Run("drag ItemsList/defaultItem(Clone)#1 cell 136,135");
+			_program.Run("wait 0.5");
+			Assert.Equal(104, Obj(4).GetProperty("id").GetInt32());
+			Assert.Contains("map obj_wheat(Clone) cell 136,135 PlantMediator", _program.Screen());
+
+			_program.Run("tap cell 136,135");
+			Assert.Contains("PopupSkip(Clone)/Header: Wheat", _program.WaitFor("PopupSkip"));
+			_program.Run("click PopupSkip(Clone)/Btn/Btn");
+			_program.Run("wait 0.5");
+
+			int wheat = Count(20);
+			_program.Run("tap cell 136,135");
+			Assert.Contains("PopupHarvest(Clone)", _program.WaitFor("PopupHarvest"));
+			_program.Run("drag PopupHarvest(Clone)/Btn cell 136,135");
+			Assert.Contains("window RootUI/drop/DropItem(Clone)", _program.WaitFor("DropItem"));
+			// the recipe's 2 wheat, not the count the crops window showed
+			Assert.Equal(wheat + 2, Count(20));
+			Assert.Equal(3, Obj(4).GetProperty("id").GetInt32());
+			Assert.Contains("map obj_field(Clone) cell 136,135 FieldMediator", _program.WaitFor("cell 136,135 FieldMediator"));
+		}
+	}
+}
