@@ -15,7 +15,7 @@ namespace GameServer
 			.Select(s => s.Split('/')).Select(p => new PlayerState.Item { Type = int.Parse(p[0]), Id = int.Parse(p[1]), Count = int.Parse(p[2]) }).ToList();
 
 		static XElement RecipeInfo(int id) => Data("recipeConfig.xml").Descendants("recipe").First(r => (int)r.Attribute("id") == id);
-		static XElement Module(int objectId, string key) => Data("strConfig.xml").Descendants("item").First(i => (int)i.Attribute("id") == objectId)
+		static XElement Module(int objectId, string key) => Data("strConfig.xml").Descendants("item").First(i => (int?)i.Attribute("id") == objectId)
 			.Descendants("module").FirstOrDefault(m => (string)m.Attribute("key") == key);
 
 		static void Add(Ctx c, List<PlayerState.Item> items, int sign)
@@ -100,7 +100,7 @@ namespace GameServer
 		[Req(232)]
 		static void ActualSeedPlantTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32())));
 
-		// farm uid -> the new animal's uid, its price paid (farm info: u8 count, i32 uid per animal)
+		// farm uid -> the new animal's uid, its price (a shop price id per animal) paid (farm info: u8 count, i32 uid per animal)
 		[Req(217)]
 		static void BuyObjInFarm(Ctx c)
 		{
@@ -108,7 +108,8 @@ namespace GameServer
 			var m = Module(farm.Id, "farm");
 			string[] t = farm.State.TryGetValue(12, out string s) ? s.Split(' ') : new[] { "u8:0" };
 			int n = int.Parse(t[0].Substring(3));
-			c.P.Resource(0, 2).Count -= int.Parse(((string)m.Attribute("price")).Split(',')[n]);
+			int price = int.Parse(((string)m.Attribute("price")).Split(',')[n]);
+			Add(c, Items((string)Data("shopConfig.xml").Descendants("price").First(p => (int)p.Attribute("id") == price).Element("base_cost").Attribute("value")), -1);
 			var a = new PlayerState.MapObject { Uid = c.P.NewUid(), Id = (int)m.Attribute("animalId"), X = farm.X, Y = farm.Y };
 			a.State[13] = "i32:0 u8:0";
 			c.P.Objects.Add(a);

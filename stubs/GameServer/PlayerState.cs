@@ -53,7 +53,7 @@ namespace GameServer
 		public static PlayerState Load(string path) =>
 			File.Exists(path) ? JsonSerializer.Deserialize<PlayerState>(File.ReadAllText(path), Json) : new PlayerState();
 
-		public int NewUid() => ++LastUid;
+		public int NewUid() => LastUid = System.Math.Max(LastUid, 100000) + 1; // new objects' uids start at 100001, as the client's counter
 		public int NewTimerUid() => ++LastTimerUid;
 
 		public Item Resource(int type, int id)

@@ -41,5 +41,35 @@ namespace Brirerix.Tests
 			Assert.Equal(3, Obj(4).GetProperty("id").GetInt32());
 			Assert.Contains("map obj_field(Clone) cell 136,135 FieldMediator", _program.WaitFor("cell 136,135 FieldMediator"));
 		}
+
+		[Fact]
+		public void D4_TrashClearedWithItsToolLeavesTheMapAndDropsItsAward()
+		{
+			_program.Run("tap obj_stump(Clone)");
+			Assert.Contains("PopupTrash(Clone)/ItemPoint/TxtCount: 1", _program.WaitFor("PopupTrash"));
+			int axes = Count(60), wood = Count(61);
+			_program.Run("drag PopupTrash(Clone)/ItemPoint/Btn obj_stump(Clone)");
+			Assert.Contains("window RootUI/drop/DropItem(Clone)", _program.WaitFor("DropItem"));
+			Assert.DoesNotContain("map obj_stump", _program.Screen());
+			Assert.Equal(axes - 1, Count(60));
+			Assert.Equal(wood + 2, Count(61));
+			Assert.DoesNotContain(_program.State().GetProperty("objects").EnumerateArray(), o => o.GetProperty("uid").GetInt32() == 16);
+		}
+
+		[Fact]
+		public void D2_AFarmTapOpensTheAnimalWindowWhereAnAnimalIsBought()
+		{
+			_program.Run("tap obj_cow_farm(Clone)");
+			Assert.Contains("WindowAnimals(Clone)/Header: Cow farm", _program.WaitFor("WindowAnimals"));
+			int coins = Count(2);
+			_program.Run("click PrefabBuy(Clone)/PrefabNormal(Clone)/Btn");
+			_program.Run("click PrefabBuy(Clone)/PrefabAccept(Clone)/Btn");
+			_program.Run("wait 0.5");
+			// the second animal's price (shop price 20)
+			Assert.Equal(coins - 20, Count(2));
+			Assert.StartsWith("u8:2 i32:8 i32:1000", Obj(7).GetProperty("state").GetProperty("12").GetString());
+			Assert.DoesNotContain("WindowError", _program.Screen());
+			_program.Run("click WindowAnimals(Clone)/BtnClose");
+		}
 	}
 }
