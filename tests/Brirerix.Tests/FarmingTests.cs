@@ -71,5 +71,17 @@ namespace Brirerix.Tests
 			Assert.DoesNotContain("WindowError", _program.Screen());
 			_program.Run("click WindowAnimals(Clone)/BtnClose");
 		}
+		[Theory]
+		[InlineData("D6", "obj_bakery(Clone)", "WindowSerialCraft", "Bakery")]
+		[InlineData("D7", "obj_juice_press(Clone)", "WindowGnomes", "Juice press")]
+		public void D6_D7_ACrafterTapOpensItsWindowWithItsRecipes(string job, string crafter, string window, string header)
+		{
+			_program.Run("tap " + crafter);
+			string screen = _program.WaitFor(window);
+			Assert.True(screen.Contains(window + "(Clone)/Header: " + header), job);
+			Assert.Contains(window + "(Clone)/RecipesList/defaultItem(Clone)", screen);
+			_program.Run("click " + window + "(Clone)/BtnClose");
+			Assert.DoesNotContain(window, _program.WaitFor("MenuMain2"));
+		}
 	}
 }

@@ -236,7 +236,7 @@ namespace Brirerix.gui.controls.serialCrafting {
         protected override void enable() {
             base.enable();
             // Each time the window opens, the recipe list is reset to its left edge.
-            _scroll.horizontalNormalizedPosition = 0.0f;
+            if (_scroll != null) _scroll.horizontalNormalizedPosition = 0.0f;
             EnableScroll();
             GameModeSignals.CraftAddTaskModeFinish.add(EnableScroll);
             _observer.OnBuySlotClicked.add(OnBuySlotClicked);
