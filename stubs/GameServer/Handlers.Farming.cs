@@ -151,6 +151,53 @@ namespace GameServer
 			Award(c, Items((string)Module(o.Id, "dropAward")?.Attribute("drops")));
 		}
 
+		// respawning objects (info 7: u8 state 0 off, 1 complete, 2 respawning; i32 timestamp; [i32 timer uid])
+		// uid -> the drop of its dropAward; the object waits to restart
+		[Req(223)]
+		static void UseRespObj(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			o.State[7] = "u8:0 i32:0";
+			Award(c, Items((string)Module(o.Id, "dropAward")?.Attribute("drops")));
+		}
+
+		// uid -> accepted, uid, the id it turns into (its modificator's target; a respawning object starts anew)
+		[Req(213)]
+		static void ModifyGameObj(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			o.Id = (int)Module(o.Id, "modificator").Element("target").Attribute("id");
+			o.State = new Dictionary<int, string>();
+			if (Module(o.Id, "respObj") != null) o.State[7] = "u8:0 i32:0";
+			c.WBool(true).W32(o.Uid).W16(o.Id);
+		}
+
+		// uid -> the uid of its respawn timer
+		[Req(243)]
+		static void RespObj_Start(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			var r = new PlayerState.Recipe { Uid = c.P.NewTimerUid(), State = 1, Start = Now, Object = o.Uid };
+			r.TimerUid = r.Uid;
+			r.Finish = Now + (int)Module(o.Id, "respObj").Attribute("time");
+			c.P.Recipes.Add(r);
+			o.State[7] = $"u8:2 i32:{Now} i32:{r.Uid}";
+			c.W32(r.Uid);
+		}
+
+		[Req(224)]
+		static void SkipRespObjTime(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			o.State[7] = "u8:1 i32:0";
+			var r = RecipeOf(c, o.Uid);
+			c.P.Recipes.Remove(r);
+			Skip(c, r);
+		}
+
+		[Req(222)]
+		static void ActualRespObjTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32())));
+
 		// parallel craft: uid, recipe id, slot (the inputs spent)
 		[Req(208, Reply = false)]
 		static void StartParalCraft(Ctx c)

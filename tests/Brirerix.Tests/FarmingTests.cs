@@ -83,5 +83,34 @@ namespace Brirerix.Tests
 			_program.Run("click " + window + "(Clone)/BtnClose");
 			Assert.DoesNotContain(window, _program.WaitFor("MenuMain2"));
 		}
+		[Fact]
+		public void D3_ARipeTreeIsCollectedAndRespawnsThenItsSkipMakesItRipeAgain()
+		{
+			// the wild apple tree, uid 18, ripe
+			int apples = Count(19);
+			_program.Run("tap cell 126,130");
+			Assert.Contains("window RootUI/drop/DropItem(Clone)", _program.WaitFor("DropItem"));
+			Assert.Equal(apples + 2, Count(19));
+			Assert.StartsWith("u8:2 ", Obj(18).GetProperty("state").GetProperty("7").GetString());
+
+			_program.Run("tap cell 126,130");
+			Assert.Contains("PopupSkip(Clone)/Header: Wild apple tree", _program.WaitFor("PopupSkip"));
+			_program.Run("click PopupSkip(Clone)/Btn/Btn");
+			_program.Run("wait 0.5");
+			Assert.Equal("u8:1 i32:0", Obj(18).GetProperty("state").GetProperty("7").GetString());
+			Assert.DoesNotContain("PopupSkip", _program.Screen());
+		}
+
+		[Fact]
+		public void D8_ThePlantsStartedAtInitRunRecipesOfTheirObjectsOnUidsFromOneCounter()
+		{
+			JsonElement state = _program.State();
+			var wheat = state.GetProperty("recipes").EnumerateArray().First(r => r.GetProperty("object").GetInt32() == 3 && r.GetProperty("recipeId").GetInt32() == 1);
+			// recipe 1 takes 60 s; the timer's uid is taken first, then the recipe's
+			Assert.Equal(60, wheat.GetProperty("finish").GetInt32() - wheat.GetProperty("start").GetInt32());
+			Assert.Equal(wheat.GetProperty("timerUid").GetInt32() + 1, wheat.GetProperty("uid").GetInt32());
+			Assert.True(state.GetProperty("lastTimerUid").GetInt32() >= wheat.GetProperty("uid").GetInt32());
+			Assert.Contains("map obj_wheat(Clone) cell 139,132 PlantMediator", _program.Screen());
+		}
 	}
 }
