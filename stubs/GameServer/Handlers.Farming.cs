@@ -198,6 +198,22 @@ namespace GameServer
 		[Req(222)]
 		static void ActualRespObjTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32())));
 
+		// workshop (info 1: i32 0, u8 state 10 wait / 11 work, i32 timer uid, u8 open slots, u8 n + i32 current recipe
+		// uids, u8 n + i32 finished ones): uid -> the timer uid of its first waiting recipe, started
+		[Req(245)]
+		static void Craft_Start(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			var r = c.P.Recipes.First(x => x.Object == o.Uid && x.State == 0);
+			r.TimerUid = c.P.NewTimerUid();
+			r.State = 1;
+			r.Start = Now;
+			r.Finish = Now + (int)RecipeInfo(r.RecipeId).Attribute("time");
+			var current = c.P.Recipes.Where(x => x.Object == o.Uid && x.State < 2).Select(x => "i32:" + x.Uid);
+			o.State[1] = $"i32:0 u8:11 i32:{r.TimerUid} u8:0 u8:{current.Count()} {string.Join(" ", current)} u8:0";
+			c.W32(r.TimerUid);
+		}
+
 		// parallel craft: uid, recipe id, slot (the inputs spent)
 		[Req(208, Reply = false)]
 		static void StartParalCraft(Ctx c)

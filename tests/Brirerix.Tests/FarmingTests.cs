@@ -112,5 +112,16 @@ namespace Brirerix.Tests
 			Assert.True(state.GetProperty("lastTimerUid").GetInt32() >= wheat.GetProperty("uid").GetInt32());
 			Assert.Contains("map obj_wheat(Clone) cell 139,132 PlantMediator", _program.Screen());
 		}
+		[Fact]
+		public void D5_AWorkshopWithWaitingTasksStartsTheFirstOnItsInit()
+		{
+			// the workshop, uid 12, came with recipes 91 and 92 (nails) waiting
+			var tasks = _program.State().GetProperty("recipes").EnumerateArray().Where(r => r.GetProperty("object").GetInt32() == 12).ToList();
+			Assert.Equal(1, tasks.Single(r => r.GetProperty("uid").GetInt32() == 91).GetProperty("state").GetInt32());
+			Assert.Equal(0, tasks.Single(r => r.GetProperty("uid").GetInt32() == 92).GetProperty("state").GetInt32());
+			int timer = tasks[0].GetProperty("timerUid").GetInt32();
+			Assert.StartsWith($"i32:0 u8:11 i32:{timer} ", Obj(12).GetProperty("state").GetProperty("1").GetString());
+			Assert.Contains("map obj_workshop(Clone) cell 153,139 CraftingMediator CraftObjectModel", _program.Screen());
+		}
 	}
 }
