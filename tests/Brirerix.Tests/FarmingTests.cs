@@ -1,0 +1,127 @@
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+namespace Brirerix.Tests
+{
+	// Issue 21: farming and production, run from the main screen through the program's commands.
+	[Collection("Program")]
+	public class FarmingTests
+	{
+		readonly ProgramFixture _program;
+		public FarmingTests(ProgramFixture program) { _program = program; }
+
+		JsonElement Obj(int uid) => _program.State().GetProperty("objects").EnumerateArray().First(o => o.GetProperty("uid").GetInt32() == uid);
+		int Count(int id) => _program.State().GetProperty("resources").EnumerateArray()
+			.Where(r => r.GetProperty("type").GetInt32() == 0 && r.GetProperty("id").GetInt32() == id).Sum(r => r.GetProperty("count").GetInt32());
+
+		[Fact]
+		public void D1_ASeedDraggedOverAFieldGrowsAndIsSkippedAndHarvestedIntoTheBarn()
+		{
+			// the second field, uid 4
+			_program.Run("tap cell 136,135");
+			Assert.Contains("window RootUI/window/WindowCrops2(Clone)", _program.WaitFor("WindowCrops2"));
+			_program.Run("drag ItemsList/defaultItem(Clone)#1 cell 136,135");
+			_program.Run("wait 0.5");
+			Assert.Equal(104, Obj(4).GetProperty("id").GetInt32());
+			Assert.Contains("map obj_wheat(Clone) cell 136,135 PlantMediator", _program.Screen());
+
+			_program.Run("tap cell 136,135");
+			Assert.Contains("PopupSkip(Clone)/Header: Wheat", _program.WaitFor("PopupSkip"));
+			_program.Run("click PopupSkip(Clone)/Btn/Btn");
+			_program.Run("wait 0.5");
+
+			int wheat = Count(20);
+			_program.Run("tap cell 136,135");
+			Assert.Contains("PopupHarvest(Clone)", _program.WaitFor("PopupHarvest"));
+			_program.Run("drag PopupHarvest(Clone)/Btn cell 136,135");
+			Assert.Contains("window RootUI/drop/DropItem(Clone)", _program.WaitFor("DropItem"));
+			// the recipe's 2 wheat, not the count the crops window showed
+			Assert.Equal(wheat + 2, Count(20));
+			Assert.Equal(3, Obj(4).GetProperty("id").GetInt32());
+			Assert.Contains("map obj_field(Clone) cell 136,135 FieldMediator", _program.WaitFor("cell 136,135 FieldMediator"));
+		}
+
+		[Fact]
+		public void D4_TrashClearedWithItsToolLeavesTheMapAndDropsItsAward()
+		{
+			_program.Run("tap cell 132,140");   // the stump uid 16 (the other stump, 7102, is locked)
+			Assert.Contains("PopupTrash(Clone)/ItemPoint/TxtCount: 1", _program.WaitFor("PopupTrash"));
+			int axes = Count(60), wood = Count(61);
+			_program.Run("drag PopupTrash(Clone)/ItemPoint/Btn cell 132,140");
+			Assert.Contains("window RootUI/drop/DropItem(Clone)", _program.WaitFor("DropItem"));
+			Assert.DoesNotContain("map obj_stump(Clone) cell 132,140", _program.Screen());
+			Assert.Equal(axes - 1, Count(60));
+			Assert.Equal(wood + 2, Count(61));
+			Assert.DoesNotContain(_program.State().GetProperty("objects").EnumerateArray(), o => o.GetProperty("uid").GetInt32() == 16);
+		}
+
+		[Fact]
+		public void D2_AFarmTapOpensTheAnimalWindowWhereAnAnimalIsBought()
+		{
+			_program.Run("tap obj_cow_farm(Clone)");
+			Assert.Contains("WindowAnimals(Clone)/Header: Cow farm", _program.WaitFor("WindowAnimals"));
+			int coins = Count(2);
+			_program.Run("click PrefabBuy(Clone)/PrefabNormal(Clone)/Btn");
+			_program.Run("click PrefabBuy(Clone)/PrefabAccept(Clone)/Btn");
+			_program.Run("wait 0.5");
+			// the second animal's price (shop price 20)
+			Assert.Equal(coins - 20, Count(2));
+			Assert.StartsWith("u8:2 i32:8 i32:1000", Obj(7).GetProperty("state").GetProperty("12").GetString());
+			Assert.DoesNotContain("WindowError", _program.Screen());
+			_program.Run("click WindowAnimals(Clone)/BtnClose");
+		}
+		[Theory]
+		[InlineData("D6", "obj_bakery(Clone)", "WindowSerialCraft", "Bakery")]
+		[InlineData("D7", "obj_juice_press(Clone)", "WindowGnomes", "Juice press")]
+		public void D6_D7_ACrafterTapOpensItsWindowWithItsRecipes(string job, string crafter, string window, string header)
+		{
+			_program.Run("tap " + crafter);
+			string screen = _program.WaitFor(window);
+			Assert.True(screen.Contains(window + "(Clone)/Header: " + header), job);
+			Assert.Contains(window + "(Clone)/RecipesList/defaultItem(Clone)", screen);
+			_program.Run("click " + window + "(Clone)/BtnClose");
+			Assert.DoesNotContain(window, _program.WaitFor("MenuMain2"));
+		}
+		[Fact]
+		public void D3_ARipeTreeIsCollectedAndRespawnsThenItsSkipMakesItRipeAgain()
+		{
+			// the wild apple tree, uid 20, ripe
+			int apples = Count(19);
+			_program.Run("tap cell 126,130");
+			Assert.Contains("window RootUI/drop/DropItem(Clone)", _program.WaitFor("DropItem"));
+			Assert.Equal(apples + 2, Count(19));
+			Assert.StartsWith("u8:2 ", Obj(20).GetProperty("state").GetProperty("7").GetString());
+
+			_program.Run("tap cell 126,130");
+			Assert.Contains("PopupSkip(Clone)/Header: Wild apple tree", _program.WaitFor("PopupSkip"));
+			_program.Run("click PopupSkip(Clone)/Btn/Btn");
+			_program.Run("wait 0.5");
+			Assert.Equal("u8:1 i32:0", Obj(20).GetProperty("state").GetProperty("7").GetString());
+			Assert.DoesNotContain("PopupSkip", _program.Screen());
+		}
+
+		[Fact]
+		public void D8_ThePlantsStartedAtInitRunRecipesOfTheirObjectsOnUidsFromOneCounter()
+		{
+			JsonElement state = _program.State();
+			var wheat = state.GetProperty("recipes").EnumerateArray().First(r => r.GetProperty("object").GetInt32() == 3 && r.GetProperty("recipeId").GetInt32() == 1);
+			// recipe 1 takes 60 s; the timer's uid is taken first, then the recipe's
+			Assert.Equal(60, wheat.GetProperty("finish").GetInt32() - wheat.GetProperty("start").GetInt32());
+			Assert.Equal(wheat.GetProperty("timerUid").GetInt32() + 1, wheat.GetProperty("uid").GetInt32());
+			Assert.True(state.GetProperty("lastTimerUid").GetInt32() >= wheat.GetProperty("uid").GetInt32());
+			Assert.Contains("map obj_wheat(Clone) cell 139,132 PlantMediator", _program.Screen());
+		}
+		[Fact]
+		public void D5_AWorkshopWithWaitingTasksStartsTheFirstOnItsInit()
+		{
+			// the workshop, uid 12, came with recipes 91 and 92 (nails) waiting
+			var tasks = _program.State().GetProperty("recipes").EnumerateArray().Where(r => r.GetProperty("object").GetInt32() == 12).ToList();
+			Assert.Equal(1, tasks.Single(r => r.GetProperty("uid").GetInt32() == 91).GetProperty("state").GetInt32());
+			Assert.Equal(0, tasks.Single(r => r.GetProperty("uid").GetInt32() == 92).GetProperty("state").GetInt32());
+			int timer = tasks[0].GetProperty("timerUid").GetInt32();
+			Assert.StartsWith($"i32:0 u8:11 i32:{timer} ", Obj(12).GetProperty("state").GetProperty("1").GetString());
+			Assert.Contains("map obj_workshop(Clone) cell 153,139 CraftingMediator CraftObjectModel", _program.Screen());
+		}
+	}
+}
