@@ -17,10 +17,18 @@ namespace GameServer
 		{
 			Stop();
 			Root = Path.GetFullPath(projectRoot);
-			State = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
+			State = Player(false);
 			DiscoveryStatus = 1;
 			_http = new HttpServer("http://127.0.0.1:8080/");
 			_socket = new GameSocket(8448);
+		}
+
+		// player.json; as a new player: level 0, no xp and no saved options, not a service account (so tutorials run)
+		static PlayerState Player(bool fresh)
+		{
+			PlayerState p = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
+			if (fresh) { p.Level = 0; p.Xp = 0; p.Service = false; p.Options.Clear(); p.Resource(0, 0).Count = 0; }
+			return p;
 		}
 
 		public static void Stop()
@@ -33,6 +41,7 @@ namespace GameServer
 
 		// "discovery status <n>": whereToConnect answers status n (2 = the update window);
 		// "push <id> [tokens]": a DATA frame of type id to the client, payload as Tokens.Write reads it;
+		// "player [new]": the player state of player.json again, or as a new player (the client sees it at its next start);
 		// "push error <code> [message]": an ERROR frame (as the server's own errors, e.g. 100 double login);
 		// "state": the player state as JSON, as the stand-in has recorded it.
 		public static string Command(string line)
@@ -42,6 +51,11 @@ namespace GameServer
 			{
 				if (a.Length == 3 && a[0] == "discovery" && a[1] == "status")
 					return "discovery status " + (DiscoveryStatus = int.Parse(a[2]));
+				if (a.Length >= 1 && a[0] == "player")
+				{
+					State = Player(a.Length > 1 && a[1] == "new");
+					return "player " + (State.Service ? "of player.json" : "new: level 0, not a service account");
+				}
 				if (a.Length == 1 && a[0] == "state")
 					return System.Text.Json.JsonSerializer.Serialize(State, PlayerState.Json);
 				if (a.Length >= 3 && a[0] == "push" && a[1] == "error" && _socket != null)
@@ -63,7 +77,7 @@ namespace GameServer
 			{
 				return "error: " + e.Message;
 			}
-			return "commands: state | discovery status <n> | push error <code> [message] | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
+			return "commands: state | player [new] | discovery status <n> | push error <code> [message] | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
 		}
 
 		internal static void Log(string s)

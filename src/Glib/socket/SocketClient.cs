@@ -299,7 +299,7 @@ namespace Glib.socket
 	    }
 
 	    /// <summary>
-	    /// A zero-byte read does not close here; the loop continues and Update later notices the
+	    /// A zero-byte read means the peer closed: the client is closed and Update notices the
 	    /// lost connection.
 	    /// </summary>
 	    private void _receiveCallback(IAsyncResult ar)
@@ -326,6 +326,11 @@ namespace Glib.socket
                 // Copy is required because _received is overwritten by the next BeginReceive.
                 var bytes = _received.Take(count).ToArray();
 				_addNotify(new _NotifyReceived(bytes, _RECEIVED));
+            }
+            else
+            {
+                _client.Close();
+                return;
             }
 
             _receive();

@@ -69,7 +69,7 @@ namespace Brirerix.gui.controls
             if (_data.Equals(Data))
                 return;
             
-            _data.CopyFrom(Data);
+            _data.CopyFrom(Data ?? new UISpineData());
 
             // The old track is detached before any reload so its Complete handler cannot fire
             // against the new data.

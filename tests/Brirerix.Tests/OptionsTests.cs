@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using Brirerix.app;
+using Brirerix.controller;
+using Brirerix.metrics.fps;
+using Brirerix.metrics.net;
+using Xunit;
+
+namespace Brirerix.Tests
+{
+	// Issue 24: options, sound, analytics and metrics, logging, tutorials, UI helpers, the window system (H1-L1).
+	[Collection("Program")]
+	public class OptionsTests
+	{
+		readonly ProgramFixture _program;
+		public OptionsTests(ProgramFixture program) { _program = program; }
+
+		const string Music = "BtnMusik/Proto", Sound = "BtnSound/Proto";
+
+		string Option(int id) => _program.State().GetProperty("options").TryGetProperty(id.ToString(), out var v) ? v.GetString() : null;
+		static T Get<T>() => AppData.Application.DI.GetInstance<T>();
+
+		string OpenOptions()
+		{
+			_program.Run("click MenuMain2(Clone)/BtnOptions");
+			return _program.WaitFor("WindowOptions(Clone)/Header: Options", 2);
+		}
+
+		// The console output of the commands (the stand-in servers print what they get there).
+		string Printed(params string[] lines)
+		{
+			TextWriter old = Console.Out;
+			var o = new StringWriter();
+			Console.SetOut(o);
+			try { foreach (string l in lines) _program.Run(l); }
+			finally { Console.SetOut(old); }
+			return o.ToString();
+		}
+
+		// The client starts again (the error window's buttons reload it) on the player the server now holds.
+		void Restart(string player)
+		{
+			_program.Run("server " + player);
+			_program.Run("server push error 100 another login");
+			Assert.Contains("(SE0100)", _program.WaitFor("WindowError(Clone)/Description", 3));
+			_program.Run("click WindowError(Clone)/BtnNext");
+			_program.Run("wait 3");
+			Assert.Contains("MenuMain2(Clone)/BtnOptions", _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20));
+		}
+
+		[Fact]
+		public void H1_OptionsToggleMusicAndSoundSaveOption1AndReportErrorsByUrl()
+		{
+			Assert.Contains("audio music1 (loop)", OpenOptions());
+			_program.Run("click " + Music + "Selected(Clone)");
+			_program.Run("click " + Sound + "Selected(Clone)");
+			string screen = _program.Screen();
+			Assert.Contains(Music + "Deselected(Clone)", screen);
+			Assert.DoesNotContain("audio music1", screen);
+			Assert.Equal("00000000", Option(1));
+			Assert.Equal("00000000", Option(0));
+			_program.Run("click " + Music + "Deselected(Clone)");
+			_program.Run("click " + Sound + "Deselected(Clone)");
+			Assert.Equal("00000064", Option(1));
+			Assert.Contains("audio music1 (loop)", _program.Screen());
+
+			string url = null;
+			UnityEngine.Application.LogCallback log = (m, s, t) => { if (m.StartsWith("OpenURL ")) url = m; };
+			UnityEngine.Application.logMessageReceived += log;
+			_program.Run("click WindowOptions(Clone)/BtnSendError");
+			UnityEngine.Application.logMessageReceived -= log;
+			Assert.StartsWith("OpenURL http://127.0.0.1:8080/log/report?lang=", url);
+			Assert.Contains("&data=%7b%22gid%22%3a1", url.ToLowerInvariant());
+
+			Assert.Contains("Google Play: off", Printed("click BtnGoogle/ProtoDeselected(Clone)") + _program.Screen());
+			_program.Run("click WindowOptions(Clone)/BtnClose");
+			Assert.DoesNotContain("WindowOptions", _program.WaitFor("main_menu", 1));
+		}
+
+		[Fact]
+		public void H1_ProfilePrivacyPolicyAndUserAgreementWindowsShowTheirTexts()
+		{
+			Get<ComShowPrivacyPolicy>().execute();
+			Assert.Contains("WindowPrivacyPolicy(Clone)/TxtDescription: Privacy", _program.WaitFor("WindowPrivacyPolicy", 2));
+			_program.Run("click WindowPrivacyPolicy(Clone)/BtnClose");
+			Get<ComShowUserAgree>().execute();
+			Assert.Contains("WindowPrivacyPolicy(Clone)/TxtDescription: User", _program.WaitFor("WindowPrivacyPolicy", 2));
+			_program.Run("click WindowPrivacyPolicy(Clone)/BtnClose");
+			Get<Brirerix.utils.ConsoleCommands>().FireCommand("WindowProfile");
+			Assert.Contains("window RootUI/window2/WindowProfile(Clone)", _program.WaitFor("WindowProfile", 2));
+			_program.Run("click WindowProfile(Clone)/BtnClose");
+			Assert.DoesNotContain("Window", _program.WaitFor("main_menu", 1).Replace("window RootUI/main_menu", ""));
+		}
+
+		[Fact]
+		public void H2_I2_ErrorWindowShowsItsCodeReportsToSlackAndTheNextStartRestoresTheMutedMusic()
+		{
+			_program.Run("server player");
+			OpenOptions();
+			_program.Run("click " + Music + "Selected(Clone)");
+			Assert.Contains("audio btn_click", _program.Screen());
+			_program.Run("click " + Sound + "Selected(Clone)");
+			_program.Run("click WindowOptions(Clone)/BtnClose");
+			Assert.DoesNotContain("audio btn_click", _program.Screen());
+
+			_program.Run("server push error 100 another login");
+			string screen = _program.WaitFor("WindowError(Clone)/Description", 3);
+			Assert.Contains("WindowError(Clone)/Description: The game was opened elsewhere. (SE0100)", screen);
+			Assert.Contains("[server] http GET /hook.php message=Platform=1+Pid=1+GID=1", Printed("click WindowError(Clone)/BtnLogAndNext", "wait 0.5"));
+			screen = _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20);
+			Assert.DoesNotContain("audio music1", screen);
+			Assert.Contains(Music + "Deselected(Clone)", OpenOptions());
+			_program.Run("click " + Music + "Deselected(Clone)");
+			_program.Run("click " + Sound + "Deselected(Clone)");
+			_program.Run("click WindowOptions(Clone)/BtnClose");
+			Assert.Contains("audio btn_click", _program.Screen());
+			Restart("player");
+		}
+
+		[Fact]
+		public void I1_MetersComputeFromFramesAndPings()
+		{
+			_program.Run("wait 2");
+			Assert.InRange(Get<FpsMeter>().Fps, 20, 70);
+			for (int i = 0; i < 12 && Get<NetSpeedMeter>().Ping <= 0; i++) _program.Run("wait 0.5");
+			Assert.InRange(Get<NetSpeedMeter>().Ping, 1, 500);
+		}
+
+		[Fact]
+		public void J1_L1_ANewPlayerGetsLevel0WhoseBubblesAdvanceOnClicksAndLeadToTheOrderDesk()
+		{
+			Settings.EnableTutorials = true;
+			try
+			{
+				Restart("player new");
+				string screen = _program.WaitFor("BubbleWindow(Clone)", 8);
+				Assert.Contains("Message1/Description: Repair the bridge.", screen);
+				Assert.Contains("map obj_hero_gingerbread(Clone) cell 132,116", screen);
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				screen = _program.WaitFor("Repair the order desk.", 8);
+				Assert.Contains("Message1/Description: Repair the order desk.", screen);
+				Assert.Contains("map obj_hero_gingerbread(Clone) cell 148,129", screen);
+			}
+			finally
+			{
+				Settings.EnableTutorials = false;
+				Restart("player");
+			}
+		}
+	}
+}
