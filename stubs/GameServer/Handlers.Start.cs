@@ -15,7 +15,7 @@ namespace GameServer
 				bool newKey = uid == "" || uid == "EmptyId";
 				c.W8(newKey ? 2 : 1);
 				if (newKey) c.WStr8("key" + c.P.Gid);
-				c.W32(Now).W32(c.P.Gid).WBool(c.P.Service).W32(0).W16(0);
+				c.W32(Now).W32(c.P.Gid).WBool(true).W32(0).W16(0);
 			}
 			else
 				c.W32(Now).W32(c.P.Gid).W32(0);

@@ -7,7 +7,7 @@ namespace GameServer
 {
 	// player.json (read at each Start; changes stay in memory for the server's run). Payloads marked <tokens>
 	// are Tokens texts ("u8:1 i32:5 str8:abc") written as the client's reader reads them.
-	//  gid, level, xp, service (a service/debug account: auth's isService), serviceKey, lastUid (last uid given to an object), lastTimerUid (last uid given to a timer or recipe)
+	//  gid, level, xp, serviceKey, lastUid (last uid given to an object), lastTimerUid (last uid given to a timer or recipe)
 	//  map: {firstCell (= y*300 + x), width, height, areas: [{id, open}]}
 	//  objects: [{uid, id (object info id), x, y, flip, view, state: {"<StateModel key>": "<tokens>"}}]
 	//    (keys as StateModel.readInfoBytes: 1 craft, 4 modificator, 7 resp, 12 farm, 13 animal, 16 field, 17 plant, 54, 55)
@@ -21,7 +21,6 @@ namespace GameServer
 	public class PlayerState
 	{
 		public int Gid = 1, Level = 1, Xp, LastUid, LastTimerUid;
-		public bool Service = true;
 		public string ServiceKey = "service";
 		public MapInfo Map = new MapInfo();
 		public List<MapObject> Objects = new List<MapObject>();

@@ -23,11 +23,11 @@ namespace GameServer
 			_socket = new GameSocket(8448);
 		}
 
-		// player.json; as a new player: level 0, no xp and no saved options, not a service account (so tutorials run)
+		// player.json; as a new player: level 0 without xp
 		static PlayerState Player(bool fresh)
 		{
 			PlayerState p = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
-			if (fresh) { p.Level = 0; p.Xp = 0; p.Service = false; p.Options.Clear(); p.Resource(0, 0).Count = 0; }
+			if (fresh) { p.Level = 0; p.Xp = 0; p.Resource(0, 0).Count = 0; }
 			return p;
 		}
 
@@ -53,8 +53,9 @@ namespace GameServer
 					return "discovery status " + (DiscoveryStatus = int.Parse(a[2]));
 				if (a.Length >= 1 && a[0] == "player")
 				{
-					State = Player(a.Length > 1 && a[1] == "new");
-					return "player " + (State.Service ? "of player.json" : "new: level 0, not a service account");
+					bool fresh = a.Length > 1 && a[1] == "new";
+					State = Player(fresh);
+					return "player " + (fresh ? "new: level 0" : "of player.json");
 				}
 				if (a.Length == 1 && a[0] == "state")
 					return System.Text.Json.JsonSerializer.Serialize(State, PlayerState.Json);

@@ -38,18 +38,18 @@ namespace Brirerix.Tests
 		}
 
 		// The client starts again (the error window's buttons reload it) on the player the server now holds.
-		void Restart(string player)
+		string Restart(string player)
 		{
 			_program.Run("server " + player);
 			_program.Run("server push error 100 another login");
 			Assert.Contains("(SE0100)", _program.WaitFor("WindowError(Clone)/Description", 3));
-			_program.Run("click WindowError(Clone)/BtnNext");
-			_program.Run("wait 3");
+			string log = Printed("click WindowError(Clone)/BtnNext", "wait 5");
 			Assert.Contains("MenuMain2(Clone)/BtnOptions", _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20));
+			return log;
 		}
 
 		[Fact]
-		public void H1_OptionsToggleMusicAndSoundSaveOption1AndReportErrorsByUrl()
+		public void H1_L1_OptionsToggleMusicAndSoundSaveOption1ReportErrorsByUrlAndCloseOnTheBackground()
 		{
 			Assert.Contains("audio music1 (loop)", OpenOptions());
 			_program.Run("click " + Music + "Selected(Clone)");
@@ -72,8 +72,10 @@ namespace Brirerix.Tests
 			Assert.StartsWith("OpenURL http://127.0.0.1:8080/log/report?lang=", url);
 			Assert.Contains("&data=%7b%22gid%22%3a1", url.ToLowerInvariant());
 
-			Assert.Contains("Google Play: off", Printed("click BtnGoogle/ProtoDeselected(Clone)") + _program.Screen());
-			_program.Run("click WindowOptions(Clone)/BtnClose");
+			Assert.Contains("OnSignInFailed failMessage=!GoogleAuthInstance.IsAvaible", Printed("click BtnGoogle/ProtoDeselected(Clone)"));
+			Assert.Contains("Google Play: off", _program.Screen());
+			// L1: a click on the background closes the top modal window
+			_program.Run("click Background1(Clone)/Btn");
 			Assert.DoesNotContain("WindowOptions", _program.WaitFor("main_menu", 1));
 		}
 
@@ -127,12 +129,12 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
-		public void J1_L1_ANewPlayerGetsLevel0WhoseBubblesAdvanceOnClicksAndLeadToTheOrderDesk()
+		public void J1_J2_ANewPlayerGetsLevel0WhoseBubblesAdvanceOnClicksToThePickedOutOrderDesk()
 		{
 			Settings.EnableTutorials = true;
 			try
 			{
-				Restart("player new");
+				Assert.Contains("[server] data 4503 TutorialStart", Restart("player new"));
 				string screen = _program.WaitFor("BubbleWindow(Clone)", 8);
 				Assert.Contains("Message1/Description: Repair the bridge.", screen);
 				Assert.Contains("map obj_hero_gingerbread(Clone) cell 132,116", screen);
@@ -141,6 +143,10 @@ namespace Brirerix.Tests
 				screen = _program.WaitFor("Repair the order desk.", 8);
 				Assert.Contains("Message1/Description: Repair the order desk.", screen);
 				Assert.Contains("map obj_hero_gingerbread(Clone) cell 148,129", screen);
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				screen = _program.WaitFor("PickoutClick", 3);
+				Assert.Contains("window RootUI/pickoutUp/PickoutClick(Clone)", screen);
+				Assert.Contains("window RootUI/hint/Preloader2(Clone)", screen);
 			}
 			finally
 			{
