@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using Brirerix.app;
 using Brirerix.controller;
 using Brirerix.metrics.fps;
 using Brirerix.metrics.net;
+using Brirerix.script;
 using Xunit;
 
 namespace Brirerix.Tests
@@ -119,6 +121,9 @@ namespace Brirerix.Tests
 			Restart("player");
 		}
 
+		// The keys of the registered tutorials that start now (not skipped, start condition holds).
+		static string Startable() => string.Join(" ", Get<ScriptProxy>().Tutorials.Values.Where(t => !t.SkipCondition && t.StartCondition).Select(t => t.Key));
+
 		[Fact]
 		public void I1_MetersComputeFromFramesAndPings()
 		{
@@ -135,6 +140,7 @@ namespace Brirerix.Tests
 			try
 			{
 				Assert.Contains("[server] data 4503 TutorialStart", Restart("player new"));
+				Assert.Equal("Level0", Startable());
 				string screen = _program.WaitFor("BubbleWindow(Clone)", 8);
 				Assert.Contains("Message1/Description: Repair the bridge.", screen);
 				Assert.Contains("map obj_hero_gingerbread(Clone) cell 132,116", screen);
@@ -152,6 +158,8 @@ namespace Brirerix.Tests
 			{
 				Settings.EnableTutorials = false;
 				Restart("player");
+				Assert.Equal(14, Get<ScriptProxy>().Tutorials.Count);
+				Assert.Equal("Level1", Startable());
 			}
 		}
 	}
