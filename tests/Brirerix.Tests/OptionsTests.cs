@@ -6,6 +6,8 @@ using Brirerix.controller;
 using Brirerix.metrics.fps;
 using Brirerix.metrics.net;
 using Brirerix.script;
+using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Brirerix.Tests
@@ -123,6 +125,23 @@ namespace Brirerix.Tests
 
 		// The keys of the registered tutorials that start now (not skipped, start condition holds).
 		static string Startable() => string.Join(" ", Get<ScriptProxy>().Tutorials.Values.Where(t => !t.SkipCondition && t.StartCondition).Select(t => t.Key));
+
+		// J2: a menu button held down shows its hint, let go hides it; the academy (ready) carries its flag.
+		[Fact]
+		public void J2_HeldMenuButtonShowsItsHintAndTheReadyAcademyItsFlag()
+		{
+			GameObject icon = null;
+			void Walk(Transform t) { if (t.name == "XpIcon") icon = t.gameObject; for (int i = 0; i < t.childCount; i++) Walk(t.GetChild(i)); }
+			foreach (GameObject r in UnityEngine.Host.Roots()) Walk(r.transform);
+			var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+			foreach (var h in icon.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+			Assert.Contains("window RootUI/hint/Hint1(Clone)", _program.WaitFor("Hint1", 2));
+			foreach (var h in icon.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+			_program.Run("wait 0.5");
+			string screen = _program.Screen();
+			Assert.DoesNotContain("Hint1", screen);
+			Assert.Contains("button WorldLayer/academy/StandartFlag(Clone)/Btn", screen);
+		}
 
 		[Fact]
 		public void I1_MetersComputeFromFramesAndPings()
