@@ -33,11 +33,32 @@ namespace GameServer
 			}
 		}
 
-		public int Push(ByteArray body, bool error = false)
+		public int Push(ByteArray body)
 		{
 			lock (_clients)
 			{
-				foreach (Stream s in _clients) Send(s, error ? ERROR : DATA, body);
+				foreach (Stream s in _clients) Send(s, DATA, body);
+				return _clients.Count;
+			}
+		}
+
+		public int Close()
+		{
+			lock (_clients)
+			{
+				foreach (Stream s in _clients) s.Dispose();
+				return _clients.Count;
+			}
+		}
+
+		public int Error(int code, string message)
+		{
+			var b = new ByteArray();
+			b.WriteShort(code);
+			b.WriteStringShort(message);
+			lock (_clients)
+			{
+				foreach (Stream s in _clients) Send(s, ERROR, b);
 				return _clients.Count;
 			}
 		}
@@ -98,6 +119,7 @@ namespace GameServer
 		{
 			if (frameType == PING)
 			{
+				Interlocked.Increment(ref Servers.Pings);
 				var b = new ByteArray();
 				b.WriteInt(Handlers.Now);
 				Send(s, PING, b);

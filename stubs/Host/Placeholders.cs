@@ -24,23 +24,9 @@ namespace Host
 		public static void Register()
 		{
 			foreach (Type t in Types) UnityEngine.Host.RegisterPrefab(t.FullName, go => Fill(go, t));
-			if (!System.IO.Directory.Exists("asset_bundles")) return;
-			foreach (string file in System.IO.Directory.GetFiles("asset_bundles", "*.prefab", System.IO.SearchOption.AllDirectories))
-			{
-				string text = System.Text.Encoding.UTF8.GetString(System.IO.File.ReadAllBytes(file)).Trim();
-				string[] lines = text.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
-				Type root = lines.Length > 1 ? Types.Find(t => t.FullName == lines[0]) : null;
-				if (root != null) UnityEngine.Host.RegisterPrefab(text, go =>
-				{
-					Fill(go, root);
-					foreach (string[] l in lines.Skip(1).Select(l => l.Split(' ', 2)))
-					{
-						GameObject proto = go.transform.Find(l[0]).gameObject;
-						Fill(proto, Types.Find(t => t.FullName == l[1]));
-						proto.SetActive(false);
-					}
-				});
-			}
+			// A map object's art carries its collider mesh; its placeholder carries a unit box at its origin instead, so taps reach it.
+			foreach (Type t in Types.Where(typeof(Brirerix.animations.view.IAnimationComponent).IsAssignableFrom))
+				UnityEngine.Host.RegisterPrefab(t.FullName, go => { Fill(go, t); go.AddComponent<BoxCollider>(); });
 		}
 
 		/// <summary>Adds the component to the object and fills its serialized Component and GameObject fields with blank children.</summary>

@@ -45,7 +45,7 @@ namespace Brirerix.Tests
 		string Restart(string player)
 		{
 			_program.Run("server " + player);
-			_program.Run("server push error 100 another login");
+			_program.Run("server error 100 another login");
 			Assert.Contains("(SE0100)", _program.WaitFor("WindowError(Clone)/Description", 3));
 			string log = Printed("click WindowError(Clone)/BtnNext", "wait 5");
 			Assert.Contains("MenuMain2(Clone)/BtnOptions", _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20));
@@ -109,7 +109,7 @@ namespace Brirerix.Tests
 			_program.Run("click WindowOptions(Clone)/BtnClose");
 			Assert.DoesNotContain("audio btn_click", _program.Screen());
 
-			_program.Run("server push error 100 another login");
+			_program.Run("server error 100 another login");
 			string screen = _program.WaitFor("WindowError(Clone)/Description", 3);
 			Assert.Contains("WindowError(Clone)/Description: The game was opened elsewhere. (SE0100)", screen);
 			Assert.Contains("[server] http GET /hook.php message=Platform=1+Pid=1+GID=1", Printed("click WindowError(Clone)/BtnLogAndNext", "wait 0.5"));

@@ -299,8 +299,8 @@ namespace Glib.socket
 	    }
 
 	    /// <summary>
-	    /// A zero-byte read means the peer closed: the client is closed and Update notices the
-	    /// lost connection.
+	    /// A zero-byte read means the server closed the connection: the client closes, and Update
+	    /// notices the lost connection.
 	    /// </summary>
 	    private void _receiveCallback(IAsyncResult ar)
 	    {
@@ -329,7 +329,7 @@ namespace Glib.socket
             }
             else
             {
-                _client.Close();
+                ((TcpClient)ar.AsyncState).Close();
                 return;
             }
 
