@@ -153,7 +153,7 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
-		public void J1_J2_ANewPlayerGetsLevel0WhoseBubblesAdvanceOnClicksToThePickedOutOrderDesk()
+		public void J1_J2_ANewPlayerGetsLevel0WhoseStepsPickOutTheDeskAndTheFieldAndAdvanceOnClicksAndTaps()
 		{
 			Settings.EnableTutorials = true;
 			try
@@ -172,6 +172,13 @@ namespace Brirerix.Tests
 				screen = _program.WaitFor("PickoutClick", 3);
 				Assert.Contains("window RootUI/pickoutUp/PickoutClick(Clone)", screen);
 				Assert.Contains("window RootUI/hint/Preloader2(Clone)", screen);
+				_program.Run("tap obj_order_desk(Clone)");
+				Assert.Contains("Description: Fill orders to earn coins.", _program.WaitFor("Fill orders", 3));
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				screen = _program.WaitFor("Plant wheat on a field.", 8);
+				Assert.Contains("map obj_hero_gingerbread(Clone) cell 136,131", screen);
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				Assert.Contains("window RootUI/pickoutUp/PickoutClick(Clone)", _program.WaitFor("PickoutClick", 3));
 			}
 			finally
 			{

@@ -11,7 +11,8 @@ namespace UnityEngine
 	// Makes assets from files: text gives a TextAsset, a PNG a Texture2D or Sprite, a zip of PNGs a SpriteAtlas, the
 	// manifest text an AssetBundleManifest. Prefabs are engine data: a GameObject asset is made by the builder that
 	// the host registered under its name (or under the name its file holds). Further lines "<child path> <name>" of a
-	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity).
+	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity; kept
+	// inactive, as prototypes are).
 	internal static class AssetFiles
 	{
 		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
@@ -69,7 +70,7 @@ namespace UnityEngine
 				var g = new GameObject(name);
 				build(g);
 				for (int i = 1; i < lines.Length; i++)
-					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && g.transform.Find(p[0]) is Transform t && prefabs.TryGetValue(p[1], out Action<GameObject> b)) b(t.gameObject);
+					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && g.transform.Find(p[0]) is Transform t && prefabs.TryGetValue(p[1], out Action<GameObject> b)) { b(t.gameObject); t.gameObject.SetActive(false); }
 				return g;
 			});
 		}
