@@ -1,0 +1,192 @@
+using System;
+using System.IO;
+using System.Linq;
+using Brirerix.app;
+using Brirerix.controller;
+using Brirerix.metrics.fps;
+using Brirerix.metrics.net;
+using Brirerix.script;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace Brirerix.Tests
+{
+	// Issue 24: options, sound, analytics and metrics, logging, tutorials, UI helpers, the window system (H1-L1).
+	[Collection("Program")]
+	public class OptionsTests
+	{
+		readonly ProgramFixture _program;
+		public OptionsTests(ProgramFixture program) { _program = program; }
+
+		const string Music = "BtnMusik/Proto", Sound = "BtnSound/Proto";
+
+		string Option(int id) => _program.State().GetProperty("options").TryGetProperty(id.ToString(), out var v) ? v.GetString() : null;
+		static T Get<T>() => AppData.Application.DI.GetInstance<T>();
+
+		string OpenOptions()
+		{
+			_program.Run("click MenuMain2(Clone)/BtnOptions");
+			return _program.WaitFor("WindowOptions(Clone)/Header: Options", 2);
+		}
+
+		// The console output of the commands (the stand-in servers print what they get there).
+		string Printed(params string[] lines)
+		{
+			TextWriter old = Console.Out;
+			var o = new StringWriter();
+			Console.SetOut(o);
+			try { foreach (string l in lines) _program.Run(l); }
+			finally { Console.SetOut(old); }
+			return o.ToString();
+		}
+
+		// The client starts again (the error window's buttons reload it) on the player the server now holds.
+		string Restart(string player)
+		{
+			_program.Run("server " + player);
+			_program.Run("server error 100 another login");
+			Assert.Contains("(SE0100)", _program.WaitFor("WindowError(Clone)/Description", 3));
+			string log = Printed("click WindowError(Clone)/BtnNext", "wait 5");
+			Assert.Contains("MenuMain2(Clone)/BtnOptions", _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20));
+			return log;
+		}
+
+		[Fact]
+		public void H1_L1_OptionsToggleMusicAndSoundSaveOption1ReportErrorsByUrlAndCloseOnTheBackground()
+		{
+			Assert.Contains("audio music1 (loop)", OpenOptions());
+			_program.Run("click " + Music + "Selected(Clone)");
+			_program.Run("click " + Sound + "Selected(Clone)");
+			string screen = _program.Screen();
+			Assert.Contains(Music + "Deselected(Clone)", screen);
+			Assert.DoesNotContain("audio music1", screen);
+			Assert.Equal("00000000", Option(1));
+			Assert.Equal("00000000", Option(0));
+			_program.Run("click " + Music + "Deselected(Clone)");
+			_program.Run("click " + Sound + "Deselected(Clone)");
+			Assert.Equal("00000064", Option(1));
+			Assert.Contains("audio music1 (loop)", _program.Screen());
+
+			string url = null;
+			UnityEngine.Application.LogCallback log = (m, s, t) => { if (m.StartsWith("OpenURL ")) url = m; };
+			UnityEngine.Application.logMessageReceived += log;
+			_program.Run("click WindowOptions(Clone)/BtnSendError");
+			UnityEngine.Application.logMessageReceived -= log;
+			Assert.StartsWith("OpenURL http://127.0.0.1:8080/log/report?lang=", url);
+			Assert.Contains("&data=%7b%22gid%22%3a1", url.ToLowerInvariant());
+
+			Assert.Contains("OnSignInFailed failMessage=!GoogleAuthInstance.IsAvaible", Printed("click BtnGoogle/ProtoDeselected(Clone)"));
+			Assert.Contains("Google Play: off", _program.Screen());
+			// L1: a click on the background closes the top modal window
+			_program.Run("click Background1(Clone)/Btn");
+			Assert.DoesNotContain("WindowOptions", _program.WaitFor("main_menu", 1));
+		}
+
+		[Fact]
+		public void H1_ProfilePrivacyPolicyAndUserAgreementWindowsShowTheirTexts()
+		{
+			Get<ComShowPrivacyPolicy>().execute();
+			Assert.Contains("WindowPrivacyPolicy(Clone)/TxtDescription: Privacy", _program.WaitFor("WindowPrivacyPolicy", 2));
+			_program.Run("click WindowPrivacyPolicy(Clone)/BtnClose");
+			Get<ComShowUserAgree>().execute();
+			Assert.Contains("WindowPrivacyPolicy(Clone)/TxtDescription: User", _program.WaitFor("WindowPrivacyPolicy", 2));
+			_program.Run("click WindowPrivacyPolicy(Clone)/BtnClose");
+			Get<Brirerix.utils.ConsoleCommands>().FireCommand("WindowProfile");
+			Assert.Contains("window RootUI/window2/WindowProfile(Clone)", _program.WaitFor("WindowProfile", 2));
+			_program.Run("click WindowProfile(Clone)/BtnClose");
+			Assert.DoesNotContain("Window", _program.WaitFor("main_menu", 1).Replace("window RootUI/main_menu", ""));
+		}
+
+		[Fact]
+		public void H2_I2_ErrorWindowShowsItsCodeReportsToSlackAndTheNextStartRestoresTheMutedMusic()
+		{
+			_program.Run("server player");
+			OpenOptions();
+			_program.Run("click " + Music + "Selected(Clone)");
+			Assert.Contains("audio btn_click", _program.Screen());
+			_program.Run("click " + Sound + "Selected(Clone)");
+			_program.Run("click WindowOptions(Clone)/BtnClose");
+			Assert.DoesNotContain("audio btn_click", _program.Screen());
+
+			_program.Run("server error 100 another login");
+			string screen = _program.WaitFor("WindowError(Clone)/Description", 3);
+			Assert.Contains("WindowError(Clone)/Description: The game was opened elsewhere. (SE0100)", screen);
+			Assert.Contains("[server] http GET /hook.php message=Platform=1+Pid=1+GID=1", Printed("click WindowError(Clone)/BtnLogAndNext", "wait 0.5"));
+			screen = _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20);
+			Assert.DoesNotContain("audio music1", screen);
+			Assert.Contains(Music + "Deselected(Clone)", OpenOptions());
+			_program.Run("click " + Music + "Deselected(Clone)");
+			_program.Run("click " + Sound + "Deselected(Clone)");
+			_program.Run("click WindowOptions(Clone)/BtnClose");
+			Assert.Contains("audio btn_click", _program.Screen());
+			Restart("player");
+		}
+
+		// The keys of the registered tutorials that start now (not skipped, start condition holds).
+		static string Startable() => string.Join(" ", Get<ScriptProxy>().Tutorials.Values.Where(t => !t.SkipCondition && t.StartCondition).Select(t => t.Key));
+
+		// J2: a menu button held down shows its hint, let go hides it; the academy (ready) carries its flag.
+		[Fact]
+		public void J2_HeldMenuButtonShowsItsHintAndTheReadyAcademyItsFlag()
+		{
+			GameObject icon = null;
+			void Walk(Transform t) { if (t.name == "XpIcon") icon = t.gameObject; for (int i = 0; i < t.childCount; i++) Walk(t.GetChild(i)); }
+			foreach (GameObject r in UnityEngine.Host.Roots()) Walk(r.transform);
+			var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+			foreach (var h in icon.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+			Assert.Contains("window RootUI/hint/Hint1(Clone)", _program.WaitFor("Hint1", 2));
+			foreach (var h in icon.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+			_program.Run("wait 0.5");
+			string screen = _program.Screen();
+			Assert.DoesNotContain("Hint1", screen);
+			Assert.Contains("button WorldLayer/academy/StandartFlag(Clone)/Btn", screen);
+		}
+
+		[Fact]
+		public void I1_MetersComputeFromFramesAndPings()
+		{
+			_program.Run("wait 2");
+			Assert.InRange(Get<FpsMeter>().Fps, 20, 70);
+			for (int i = 0; i < 12 && Get<NetSpeedMeter>().Ping <= 0; i++) _program.Run("wait 0.5");
+			Assert.InRange(Get<NetSpeedMeter>().Ping, 1, 500);
+		}
+
+		[Fact]
+		public void J1_J2_ANewPlayerGetsLevel0WhoseStepsPickOutTheDeskAndTheFieldAndAdvanceOnClicksAndTaps()
+		{
+			Settings.EnableTutorials = true;
+			try
+			{
+				Assert.Contains("[server] data 4503 TutorialStart", Restart("player new"));
+				Assert.Equal("Level0", Startable());
+				string screen = _program.WaitFor("BubbleWindow(Clone)", 8);
+				Assert.Contains("Message1/Description: Repair the bridge.", screen);
+				Assert.Contains("map obj_hero_gingerbread(Clone) cell 132,116", screen);
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				screen = _program.WaitFor("Repair the order desk.", 8);
+				Assert.Contains("Message1/Description: Repair the order desk.", screen);
+				Assert.Contains("map obj_hero_gingerbread(Clone) cell 148,129", screen);
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				screen = _program.WaitFor("PickoutClick", 3);
+				Assert.Contains("window RootUI/pickoutUp/PickoutClick(Clone)", screen);
+				Assert.Contains("window RootUI/hint/Preloader2(Clone)", screen);
+				_program.Run("tap obj_order_desk(Clone)");
+				Assert.Contains("Description: Fill orders to earn coins.", _program.WaitFor("Fill orders", 3));
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				screen = _program.WaitFor("Plant wheat on a field.", 8);
+				Assert.Contains("map obj_hero_gingerbread(Clone) cell 136,131", screen);
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				Assert.Contains("window RootUI/pickoutUp/PickoutClick(Clone)", _program.WaitFor("PickoutClick", 3));
+			}
+			finally
+			{
+				Settings.EnableTutorials = false;
+				Restart("player");
+				Assert.Equal(14, Get<ScriptProxy>().Tutorials.Count);
+				Assert.Equal("Level1", Startable());
+			}
+		}
+	}
+}
