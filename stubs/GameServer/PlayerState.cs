@@ -13,7 +13,8 @@ namespace GameServer
 	//    (keys as StateModel.readInfoBytes: 1 craft, 4 modificator, 7 resp, 12 farm, 13 animal, 16 field, 17 plant, 54, 55)
 	//  resources, usable: [{type, id, count}]; storage: {"<storage id>": level}
 	//  timers: [{uid, timestamp, params: [short...]}]; recipes: [{uid, recipeId, timerUid, state, start, finish}]
-	//  orders, quests, boxes, academy: {access, timestamp, items: ["<tokens> per entry"], tail: "<tokens>"}
+	//  orders, quests, boxes, academy: {access, timestamp, items: ["<tokens> per entry"], tail: "<tokens>",
+	//    awards: ["type/id/count,... given for the entry of the same index"]}
 	//  mailbox: [{id, state, time, awards: [{type, id, count}], title, description, text}]
 	//  payments: [{uid, timestamp, bought: [{goodId, count}]}]; purchases: ["<tokens> per bought item"]
 	//  raw: {"<DATA request id>": "<tokens>"}: the reply payload of a request that has no handler of its own
@@ -39,7 +40,7 @@ namespace GameServer
 		public class Item { public int Type, Id, Count; }
 		public class Timer { public int Uid, Timestamp; public List<int> Params = new List<int>(); }
 		public class Recipe { public int Uid, RecipeId, TimerUid, State, Start, Finish; }
-		public class Module { public bool Access; public int Timestamp; public List<string> Items = new List<string>(); public string Tail = ""; }
+		public class Module { public bool Access; public int Timestamp; public List<string> Items = new List<string>(), Awards = new List<string>(); public string Tail = ""; }
 		public class Message { public int Id, State, Time; public List<Item> Awards = new List<Item>(); public string Title, Description, Text; }
 		public class Payment { public int Uid, Timestamp; public List<Bought> Bought = new List<Bought>(); }
 		public class Bought { public int GoodId, Count; }

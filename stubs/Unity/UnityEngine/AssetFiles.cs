@@ -10,7 +10,8 @@ namespace UnityEngine
 {
 	// Makes assets from files: text gives a TextAsset, a PNG a Texture2D or Sprite, a zip of PNGs a SpriteAtlas, the
 	// manifest text an AssetBundleManifest. Prefabs are engine data: a GameObject asset is made by the builder that
-	// the host registered under its name (or under the name its file holds).
+	// the host registered under its name (or under the name its file holds). Further lines "<child path> <name>" of a
+	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity).
 	internal static class AssetFiles
 	{
 		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
@@ -26,8 +27,8 @@ namespace UnityEngine
 			Object made;
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
-				string key = data != null && data.Length > 0 ? Encoding.UTF8.GetString(data).Trim() : name;
-				GameObject prefab = BuildPrefab(key, name) ?? BuildPrefab(path, name);
+				string[] lines = data != null && data.Length > 0 ? Encoding.UTF8.GetString(data).Trim().Split('\n') : new[] { name };
+				GameObject prefab = BuildPrefab(lines[0].Trim(), name, lines) ?? BuildPrefab(path, name, lines);
 				if (prefab == null) return null;
 				return type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
 			}
@@ -60,10 +61,17 @@ namespace UnityEngine
 		}
 
 		// A prefab is an asset: it belongs to no scene, so nothing of it wakes until it is instantiated.
-		static GameObject BuildPrefab(string key, string name)
+		static GameObject BuildPrefab(string key, string name, string[] lines)
 		{
 			if (!prefabs.TryGetValue(key, out Action<GameObject> build) && !prefabs.TryGetValue(Short(key), out build)) return null;
-			return SceneManagement.SceneManager.InAssetScope(() => { var g = new GameObject(name); build(g); return g; });
+			return SceneManagement.SceneManager.InAssetScope(() =>
+			{
+				var g = new GameObject(name);
+				build(g);
+				for (int i = 1; i < lines.Length; i++)
+					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && g.transform.Find(p[0]) is Transform t && prefabs.TryGetValue(p[1], out Action<GameObject> b)) b(t.gameObject);
+				return g;
+			});
 		}
 	}
 

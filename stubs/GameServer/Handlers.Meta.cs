@@ -1,0 +1,126 @@
+// Stands in for the game server's handling of the meta modules' requests (orders, quests, mailbox, boxes, academy, balancer).
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+	internal static partial class Handlers
+	{
+		// "type/id/count,...": added to the player's resources and written as u8 count + items
+		static void GiveAwards(Ctx c, string awards, bool write)
+		{
+			var items = (awards ?? "").Split(',', System.StringSplitOptions.RemoveEmptyEntries)
+				.Select(a => a.Split('/').Select(int.Parse).ToArray()).ToList();
+			if (write) c.W8(items.Count);
+			foreach (int[] a in items)
+			{
+				c.P.Resource(a[0], a[1]).Count += a[2];
+				if (write) c.W8(a[0]).W16(a[1]).W32(a[2]);
+			}
+		}
+
+		static void Spend(Ctx c, int type, int id, int count)
+		{
+			var r = c.P.Resource(type, id);
+			if (r.Count < count) throw new System.IO.InvalidDataException("not enough of " + type + "/" + id);
+			r.Count -= count;
+		}
+
+		// the debug client's check of its resources every 10 s (service key -> level, i16 count, items)
+		[Req(3, Service = true)]
+		static void MetaActRes(Ctx c)
+		{
+			c.W16(c.P.Level).W16(c.P.Resources.Count);
+			Items(c, c.P.Resources);
+		}
+
+		// mailbox: i32 message id -> awards (u8 count, items), bool remove
+		[Req(4801)]
+		static void GetMailboxMessageAward(Ctx c)
+		{
+			int id = c.I32();
+			var m = c.P.Mailbox.Find(x => x.Id == id) ?? throw new System.IO.InvalidDataException("no message");
+			GiveAwards(c, string.Join(",", m.Awards.Select(a => a.Type + "/" + a.Id + "/" + a.Count)), true);
+			m.State = 2;
+			c.WBool(false);
+		}
+
+		[Req(4802, Reply = false)]
+		static void ReadMailboxMessage(Ctx c)
+		{
+			int id = c.I32();
+			c.P.Mailbox.FindAll(x => x.Id == id && x.State == 0).ForEach(x => x.State = 1);
+		}
+
+		// orders: an entry is "i16:id bool:active [i32:tsActivate u8:state i32:tsState [i32:time i16:skip] [order]]"
+		static int OrderSlot(Ctx c, int id)
+		{
+			int i = c.P.Orders.Items.FindIndex(s => s.StartsWith("i16:" + id + " bool:1 "));
+			return i >= 0 ? i : throw new System.IO.InvalidDataException("no active order slot " + id);
+		}
+
+		static string[] Tok(string s) => s.Split(' ');
+		static int Val(string token) => int.Parse(token.Substring(token.IndexOf(':') + 1));
+
+		static void SetOrderState(Ctx c, int i, int state, string rest)
+		{
+			string[] t = Tok(c.P.Orders.Items[i]);
+			c.P.Orders.Items[i] = string.Join(" ", t.Take(3)) + " u8:" + state + " i32:" + Now + rest;
+		}
+
+		// no order to give: an empty reply (the client reads no order)
+		[Req(503)]
+		static void OrdersGetOrder(Ctx c) => OrderSlot(c, c.I16());
+
+		// spends the order's needs; the award waits (state 4)
+		[Req(504)]
+		static void OrdersCompleteOrder(Ctx c)
+		{
+			int i = OrderSlot(c, c.I16());
+			string[] t = Tok(c.P.Orders.Items[i]);
+			if (Val(t[3]) != 1) throw new System.IO.InvalidDataException("no order in slot");
+			for (int k = 0, n = Val(t[6]); k < n; k++) Spend(c, Val(t[7 + 3 * k]), Val(t[8 + 3 * k]), Val(t[9 + 3 * k]));
+			SetOrderState(c, i, 4, " " + string.Join(" ", t.Skip(5)));
+		}
+
+		// declined: respawn (state 2) for the orders' time; reply time, skip id
+		[Req(505)]
+		static void OrdersDeclineOrder(Ctx c)
+		{
+			int i = OrderSlot(c, c.I16());
+			SetOrderState(c, i, 2, " i32:60 i16:1");
+			c.P.Orders.Awards[i] = "";
+			c.W32(60).W16(1);
+		}
+
+		// seconds left of the respawn
+		[Req(506)]
+		static void OrdersActualTime(Ctx c)
+		{
+			string[] t = Tok(c.P.Orders.Items[OrderSlot(c, c.I16())]);
+			c.W32(Val(t[3]) == 2 ? System.Math.Max(0, Val(t[4]) + Val(t[5]) - Now) : 0);
+		}
+
+		[Req(508)]
+		static void OrdersGetAwards(Ctx c)
+		{
+			int i = OrderSlot(c, c.I16());
+			if (Val(Tok(c.P.Orders.Items[i])[3]) != 4) throw new System.IO.InvalidDataException("no award in slot");
+			GiveAwards(c, c.P.Orders.Awards[i], true);
+			c.P.Orders.Awards[i] = "";
+			SetOrderState(c, i, 0, "");
+		}
+
+		// quests: i32 uid; the quest's award is given and the quest removed
+		[Req(4703, Reply = false)]
+		static void NewQuestsComplete(Ctx c)
+		{
+			string uid = "i32:" + c.I32() + " ";
+			int i = c.P.Quests.Items.FindIndex(q => q.StartsWith(uid));
+			if (i < 0) throw new System.IO.InvalidDataException("no quest");
+			GiveAwards(c, c.P.Quests.Awards[i], false);
+			c.P.Quests.Items.RemoveAt(i);
+			c.P.Quests.Awards.RemoveAt(i);
+		}
+	}
+}
