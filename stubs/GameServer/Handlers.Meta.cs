@@ -6,12 +6,12 @@ namespace GameServer
 {
 	internal static partial class Handlers
 	{
-		// "type/id/count,...": added to the player's resources and written as u8 count + items
-		static void GiveAwards(Ctx c, string awards, bool write)
+		// "type/id/count,...": added to the player's resources and written as count (u8, or i16 if wide) + items
+		static void GiveAwards(Ctx c, string awards, bool write, bool wide = false)
 		{
 			var items = (awards ?? "").Split(',', System.StringSplitOptions.RemoveEmptyEntries)
 				.Select(a => a.Split('/').Select(int.Parse).ToArray()).ToList();
-			if (write) c.W8(items.Count);
+			if (write && wide) c.W16(items.Count); else if (write) c.W8(items.Count);
 			foreach (int[] a in items)
 			{
 				c.P.Resource(a[0], a[1]).Count += a[2];
@@ -122,5 +122,36 @@ namespace GameServer
 			c.P.Quests.Items.RemoveAt(i);
 			c.P.Quests.Awards.RemoveAt(i);
 		}
+
+		// academy: i16 item id -> bool; the item's next level (academy/upgrades.xml) costs its cards and price
+		[Req(2802)]
+		static void AcademyGetUpgrade(Ctx c)
+		{
+			int id = c.I16(), i = c.P.Academy.Items.FindIndex(s => s.StartsWith("i16:" + id + " "));
+			int level = i < 0 ? 0 : Val(Tok(c.P.Academy.Items[i])[1]) + 1;
+			var l = Data("academy", "upgrades.xml").Descendants("level").First(x => (string)x.Attribute("index") == level.ToString());
+			int[] price = ((string)l.Attribute("price")).Split('/').Select(int.Parse).ToArray();
+			Spend(c, 5, id, (int)l.Attribute("cards"));
+			Spend(c, price[0], price[1], price[2]);
+			if (i < 0) c.P.Academy.Items.Add("i16:" + id + " i16:0"); else c.P.Academy.Items[i] = "i16:" + id + " i16:" + level;
+			c.WBool(true);
+		}
+
+		// academy box: i16 opened count, i32 stars -> i16 count + items; the box costs the stars (0/5) academy.xml's box
+		// names for that count; its award is the state's award of that count
+		[Req(2803)]
+		static void AcademyOpenBox(Ctx c)
+		{
+			int opened = c.I16();
+			c.I32();
+			var box = Data("academy", "academy.xml").Descendants("box").First();
+			int[] need = ((string)box.Attribute("default_values")).Split(',').Select(int.Parse).ToArray();
+			Spend(c, 0, 5, opened < need.Length ? need[opened] : need[^1] + (int)box.Attribute("inc") * (opened - need.Length + 1));
+			c.P.Academy.Tail = "i16:" + (opened + 1);
+			GiveAwards(c, opened < c.P.Academy.Awards.Count ? c.P.Academy.Awards[opened] : "", true, true);
+		}
+
+		static System.Xml.Linq.XDocument Data(params string[] path) =>
+			System.Xml.Linq.XDocument.Load(System.IO.Path.Combine(new[] { Servers.Root, "Assets", "Brirerix", "Data" }.Concat(path).ToArray()));
 	}
 }

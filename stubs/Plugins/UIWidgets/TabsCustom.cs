@@ -12,7 +12,8 @@ namespace UIWidgets
 		public UnityEvent<int> OnTabSelect = new UnityEvent<int>();
 		public Func<int, bool> CanSelectedDelegate;
 
-		public int SelectedTabIndex { get; private set; } = -1;
+		// The first tab, as UIWidgets selects at start when no default tab is named.
+		public int SelectedTabIndex { get; private set; } = 0;
 
 		public void SelectTab(TTab tab)
 		{
