@@ -8,6 +8,7 @@ namespace GameServer
 	// player.json (read at each Start; changes stay in memory for the server's run). Payloads marked <tokens>
 	// are Tokens texts ("u8:1 i32:5 str8:abc") written as the client's reader reads them.
 	//  gid, level, xp, serviceKey, lastUid (last uid given to an object), lastTimerUid (last uid given to a timer or recipe)
+//  future: seconds the server's clock runs ahead (service 1 ToFuture)
 	//  map: {firstCell (= y*300 + x), width, height, areas: [{id, open}]}
 	//  objects: [{uid, id (object info id), x, y, flip, view, state: {"<StateModel key>": "<tokens>"}}]
 	//    (keys as StateModel.readInfoBytes: 1 craft, 4 modificator, 7 resp, 12 farm, 13 animal, 16 field, 17 plant, 54, 55)
@@ -17,10 +18,11 @@ namespace GameServer
 	//    awards: ["type/id/count,... given for the entry of the same index"]}
 	//  mailbox: [{id, state, time, awards: [{type, id, count}], title, description, text}]
 	//  payments: [{uid, timestamp, bought: [{goodId, count}]}]; purchases: ["<tokens> per bought item"]
+	//  options: {"<profile option id>": "<payload as hex>"} (Opt_Base.toBuffer's payload)
 	//  raw: {"<DATA request id>": "<tokens>"}: the reply payload of a request that has no handler of its own
 	public class PlayerState
 	{
-		public int Gid = 1, Level = 1, Xp, LastUid, LastTimerUid;
+		public int Gid = 1, Level = 1, Xp, LastUid, LastTimerUid, Future;
 		public string ServiceKey = "service";
 		public MapInfo Map = new MapInfo();
 		public List<MapObject> Objects = new List<MapObject>();
@@ -33,6 +35,7 @@ namespace GameServer
 		public List<Payment> Payments = new List<Payment>();
 		public List<string> Purchases = new List<string>();
 		public Dictionary<int, string> Raw = new Dictionary<int, string>();
+		public Dictionary<int, string> Options = new Dictionary<int, string>();
 
 		public class MapInfo { public int FirstCell, Width, Height; public List<Area> Areas = new List<Area>(); }
 		public class Area { public int Id; public bool Open; }
