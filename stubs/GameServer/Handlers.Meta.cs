@@ -26,14 +26,6 @@ namespace GameServer
 			r.Count -= count;
 		}
 
-		// the debug client's check of its resources every 10 s (service key -> level, i16 count, items)
-		[Req(3, Service = true)]
-		static void MetaActRes(Ctx c)
-		{
-			c.W16(c.P.Level).W16(c.P.Resources.Count);
-			Items(c, c.P.Resources);
-		}
-
 		// mailbox: i32 message id -> awards (u8 count, items), bool remove
 		[Req(4801)]
 		static void GetMailboxMessageAward(Ctx c)

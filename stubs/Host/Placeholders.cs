@@ -39,8 +39,6 @@ namespace Host
 			if (typeof(Transform).IsAssignableFrom(type)) return go.transform;
 			Component c = go.GetComponent(type) ?? go.AddComponent(type);
 			if (c == null) return null;
-			// A map object's view is hit by taps: in the game its prefab carries a mesh to collide (MeshToCollide).
-			if (c is Brirerix.animations.view.IAnimationComponent) go.AddComponent<BoxCollider>();
 			path.Add(type);
 			for (Type t = type; t != null && t.Assembly != typeof(Component).Assembly; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
