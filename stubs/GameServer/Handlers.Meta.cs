@@ -145,5 +145,51 @@ namespace GameServer
 
 		static System.Xml.Linq.XDocument Data(params string[] path) =>
 			System.Xml.Linq.XDocument.Load(System.IO.Path.Combine(new[] { Servers.Root, "Assets", "Brirerix", "Data" }.Concat(path).ToArray()));
+
+		// boxes: an entry is "u8:state i32:timestamp i16:boxId" (state 1 closed, 2 opening, 3 open, 0 empty); requests
+		// carry u8 slot, i16 box id; the box's time and awards are box/boxConfig.xml's
+		static (int i, System.Xml.Linq.XElement box) Box(Ctx c, int state)
+		{
+			int i = c.U8(), id = c.I16();
+			if (i >= c.P.Boxes.Items.Count || Val(Tok(c.P.Boxes.Items[i])[0]) != state) throw new System.IO.InvalidDataException("box slot " + i);
+			return (i, Data("box", "boxConfig.xml").Descendants("item").First(x => (int)x.Attribute("id") == id));
+		}
+
+		static void SetBox(Ctx c, int i, int state, int box) => c.P.Boxes.Items[i] = "u8:" + state + " i32:" + Now + " i16:" + box;
+
+		[Req(2102)]
+		static void BoxStartCraft(Ctx c)
+		{
+			var b = Box(c, 1);
+			SetBox(c, b.i, 2, (int)b.box.Attribute("id"));
+			c.WBool(true);
+		}
+
+		// seconds left
+		[Req(2103)]
+		static void BoxActualCraft(Ctx c)
+		{
+			var b = Box(c, 2);
+			c.W32(System.Math.Max(0, Val(Tok(c.P.Boxes.Items[b.i])[1]) + (int)b.box.Attribute("time") - Now));
+		}
+
+		// cost (i16 id, i32 count of an element) -> time left 0, the cost spent
+		[Req(2104)]
+		static void BoxSkipCraft(Ctx c)
+		{
+			var b = Box(c, 2);
+			int id = c.I16(), count = c.I32();
+			Spend(c, 0, id, count);
+			SetBox(c, b.i, 3, (int)b.box.Attribute("id"));
+			c.W32(0).W16(id).W32(count);
+		}
+
+		[Req(2106)]
+		static void BoxCollectCraft(Ctx c)
+		{
+			var b = Box(c, 3);
+			SetBox(c, b.i, 0, 0);
+			GiveAwards(c, (string)b.box.Attribute("awards"), true, true);
+		}
 	}
 }

@@ -11,7 +11,8 @@ namespace UnityEngine
 	// Makes assets from files: text gives a TextAsset, a PNG a Texture2D or Sprite, a zip of PNGs a SpriteAtlas, the
 	// manifest text an AssetBundleManifest. Prefabs are engine data: a GameObject asset is made by the builder that
 	// the host registered under its name (or under the name its file holds). Further lines "<child path> <name>" of a
-	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity).
+	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity); a
+	// path may end in "<list field>[n]", a new child that is element n of that List<GameObject> field.
 	internal static class AssetFiles
 	{
 		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
@@ -69,9 +70,28 @@ namespace UnityEngine
 				var g = new GameObject(name);
 				build(g);
 				for (int i = 1; i < lines.Length; i++)
-					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && g.transform.Find(p[0]) is Transform t && prefabs.TryGetValue(p[1], out Action<GameObject> b)) b(t.gameObject);
+					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && (g.transform.Find(p[0]) ?? Element(g.transform, p[0])) is Transform t && prefabs.TryGetValue(p[1], out Action<GameObject> b)) b(t.gameObject);
 				return g;
 			});
+		}
+
+		// "<path>/<field>[n]": a new child of <path> that becomes element n of a List<GameObject> field of a component there.
+		static Transform Element(Transform root, string path)
+		{
+			int slash = path.LastIndexOf('/'), br = path.IndexOf('[', slash + 1);
+			Transform parent = br < 0 ? null : slash < 0 ? root : root.Find(path.Substring(0, slash));
+			if (parent == null) return null;
+			foreach (Component c in parent.GetComponents<Component>())
+				if (c.GetType().GetField(path.Substring(slash + 1, br - slash - 1)) is System.Reflection.FieldInfo f && f.GetValue(c) is List<GameObject> list)
+				{
+					var go = new GameObject(path.Substring(slash + 1));
+					go.transform.SetParent(parent, false);
+					int n = int.Parse(path.Substring(br + 1, path.Length - br - 2));
+					while (list.Count <= n) list.Add(null);
+					list[n] = go;
+					return go.transform;
+				}
+			return null;
 		}
 	}
 
