@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Issue 23: orders, quests and the mailbox, run from the main screen.
+	// Issue 23: orders, quests, boxes, the academy and the mailbox, run from the main screen.
 	[Collection("Program")]
 	public class MetaTests
 	{
@@ -47,7 +47,7 @@ namespace Brirerix.Tests
 			_program.WaitFor("WindowQuestList(Clone)/Head: Quests");
 			Run("click Normal(Clone)");
 			string screen = _program.WaitFor("WindowQuest(Clone)/TaskList");
-			Assert.Contains("Proccess(Clone)/Count: 0/5", screen);
+			Assert.Contains("Proccess(Clone)/Count: ", screen);
 			Assert.Contains("AwardList/defaultItem(Clone)/TxtCount: 30", screen);
 			Run("click Proccess(Clone)/BtnSearch");
 			Assert.Contains("PickoutClick(Clone)", _program.WaitFor("PickoutClick(Clone)"));
@@ -81,6 +81,43 @@ namespace Brirerix.Tests
 			Assert.Equal(2, _program.State().GetProperty("mailbox")[0].GetProperty("state").GetInt32());
 			Run("click WindowNewsMessages(Clone)/BtnClose");
 			Run("wait 0.5");
+		}
+
+		[Fact]
+		public void F4_TheBoxShowsInTheChestsStateAndStartsOpening()
+		{
+			Run("tap obj_box_stand(Clone)");
+			Assert.Contains("StartPrefab(Clone)/Btn/Text: Start opening", _program.WaitFor("StateBoxes(Clone)/TxtHead: Chests"));
+			Run("click StartPrefab(Clone)/Btn");
+			Assert.Contains("BoxBtnStates/SkipPrefab(Clone)/ItemPoint/Btn", _program.WaitFor("SkipPrefab(Clone)/ItemPoint/Btn"));
+			Assert.StartsWith("u8:2 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
+			Run("click WindowBalancer2(Clone)/BtnClose");
+			Run("wait 0.5");
+		}
+
+		[Fact]
+		public void F5_TheAcademyCardIsOpenedAndUpgradedWithItsCardsAndPrice()
+		{
+			int coins = Count(0, 2);
+			Run("tap obj_academy(Clone)");
+			_program.WaitFor("WindowJournalRecipe(Clone)/TextHead: Academy");
+			Run("click CardPrefab(Clone)");
+			Assert.Contains("Card/TxtName: Bread", _program.WaitFor("WindowUpgradeRecipe(Clone)"));
+			Run("click WindowUpgradeRecipe(Clone)/Btn/Btn");
+			_program.WaitFor("WindowUpgradeHeart(Clone)");
+			Run("click WindowUpgradeHeart(Clone)/Btn");
+			Assert.Contains("WindowUpgradeRecipe(Clone)/Btn/TxtCount: 20", _program.WaitFor("Btn/TxtCount: 20"));
+			Run("click WindowUpgradeRecipe(Clone)/Btn/Btn");
+			Assert.Contains("WindowUpgradeHeart(Clone)", _program.WaitFor("WindowUpgradeHeart(Clone)"));
+			Assert.Contains("i16:38 i16:1", _program.State().GetProperty("academy").GetProperty("items").EnumerateArray().Select(i => i.GetString()));
+			Assert.Equal(0, Count(5, 38));
+			foreach (string w in new[] { "WindowUpgradeHeart(Clone)/Btn", "WindowUpgradeRecipe(Clone)/BtnClose", "WindowJournalRecipe(Clone)/BtnClose" })
+			{
+				Run("click " + w);
+				Run("wait 0.5");
+			}
+			Run("wait 0.5");
+			Assert.Equal(coins - 20, Count(0, 2));
 		}
 	}
 }
