@@ -20,7 +20,7 @@ namespace Brirerix.Tests
 		string Slot(int i) => _program.State().GetProperty("orders").GetProperty("items")[i].GetString();
 
 		[Fact]
-		public void F1_TheDeskShowsTheOrderWhichIsPerformedAndItsAwardCollected()
+		public void F1_TheDeskShowsTheOrdersOneIsPerformedItsAwardCollectedAnotherDeclined()
 		{
 			int wheat = Count(0, 20), coins = Count(0, 2);
 			Run("tap obj_order_desk(Clone)");
@@ -38,6 +38,15 @@ namespace Brirerix.Tests
 			Assert.Equal(coins + 12, Count(0, 2));
 			Assert.StartsWith("i16:1 bool:1 i32:0 u8:0 ", Slot(0));
 			Assert.DoesNotContain("WindowError", _program.Screen());
+
+			Run("tap obj_order_desk(Clone)");
+			_program.WaitFor("WindowOrders2(Clone)/BtnClose");
+			Run("click OrdersList/defaultItem(Clone)#2");
+			Run("click WindowOrders2(Clone)/BtnRecycle");
+			Assert.Contains("OrderInfo/StateRespawn/BtnSkip/Btn", _program.WaitFor("StateRespawn/BtnSkip/Btn"));
+			Assert.StartsWith("i16:2 bool:1 i32:0 u8:2 ", Slot(1));
+			Run("click WindowOrders2(Clone)/BtnClose");
+			Run("wait 0.5");
 		}
 
 		[Fact]
@@ -45,7 +54,7 @@ namespace Brirerix.Tests
 		{
 			Run("click BtnQuest/Btn");
 			_program.WaitFor("WindowQuestList(Clone)/Head: Quests");
-			Run("click Normal(Clone)");
+			Run("click WindowQuestList(Clone)/List/defaultItem(Clone)#1");
 			string screen = _program.WaitFor("WindowQuest(Clone)/TaskList");
 			Assert.Contains("Proccess(Clone)/Count: ", screen);
 			Assert.Contains("AwardList/defaultItem(Clone)/TxtCount: 30", screen);
@@ -118,6 +127,37 @@ namespace Brirerix.Tests
 			}
 			Run("wait 0.5");
 			Assert.Equal(coins - 20, Count(0, 2));
+		}
+
+		[Fact]
+		public void F2_ThePushedQuestIsAddedToTheList()
+		{
+			Run("server push 4702 i32:3 u8:1 i32:3 u8:0 u8:1 i32:1 u8:1 i32:19 u8:1 u8:0 u16:2 i32:5 i16:2 i16:0 u8:0");
+			Run("wait 0.5");
+			string heads = "";
+			for (int n = 1; n <= 4; n++)
+			{
+				Run("click BtnQuest/Btn");
+				_program.WaitFor("WindowQuestList(Clone)/Head: Quests");
+				Run("click WindowQuestList(Clone)/List/defaultItem(Clone)#" + n);
+				heads += _program.WaitFor("WindowQuest(Clone)/TextHead");
+				Run("click WindowQuest(Clone)/BtnClose");
+				Run("wait 0.5");
+				Run("click WindowQuestList(Clone)/BtnClose");
+				Run("wait 0.5");
+			}
+			Assert.Contains("TextHead: Special task", heads);
+		}
+
+		[Fact]
+		public void F7_ALockedObjectShowsItsAnnouncement()
+		{
+			Run("tap cell 124,128");
+			string screen = _program.WaitFor("WindowBanner(Clone)");
+			Assert.Contains("WindowBanner(Clone)/TxtInfo: This old stump can be cleared later", screen);
+			Assert.Contains("WindowBanner(Clone)/ConditionsValue: 3", screen);
+			Run("click WindowBanner(Clone)/BtnClose");
+			Run("wait 0.5");
 		}
 	}
 }
