@@ -191,5 +191,97 @@ namespace GameServer
 			SetBox(c, b.i, 0, 0);
 			GiveAwards(c, (string)b.box.Attribute("awards"), true, true);
 		}
+
+		// balancer (state: the raw 1500 reply, one module): "i16:1 i16:id bool:1 i32 u8:state i32 i32:time i16:skip i16:awards
+		// i16:view u8:slots" then per slot "u8:state i32:ts u8:type u16:id i32:count" (slot k at token 11 + 5k)
+		// load: i16 module, u8 slot -> i16 module, u8 slot, bool; the slot's target is spent, its award (elementConfig's
+		// "balancer" cost, else "default") given
+		[Req(1505)]
+		static void BalancerLoadSlot(Ctx c)
+		{
+			int id = c.I16(), k = c.U8(), at = 11 + 5 * k;
+			string[] t = Tok(c.P.Raw[1500]);
+			if (Val(t[1]) != id || at + 4 >= t.Length || Val(t[at]) == 10) throw new System.IO.InvalidDataException("balancer slot " + k);
+			int type = Val(t[at + 2]), item = Val(t[at + 3]), count = Val(t[at + 4]);
+			Spend(c, type, item, count);
+			var costs = Data("elementConfig.xml").Descendants("element").FirstOrDefault(e => (int)e.Attribute("id") == item)?.Elements("cost");
+			string award = (string)(costs?.FirstOrDefault(e => (string)e.Attribute("key") == "balancer") ?? costs?.FirstOrDefault(e => (string)e.Attribute("key") == "default"))?.Attribute("value");
+			GiveAwards(c, string.Join(",", (award ?? "").Split(',', System.StringSplitOptions.RemoveEmptyEntries)
+				.Select(a => a.Split('/')).Select(a => a[0] + "/" + a[1] + "/" + int.Parse(a[2]) * count)), false);
+			t[at] = "u8:10";
+			t[at + 1] = "i32:" + Now;
+			c.P.Raw[1500] = string.Join(" ", t);
+			c.W16(id).W8(k).WBool(true);
+		}
+
+		static string[] Balancer(Ctx c, int id)
+		{
+			string[] t = Tok(c.P.Raw[1500]);
+			return Val(t[1]) == id ? t : throw new System.IO.InvalidDataException("no balancer " + id);
+		}
+
+		static void SetBalancer(Ctx c, string[] t, int state)
+		{
+			t[4] = "u8:" + state;
+			t[5] = "i32:" + Now;
+			c.P.Raw[1500] = string.Join(" ", t);
+		}
+
+		// all slots loaded: the order is handled (state 30, wait for the award)
+		[Req(1506)]
+		static void BalancerStartHandle(Ctx c)
+		{
+			int id = c.I16();
+			SetBalancer(c, Balancer(c, id), 30);
+			c.W16(id);
+		}
+
+		// seconds left of the state's time
+		[Req(1503)]
+		static void BalancerActualTime(Ctx c)
+		{
+			int id = c.I16();
+			string[] t = Balancer(c, id);
+			c.W16(id).W32(System.Math.Max(0, Val(t[5]) + Val(t[6]) - Now));
+		}
+
+		// the final awards (balancer/balancer_models.xml) to choose from: state 31
+		[Req(1507)]
+		static void BalancerUpdateAward(Ctx c)
+		{
+			int id = c.I16();
+			string[] t = Balancer(c, id);
+			var awards = Data("balancer", "balancer_models.xml").Descendants("module").First(m => (int)m.Attribute("id") == id)
+				.Descendants("item").Select(i => ((string)i.Attribute("awards")).Split(',').Select(a => a.Split('/')).ToList()).ToList();
+			c.W16(id).W8(awards.Count);
+			string tail = " u8:" + awards.Count;
+			foreach (var a in awards)
+			{
+				c.WBool(false).W8(a.Count);
+				tail += " bool:0 u8:" + a.Count;
+				foreach (string[] i in a)
+				{
+					c.W8(int.Parse(i[0])).W16(int.Parse(i[1])).W32(int.Parse(i[2]));
+					tail += " u8:" + i[0] + " u16:" + i[1] + " i32:" + i[2];
+				}
+			}
+			SetBalancer(c, t, 31);
+			c.P.Raw[1500] += tail;
+		}
+
+		// i16 module, u8 award index -> i16 module, the award (u8 count, items), i32 time, i16 skip id; the balancer then
+		// waits for a new order (state 40) for its time
+		[Req(1508)]
+		static void BalancerGetAward(Ctx c)
+		{
+			int id = c.I16(), k = c.U8();
+			string[] t = Balancer(c, id);
+			var a = Data("balancer", "balancer_models.xml").Descendants("module").First(m => (int)m.Attribute("id") == id).Descendants("item").ElementAt(k);
+			c.W16(id);
+			GiveAwards(c, (string)a.Attribute("awards"), true);
+			c.W32(60).W16(1);
+			t[6] = "i32:60";
+			SetBalancer(c, t.Take(9).ToArray(), 40);
+		}
 	}
 }
