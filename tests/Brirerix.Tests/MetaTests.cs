@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Issue 23: orders, quests, boxes, the academy and the mailbox, run from the main screen.
+	// Issue 23: orders, quests, the balancer, boxes, the academy, the mailbox and anons, run from the main screen.
 	[Collection("Program")]
 	public class MetaTests
 	{
@@ -16,6 +16,24 @@ namespace Brirerix.Tests
 		int Count(int type, int id) => _program.State().GetProperty("resources").EnumerateArray()
 			.Where(r => r.GetProperty("type").GetInt32() == type && r.GetProperty("id").GetInt32() == id)
 			.Select(r => r.GetProperty("count").GetInt32()).FirstOrDefault();
+
+		// Opens the quest list's cells in turn until a quest window with this head shows; returns that screen ("" if none).
+		string OpenQuest(string head)
+		{
+			for (int n = 1; n <= 4; n++)
+			{
+				Run("click BtnQuest/Btn");
+				_program.WaitFor("WindowQuestList(Clone)/Head: Quests");
+				Run("click WindowQuestList(Clone)/List/defaultItem(Clone)#" + n);
+				string screen = _program.WaitFor("WindowQuest(Clone)/TextHead: " + head, 2);
+				if (screen.Contains("WindowQuest(Clone)/TextHead: " + head + "\n")) return screen;
+				Run("click WindowQuest(Clone)/BtnClose");
+				Run("wait 0.5");
+				Run("click WindowQuestList(Clone)/BtnClose");
+				Run("wait 0.5");
+			}
+			return "";
+		}
 
 		string Slot(int i) => _program.State().GetProperty("orders").GetProperty("items")[i].GetString();
 
@@ -52,10 +70,7 @@ namespace Brirerix.Tests
 		[Fact]
 		public void F2_TheQuestListOpensAQuestWhoseTargetIsShownAndAReadyOneIsCompleted()
 		{
-			Run("click BtnQuest/Btn");
-			_program.WaitFor("WindowQuestList(Clone)/Head: Quests");
-			Run("click WindowQuestList(Clone)/List/defaultItem(Clone)#1");
-			string screen = _program.WaitFor("WindowQuest(Clone)/TaskList");
+			string screen = OpenQuest("Task");
 			Assert.Contains("Proccess(Clone)/Count: ", screen);
 			Assert.Contains("AwardList/defaultItem(Clone)/TxtCount: 30", screen);
 			Run("click Proccess(Clone)/BtnSearch");
@@ -134,19 +149,11 @@ namespace Brirerix.Tests
 		{
 			Run("server push 4702 i32:3 u8:1 i32:3 u8:0 u8:1 i32:1 u8:1 i32:19 u8:1 u8:0 u16:2 i32:5 i16:2 i16:0 u8:0");
 			Run("wait 0.5");
-			string heads = "";
-			for (int n = 1; n <= 4; n++)
-			{
-				Run("click BtnQuest/Btn");
-				_program.WaitFor("WindowQuestList(Clone)/Head: Quests");
-				Run("click WindowQuestList(Clone)/List/defaultItem(Clone)#" + n);
-				heads += _program.WaitFor("WindowQuest(Clone)/TextHead");
-				Run("click WindowQuest(Clone)/BtnClose");
-				Run("wait 0.5");
-				Run("click WindowQuestList(Clone)/BtnClose");
-				Run("wait 0.5");
-			}
-			Assert.Contains("TextHead: Special task", heads);
+			Assert.Contains("Proccess(Clone)/Count: 0/1", OpenQuest("Special task"));
+			Run("click WindowQuest(Clone)/BtnClose");
+			Run("wait 0.5");
+			Run("click WindowQuestList(Clone)/BtnClose");
+			Run("wait 0.5");
 		}
 
 		[Fact]
@@ -157,6 +164,27 @@ namespace Brirerix.Tests
 			Assert.Contains("WindowBanner(Clone)/TxtInfo: This old stump can be cleared later", screen);
 			Assert.Contains("WindowBanner(Clone)/ConditionsValue: 3", screen);
 			Run("click WindowBanner(Clone)/BtnClose");
+			Run("wait 0.5");
+		}
+
+		[Fact]
+		public void F3_TheTentsBasketsAreLoadedAndTheAwardTaken()
+		{
+			int wheat = Count(0, 20), coins = Count(0, 2);
+			Run("tap obj_tent(Clone)");
+			Assert.Contains("SelectedInfo/StateOrder/BtnLoad", _program.WaitFor("StateOrders(Clone)/TxtHead: Esmeralda's tent"));
+			Run("click SelectedInfo/StateOrder/BtnLoad");
+			Run("wait 0.5");
+			Run("click StateOrders(Clone)/ItemsList/Renderers[1]");
+			Run("click SelectedInfo/StateOrder/BtnLoad");
+			Assert.Contains("StateAward(Clone)/Btn/Text: Get award", _program.WaitFor("StateAward(Clone)/Btn"));
+			Assert.Equal(wheat - 1, Count(0, 20));
+			Assert.Contains("u8:31 ", _program.State().GetProperty("raw").GetProperty("1500").GetString());
+			Run("click StateAward(Clone)/Btn");
+			Run("wait 1");
+			Assert.Contains("u8:40 ", _program.State().GetProperty("raw").GetProperty("1500").GetString());
+			Assert.Equal(coins + 4 + 16 + 50, Count(0, 2));
+			Run("click WindowBalancer2(Clone)/BtnClose");
 			Run("wait 0.5");
 		}
 	}
