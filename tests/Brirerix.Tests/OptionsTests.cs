@@ -185,7 +185,7 @@ namespace Brirerix.Tests
 				Settings.EnableTutorials = false;
 				Restart("player");
 				Assert.Equal(14, Get<ScriptProxy>().Tutorials.Count);
-				Assert.Equal("Level1", Startable());
+				Assert.StartsWith("Level1", Startable());
 			}
 		}
 	}

@@ -1,0 +1,287 @@
+// Stands in for the game server's handling of the meta modules' requests (orders, quests, mailbox, boxes, academy, balancer).
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+	internal static partial class Handlers
+	{
+		// "type/id/count,...": added to the player's resources and written as count (u8, or i16 if wide) + items
+		static void GiveAwards(Ctx c, string awards, bool write, bool wide = false)
+		{
+			var items = (awards ?? "").Split(',', System.StringSplitOptions.RemoveEmptyEntries)
+				.Select(a => a.Split('/').Select(int.Parse).ToArray()).ToList();
+			if (write && wide) c.W16(items.Count); else if (write) c.W8(items.Count);
+			foreach (int[] a in items)
+			{
+				c.P.Resource(a[0], a[1]).Count += a[2];
+				if (write) c.W8(a[0]).W16(a[1]).W32(a[2]);
+			}
+		}
+
+		static void Spend(Ctx c, int type, int id, int count)
+		{
+			var r = c.P.Resource(type, id);
+			if (r.Count < count) throw new System.IO.InvalidDataException("not enough of " + type + "/" + id);
+			r.Count -= count;
+		}
+
+		// mailbox: i32 message id -> awards (u8 count, items), bool remove
+		[Req(4801)]
+		static void GetMailboxMessageAward(Ctx c)
+		{
+			int id = c.I32();
+			var m = c.P.Mailbox.Find(x => x.Id == id) ?? throw new System.IO.InvalidDataException("no message");
+			GiveAwards(c, string.Join(",", m.Awards.Select(a => a.Type + "/" + a.Id + "/" + a.Count)), true);
+			m.State = 2;
+			c.WBool(false);
+		}
+
+		[Req(4802, Reply = false)]
+		static void ReadMailboxMessage(Ctx c)
+		{
+			int id = c.I32();
+			c.P.Mailbox.FindAll(x => x.Id == id && x.State == 0).ForEach(x => x.State = 1);
+		}
+
+		// orders: an entry is "i16:id bool:active [i32:tsActivate u8:state i32:tsState [i32:time i16:skip] [order]]"
+		static int OrderSlot(Ctx c, int id)
+		{
+			int i = c.P.Orders.Items.FindIndex(s => s.StartsWith("i16:" + id + " bool:1 "));
+			return i >= 0 ? i : throw new System.IO.InvalidDataException("no active order slot " + id);
+		}
+
+		static string[] Tok(string s) => s.Split(' ');
+		static int Val(string token) => int.Parse(token.Substring(token.IndexOf(':') + 1));
+
+		static void SetOrderState(Ctx c, int i, int state, string rest)
+		{
+			string[] t = Tok(c.P.Orders.Items[i]);
+			c.P.Orders.Items[i] = string.Join(" ", t.Take(3)) + " u8:" + state + " i32:" + Now + rest;
+		}
+
+		// no order to give: an empty reply (the client reads no order)
+		[Req(503)]
+		static void OrdersGetOrder(Ctx c) => OrderSlot(c, c.I16());
+
+		// spends the order's needs; the award waits (state 4)
+		[Req(504)]
+		static void OrdersCompleteOrder(Ctx c)
+		{
+			int i = OrderSlot(c, c.I16());
+			string[] t = Tok(c.P.Orders.Items[i]);
+			if (Val(t[3]) != 1) throw new System.IO.InvalidDataException("no order in slot");
+			for (int k = 0, n = Val(t[6]); k < n; k++) Spend(c, Val(t[7 + 3 * k]), Val(t[8 + 3 * k]), Val(t[9 + 3 * k]));
+			SetOrderState(c, i, 4, " " + string.Join(" ", t.Skip(5)));
+		}
+
+		// declined: respawn (state 2) for the orders' time; reply time, skip id
+		[Req(505)]
+		static void OrdersDeclineOrder(Ctx c)
+		{
+			int i = OrderSlot(c, c.I16());
+			SetOrderState(c, i, 2, " i32:60 i16:1");
+			c.P.Orders.Awards[i] = "";
+			c.W32(60).W16(1);
+		}
+
+		// seconds left of the respawn
+		[Req(506)]
+		static void OrdersActualTime(Ctx c)
+		{
+			string[] t = Tok(c.P.Orders.Items[OrderSlot(c, c.I16())]);
+			c.W32(Val(t[3]) == 2 ? System.Math.Max(0, Val(t[4]) + Val(t[5]) - Now) : 0);
+		}
+
+		[Req(508)]
+		static void OrdersGetAwards(Ctx c)
+		{
+			int i = OrderSlot(c, c.I16());
+			if (Val(Tok(c.P.Orders.Items[i])[3]) != 4) throw new System.IO.InvalidDataException("no award in slot");
+			GiveAwards(c, c.P.Orders.Awards[i], true);
+			c.P.Orders.Awards[i] = "";
+			SetOrderState(c, i, 0, "");
+		}
+
+		// quests: i32 uid; the quest's award is given and the quest removed
+		[Req(4703, Reply = false)]
+		static void NewQuestsComplete(Ctx c)
+		{
+			string uid = "i32:" + c.I32() + " ";
+			int i = c.P.Quests.Items.FindIndex(q => q.StartsWith(uid));
+			if (i < 0) throw new System.IO.InvalidDataException("no quest");
+			GiveAwards(c, c.P.Quests.Awards[i], false);
+			c.P.Quests.Items.RemoveAt(i);
+			c.P.Quests.Awards.RemoveAt(i);
+		}
+
+		// academy: i16 item id -> bool; the item's next level (academy/upgrades.xml) costs its cards and price
+		[Req(2802)]
+		static void AcademyGetUpgrade(Ctx c)
+		{
+			int id = c.I16(), i = c.P.Academy.Items.FindIndex(s => s.StartsWith("i16:" + id + " "));
+			int level = i < 0 ? 0 : Val(Tok(c.P.Academy.Items[i])[1]) + 1;
+			var l = Data("academy", "upgrades.xml").Descendants("level").First(x => (string)x.Attribute("index") == level.ToString());
+			int[] price = ((string)l.Attribute("price")).Split('/').Select(int.Parse).ToArray();
+			Spend(c, 5, id, (int)l.Attribute("cards"));
+			Spend(c, price[0], price[1], price[2]);
+			if (i < 0) c.P.Academy.Items.Add("i16:" + id + " i16:0"); else c.P.Academy.Items[i] = "i16:" + id + " i16:" + level;
+			c.WBool(true);
+		}
+
+		// academy box: i16 opened count, i32 stars -> i16 count + items; the box costs the stars (0/5) academy.xml's box
+		// names for that count; its award is the state's award of that count
+		[Req(2803)]
+		static void AcademyOpenBox(Ctx c)
+		{
+			int opened = c.I16();
+			c.I32();
+			var box = Data("academy", "academy.xml").Descendants("box").First();
+			int[] need = ((string)box.Attribute("default_values")).Split(',').Select(int.Parse).ToArray();
+			Spend(c, 0, 5, opened < need.Length ? need[opened] : need[^1] + (int)box.Attribute("inc") * (opened - need.Length + 1));
+			c.P.Academy.Tail = "i16:" + (opened + 1);
+			GiveAwards(c, opened < c.P.Academy.Awards.Count ? c.P.Academy.Awards[opened] : "", true, true);
+		}
+
+		static System.Xml.Linq.XDocument Data(params string[] path) =>
+			System.Xml.Linq.XDocument.Load(System.IO.Path.Combine(new[] { Servers.Root, "Assets", "Brirerix", "Data" }.Concat(path).ToArray()));
+
+		// boxes: an entry is "u8:state i32:timestamp i16:boxId" (state 1 closed, 2 opening, 3 open, 0 empty); requests
+		// carry u8 slot, i16 box id; the box's time and awards are box/boxConfig.xml's
+		static (int i, System.Xml.Linq.XElement box) Box(Ctx c, int state)
+		{
+			int i = c.U8(), id = c.I16();
+			if (i >= c.P.Boxes.Items.Count || Val(Tok(c.P.Boxes.Items[i])[0]) != state) throw new System.IO.InvalidDataException("box slot " + i);
+			return (i, Data("box", "boxConfig.xml").Descendants("item").First(x => (int)x.Attribute("id") == id));
+		}
+
+		static void SetBox(Ctx c, int i, int state, int box) => c.P.Boxes.Items[i] = "u8:" + state + " i32:" + Now + " i16:" + box;
+
+		[Req(2102)]
+		static void BoxStartCraft(Ctx c)
+		{
+			var b = Box(c, 1);
+			SetBox(c, b.i, 2, (int)b.box.Attribute("id"));
+			c.WBool(true);
+		}
+
+		// seconds left
+		[Req(2103)]
+		static void BoxActualCraft(Ctx c)
+		{
+			var b = Box(c, 2);
+			c.W32(System.Math.Max(0, Val(Tok(c.P.Boxes.Items[b.i])[1]) + (int)b.box.Attribute("time") - Now));
+		}
+
+		// cost (i16 id, i32 count of an element) -> time left 0, the cost spent
+		[Req(2104)]
+		static void BoxSkipCraft(Ctx c)
+		{
+			var b = Box(c, 2);
+			int id = c.I16(), count = c.I32();
+			Spend(c, 0, id, count);
+			SetBox(c, b.i, 3, (int)b.box.Attribute("id"));
+			c.W32(0).W16(id).W32(count);
+		}
+
+		[Req(2106)]
+		static void BoxCollectCraft(Ctx c)
+		{
+			var b = Box(c, 3);
+			SetBox(c, b.i, 0, 0);
+			GiveAwards(c, (string)b.box.Attribute("awards"), true, true);
+		}
+
+		// balancer (state: the raw 1500 reply, one module): "i16:1 i16:id bool:1 i32 u8:state i32 i32:time i16:skip i16:awards
+		// i16:view u8:slots" then per slot "u8:state i32:ts u8:type u16:id i32:count" (slot k at token 11 + 5k)
+		// load: i16 module, u8 slot -> i16 module, u8 slot, bool; the slot's target is spent, its award (elementConfig's
+		// "balancer" cost, else "default") given
+		[Req(1505)]
+		static void BalancerLoadSlot(Ctx c)
+		{
+			int id = c.I16(), k = c.U8(), at = 11 + 5 * k;
+			string[] t = Tok(c.P.Raw[1500]);
+			if (Val(t[1]) != id || at + 4 >= t.Length || Val(t[at]) == 10) throw new System.IO.InvalidDataException("balancer slot " + k);
+			int type = Val(t[at + 2]), item = Val(t[at + 3]), count = Val(t[at + 4]);
+			Spend(c, type, item, count);
+			var costs = Data("elementConfig.xml").Descendants("element").FirstOrDefault(e => (int)e.Attribute("id") == item)?.Elements("cost");
+			string award = (string)(costs?.FirstOrDefault(e => (string)e.Attribute("key") == "balancer") ?? costs?.FirstOrDefault(e => (string)e.Attribute("key") == "default"))?.Attribute("value");
+			GiveAwards(c, string.Join(",", (award ?? "").Split(',', System.StringSplitOptions.RemoveEmptyEntries)
+				.Select(a => a.Split('/')).Select(a => a[0] + "/" + a[1] + "/" + int.Parse(a[2]) * count)), false);
+			t[at] = "u8:10";
+			t[at + 1] = "i32:" + Now;
+			c.P.Raw[1500] = string.Join(" ", t);
+			c.W16(id).W8(k).WBool(true);
+		}
+
+		static string[] Balancer(Ctx c, int id)
+		{
+			string[] t = Tok(c.P.Raw[1500]);
+			return Val(t[1]) == id ? t : throw new System.IO.InvalidDataException("no balancer " + id);
+		}
+
+		static void SetBalancer(Ctx c, string[] t, int state)
+		{
+			t[4] = "u8:" + state;
+			t[5] = "i32:" + Now;
+			c.P.Raw[1500] = string.Join(" ", t);
+		}
+
+		// all slots loaded: the order is handled (state 30, wait for the award)
+		[Req(1506)]
+		static void BalancerStartHandle(Ctx c)
+		{
+			int id = c.I16();
+			SetBalancer(c, Balancer(c, id), 30);
+			c.W16(id);
+		}
+
+		// seconds left of the state's time
+		[Req(1503)]
+		static void BalancerActualTime(Ctx c)
+		{
+			int id = c.I16();
+			string[] t = Balancer(c, id);
+			c.W16(id).W32(System.Math.Max(0, Val(t[5]) + Val(t[6]) - Now));
+		}
+
+		// the final awards (balancer/balancer_models.xml) to choose from: state 31
+		[Req(1507)]
+		static void BalancerUpdateAward(Ctx c)
+		{
+			int id = c.I16();
+			string[] t = Balancer(c, id);
+			var awards = Data("balancer", "balancer_models.xml").Descendants("module").First(m => (int)m.Attribute("id") == id)
+				.Descendants("item").Select(i => ((string)i.Attribute("awards")).Split(',').Select(a => a.Split('/')).ToList()).ToList();
+			c.W16(id).W8(awards.Count);
+			string tail = " u8:" + awards.Count;
+			foreach (var a in awards)
+			{
+				c.WBool(false).W8(a.Count);
+				tail += " bool:0 u8:" + a.Count;
+				foreach (string[] i in a)
+				{
+					c.W8(int.Parse(i[0])).W16(int.Parse(i[1])).W32(int.Parse(i[2]));
+					tail += " u8:" + i[0] + " u16:" + i[1] + " i32:" + i[2];
+				}
+			}
+			SetBalancer(c, t, 31);
+			c.P.Raw[1500] += tail;
+		}
+
+		// i16 module, u8 award index -> i16 module, the award (u8 count, items), i32 time, i16 skip id; the balancer then
+		// waits for a new order (state 40) for its time
+		[Req(1508)]
+		static void BalancerGetAward(Ctx c)
+		{
+			int id = c.I16(), k = c.U8();
+			string[] t = Balancer(c, id);
+			var a = Data("balancer", "balancer_models.xml").Descendants("module").First(m => (int)m.Attribute("id") == id).Descendants("item").ElementAt(k);
+			c.W16(id);
+			GiveAwards(c, (string)a.Attribute("awards"), true);
+			c.W32(60).W16(1);
+			t[6] = "i32:60";
+			SetBalancer(c, t.Take(9).ToArray(), 40);
+		}
+	}
+}

@@ -1,0 +1,191 @@
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+namespace Brirerix.Tests
+{
+	// Issue 23: orders, quests, the balancer, boxes, the academy, the mailbox and anons, run from the main screen.
+	[Collection("Program")]
+	public class MetaTests
+	{
+		readonly ProgramFixture _program;
+		public MetaTests(ProgramFixture program) { _program = program; }
+
+		string Run(string line) => _program.Run(line);
+
+		int Count(int type, int id) => _program.State().GetProperty("resources").EnumerateArray()
+			.Where(r => r.GetProperty("type").GetInt32() == type && r.GetProperty("id").GetInt32() == id)
+			.Select(r => r.GetProperty("count").GetInt32()).FirstOrDefault();
+
+		// Opens the quest list's cells in turn until a quest window with this head shows; returns that screen ("" if none).
+		string OpenQuest(string head)
+		{
+			for (int n = 1; n <= 4; n++)
+			{
+				Run("click BtnQuest/Btn");
+				_program.WaitFor("WindowQuestList(Clone)/Head: Quests");
+				Run("click WindowQuestList(Clone)/List/defaultItem(Clone)#" + n);
+				string screen = _program.WaitFor("WindowQuest(Clone)/TextHead: " + head, 2);
+				if (screen.Contains("WindowQuest(Clone)/TextHead: " + head + "\n")) return screen;
+				Run("click WindowQuest(Clone)/BtnClose");
+				Run("wait 0.5");
+				Run("click WindowQuestList(Clone)/BtnClose");
+				Run("wait 0.5");
+			}
+			return "";
+		}
+
+		string Slot(int i) => _program.State().GetProperty("orders").GetProperty("items")[i].GetString();
+
+		[Fact]
+		public void F1_TheDeskShowsTheOrdersOneIsPerformedItsAwardCollectedAnotherDeclined()
+		{
+			int wheat = Count(0, 20), coins = Count(0, 2);
+			Run("tap obj_order_desk(Clone)");
+			string screen = _program.WaitFor("WindowOrders2(Clone)/OrderInfo/StateAvailable/BtnComplete");
+			Assert.Contains("StateAvailable/ItemsList/defaultItem(Clone)/NormalState/Item/TxtCount: " + wheat + "/3", screen);
+			Assert.Contains("StateAvailable/RewardList/defaultItem(Clone)/TxtCount: 12", screen);
+			Run("click StateAvailable/BtnComplete");
+			Run("wait 0.5");
+			Assert.Equal(wheat - 3, Count(0, 20));
+			Assert.StartsWith("i16:1 bool:1 i32:0 u8:4 ", Slot(0));
+			Run("click WindowOrders2(Clone)/BtnClose");
+			Run("wait 0.5");
+			Run("tap obj_order_desk(Clone)");
+			Run("wait 1");
+			Assert.Equal(coins + 12, Count(0, 2));
+			Assert.StartsWith("i16:1 bool:1 i32:0 u8:0 ", Slot(0));
+			Assert.DoesNotContain("WindowError", _program.Screen());
+
+			Run("tap obj_order_desk(Clone)");
+			_program.WaitFor("WindowOrders2(Clone)/BtnClose");
+			Run("click OrdersList/defaultItem(Clone)#2");
+			Run("click WindowOrders2(Clone)/BtnRecycle");
+			Assert.Contains("OrderInfo/StateRespawn/BtnSkip/Btn", _program.WaitFor("StateRespawn/BtnSkip/Btn"));
+			Assert.StartsWith("i16:2 bool:1 i32:0 u8:2 ", Slot(1));
+			Run("click WindowOrders2(Clone)/BtnClose");
+			Run("wait 0.5");
+		}
+
+		[Fact]
+		public void F2_TheQuestListOpensAQuestWhoseTargetIsShownAndAReadyOneIsCompleted()
+		{
+			string screen = OpenQuest("Task");
+			Assert.Contains("Proccess(Clone)/Count: ", screen);
+			Assert.Contains("AwardList/defaultItem(Clone)/TxtCount: 30", screen);
+			Run("click Proccess(Clone)/BtnSearch");
+			Assert.Contains("PickoutClick(Clone)", _program.WaitFor("PickoutClick(Clone)"));
+			Run("click PickoutClick(Clone)/BtnClose");
+
+			int coins = Count(0, 2);
+			Run("click BtnQuest/Btn");
+			_program.WaitFor("WindowQuestList(Clone)/Head: Quests");
+			Run("click Ready(Clone)");
+			_program.WaitFor("WindowQuest(Clone)/BtnComplete");
+			Run("click WindowQuest(Clone)/BtnComplete");
+			Run("wait 1");
+			Assert.Equal(coins + 15, Count(0, 2));
+			Assert.Single(_program.State().GetProperty("quests").GetProperty("items").EnumerateArray());
+			Run("click WindowQuestList(Clone)/BtnClose");
+		}
+
+		[Fact]
+		public void F6_NewsShowsTheMessageWhichIsReadAndItsAwardTaken()
+		{
+			int diamonds = Count(0, 1);
+			Run("click BtnNews");
+			string screen = _program.WaitFor("PrefabNormal(Clone)/TxtHead: Welcome to the farm!");
+			Assert.Contains("TxtDescription: A gift to start with", screen);
+			Run("click PrefabNormal(Clone)/OpenButton");
+			Run("wait 0.5");
+			Assert.Equal(1, _program.State().GetProperty("mailbox")[0].GetProperty("state").GetInt32());
+			Run("click PrefabStateMessageView(Clone)/GetAwardButton");
+			Run("wait 1");
+			Assert.Equal(diamonds + 2, Count(0, 1));
+			Assert.Equal(2, _program.State().GetProperty("mailbox")[0].GetProperty("state").GetInt32());
+			Run("click WindowNewsMessages(Clone)/BtnClose");
+			Run("wait 0.5");
+		}
+
+		[Fact]
+		public void F4_TheBoxShowsInTheChestsStateAndStartsOpening()
+		{
+			Run("tap obj_box_stand(Clone)");
+			Assert.Contains("StartPrefab(Clone)/Btn/Text: Start opening", _program.WaitFor("StateBoxes(Clone)/TxtHead: Chests"));
+			Run("click StartPrefab(Clone)/Btn");
+			Assert.Contains("BoxBtnStates/SkipPrefab(Clone)/ItemPoint/Btn", _program.WaitFor("SkipPrefab(Clone)/ItemPoint/Btn"));
+			Assert.StartsWith("u8:2 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
+			Run("click WindowBalancer2(Clone)/BtnClose");
+			Run("wait 0.5");
+		}
+
+		[Fact]
+		public void F5_TheAcademyCardIsOpenedAndUpgradedWithItsCardsAndPrice()
+		{
+			int coins = Count(0, 2);
+			Run("tap obj_academy(Clone)");
+			_program.WaitFor("WindowJournalRecipe(Clone)/TextHead: Academy");
+			Run("click CardPrefab(Clone)");
+			Assert.Contains("Card/TxtName: Bread", _program.WaitFor("WindowUpgradeRecipe(Clone)"));
+			Run("click WindowUpgradeRecipe(Clone)/Btn/Btn");
+			_program.WaitFor("WindowUpgradeHeart(Clone)");
+			Run("click WindowUpgradeHeart(Clone)/Btn");
+			Assert.Contains("WindowUpgradeRecipe(Clone)/Btn/TxtCount: 20", _program.WaitFor("Btn/TxtCount: 20"));
+			Run("click WindowUpgradeRecipe(Clone)/Btn/Btn");
+			Assert.Contains("WindowUpgradeHeart(Clone)", _program.WaitFor("WindowUpgradeHeart(Clone)"));
+			Assert.Contains("i16:38 i16:1", _program.State().GetProperty("academy").GetProperty("items").EnumerateArray().Select(i => i.GetString()));
+			Assert.Equal(0, Count(5, 38));
+			foreach (string w in new[] { "WindowUpgradeHeart(Clone)/Btn", "WindowUpgradeRecipe(Clone)/BtnClose", "WindowJournalRecipe(Clone)/BtnClose" })
+			{
+				Run("click " + w);
+				Run("wait 0.5");
+			}
+			Run("wait 0.5");
+			Assert.Equal(coins - 20, Count(0, 2));
+		}
+
+		[Fact]
+		public void F2_ThePushedQuestIsAddedToTheList()
+		{
+			Run("server push 4702 i32:3 u8:1 i32:3 u8:0 u8:1 i32:1 u8:1 i32:19 u8:1 u8:0 u16:2 i32:5 i16:2 i16:0 u8:0");
+			Run("wait 0.5");
+			Assert.Contains("Proccess(Clone)/Count: 0/1", OpenQuest("Special task"));
+			Run("click WindowQuest(Clone)/BtnClose");
+			Run("wait 0.5");
+			Run("click WindowQuestList(Clone)/BtnClose");
+			Run("wait 0.5");
+		}
+
+		[Fact]
+		public void F7_ALockedObjectShowsItsAnnouncement()
+		{
+			Run("tap cell 124,128");
+			string screen = _program.WaitFor("WindowBanner(Clone)");
+			Assert.Contains("WindowBanner(Clone)/TxtInfo: This old stump can be cleared later", screen);
+			Assert.Contains("WindowBanner(Clone)/ConditionsValue: 3", screen);
+			Run("click WindowBanner(Clone)/BtnClose");
+			Run("wait 0.5");
+		}
+
+		[Fact]
+		public void F3_TheTentsBasketsAreLoadedAndTheAwardTaken()
+		{
+			int wheat = Count(0, 20), coins = Count(0, 2);
+			Run("tap obj_tent(Clone)");
+			Assert.Contains("SelectedInfo/StateOrder/BtnLoad", _program.WaitFor("StateOrders(Clone)/TxtHead: Esmeralda's tent"));
+			Run("click SelectedInfo/StateOrder/BtnLoad");
+			Run("wait 0.5");
+			Run("click StateOrders(Clone)/ItemsList/Renderers[1]");
+			Run("click SelectedInfo/StateOrder/BtnLoad");
+			Assert.Contains("StateAward(Clone)/Btn/Text: Get award", _program.WaitFor("StateAward(Clone)/Btn"));
+			Assert.Equal(wheat - 1, Count(0, 20));
+			Assert.Contains("u8:31 ", _program.State().GetProperty("raw").GetProperty("1500").GetString());
+			Run("click StateAward(Clone)/Btn");
+			Run("wait 1");
+			Assert.Contains("u8:40 ", _program.State().GetProperty("raw").GetProperty("1500").GetString());
+			Assert.Equal(coins + 4 + 16 + 50, Count(0, 2));
+			Run("click WindowBalancer2(Clone)/BtnClose");
+			Run("wait 0.5");
+		}
+	}
+}
