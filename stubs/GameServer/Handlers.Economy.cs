@@ -61,7 +61,7 @@ namespace GameServer
 			WriteItems(c, items);
 		}
 
-		// count, [object id, cell, flipped] -> count, the new objects' uids
+		// count, [good id (the client's CmdShopRequestBuyStruct sends it as "objectId"), cell, flipped] -> count, the new objects' uids
 		[Req(900)]
 		static void BuyStrGood(Ctx c)
 		{
@@ -70,8 +70,9 @@ namespace GameServer
 			{
 				int id = c.I16(), cell = c.I32();
 				bool flip = c.Bool();
-				Add(c, Good(c, g => (string)g.Attribute("target") == "1/" + id + "/1").cost, -1);
-				var o = new PlayerState.MapObject { Uid = c.P.NewUid(), Id = id, X = cell % 300, Y = cell / 300, Flip = flip };
+				var (good, cost) = Good(c, g => (int)g.Attribute("id") == id);
+				Add(c, cost, -1);
+				var o = new PlayerState.MapObject { Uid = c.P.NewUid(), Id = ItemList((string)good.Attribute("target"))[0].Id, X = cell % 300, Y = cell / 300, Flip = flip };
 				c.P.Objects.Add(o);
 				uids.Add(o.Uid);
 			}
