@@ -33,7 +33,7 @@ namespace Host
 						return Touch(arg.Substring(0, cut), Num(arg.Substring(cut + 1)));
 					case "drag":
 						int sp = SplitDrag(arg);
-						return Drag(Find(arg.Substring(0, sp)), arg.Substring(sp + 1).Trim());
+						return Drag(arg.Substring(0, sp), arg.Substring(sp + 1).Trim());
 					case "key":
 						var key = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
 						UnityEngine.Host.SetKey(key, true);
@@ -41,12 +41,18 @@ namespace Host
 						UnityEngine.Host.SetKey(key, false);
 						Program.Frames(0f);
 						return "key " + key;
+					case "wheel":
+						UnityEngine.Host.SetAxis("Mouse ScrollWheel", Num(arg));
+						Program.Frames(0f);
+						UnityEngine.Host.SetAxis("Mouse ScrollWheel", 0f);
+						Program.Frames(0f);
+						return "wheel " + arg;
 					case "type": return Type(arg);
 					case "wait": Program.Frames(Num(arg)); return "waited " + arg + " s";
 					case "screen": return Screen();
 					case "server": return GameServer.Servers.Command(arg);
 					case "quit": Application.Quit(); return "quit";
-					default: return "unknown command: " + w[0] + " (click, tap, press, drag, key, type, wait, screen, server, quit)";
+					default: return "unknown command: " + w[0] + " (click, tap, press, drag, key, wheel, type, wait, screen, server, quit)";
 				}
 			}
 			catch (Exception e) { return "error: " + e.Message; }
@@ -61,17 +67,24 @@ namespace Host
 			return i >= 0 ? i : arg.LastIndexOf(' ');
 		}
 
-		// An active object by hierarchy path (its end, "Window/BtnClose") or by name; the last one found wins, as the topmost;
-		// "<path>#n" takes the n-th found (from 1), for the cells of a list that share their path.
+		// An active object by hierarchy path (its end, "Window/BtnClose") or by name; the last one found wins, as the topmost.
+		// Rows of a list look alike: "<path>#n" takes the n-th found (from 1), "<path or name>=<text>" the one that shows
+		// that text on itself or inside.
 		static GameObject Find(string pathOrName)
 		{
 			int hash = pathOrName.LastIndexOf('#'), n = hash > 0 ? int.Parse(pathOrName.Substring(hash + 1)) : 0;
 			if (hash > 0) pathOrName = pathOrName.Substring(0, hash);
 			GameObject found = null;
+			int eq = pathOrName.IndexOf('=');
+			string text = eq < 0 ? null : pathOrName.Substring(eq + 1);
+			if (eq >= 0) pathOrName = pathOrName.Substring(0, eq);
 			foreach (GameObject g in All())
-				if ((g.name == pathOrName || ("/" + Path(g)).EndsWith("/" + pathOrName)) && (found = g) != null && n > 0 && --n == 0) break;
+				if ((g.name == pathOrName || ("/" + Path(g)).EndsWith("/" + pathOrName)) && (text == null || Tree(g).Any(c => c.activeInHierarchy && Text(c) == text))
+					&& (found = g) != null && n > 0 && --n == 0) break;
 			return found ?? throw new ArgumentException("no active object " + pathOrName);
 		}
+
+		static string Text(GameObject g) => g.GetComponent<TMP_Text>()?.text ?? g.GetComponent<Text>()?.text;
 
 		static IEnumerable<GameObject> All() => UnityEngine.Host.Roots().SelectMany(Tree).Where(g => g.activeInHierarchy);
 		static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(Enumerable.Range(0, g.transform.childCount).SelectMany(i => Tree(g.transform.GetChild(i).gameObject)));
@@ -97,14 +110,21 @@ namespace Host
 		static GameObject Down(GameObject g, PointerEventData data)
 		{
 			GameObject press = Handler<IPointerDownHandler>(g);
-			if (press != null) foreach (var h in Handlers<IPointerDownHandler>(press)) h.OnPointerDown(data);
+			if (press != null) foreach (var h in Handlers<IPointerDownHandler>(press)) Safe(() => h.OnPointerDown(data));
 			return press ?? Handler<IPointerClickHandler>(g);
 		}
 		static void Up(GameObject g, GameObject press, PointerEventData data, bool click)
 		{
 			if (press == null) return;
-			foreach (var h in Handlers<IPointerUpHandler>(press).ToArray()) h.OnPointerUp(data);
-			if (click && press == Handler<IPointerClickHandler>(g)) foreach (var h in Handlers<IPointerClickHandler>(press).ToArray()) h.OnPointerClick(data);
+			foreach (var h in Handlers<IPointerUpHandler>(press).ToArray()) Safe(() => h.OnPointerUp(data));
+			if (click && press == Handler<IPointerClickHandler>(g)) foreach (var h in Handlers<IPointerClickHandler>(press).ToArray()) Safe(() => h.OnPointerClick(data));
+		}
+
+		// As Unity's ExecuteEvents, an exception of a handler is logged, and the input goes on.
+		static void Safe(Action a)
+		{
+			try { a(); }
+			catch (Exception e) { Debug.LogException(e); }
 		}
 
 		static string Click(GameObject g)
@@ -114,7 +134,7 @@ namespace Host
 			Program.Frames(0f);
 			Up(g, press, data, true);
 			Program.Frames(0f);
-			return press == null ? "nothing takes a click at " + Path(g) : "clicked " + Path(press);
+			return (object)press == null ? "nothing takes a click at " + Path(g) : "clicked " + Path(press);
 		}
 
 		// The screen point of a map target: "cell x,y" (or "x,y"), or an object's bounds centre.
@@ -146,13 +166,16 @@ namespace Host
 			return (seconds > 0f ? "pressed " : "tapped ") + target + " at screen " + p;
 		}
 
-		// Pointer down on the UI element with the mouse on it, the mouse moves to the map target over frames, then up there.
-		static string Drag(GameObject from, string target)
+		// Pointer down on the UI element (or the mouse down on a map target) with the mouse on it, the mouse moves to the map target over frames, then up there.
+		static string Drag(string fromArg, string target)
 		{
-			PointerEventData data = Pointer(from);
-			Vector3 start = from.transform.position, end = MapPoint(target);
+			GameObject from = fromArg.StartsWith("cell ") ? null : Find(fromArg);
+			bool map = from == null || from.transform.root == Scenes.WorldLayer.transform;
+			PointerEventData data = map ? new PointerEventData(EventSystem.current) : Pointer(from);
+			Vector3 start = map ? MapPoint(fromArg) : from.transform.position, end = MapPoint(target);
 			UnityEngine.Host.SetMouse(start, 0, true);
-			GameObject press = Down(from, data);
+			if (map) Program.Frames(2f / 60f);
+			GameObject press = map ? null : Down(from, data);
 			for (int i = 1; i <= 20; i++)
 			{
 				Vector3 p = start + (end - start) * (i / 20f);
@@ -163,7 +186,7 @@ namespace Host
 			UnityEngine.Host.SetMouse(end, 0, false);
 			Up(from, press, data, false);
 			Program.Frames(2f / 60f);
-			return "dragged " + Path(from) + " to " + target + " at screen " + end;
+			return "dragged " + (map ? fromArg : Path(from)) + " to " + target + " at screen " + end;
 		}
 
 		static string Type(string text)
@@ -185,10 +208,12 @@ namespace Host
 			foreach (GameObject g in All())
 			{
 				if (g.transform.parent != null && layers.Contains(g.transform.parent)) sb.AppendLine("window " + Path(g));
-				string text = g.GetComponent<TMP_Text>()?.text ?? g.GetComponent<Text>()?.text;
+				string text = Text(g);
 				if (!string.IsNullOrEmpty(text)) sb.AppendLine("  text   " + Path(g) + ": " + text.Replace("\n", " | "));
 				if (g.GetComponent<Button>() is Button b) sb.AppendLine("  button " + Path(g) + (b.IsInteractable() ? "" : " (not interactable)"));
+				foreach (AudioSource a in g.GetComponents<AudioSource>()) if (a.isPlaying) sb.AppendLine("audio " + a.clip.name + (a.loop ? " (loop)" : ""));
 			}
+			if (Scenes.WorldLayer) sb.AppendLine("world layer at " + Scenes.WorldLayer.transform.position + ", camera at " + Scenes.WorldCamera.transform.position);
 			if (Scenes.WorldLayer)
 				foreach (var anim in Scenes.WorldLayer.GetComponentsInChildren<IAnimationComponent>(false))
 					if (anim.GetMediator() is BrirerixObjectMediator m && m.ObjectModel != null)

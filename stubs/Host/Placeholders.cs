@@ -17,10 +17,16 @@ namespace Host
 			.Where(t => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)
 			.ToList();
 
-		/// <summary>Registers a prefab builder under each component type's full name (a prefab entry of a bundle holds that name).</summary>
+		/// <summary>Registers a prefab builder under each component type's full name (a prefab entry of a bundle holds that name).
+		/// An entry may add lines "<field path> <component type>": the blank child of that serialized GameObject field
+		/// (a path of field names from the root, "BtnMusik/ProtoSelected") carries that component and is kept inactive, as a
+		/// prototype; such an entry is registered under its text.</summary>
 		public static void Register()
 		{
 			foreach (Type t in Types) UnityEngine.Host.RegisterPrefab(t.FullName, go => Fill(go, t));
+			// A map object's art carries its collider mesh; its placeholder carries a unit box at its origin instead, so taps reach it.
+			foreach (Type t in Types.Where(typeof(Brirerix.animations.view.IAnimationComponent).IsAssignableFrom))
+				UnityEngine.Host.RegisterPrefab(t.FullName, go => { Fill(go, t); go.AddComponent<BoxCollider>(); });
 		}
 
 		/// <summary>Adds the component to the object and fills its serialized Component and GameObject fields with blank children.</summary>
