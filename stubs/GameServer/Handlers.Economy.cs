@@ -119,13 +119,15 @@ namespace GameServer
 			c.W16(c.P.Level);
 		}
 
-		// pay good uid (payment/*.xml item id) paid in game currency -> the goods credited (u8 count)
+		// bought uid (sale uid * 100 + good id + 1, as PayUtils.BoughtUid) of a good paid in game currency -> the goods
+		// credited (u8 count); the sale's key (sales.xml "shop.2") names the file and action of payment/
 		[Req(1103)]
 		static void Payment_HandlePayVirtual(Ctx c)
 		{
-			int uid = c.I32();
-			var item = Directory.GetFiles(Path.Combine(Servers.Root, "Assets", "Brirerix", "Data", "payment"), "*.xml")
-				.SelectMany(f => XElement.Load(f).Descendants("item")).First(i => (int)i.Attribute("id") == uid);
+			int bought = c.I32() - 1;
+			string[] key = ((string)Data("sales/sales.xml").Elements().First(e => (int)e.Attribute("uid") == bought / 100).Attribute("key")).Split('.');
+			var item = Data("payment/" + key[0] + ".xml").Elements("action").First(a => (string)a.Attribute("id") == key[1])
+				.Elements("item").First(i => (int)i.Attribute("id") == bought % 100);
 			var goods = ItemList((string)item.Attribute("goods"));
 			Add(c, ItemList((string)item.Element("cost").Attribute("value")), -1);
 			Add(c, goods);

@@ -38,7 +38,7 @@ namespace Brirerix.controller.pay
             {
                 // When the shop info is missing, it is loaded first and handling resumes from the
                 // loaded signal.
-                if (PayProxy.GetPayShopInfo(Uid) != null)
+                if (PayProxy.GetPayShopInfo(Uid, false) != null)
                 {
                     startHandle();
                 }

@@ -11,7 +11,8 @@ namespace UnityEngine
 	// Makes assets from files: text gives a TextAsset, a PNG a Texture2D or Sprite, a zip of PNGs a SpriteAtlas, the
 	// manifest text an AssetBundleManifest. Prefabs are engine data: a GameObject asset is made by the builder that
 	// the host registered under its name (or under the name its file holds). Further lines "<child path> <name>" of a
-	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity).
+	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity);
+	// "<child path> <field>[n]" gives an array field of the child n blank entries.
 	internal static class AssetFiles
 	{
 		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
@@ -61,6 +62,18 @@ namespace UnityEngine
 		}
 
 		// A prefab is an asset: it belongs to no scene, so nothing of it wakes until it is instantiated.
+		// "<child path> <field>[n]": the child's serialized array field holds n blank entries (a tab list's tabs).
+		static void SetArray(GameObject g, string field, int n)
+		{
+			foreach (Component c in g.GetComponents<Component>())
+				if (c.GetType().GetField(field) is System.Reflection.FieldInfo f && f.FieldType.IsArray)
+				{
+					Array a = Array.CreateInstance(f.FieldType.GetElementType(), n);
+					for (int i = 0; i < n; i++) a.SetValue(Activator.CreateInstance(f.FieldType.GetElementType()), i);
+					f.SetValue(c, a);
+				}
+		}
+
 		static GameObject BuildPrefab(string key, string name, string[] lines)
 		{
 			if (!prefabs.TryGetValue(key, out Action<GameObject> build) && !prefabs.TryGetValue(Short(key), out build)) return null;
@@ -69,7 +82,11 @@ namespace UnityEngine
 				var g = new GameObject(name);
 				build(g);
 				for (int i = 1; i < lines.Length; i++)
-					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && g.transform.Find(p[0]) is Transform t && prefabs.TryGetValue(p[1], out Action<GameObject> b)) b(t.gameObject);
+					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && g.transform.Find(p[0]) is Transform t)
+					{
+						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) b(t.gameObject);
+						else if (p[1].Split('[', ']') is var a && a.Length == 3) SetArray(t.gameObject, a[0], int.Parse(a[1]));
+					}
 				return g;
 			});
 		}
