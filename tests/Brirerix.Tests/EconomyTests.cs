@@ -41,7 +41,7 @@ namespace Brirerix.Tests
 			if (Count(2) >= 250) return;
 			screen = Do("click BtnShop", "wait 1", "click PrefabTabsMenu(Clone)/Content/defaultItem(Clone)=Buildings", "wait 1",
 				"click PrefabGoodsMenu(Clone)/Content/defaultItem(Clone)=Field", "wait 1");
-			Assert.Contains("WindowAlarm(Clone)/Ok", screen);
+			Assert.Contains("WindowAlarm(Clone)/Header: Coins", _program.WaitFor("WindowAlarm(Clone)/Header: Coins", 2));
 			Assert.Equal(fields + 1, Objects(3));
 			screen = Do("click WindowAlarm(Clone)/Cancel", "wait 1");
 			Assert.DoesNotContain("WindowAlarm", screen);
