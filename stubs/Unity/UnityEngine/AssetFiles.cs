@@ -11,7 +11,7 @@ namespace UnityEngine
 	// Makes assets from files: text gives a TextAsset, a PNG a Texture2D or Sprite, a zip of PNGs a SpriteAtlas, the
 	// manifest text an AssetBundleManifest. Prefabs are engine data: a GameObject asset is made by the builder that
 	// the host registered under its name (or under the name its file holds). Further lines "<child path> <name>" of a
-	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity);
+	// prefab file run the builder of that name on the child ("." the root; a prototype object that carries a component in Unity);
 	// "<child path> <field>[n]" gives an array field of the child n blank entries.
 	internal static class AssetFiles
 	{
@@ -82,7 +82,7 @@ namespace UnityEngine
 				var g = new GameObject(name);
 				build(g);
 				for (int i = 1; i < lines.Length; i++)
-					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && g.transform.Find(p[0]) is Transform t)
+					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && (p[0] == "." ? g.transform : g.transform.Find(p[0])) is Transform t)
 					{
 						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) b(t.gameObject);
 						else if (p[1].Split('[', ']') is var a && a.Length == 3) SetArray(t.gameObject, a[0], int.Parse(a[1]));

@@ -38,13 +38,17 @@ namespace Brirerix.gui.controls.cmds
 			}
 		}
 
+		// A view loaded on its own (a drop, the background, an icon) has no open process or parent to enable it: it is
+		// enabled as it comes, so the data given before shows.
 		public void InitUI(IUIMediator mediator, string bundleName, string assetName, Transform parent = null)
 		{
+			mediator.Enable();
 			ProcessBuilder.StartProcess(ProcessBuilder.GetUIInitProcess(mediator, bundleName, assetName, parent));
 		}
 
 		public void InitUI(IUIMediator mediator, AssetLink assetLink, Transform parent = null)
 		{
+			mediator.Enable();
 			ProcessBuilder.StartProcess(ProcessBuilder.GetUIInitProcess(mediator, assetLink, parent));
 		}
 
