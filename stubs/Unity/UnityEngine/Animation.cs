@@ -22,13 +22,33 @@ namespace UnityEngine
 		public AnimationClip clip { get; internal set; }
 	}
 
-	// Holds the parameters and the state it was told to play; it animates nothing.
+	// Holds the parameters and the state it was told to play; it animates nothing. Given an entry state and the behaviours
+	// of its controller (a prefab line "<path> Animator:<entry state>:<behaviour type>"), it enters that state when enabled
+	// and leaves it a second later, telling the behaviours, as a one-state controller does.
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<int, object> _params = new Dictionary<int, object>();
 		internal readonly HashSet<int> states = new HashSet<int>();
+		internal List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
+		internal string entry;
 		int _state;
 		float _stateStart;
+
+		internal override void RefreshState()
+		{
+			bool was = isActiveAndEnabled;
+			base.RefreshState();
+			if (!was && isActiveAndEnabled && entry != null) Enter();
+		}
+
+		void Enter()
+		{
+			var info = new AnimatorStateInfo { fullPathHash = StringToHash("Base Layer." + entry), length = 1f, speed = speed };
+			_state = info.fullPathHash;
+			_stateStart = Time.time;
+			foreach (var b in behaviours) b.OnStateEnter(this, info, 0);
+			Player.Delay(1f, () => { if (this && _state == info.fullPathHash) foreach (var b in behaviours) b.OnStateExit(this, info, 0); });
+		}
 
 		public float speed { get; set; } = 1f;
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using UnityEngine.U2D;
 
@@ -12,7 +13,8 @@ namespace UnityEngine
 	// manifest text an AssetBundleManifest. Prefabs are engine data: a GameObject asset is made by the builder that
 	// the host registered under its name (or under the name its file holds). Further lines "<child path> <name>" of a
 	// prefab file run the builder of that name on the child ("." the root; a prototype object that carries a component in Unity);
-	// "<child path> <field>[n]" gives an array field of the child n blank entries.
+	// "<child path> <field>[n]" gives an array field of the child n blank entries; "<child path> Animator:<state>:<type>"
+	// an Animator with that entry state and controller behaviour (see Animator).
 	internal static class AssetFiles
 	{
 		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
@@ -74,6 +76,14 @@ namespace UnityEngine
 				}
 		}
 
+		static void SetAnimator(GameObject g, string entry, string behaviour)
+		{
+			Animator a = g.GetComponent<Animator>() ?? g.AddComponent<Animator>();
+			a.entry = entry;
+			Type t = AppDomain.CurrentDomain.GetAssemblies().Select(x => x.GetType(behaviour)).FirstOrDefault(x => x != null);
+			if (t != null) a.behaviours.Add((StateMachineBehaviour)Activator.CreateInstance(t));
+		}
+
 		static GameObject BuildPrefab(string key, string name, string[] lines)
 		{
 			if (!prefabs.TryGetValue(key, out Action<GameObject> build) && !prefabs.TryGetValue(Short(key), out build)) return null;
@@ -85,6 +95,7 @@ namespace UnityEngine
 					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && (p[0] == "." ? g.transform : g.transform.Find(p[0])) is Transform t)
 					{
 						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) b(t.gameObject);
+						else if (p[1].Split(':') is var m && m.Length == 3 && m[0] == "Animator") SetAnimator(t.gameObject, m[1], m[2]);
 						else if (p[1].Split('[', ']') is var a && a.Length == 3) SetArray(t.gameObject, a[0], int.Parse(a[1]));
 					}
 				return g;
