@@ -48,8 +48,9 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
-		public void E2_StorageListsItsItemsAndSellsOne()
+		public void E2_E7_StorageSellsAnItemWhoseCoinsFlyToTheirCounter()
 		{
+			int bar = Bar("Coins");
 			string screen = Do("tap obj_barn(Clone)", "wait 1");
 			Assert.Contains("WindowStorage(Clone)/TxtName: Barn", screen);
 			Assert.Matches(@"WindowStorage\(Clone\)/TxtCount: \d+/\d+", screen);
@@ -62,7 +63,11 @@ namespace Brirerix.Tests
 			int sold = wheat - Count(20);
 			Assert.True(sold > 0);
 			Assert.Equal(coins + 2 * sold, Count(2));
-			Do("click WindowStorage(Clone)/BtnClose", "wait 1");
+			// the coins' drop flies once the window is closed, and the bar counts them as it lands
+			screen = Do("click WindowStorage(Clone)/BtnClose", "wait 0.5");
+			Assert.Contains("RootUI/drop/DropGold(Clone)/Text: +" + 2 * sold, screen);
+			Do("wait 2.5");
+			Assert.Equal(bar + 2 * sold, Bar("Coins"));
 		}
 
 		[Fact]
