@@ -19,11 +19,19 @@ namespace GameServer
 		{
 			Stop();
 			Root = Path.GetFullPath(projectRoot);
-			State = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
+			State = Player(false);
 			DiscoveryStatus = 1;
 			lock (Hidden) Hidden.Clear();
 			_http = new HttpServer("http://127.0.0.1:8080/");
 			_socket = new GameSocket(8448);
+		}
+
+		// player.json; as a new player: level 0 without xp
+		static PlayerState Player(bool fresh)
+		{
+			PlayerState p = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
+			if (fresh) { p.Level = 0; p.Xp = 0; p.Resource(0, 0).Count = 0; }
+			return p;
 		}
 
 		public static void Stop()
@@ -36,6 +44,7 @@ namespace GameServer
 
 		// "discovery status <n>": whereToConnect answers status n (2 = the update window);
 		// "push <id> [tokens]": a DATA frame of type id to the client, payload as Tokens.Write reads it;
+		// "player [new]": the player state of player.json again, or as a new player (the client sees it at its next start);
 		// "hide <path>" / "show <path>": the resource server answers 404 for that file or bundle (a path from the project root);
 		// "pings": how many PING frames the game server has answered;
 		// "close": the game server drops its clients' connections; "error <code> [message]": an ERROR frame to the client;
@@ -47,6 +56,12 @@ namespace GameServer
 			{
 				if (a.Length == 3 && a[0] == "discovery" && a[1] == "status")
 					return "discovery status " + (DiscoveryStatus = int.Parse(a[2]));
+				if (a.Length >= 1 && a[0] == "player")
+				{
+					bool fresh = a.Length > 1 && a[1] == "new";
+					State = Player(fresh);
+					return "player " + (fresh ? "new: level 0" : "of player.json");
+				}
 				if (a.Length == 2 && (a[0] == "hide" || a[0] == "show"))
 					lock (Hidden) return a[0] + " " + a[1] + ": " + (a[0] == "hide" ? Hidden.Add(a[1]) : Hidden.Remove(a[1]));
 				if (a.Length == 1 && a[0] == "pings")
@@ -69,7 +84,7 @@ namespace GameServer
 			{
 				return "error: " + e.Message;
 			}
-			return "commands: state | discovery status <n> | hide <path> | show <path> | pings | close | error <code> [message] | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
+			return "commands: state | player [new] | discovery status <n> | hide <path> | show <path> | pings | close | error <code> [message] | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
 		}
 
 		internal static bool IsHidden(string path)

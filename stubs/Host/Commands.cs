@@ -173,18 +173,29 @@ namespace Host
 			bool map = from == null || from.transform.root == Scenes.WorldLayer.transform;
 			PointerEventData data = map ? new PointerEventData(EventSystem.current) : Pointer(from);
 			Vector3 start = map ? MapPoint(fromArg) : from.transform.position, end = MapPoint(target);
+			// A UI element takes the pointer where it is pressed (a blank placeholder has no size of its own).
+			GameObject under = map ? null : new GameObject("PointerArea", typeof(RectTransform), typeof(Image));
+			if (!map)
+			{
+				under.transform.SetParent(from.transform, false);
+				((RectTransform)under.transform).sizeDelta = new Vector2(8f, 8f);
+			}
 			UnityEngine.Host.SetMouse(start, 0, true);
 			if (map) Program.Frames(2f / 60f);
 			GameObject press = map ? null : Down(from, data);
+			Program.Frames(0f);
+			// From a UI element up out of its row first (a list takes a sideways move as its scroll), then to the target.
+			Vector3 lift = map ? start : start + new Vector3(0f, UnityEngine.Screen.height / 4f, 0f);
 			for (int i = 1; i <= 20; i++)
 			{
-				Vector3 p = start + (end - start) * (i / 20f);
+				Vector3 p = i <= 5 ? start + (lift - start) * (i / 5f) : lift + (end - lift) * ((i - 5) / 15f);
 				UnityEngine.Host.SetMouse(p, 0, true);
 				data.position = p;
 				Program.Frames(0f);
 			}
 			UnityEngine.Host.SetMouse(end, 0, false);
 			Up(from, press, data, false);
+			if (!map) UnityEngine.Object.Destroy(under);
 			Program.Frames(2f / 60f);
 			return "dragged " + (map ? fromArg : Path(from)) + " to " + target + " at screen " + end;
 		}

@@ -12,9 +12,10 @@ namespace UnityEngine
 	// Makes assets from files: text gives a TextAsset, a PNG a Texture2D or Sprite, a zip of PNGs a SpriteAtlas, the
 	// manifest text an AssetBundleManifest. Prefabs are engine data: a GameObject asset is made by the builder that
 	// the host registered under its name (or under the name its file holds). Further lines "<child path> <name>" of a
-	// prefab file run the builder of that name on the child ("." the root; a prototype object that carries a component in Unity);
-	// "<child path> <field>[n]" gives an array field of the child n blank entries; "<child path> Animator:<state>:<type>"
-	// an Animator with that entry state and controller behaviour (see Animator).
+	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity; kept
+	// inactive, as prototypes are; "." names the root itself); "<child path> <field>[n]" gives an array field of the
+	// child n blank entries; "<child path> Animator:<state>:<type>" an Animator with that entry state and controller
+	// behaviour (see Animator).
 	internal static class AssetFiles
 	{
 		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
@@ -94,7 +95,7 @@ namespace UnityEngine
 				for (int i = 1; i < lines.Length; i++)
 					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && (p[0] == "." ? g.transform : g.transform.Find(p[0])) is Transform t)
 					{
-						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) b(t.gameObject);
+						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) { b(t.gameObject); if (t != g.transform) t.gameObject.SetActive(false); }
 						else if (p[1].Split(':') is var m && m.Length == 3 && m[0] == "Animator") SetAnimator(t.gameObject, m[1], m[2]);
 						else if (p[1].Split('[', ']') is var a && a.Length == 3) SetArray(t.gameObject, a[0], int.Parse(a[1]));
 					}
