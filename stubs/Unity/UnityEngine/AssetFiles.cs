@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using UnityEngine.U2D;
 
@@ -12,8 +13,9 @@ namespace UnityEngine
 	// manifest text an AssetBundleManifest. Prefabs are engine data: a GameObject asset is made by the builder that
 	// the host registered under its name (or under the name its file holds). Further lines "<child path> <name>" of a
 	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity; kept
-	// inactive, as prototypes are); a path may end in "<list field>[n]", a new live child that is element n of that
-	// List<GameObject> field.
+	// inactive, as prototypes are; "." names the root itself); a path may end in "<list field>[n]", a new live child that
+	// is element n of that List<GameObject> field; "<child path> <field>[n]" gives an array field of the child n blank
+	// entries; "<child path> Animator:<state>:<type>" an Animator with that entry state and controller behaviour.
 	internal static class AssetFiles
 	{
 		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
@@ -63,6 +65,26 @@ namespace UnityEngine
 		}
 
 		// A prefab is an asset: it belongs to no scene, so nothing of it wakes until it is instantiated.
+		// "<child path> <field>[n]": the child's serialized array field holds n blank entries (a tab list's tabs).
+		static void SetArray(GameObject g, string field, int n)
+		{
+			foreach (Component c in g.GetComponents<Component>())
+				if (c.GetType().GetField(field) is System.Reflection.FieldInfo f && f.FieldType.IsArray)
+				{
+					Array a = Array.CreateInstance(f.FieldType.GetElementType(), n);
+					for (int i = 0; i < n; i++) a.SetValue(Activator.CreateInstance(f.FieldType.GetElementType()), i);
+					f.SetValue(c, a);
+				}
+		}
+
+		static void SetAnimator(GameObject g, string entry, string behaviour)
+		{
+			Animator a = g.GetComponent<Animator>() ?? g.AddComponent<Animator>();
+			a.entry = entry;
+			Type t = AppDomain.CurrentDomain.GetAssemblies().Select(x => x.GetType(behaviour)).FirstOrDefault(x => x != null);
+			if (t != null) a.behaviours.Add((StateMachineBehaviour)Activator.CreateInstance(t));
+		}
+
 		static GameObject BuildPrefab(string key, string name, string[] lines)
 		{
 			if (!prefabs.TryGetValue(key, out Action<GameObject> build) && !prefabs.TryGetValue(Short(key), out build)) return null;
@@ -71,11 +93,13 @@ namespace UnityEngine
 				var g = new GameObject(name);
 				build(g);
 				for (int i = 1; i < lines.Length; i++)
-					if (lines[i].Trim().Split(' ') is var p && p.Length == 2 && prefabs.TryGetValue(p[1], out Action<GameObject> b))
+					if (lines[i].Trim().Split(' ') is var p && p.Length == 2)
 					{
-						Transform proto = g.transform.Find(p[0]);
-						if ((proto ?? Element(g.transform, p[0])) is Transform t) b(t.gameObject);
-						proto?.gameObject.SetActive(false);
+						Transform proto = p[0] == "." ? g.transform : g.transform.Find(p[0]), t = proto ?? Element(g.transform, p[0]);
+						if (t == null) continue;
+						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) { b(t.gameObject); if (proto != null && proto != g.transform) proto.gameObject.SetActive(false); }
+						else if (p[1].Split(':') is var m && m.Length == 3 && m[0] == "Animator") SetAnimator(t.gameObject, m[1], m[2]);
+						else if (p[1].Split('[', ']') is var a && a.Length == 3) SetArray(t.gameObject, a[0], int.Parse(a[1]));
 					}
 				return g;
 			});
