@@ -97,7 +97,7 @@ namespace UnityEngine
 					{
 						Transform proto = p[0] == "." ? g.transform : g.transform.Find(p[0]), t = proto ?? Element(g.transform, p[0]);
 						if (t == null) continue;
-						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) { b(t.gameObject); if (proto != null && proto != g.transform) proto.gameObject.SetActive(false); }
+						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) b(t.gameObject);
 						else if (p[1].Split(':') is var m && m.Length == 3 && m[0] == "Animator") SetAnimator(t.gameObject, m[1], m[2]);
 						else if (p[1].Split('[', ']') is var a && a.Length == 3) SetArray(t.gameObject, a[0], int.Parse(a[1]));
 					}
