@@ -137,7 +137,7 @@ namespace Host
 			return (object)press == null ? "nothing takes a click at " + Path(g) : "clicked " + Path(press);
 		}
 
-		// The screen point of a map target: "cell x,y" (or "x,y"), or an object's bounds centre.
+		// The screen point of a map target: "cell x,y" (or "x,y"), or an object's bounds centre; or of a UI element.
 		static Vector3 MapPoint(string target)
 		{
 			string t = target.StartsWith("cell ") ? target.Substring(5) : target;
@@ -148,6 +148,8 @@ namespace Host
 			else
 			{
 				GameObject g = Find(target);
+				// A UI element (a window's slot) lies on the screen.
+				if (g.transform is RectTransform && g.transform.root != Scenes.WorldLayer.transform) return g.transform.position;
 				var anim = g.GetComponentInChildren<IAnimationComponent>();
 				var col = g.GetComponentInChildren<Collider>();
 				world = anim != null ? anim.GetBounds().center : col != null ? col.bounds.center : g.transform.position;
@@ -180,6 +182,11 @@ namespace Host
 				under.transform.SetParent(from.transform, false);
 				((RectTransform)under.transform).sizeDelta = new Vector2(8f, 8f);
 			}
+			// A UI target takes the drop where it lies: it gets a size for the drag, as the pointer area above.
+			var slot = target.Contains(',') ? null : Find(target).transform as RectTransform;
+			if (slot != null && slot.root == Scenes.WorldLayer.transform) slot = null;
+			Vector2 size = slot != null ? slot.sizeDelta : default;
+			if (slot != null && slot.rect.size == Vector2.zero) slot.sizeDelta = new Vector2(8f, 8f);
 			UnityEngine.Host.SetMouse(start, 0, true);
 			if (map) Program.Frames(2f / 60f);
 			GameObject press = map ? null : Down(from, data);
@@ -196,6 +203,7 @@ namespace Host
 			UnityEngine.Host.SetMouse(end, 0, false);
 			Up(from, press, data, false);
 			if (!map) UnityEngine.Object.Destroy(under);
+			if (slot != null) slot.sizeDelta = size;
 			Program.Frames(2f / 60f);
 			return "dragged " + (map ? fromArg : Path(from)) + " to " + target + " at screen " + end;
 		}

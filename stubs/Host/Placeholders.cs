@@ -27,6 +27,13 @@ namespace Host
 			// A map object's art carries its collider mesh; its placeholder carries a unit box at its origin instead, so taps reach it.
 			foreach (Type t in Types.Where(typeof(Brirerix.animations.view.IAnimationComponent).IsAssignableFrom))
 				UnityEngine.Host.RegisterPrefab(t.FullName, go => { Fill(go, t); go.AddComponent<BoxCollider>(); });
+			// A Spine skeleton's placeholder takes its animations from the Spine JSON of its data asset, "<prefab name>_SkeletonData.json" in its bundle.
+			UnityEngine.Host.RegisterPrefab(typeof(Spine.Unity.SkeletonGraphic).FullName, go =>
+			{
+				var s = (Spine.Unity.SkeletonGraphic)Fill(go, typeof(Spine.Unity.SkeletonGraphic));
+				string json = System.IO.Directory.GetFiles("asset_bundles", go.name + "_SkeletonData.json", System.IO.SearchOption.AllDirectories).FirstOrDefault();
+				if (json != null) s.skeletonDataAsset = new Spine.Unity.SkeletonDataAsset { name = go.name + "_SkeletonData", skeletonJSON = new TextAsset(System.IO.File.ReadAllText(json)) };
+			});
 		}
 
 		/// <summary>Adds the component to the object and fills its serialized Component and GameObject fields with blank children.</summary>

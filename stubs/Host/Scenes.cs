@@ -44,7 +44,11 @@ namespace Host
 			WorldCamera.transform.rotation = Quaternion.Euler(60f, 0f, 0f);
 			WorldCamera.transform.position = WorldCamera.transform.rotation * new Vector3(0f, 0f, -50f);
 			WorldCamera.gameObject.AddComponent<ZoomSettings>();
-			Get<Camera>(app, "UiCamera").orthographic = true;
+			// The UI canvases lie on the screen (a world point is its pixel): the UI camera sees them 1:1, as the scene's UI camera sees its canvas.
+			var uiCamera = Get<Camera>(app, "UiCamera");
+			uiCamera.orthographic = true;
+			uiCamera.orthographicSize = Screen.height / 2f;
+			uiCamera.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -100f);
 
 			WorldLayer = Get<GameObject>(app, "WorldLayer");
 			var plain = Get<GameObject>(app, "TouchPlain").AddComponent<BoxCollider>();

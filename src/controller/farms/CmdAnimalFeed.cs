@@ -82,7 +82,7 @@ namespace Brirerix.controller.farms
       {
         _animalObjectModel.Lock();
 
-        ResourceCmds.Process(_animalInfo.Recipe.Input);
+        ResourceCmds.Process(_animalInfo.Recipe.Input, true);
 
         if (_dropTransform != null)
         {

@@ -70,6 +70,7 @@ namespace UnityEngine
 	{
 		readonly byte[] _bytes;
 		internal TextAsset(byte[] bytes) { _bytes = bytes; }
+		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text)) { }
 		public string text => Encoding.UTF8.GetString(_bytes);
 		public byte[] bytes => (byte[])_bytes.Clone();
 		public override string ToString() => text;
