@@ -31,13 +31,14 @@ namespace GameServer
 
 		static PlayerState.Recipe RecipeOf(Ctx c, int uid) => c.P.Recipes.FindLast(r => r.Object == uid);
 
-		static PlayerState.Recipe Start(Ctx c, int uid, int recipeId)
+		// counted: the client takes the timer's and the recipe's uids from its counter too (not for the crafters' slots and queues)
+		static PlayerState.Recipe Start(Ctx c, int uid, int recipeId, bool counted = true)
 		{
-			int timer = c.P.NewTimerUid(), recipe = c.P.NewTimerUid();
+			int timer = counted ? c.P.NewTimerUid() : -1, recipe = counted ? c.P.NewTimerUid() : -1;
 			var r = new PlayerState.Recipe { Uid = recipe, RecipeId = recipeId, TimerUid = timer, State = 1, Start = Now, Object = uid };
 			r.Finish = Now + (int)RecipeInfo(recipeId).Attribute("time");
 			c.P.Recipes.Add(r);
-			c.P.Timers.Add(new PlayerState.Timer { Uid = timer, Timestamp = r.Finish });
+			if (counted) c.P.Timers.Add(new PlayerState.Timer { Uid = timer, Timestamp = r.Finish });
 			return r;
 		}
 
@@ -202,7 +203,7 @@ namespace GameServer
 		{
 			int uid = c.I32(), recipe = c.I16(), slot = c.U8();
 			Add(c, ItemList((string)RecipeInfo(recipe).Attribute("in")), -1);
-			Start(c, uid * 100 + slot, recipe);
+			Start(c, uid * 100 + slot, recipe, false);
 		}
 
 		[Req(209)]
@@ -219,13 +220,25 @@ namespace GameServer
 			Award(c, ItemList((string)RecipeInfo(r.RecipeId).Attribute("out")));
 		}
 
-		// serial craft: uid, recipe id (the inputs spent)
+		// serial craft: uid, recipe id (the inputs spent; the task waits)
 		[Req(251, Reply = false)]
 		static void SerialCraft_AddTask(Ctx c)
 		{
 			int uid = c.I32(), recipe = c.I16();
 			Add(c, ItemList((string)RecipeInfo(recipe).Attribute("in")), -1);
-			Start(c, uid, recipe);
+			Start(c, uid, recipe, false).State = 0;
+		}
+
+		// uid: its first waiting task starts
+		[Req(253, Reply = false)]
+		static void SerialCraft_Start(Ctx c)
+		{
+			int uid = c.I32();
+			var r = c.P.Recipes.Find(x => x.Object == uid && x.State == 0);
+			if (r == null) return;
+			r.State = 1;
+			r.Start = Now;
+			r.Finish = Now + (int)RecipeInfo(r.RecipeId).Attribute("time");
 		}
 
 		// uid, recipe id, index in the store -> the products

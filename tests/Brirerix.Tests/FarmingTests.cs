@@ -57,7 +57,7 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
-		public void D2_AFarmTapOpensTheAnimalWindowWhereAnAnimalIsBought()
+		public void D2_AFarmTapOpensTheAnimalWindowWhereAnAnimalIsBoughtAndACowIsFedSkippedAndCollected()
 		{
 			_program.Run("tap obj_cow_farm(Clone)");
 			Assert.Contains("WindowAnimals(Clone)/Header: Cow farm", _program.WaitFor("WindowAnimals"));
@@ -69,6 +69,18 @@ namespace Brirerix.Tests
 			Assert.Equal(coins - 20, Count(2));
 			Assert.StartsWith("u8:2 i32:8 i32:1000", Obj(7).GetProperty("state").GetProperty("12").GetString());
 			Assert.DoesNotContain("WindowError", _program.Screen());
+
+			// the first cow (uid 8) fed from the feed button, skipped, then collected by a press on its row
+			int feed = Count(73), milk = Count(18);
+			_program.Run("drag FeedBtn/Btn Group/defaultItem(Clone)/Collider#1");
+			Assert.Contains("PrefabProgress(Clone)/Btn/Btn", _program.WaitFor("PrefabProgress"));
+			Assert.Equal(feed - 1, Count(73));
+			Assert.Contains(_program.State().GetProperty("recipes").EnumerateArray(), r => r.GetProperty("object").GetInt32() == 8);
+			_program.Run("click PrefabProgress(Clone)/Btn/Btn");
+			_program.Run("wait 0.5");
+			_program.Run("click Group/defaultItem(Clone)#1");
+			Assert.Contains("window RootUI/drop/DropItem(Clone)", _program.WaitFor("DropItem"));
+			Assert.Equal(milk + 1, Count(18));
 			_program.Run("click WindowAnimals(Clone)/BtnClose");
 		}
 		[Theory]
@@ -82,6 +94,23 @@ namespace Brirerix.Tests
 			Assert.Contains(window + "(Clone)/RecipesList/defaultItem(Clone)", screen);
 			_program.Run("click " + window + "(Clone)/BtnClose");
 			Assert.DoesNotContain(window, _program.WaitFor("MenuMain2"));
+		}
+		[Fact]
+		public void D7_ARecipeDraggedOntoAJuicePressSlotStartsAndIsSkippedAndHarvested()
+		{
+			_program.Run("tap obj_juice_press(Clone)");
+			_program.WaitFor("WindowGnomes");
+			int apples = Count(19), juice = Count(72);
+			_program.Run("drag WindowGnomes(Clone)/RecipesList/defaultItem(Clone)#1 SlotsList/defaultItem(Clone)/Collider#1");
+			Assert.Contains("PrefabProgress(Clone)/Btn/Btn", _program.WaitFor("PrefabProgress"));
+			Assert.Equal(apples - 2, Count(19));
+			Assert.Contains(_program.State().GetProperty("recipes").EnumerateArray(), r => r.GetProperty("object").GetInt32() == 1100);
+			_program.Run("click PrefabProgress(Clone)/Btn/Btn");
+			_program.Run("wait 0.5");
+			_program.Run("click SlotsList/defaultItem(Clone)#1");
+			Assert.Contains("window RootUI/drop/DropItem(Clone)", _program.WaitFor("DropItem"));
+			Assert.Equal(juice + 1, Count(72));
+			_program.Run("click WindowGnomes(Clone)/BtnClose");
 		}
 		[Fact]
 		public void D3_ARipeTreeIsCollectedAndRespawnsThenItsSkipMakesItRipeAgain()
