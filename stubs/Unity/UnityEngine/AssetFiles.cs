@@ -13,7 +13,7 @@ namespace UnityEngine
 	// manifest text an AssetBundleManifest. Prefabs are engine data: a GameObject asset is made by the builder that
 	// the host registered under its name (or under the name its file holds). Further lines "<child path> <name>" of a
 	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity; kept
-	// inactive, as prototypes are; "." names the root itself); a path may end in "<list field>[n]", a new live child that
+	// inactive, as prototypes are, unless the line ends in "active"; "." names the root itself); a path may end in "<list field>[n]", a new live child that
 	// is element n of that List<GameObject> field; "<child path> <field>[n]" gives an array field of the child n blank
 	// entries; "<child path> Animator:<state>:<type>" an Animator with that entry state and controller behaviour.
 	internal static class AssetFiles
@@ -93,11 +93,11 @@ namespace UnityEngine
 				var g = new GameObject(name);
 				build(g);
 				for (int i = 1; i < lines.Length; i++)
-					if (lines[i].Trim().Split(' ') is var p && p.Length == 2)
+					if (lines[i].Trim().Split(' ') is var p && (p.Length == 2 || p.Length == 3 && p[2] == "active"))
 					{
 						Transform proto = p[0] == "." ? g.transform : g.transform.Find(p[0]), t = proto ?? Element(g.transform, p[0]);
 						if (t == null) continue;
-						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) b(t.gameObject);
+						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) { b(t.gameObject); if (proto != null && proto != g.transform && p.Length == 2) proto.gameObject.SetActive(false); }
 						else if (p[1].Split(':') is var m && m.Length == 3 && m[0] == "Animator") SetAnimator(t.gameObject, m[1], m[2]);
 						else if (p[1].Split('[', ']') is var a && a.Length == 3) SetArray(t.gameObject, a[0], int.Parse(a[1]));
 					}
