@@ -21,8 +21,12 @@ namespace Brirerix.Tests
 			// the second field, uid 4
 			_program.Run("tap cell 136,135");
 			Assert.Contains("window RootUI/window/WindowCrops2(Clone)", _program.WaitFor("WindowCrops2"));
-			_program.Run("drag ItemsList/defaultItem(Clone)#1 cell 136,135");
+			// the window pans the camera to the field (from where another test left it): the seed is dragged once it is there
+			Assert.Contains("world centre cell 136,135", _program.WaitFor("world centre cell 136,135", 3));
+			System.IO.File.WriteAllText("/tmp/suite-d1a.txt", _program.Screen() + "\n" + _program.Run("server state"));
+			System.IO.File.AppendAllText("/tmp/suite-d1a.txt", _program.Run("drag ItemsList/defaultItem(Clone)#1 cell 136,135"));
 			_program.Run("wait 0.5");
+			System.IO.File.AppendAllText("/tmp/suite-d1a.txt", "\n=====AFTER\n" + _program.Screen());
 			Assert.Equal(104, Obj(4).GetProperty("id").GetInt32());
 			Assert.Contains("map obj_wheat(Clone) cell 136,135 PlantMediator", _program.Screen());
 
