@@ -50,6 +50,8 @@ namespace Brirerix.Tests
 		[Fact]
 		public void E2_E7_StorageSellsAnItemWhoseCoinsFlyToTheirCounter()
 		{
+			// drops of earlier tests still in flight would land in the bar during this one
+			for (int i = 0; i < 20 && _program.Screen().Contains("RootUI/drop/"); i++) _program.Run("wait 0.25");
 			int bar = Bar("Coins");
 			string screen = Do("tap obj_barn(Clone)", "wait 1");
 			Assert.Contains("WindowStorage(Clone)/TxtName: Barn", screen);
@@ -66,7 +68,7 @@ namespace Brirerix.Tests
 			// the coins' drop flies once the window is closed, and the bar counts them as it lands
 			screen = Do("click WindowStorage(Clone)/BtnClose", "wait 0.5");
 			Assert.Contains("RootUI/drop/DropGold(Clone)/Text: +" + 2 * sold, screen);
-			Do("wait 2.5");
+			for (int i = 0; i < 20 && Bar("Coins") != bar + 2 * sold; i++) Do("wait 0.25");
 			Assert.Equal(bar + 2 * sold, Bar("Coins"));
 		}
 
