@@ -31,6 +31,7 @@ namespace UnityEngine
 		internal readonly HashSet<int> states = new HashSet<int>();
 		internal List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
 		internal string entry;
+		[System.NonSerialized] bool _own;
 		int _state;
 		float _stateStart;
 
@@ -46,6 +47,8 @@ namespace UnityEngine
 			var info = new AnimatorStateInfo { fullPathHash = StringToHash("Base Layer." + entry), length = 1f, speed = speed };
 			_state = info.fullPathHash;
 			_stateStart = Time.time;
+			// each animator has its own behaviours, as Unity makes them per controller instance (a copy shares the prefab's)
+			if (!_own && (_own = true)) behaviours = behaviours.ConvertAll(b => (StateMachineBehaviour)System.Activator.CreateInstance(b.GetType()));
 			foreach (var b in behaviours) b.OnStateEnter(this, info, 0);
 			Player.Delay(1f, () => { if (this && _state == info.fullPathHash) foreach (var b in behaviours) b.OnStateExit(this, info, 0); });
 		}
