@@ -152,7 +152,7 @@ namespace Brirerix.Tests
 			Assert.InRange(Get<NetSpeedMeter>().Ping, 1, 500);
 		}
 
-		[Fact(Skip = "being mended after the merge of the meta and economy jobs")]
+		[Fact(Skip = "a new player's restart with tutorials on stops before the main menu (tutorial steps 4504 advance unasked) since the orders, quests, boxes and academy are active in player.json; not mended yet")]
 		public void J1_J2_ANewPlayerGetsLevel0WhoseStepsPickOutTheDeskAndTheFieldAndAdvanceOnClicksAndTaps()
 		{
 			Settings.EnableTutorials = true;
