@@ -13,9 +13,7 @@ namespace Brirerix.Tests
 
 		const string Row = "defaultItem(Clone)=", Btn = "StateButton(Clone)=";
 
-		int Res(int id) => _program.State().GetProperty("resources").EnumerateArray()
-			.Where(r => r.GetProperty("type").GetInt32() == 0 && r.GetProperty("id").GetInt32() == id)
-			.Select(r => r.GetProperty("count").GetInt32()).FirstOrDefault();
+		int Res(int id) => _program.Resource(id);
 
 		void Open(string section)
 		{

@@ -16,8 +16,7 @@ namespace Brirerix.Tests
 			return _program.Screen();
 		}
 
-		int Count(int id) => _program.State().GetProperty("resources").EnumerateArray()
-			.Where(r => r.GetProperty("type").GetInt32() == 0 && r.GetProperty("id").GetInt32() == id).Sum(r => r.GetProperty("count").GetInt32());
+		int Count(int id) => _program.Resource(id);
 
 		int Bar(string name) => int.Parse(System.Text.RegularExpressions.Regex.Match(_program.Screen(), name + @"ShopBar/Text: (\d+)").Groups[1].Value);
 

@@ -12,8 +12,7 @@ namespace Brirerix.Tests
 		public FarmingTests(ProgramFixture program) { _program = program; }
 
 		JsonElement Obj(int uid) => _program.State().GetProperty("objects").EnumerateArray().First(o => o.GetProperty("uid").GetInt32() == uid);
-		int Count(int id) => _program.State().GetProperty("resources").EnumerateArray()
-			.Where(r => r.GetProperty("type").GetInt32() == 0 && r.GetProperty("id").GetInt32() == id).Sum(r => r.GetProperty("count").GetInt32());
+		int Count(int id) => _program.Resource(id);
 
 		[Fact]
 		public void D1_ASeedDraggedOverAFieldGrowsAndIsSkippedAndHarvestedIntoTheBarn()

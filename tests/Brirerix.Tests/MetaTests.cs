@@ -13,9 +13,7 @@ namespace Brirerix.Tests
 
 		string Run(string line) => _program.Run(line);
 
-		int Count(int type, int id) => _program.State().GetProperty("resources").EnumerateArray()
-			.Where(r => r.GetProperty("type").GetInt32() == type && r.GetProperty("id").GetInt32() == id)
-			.Select(r => r.GetProperty("count").GetInt32()).FirstOrDefault();
+		int Count(int type, int id) => _program.Resource(id, type);
 
 		// Opens the quest list's cells in turn until a quest window with this head shows; returns that screen ("" if none).
 		string OpenQuest(string head)

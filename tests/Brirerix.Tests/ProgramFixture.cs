@@ -35,6 +35,10 @@ namespace Brirerix.Tests
 		// The player state that the server stand-in has recorded.
 		public JsonElement State() => JsonDocument.Parse(Run("server state")).RootElement;
 
+		// How many of an item (type 0: elements) the server's player state holds.
+		public int Resource(int id, int type = 0) => System.Linq.Enumerable.Sum(State().GetProperty("resources").EnumerateArray(),
+			r => r.GetProperty("type").GetInt32() == type && r.GetProperty("id").GetInt32() == id ? r.GetProperty("count").GetInt32() : 0);
+
 		public void Dispose() => Host.Program.Stop();
 	}
 
