@@ -16,8 +16,7 @@ namespace GameServer
 		static void Award(Ctx c, List<PlayerState.Item> items)
 		{
 			Add(c, items, 1);
-			c.W16(items.Count);
-			Items(c, items);
+			WriteItems(c, items);
 		}
 
 		// cost: u16 element id, i32 count -> lifetime 0 and the cost, spent
