@@ -26,11 +26,24 @@ namespace GameServer
 			_socket = new GameSocket(8448);
 		}
 
-		// player.json; as a new player: level 0 without xp
+		// player.json; as a new player: level 0 without xp and stars (no academy box to open), 2 wheat and the wheat (uid 3)
+		// ripe, in the orders only slot 1 with the first order (4 wheat, Level0's: the ripe wheat's harvest makes them up;
+		// 4 coins and 2 xp a wheat, as the client's awards of needs; slot 2 opens at level 1), the box slot empty
 		static PlayerState Player(bool fresh)
 		{
 			PlayerState p = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
-			if (fresh) { p.Level = 0; p.Xp = 0; p.Resource(0, 0).Count = 0; }
+			if (!fresh) return p;
+			p.Level = 0;
+			p.Xp = 0;
+			p.Resource(0, 0).Count = 0;
+			p.Resource(0, 5).Count = 0;
+			p.Resource(0, 20).Count = 2;
+			int recipe = p.NewTimerUid();
+			p.Recipes.Add(new PlayerState.Recipe { Uid = recipe, RecipeId = 1, TimerUid = -1, State = 2, Object = 3 });
+			p.Objects.Find(o => o.Uid == 3).State[17] = "i32:0 u8:1 i32:" + recipe + " u16:0";
+			p.Orders.Items = new System.Collections.Generic.List<string> { "i16:1 bool:1 i32:0 u8:1 i32:0 i32:500 u8:1 u8:0 u16:20 i32:4", "i16:2 bool:0", "i16:3 bool:0" };
+			p.Orders.Awards = new System.Collections.Generic.List<string> { "0/2/16,0/0/8", "", "" };
+			p.Boxes.Items = new System.Collections.Generic.List<string> { "u8:0 i32:0 i16:-1" };
 			return p;
 		}
 

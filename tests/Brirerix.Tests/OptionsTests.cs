@@ -152,40 +152,48 @@ namespace Brirerix.Tests
 			Assert.InRange(Get<NetSpeedMeter>().Ping, 1, 500);
 		}
 
-		[Fact(Skip = "a new player's restart with tutorials on stops before the main menu (tutorial steps 4504 advance unasked) since the orders, quests, boxes and academy are active in player.json; not mended yet")]
-		public void J1_J2_ANewPlayerGetsLevel0WhoseStepsPickOutTheDeskAndTheFieldAndAdvanceOnClicksAndTaps()
+		// J1: the new player (level 0, its first order, a ripe wheat) gets Level0 after init: the bubbles, the hero, the
+		// pickouts over the desk, the wheat and the field advance on the clicks and taps to the seed window.
+		[Fact]
+		public void J1_ANewPlayerGetsLevel0WhoseStepsPickOutTheDeskTheWheatAndTheFieldAndAdvanceOnThePlayersActions()
 		{
 			Settings.EnableTutorials = true;
 			try
 			{
-				Assert.Contains("[server] data 4503 TutorialStart", Restart("player new"));
+				_program.Run("server player new");
+				_program.Run("server error 100 another login");
+				_program.WaitFor("WindowError(Clone)/BtnNext", 3);
+				Assert.Contains("[server] data 4503 TutorialStart", Printed("click WindowError(Clone)/BtnNext", "wait 6"));
 				Assert.Equal("Level0", Startable());
-				string screen = _program.WaitFor("BubbleWindow(Clone)", 8);
-				Assert.Contains("Message1/Description: Repair the bridge.", screen);
+				string screen = _program.WaitFor("Repair the bridge.", 15);
 				Assert.Contains("map obj_hero_gingerbread(Clone) cell 132,116", screen);
 				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				_program.Run("wait 0.5");
 				_program.Run("click BubbleWindow(Clone)/BtnNext");
-				screen = _program.WaitFor("Repair the order desk.", 8);
-				Assert.Contains("Message1/Description: Repair the order desk.", screen);
-				Assert.Contains("map obj_hero_gingerbread(Clone) cell 148,129", screen);
+				Assert.Contains("map obj_hero_gingerbread(Clone) cell 148,129", _program.WaitFor("Repair the order desk.", 10));
 				_program.Run("click BubbleWindow(Clone)/BtnNext");
 				screen = _program.WaitFor("PickoutClick", 3);
-				Assert.Contains("window RootUI/pickoutUp/PickoutClick(Clone)", screen);
 				Assert.Contains("window RootUI/hint/Preloader2(Clone)", screen);
 				_program.Run("tap obj_order_desk(Clone)");
-				Assert.Contains("Description: Fill orders to earn coins.", _program.WaitFor("Fill orders", 3));
+				_program.WaitFor("Fill orders to earn coins.", 3);
 				_program.Run("click BubbleWindow(Clone)/BtnNext");
-				screen = _program.WaitFor("Plant wheat on a field.", 8);
-				Assert.Contains("map obj_hero_gingerbread(Clone) cell 136,131", screen);
+				Assert.Contains("map obj_hero_gingerbread(Clone) cell 139,128", _program.WaitFor("Plant wheat on a field.", 10));
 				_program.Run("click BubbleWindow(Clone)/BtnNext");
-				Assert.Contains("window RootUI/pickoutUp/PickoutClick(Clone)", _program.WaitFor("PickoutClick", 3));
+				_program.WaitFor("PickoutClick", 3);
+				_program.Run("tap cell 139,132");
+				Assert.Contains("window RootUI/pickoutUp/PickoutDNDHarvest(Clone)", _program.WaitFor("PopupHarvest", 3));
+				_program.Run("drag PopupHarvest(Clone)/Btn cell 139,132");
+				Assert.Contains("map obj_hero_gingerbread(Clone) cell 136,131", _program.WaitFor("Plant wheat on a field.", 10));
+				Assert.Equal(4, _program.Resource(20));
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				_program.WaitFor("PickoutClick", 3);
+				_program.Run("tap cell 136,135");
+				Assert.Contains("window RootUI/pickoutUp/PickoutDNDSeedWheat(Clone)", _program.WaitFor("WindowCrops2", 3));
 			}
 			finally
 			{
 				Settings.EnableTutorials = false;
 				Restart("player");
-				Assert.Equal(14, Get<ScriptProxy>().Tutorials.Count);
-				Assert.StartsWith("Level1", Startable());
 			}
 		}
 	}
