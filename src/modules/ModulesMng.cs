@@ -14,6 +14,7 @@ using Brirerix.modules.ratings;
 using Brirerix.modules.userMessages;
 using Brirerix.modules.labels;
 using Brirerix.modules.events;
+using Brirerix.modules.invites;
 
 namespace Brirerix.modules
 {
@@ -35,6 +36,7 @@ namespace Brirerix.modules
 		[Inject] public LabelsMng LabelsMng;
 		[Inject] public GameEventsMng GameEventsMng;
 		[Inject] public EventManager EventManager;
+		[Inject] public InviteModule InviteModule;
 		
 		private List<IModuleAbstract> _modules = new List<IModuleAbstract>();
 
@@ -57,6 +59,7 @@ namespace Brirerix.modules
 			Add(LabelsMng, MID.LABELS);
 			Add(GameEventsMng, MID.EVENTS);
 			Add(EventManager, MID.GAME_EVENTS);
+			Add(InviteModule, MID.INVITE);
 		}
 
 		private void Add(IModuleAbstract m, string id)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Issue 25: the debug window, its console, the service channel, Google and server pushes (K1, B4, B3, G4, G11).
+	// Issue 25: the debug window, its console, the service channel, Google and server pushes (K1, B4, B3, G4, G9, G11).
 	[Collection("Program")]
 	public class DebugTests
 	{
@@ -167,6 +167,21 @@ namespace Brirerix.Tests
 				_program.Run("server push " + push);
 			_program.Run("wait 0.3");
 			Assert.DoesNotContain("WindowError", _program.Screen());
+		}
+
+		[Fact]
+		public void G9_InvitePushMarksTheSentInviteHandled()
+		{
+			// InviteModule starts with the other modules (3600: the player's sent invite 5); push 3602 says it was taken.
+			var invites = app.AppData.Application.DI.GetInstance<modules.invites.InviteModule>();
+			var handled = new System.Collections.Generic.List<int>();
+			invites.SENT_INVITE_HANDLED.add(handled.Add);
+			_program.Run("server push 3602 i32:5");
+			_program.Run("server push 3602 i32:5");
+			_program.Run("wait 0.3");
+			invites.SENT_INVITE_HANDLED.remove(handled.Add);
+			Assert.Equal(new[] { 5 }, handled);
+			Assert.Equal(modules.invites.data.InviteStates.HANDLED, invites.stateInfo.getSenderInvite(5).state);
 		}
 	}
 }
