@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Brirerix.controller.pay;
 using Brirerix.model.proxy;
 using Brirerix.model.proxy.payment;
@@ -23,6 +24,7 @@ namespace Brirerix.utils
 		private IInjector _injector;
 		private PayProxy _payProxy;
 		private IStoreController _controller;
+		private bool _starting;
 
 		public bool IsInitialized
 		{
@@ -34,6 +36,22 @@ namespace Brirerix.utils
 			_injector = injector;
 			_payProxy = injector.GetInstance<PayProxy>();
 			if (IsInitialized) return;
+
+			// The store goods are those of every pay file of the sales config: all are loaded,
+			// and the store starts once the last one is.
+			injector.GetInstance<PaySignals>().PayInfoLoaded.add(payInfoLoaded);
+			foreach (int uid in new List<int>(_payProxy.PayMap.Keys))
+				injector.GetInstance<PayCmds>().LoadPayInfo(uid);
+			payInfoLoaded(0);
+		}
+
+		private void payInfoLoaded(int uid)
+		{
+			if (_starting) return;
+			foreach (int payUid in _payProxy.PayMap.Keys)
+				if (_payProxy.GetPayShopInfo(payUid, false) == null) return;
+			_starting = true;
+			_injector.GetInstance<PaySignals>().PayInfoLoaded.remove(payInfoLoaded);
 
 			var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
 			foreach (PayShopInfo shop in _payProxy.PayShopInfos.Values)
@@ -77,6 +95,7 @@ namespace Brirerix.utils
 				};
 			}
 			_payProxy.IapIsActive = true;
+			_injector.GetInstance<PaySignals>().IapActivate.dispatch();
 		}
 
 		public void OnInitializeFailed(InitializationFailureReason error)

@@ -104,5 +104,113 @@ namespace Brirerix.Tests
 			screen = Do("click WindowRealShop(Clone)/BtnClose", "wait 1");
 			Assert.DoesNotContain("WindowRealShop", screen);
 		}
+
+		[Fact]
+		public void E5_DiamondsPlusShowsStoreGoodsWhichTheStoreDeclinesUnpaid()
+		{
+			string screen = Do("click DiamondsShopBar/Btn", "wait 1");
+			Assert.Contains("Diamonds/ItemList/defaultItem(Clone)/PrefabGoogleApp(Clone)/TxtCount: 10", screen);
+			int diamonds = Count(1);
+			string said = "";
+			UnityEngine.Application.LogCallback log = (m, s, t) => said += m + "\n";
+			UnityEngine.Application.logMessageReceived += log;
+			Do("click PrefabGoogleApp(Clone)/Btn#1", "wait 1");
+			UnityEngine.Application.logMessageReceived -= log;
+			// the store answers unpaid: declined, nothing goes for validation (1104) and nothing is credited
+			Assert.Contains("CmdPayDeclineGooglePay:execute _productGoogleId = diamonds_10", said);
+			Assert.DoesNotContain("ValidateAppPay", said);
+			Assert.Equal(diamonds, Count(1));
+			screen = Do("click WindowRealShop(Clone)/BtnClose", "wait 1");
+			Assert.DoesNotContain("WindowRealShop", screen);
+		}
+
+		// a line typed into the debug window's console
+		void Console(string line)
+		{
+			Do("key F1", "wait 0.5", "click defaultItem(Clone)=Console", "type " + line, "click SubmitBtn", "wait 0.2", "key F1", "wait 0.5");
+		}
+
+		string Gone(string text)
+		{
+			string screen = _program.Screen();
+			for (int i = 0; i < 24 && screen.Contains(text); i++) screen = Do("wait 0.25");
+			return screen;
+		}
+
+		[Fact]
+		public void E4_TheStorageCounterShowsWhileAHarvestFliesToTheBarn()
+		{
+			// the wild apple tree (uid 20) is ripe: its apples fly to the barn
+			_program.Run("tap cell 126,130");
+			string screen = _program.WaitFor("WindowStorageCounter", 3);
+			Assert.Contains("window RootUI/hint/WindowStorageCounter(Clone)", screen);
+			Assert.Contains("RootUI/drop/DropItem(Clone)/Text: +2", screen);
+			// it closes 2 s after the drop has landed
+			Assert.DoesNotContain("WindowStorageCounter", Gone("WindowStorageCounter"));
+			// the tree is made ripe again (the skip is free at levels 1-2)
+			_program.Run("tap cell 126,130");
+			_program.WaitFor("PopupSkip");
+			screen = Do("click PopupSkip(Clone)/Btn/Btn", "wait 0.5");
+			Assert.DoesNotContain("PopupSkip", screen);
+		}
+
+		[Fact]
+		public void E2_AHarvestIntoAFullBarnRaisesTheFullStorageAlarm()
+		{
+			// wheat on the second field (uid 4), grown at once by the free skip
+			_program.Run("tap cell 136,135");
+			_program.WaitFor("world centre cell 136,135", 3);
+			Do("drag ItemsList/defaultItem(Clone)#1 cell 136,135", "wait 0.5", "tap cell 136,135");
+			_program.WaitFor("PopupSkip");
+			Do("click PopupSkip(Clone)/Btn/Btn", "wait 0.5");
+			// the barn is filled to its capacity with wheat
+			var count = System.Text.RegularExpressions.Regex.Match(Do("tap obj_barn(Clone)", "wait 1"), @"WindowStorage\(Clone\)/TxtCount: (\d+)/(\d+)");
+			int free = int.Parse(count.Groups[2].Value) - int.Parse(count.Groups[1].Value);
+			Do("click WindowStorage(Clone)/BtnClose", "wait 0.5");
+			Console("item.add 0/20/" + free);
+			int wheat = Count(20);
+			_program.Run("tap cell 136,135");
+			_program.WaitFor("PopupHarvest");
+			string screen = Do("drag PopupHarvest(Clone)/Btn cell 136,135", "wait 1");
+			Assert.Contains("WindowAlarm(Clone)/Header: Barn is full", screen);
+			Assert.Contains("WindowAlarm(Clone)/Ok/LocalizeText: To the barn", screen);
+			screen = Do("click WindowAlarm(Clone)/BtnClose", "wait 0.5");
+			Assert.DoesNotContain("WindowAlarm", screen);
+			// nothing was harvested
+			Assert.Equal(wheat, Count(20));
+			Assert.Equal(104, _program.State().GetProperty("objects").EnumerateArray().First(o => o.GetProperty("uid").GetInt32() == 4).GetProperty("id").GetInt32());
+			// with room again the wheat is harvested and the field is free for the next
+			Console("item.add 0/20/-" + free);
+			_program.Run("tap cell 136,135");
+			_program.WaitFor("PopupHarvest");
+			Do("drag PopupHarvest(Clone)/Btn cell 136,135");
+			Assert.Contains("map obj_field(Clone) cell 136,135 FieldMediator", _program.WaitFor("cell 136,135 FieldMediator"));
+			Gone("RootUI/drop/");
+		}
+
+		[Fact]
+		public void E8_TheLastLevelShowsTheMaxLevelWindow()
+		{
+			// the debug window's LevelUp gives the XP of the next level; the level-up window opens once a window closes
+			for (int level = 2; level <= 5; level++)
+			{
+				Do("key F1", "wait 0.5", "click defaultItem(Clone)=Resources", "click StateButton(Clone)=LevelUp", "click StateButton(Clone)=Close",
+					"click BtnShop", "wait 1", "click WindowShop(Clone)/BtnClose");
+				Assert.Contains("WindowLevelUp(Clone)/LevelText: " + level, _program.WaitFor("WindowLevelUp(Clone)/LevelText: " + level, 3));
+				Do("click WindowLevelUp(Clone)/BtnContinue", "wait 0.5");
+				Assert.Equal(level, _program.State().GetProperty("level").GetInt32());
+			}
+			// levels.xml: 5 is the last level
+			string screen = _program.WaitFor("WindowMaxLvl", 2);
+			Assert.Contains("WindowMaxLvl(Clone)/TxtHead: Top level", screen);
+			screen = Do("click WindowMaxLvl(Clone)/BtnContinue", "wait 0.5");
+			Assert.DoesNotContain("WindowMaxLvl", screen);
+			// the player of player.json again (level 1), at a new start
+			_program.Run("server player");
+			_program.Run("server error 100 another login");
+			_program.WaitFor("WindowError(Clone)/Description", 3);
+			_program.Run("click WindowError(Clone)/BtnNext");
+			Assert.Contains("MenuMain2(Clone)/TxtLevel: 1", _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20));
+		}
 	}
 }

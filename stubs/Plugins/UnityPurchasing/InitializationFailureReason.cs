@@ -4,6 +4,7 @@ namespace UnityEngine.Purchasing
 	public enum InitializationFailureReason
 	{
 		PurchasingUnavailable,
+		NoProductsAvailable,
 		AppNotKnown
 	}
 }

@@ -39,6 +39,11 @@ namespace UnityEngine.Purchasing
 			get { return _all.ToArray(); }
 		}
 
+		public void Add(Product product)
+		{
+			_all.Add(product);
+		}
+
 		public Product WithID(string id)
 		{
 			return _all.Find(p => p.definition.id == id);

@@ -1,4 +1,5 @@
-// Stand-in for Unity IAP's store set-up. No store is here: initialising always fails as unavailable, so nothing is sold or paid.
+// Stand-in for Unity IAP's store set-up and its store. The store knows the products the game registers, with no prices;
+// it declines every purchase (unpaid), so nothing is ever paid or credited.
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
@@ -21,6 +22,7 @@ namespace UnityEngine.Purchasing
 		PurchasingUnavailable,
 		ProductUnavailable,
 		UserCancelled,
+		PaymentDeclined,
 		Unknown
 	}
 
@@ -52,7 +54,40 @@ namespace UnityEngine.Purchasing
 	{
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
-			listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable);
+			var products = new ProductCollection();
+			foreach (ProductDefinition definition in builder.Products)
+				products.Add(new Product { definition = definition, availableToPurchase = true });
+			if (products.all.Length == 0)
+				listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
+			else
+				listener.OnInitialized(new StoreController(listener, products), new ExtensionProvider());
+		}
+	}
+
+	public class ExtensionProvider : IExtensionProvider
+	{
+	}
+
+	// The store: a purchase is never paid, so the listener hears that it failed as declined.
+	public class StoreController : IStoreController
+	{
+		private readonly IStoreListener _listener;
+
+		public ProductCollection products { get; private set; }
+
+		public StoreController(IStoreListener listener, ProductCollection products)
+		{
+			_listener = listener;
+			this.products = products;
+		}
+
+		public void InitiatePurchase(Product product)
+		{
+			_listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+		}
+
+		public void ConfirmPendingPurchase(Product product)
+		{
 		}
 	}
 }
