@@ -251,8 +251,7 @@ namespace GameServer
 		{
 			int id = c.I16();
 			string[] t = Balancer(c, id);
-			var awards = Data("balancer", "balancer_models.xml").Descendants("module").First(m => (int)m.Attribute("id") == id)
-				.Descendants("item").Select(i => ((string)i.Attribute("awards")).Split(',').Select(a => a.Split('/')).ToList()).ToList();
+			var awards = BalancerInfo(id).Descendants("item").Select(i => ((string)i.Attribute("awards")).Split(',').Select(a => a.Split('/')).ToList()).ToList();
 			c.W16(id).W8(awards.Count);
 			string tail = " u8:" + awards.Count;
 			foreach (var a in awards)
@@ -269,19 +268,130 @@ namespace GameServer
 			c.P.Raw[1500] += tail;
 		}
 
-		// i16 module, u8 award index -> i16 module, the award (u8 count, items), i32 time, i16 skip id; the balancer then
-		// waits for a new order (state 40) for its time
+		static System.Xml.Linq.XElement BalancerInfo(int id) =>
+			Data("balancer", "balancer_models.xml").Descendants("module").First(m => (int)m.Attribute("id") == id);
+
+		// i16 module -> i16 module, bool: an inactive module is activated once the player has the level its activate
+		// conditions name ("level/moreEqual/n"); it then waits for an order (state 0)
+		[Req(1501)]
+		static void BalancerActivate(Ctx c)
+		{
+			int id = c.I16();
+			string[] t = Tok(c.P.Raw[1500]);
+			string cond = (string)BalancerInfo(id).Element("activate")?.Attribute("conditions") ?? "";
+			int level = cond.Contains("level/moreEqual/") ? int.Parse(cond.Substring(cond.LastIndexOf('/') + 1)) : 0;
+			bool ok = Val(t[1]) == id && t[2] == "bool:0" && c.P.Level >= level;
+			if (ok) c.P.Raw[1500] = $"{t[0]} {t[1]} bool:1 i32:{Now} u8:0 i32:{Now} i32:0 i16:{(int)BalancerInfo(id).Attribute("skip_id")} i16:0";
+			c.W16(id).WBool(ok);
+		}
+
+		// i16 module -> i16 module, the order (i16 view, u8 slots, per slot u8 state, i32 timestamp, the item): a basket
+		// for each element with a "balancer" cost (elementConfig.xml), one of it; for a module waiting for an order
+		// (state 0, or 40 with its time over), which then holds it (state 10)
+		[Req(1502)]
+		static void BalancerGetOrder(Ctx c)
+		{
+			int id = c.I16();
+			string[] t = Balancer(c, id);
+			int state = Val(t[4]);
+			if (state != 0 && (state != 40 || Val(t[5]) + Val(t[6]) > Now)) throw new System.IO.InvalidDataException("balancer " + id + " has an order");
+			var items = Data("elementConfig.xml").Descendants("element")
+				.Where(e => e.Elements("cost").Any(k => (string)k.Attribute("key") == "balancer")).Select(e => (int)e.Attribute("id")).ToList();
+			string order = "i16:" + id + " u8:" + items.Count + string.Concat(items.Select(i => " u8:0 i32:0 u8:0 u16:" + i + " i32:1"));
+			SetBalancer(c, t.Take(9).Append(order).ToArray(), 10);
+			c.W16(id).WTokens(order);
+		}
+
+		// skip.xml: free within free_time or at the skip's free levels (min,max), else the first cost whose time covers the
+		// time left, in diamonds (element 1)
+		static int SkipPrice(Ctx c, int skipId, int time)
+		{
+			var skips = Data("skip.xml");
+			var s = skips.Elements("skip").First(x => (int)x.Attribute("id") == skipId);
+			int[] free = ((string)s.Attribute("free_levels") ?? "-1,-1").Split(',').Select(int.Parse).ToArray();
+			if (time <= (int)skips.Element("free_time").Attribute("value") || c.P.Level >= free[0] && c.P.Level <= free[1]) return 0;
+			return (int)s.Elements("cost").First(x => x.Attribute("time") == null || (int)x.Attribute("time") >= time).Attribute("cost");
+		}
+
+		// i16 module, the client's cost (u16 id, i32 count) -> i16 module, the cost charged (the skip of the time left, u16 id,
+		// i32 count), spent; the wait for a new order is over (state 0)
+		[Req(1504)]
+		static void BalancerSkipTime(Ctx c)
+		{
+			int id = c.I16();
+			c.U16();
+			c.I32();
+			string[] t = Balancer(c, id);
+			if (Val(t[4]) != 40) throw new System.IO.InvalidDataException("balancer " + id + " waits for no time");
+			int cost = SkipPrice(c, Val(t[7]), System.Math.Max(0, Val(t[5]) + Val(t[6]) - Now));
+			Spend(c, 0, 1, cost);
+			SetBalancer(c, t, 0);
+			c.W16(id).W16(1).W32(cost);
+		}
+
+		// the final award k of a module holding them (state 31): its items (from its tokens after the order's slots: u8 count,
+		// then per award "bool:taken u8:n" and n items), marked taken; once all are, the module waits for a new order
+		// (state 40) for its time; the caller writes first (and may refuse), then i32 time, i16 skip id
+		static List<PlayerState.Item> TakeAward(Ctx c, int id, int k, System.Action<List<PlayerState.Item>> write)
+		{
+			string[] t = Balancer(c, id);
+			var flags = new List<int>();
+			for (int p = 12 + 5 * Val(t[10]), n = Val(t[p - 1]); n > 0; n--, p += 2 + 3 * Val(t[p + 1])) flags.Add(p);
+			if (Val(t[4]) != 31 || k >= flags.Count || t[flags[k]] != "bool:0") throw new System.IO.InvalidDataException("no award " + k);
+			var items = Enumerable.Range(0, Val(t[flags[k] + 1])).Select(j => new PlayerState.Item
+				{ Type = Val(t[flags[k] + 2 + 3 * j]), Id = Val(t[flags[k] + 3 + 3 * j]), Count = Val(t[flags[k] + 4 + 3 * j]) }).ToList();
+			var info = BalancerInfo(id);
+			int time = (int)info.Attribute("time"), skip = (int)info.Attribute("skip_id");
+			write(items);
+			t[flags[k]] = "bool:1";
+			c.P.Raw[1500] = string.Join(" ", t);
+			if (flags.All(f => t[f] == "bool:1"))
+			{
+				t[6] = "i32:" + time;
+				t[7] = "i16:" + skip;
+				SetBalancer(c, t.Take(9).ToArray(), 40);
+			}
+			c.W32(time).W16(skip);
+			return items;
+		}
+
+		// i16 module, u8 award index -> i16 module, the award (u8 count, items), i32 time, i16 skip id; a box goes into the
+		// first empty box slot (box/box_info.xml's capacity), closed, other items (and a box with no room) to the resources
 		[Req(1508)]
 		static void BalancerGetAward(Ctx c)
 		{
 			int id = c.I16(), k = c.U8();
-			string[] t = Balancer(c, id);
-			var a = Data("balancer", "balancer_models.xml").Descendants("module").First(m => (int)m.Attribute("id") == id).Descendants("item").ElementAt(k);
-			c.W16(id);
-			GiveAwards(c, (string)a.Attribute("awards"), true);
-			c.W32(60).W16(1);
-			t[6] = "i32:60";
-			SetBalancer(c, t.Take(9).ToArray(), 40);
+			int capacity = (int)Data("box", "box_info.xml").Descendants("info").First().Attribute("capacity");
+			foreach (var i in TakeAward(c, id, k, items => WriteItems(c.W16(id), items, true)))
+			{
+				var boxes = c.P.Boxes.Items;
+				int slot = boxes.FindIndex(s => s.StartsWith("u8:0 "));
+				if (slot < 0 && boxes.Count < capacity) slot = boxes.Count;
+				if (i.Type != 3 || !c.P.Boxes.Access || slot < 0)
+				{
+					Add(c, new[] { i });
+					continue;
+				}
+				if (slot == boxes.Count) boxes.Add("");
+				SetBox(c, slot, 1, i.Id);
+			}
+		}
+
+		// i16 module, u8 award index -> the cost (u16 id, i32 count: the skip of the award's box for its whole time, boxConfig's
+		// time and skip_id), spent; the box's awards (u8 count, items) given; i32 time, i16 skip id
+		[Req(1512)]
+		static void BalancerForceGetAward(Ctx c)
+		{
+			int id = c.I16(), k = c.U8();
+			TakeAward(c, id, k, items =>
+			{
+				var box = Data("box", "boxConfig.xml").Descendants("item").First(x => (int)x.Attribute("id") == items[0].Id);
+				int cost = SkipPrice(c, (int)box.Attribute("skip_id"), (int)box.Attribute("time"));
+				Spend(c, 0, 1, cost);
+				var got = ItemList((string)box.Attribute("awards"));
+				Add(c, got);
+				WriteItems(c.W16(1).W32(cost), got, true);
+			});
 		}
 	}
 }

@@ -26,11 +26,12 @@ namespace GameServer
 			_socket = new GameSocket(8448);
 		}
 
-		// player.json; as a new player: level 0 without xp
+		// player.json; as a new player: level 0 without xp, the balancer (raw 1500: count, module id) not yet activated
 		static PlayerState Player(bool fresh)
 		{
 			PlayerState p = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
 			if (fresh) { p.Level = 0; p.Xp = 0; p.Resource(0, 0).Count = 0; }
+			if (fresh && p.Raw.TryGetValue(1500, out string b)) p.Raw[1500] = string.Join(" ", b.Split(' ').Take(2)) + " bool:0";
 			return p;
 		}
 

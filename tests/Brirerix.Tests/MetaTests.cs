@@ -165,10 +165,12 @@ namespace Brirerix.Tests
 			Run("wait 0.5");
 		}
 
+		string Tent() => _program.State().GetProperty("raw").GetProperty("1500").GetString();
+
 		[Fact]
-		public void F3_TheTentsBasketsAreLoadedAndTheAwardTaken()
+		public void F3_TheTentsBasketsAreLoadedItsBoxesTakenTheLastForcedAndTheWaitSkippedForANewOrder()
 		{
-			int wheat = Count(0, 20), coins = Count(0, 2);
+			int wheat = Count(0, 20), coins = Count(0, 2), drops = Count(2, 2);
 			Run("tap obj_tent(Clone)");
 			Assert.Contains("SelectedInfo/StateOrder/BtnLoad", _program.WaitFor("StateOrders(Clone)/TxtHead: Esmeralda's tent"));
 			Run("click SelectedInfo/StateOrder/BtnLoad");
@@ -177,13 +179,65 @@ namespace Brirerix.Tests
 			Run("click SelectedInfo/StateOrder/BtnLoad");
 			Assert.Contains("StateAward(Clone)/Btn/Text: Get award", _program.WaitFor("StateAward(Clone)/Btn"));
 			Assert.Equal(wheat - 1, Count(0, 20));
-			Assert.Contains("u8:31 ", _program.State().GetProperty("raw").GetProperty("1500").GetString());
-			Run("click StateAward(Clone)/Btn");
-			Run("wait 1");
-			Assert.Contains("u8:40 ", _program.State().GetProperty("raw").GetProperty("1500").GetString());
-			Assert.Equal(coins + 4 + 16 + 50, Count(0, 2));
+			Assert.Equal(coins + 4 + 16, Count(0, 2));
+			Assert.Contains("u8:31 ", Tent());
+			// Four boxes: three go into the free box slots, the fourth finds none and is opened at once (free at level 1).
+			for (int i = 0; i < 4; i++)
+			{
+				Run("click StateAward(Clone)/Btn");
+				Run("wait 0.5");
+			}
+			Assert.Equal(4, _program.State().GetProperty("boxes").GetProperty("items").GetArrayLength());
+			Run("click WindowNoPlaceForBox(Clone)/ItemPoint/Btn");
+			Run("wait 0.5");
+			Assert.Equal(drops + 1, Count(2, 2));
+			Assert.Contains("u8:40 i32:", Tent());
+			Run("tap obj_tent(Clone)");
+			_program.WaitFor("PopupSkip(Clone)/Btn/Btn");
+			Run("click PopupSkip(Clone)/Btn/Btn");
+			Run("wait 0.5");
+			Assert.Contains("u8:10 i32:", Tent());
+			Run("tap obj_tent(Clone)");
+			Assert.Contains("SelectedInfo/StateOrder/BtnLoad", _program.WaitFor("StateOrders(Clone)/TxtHead: Esmeralda's tent"));
 			Run("click WindowBalancer2(Clone)/BtnClose");
 			Run("wait 0.5");
+			// The boxes filled the slots that the box test starts from.
+			Restart("player");
+		}
+
+		[Fact]
+		public void F3_ANewPlayersTentIsActivatedAtLevel1AndGetsAnOrder()
+		{
+			try
+			{
+				Restart("player new");
+				Assert.EndsWith(" bool:0", Tent());
+				foreach (string line in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Resources", "click StateButton(Clone)=+10 XP",
+					"click StateButton(Clone)=Close", "click BtnShop", "wait 1", "click WindowShop(Clone)/BtnClose" })
+					Run(line);
+				_program.WaitFor("WindowLevelUp(Clone)/BtnContinue");
+				Run("click WindowLevelUp(Clone)/BtnContinue");
+				Run("wait 1");
+				Assert.Contains(" bool:1 i32:", Tent());
+				Assert.Contains("u8:10 i32:", Tent());
+				Run("tap obj_tent(Clone)");
+				Assert.Contains("SelectedInfo/StateOrder/BtnLoad", _program.WaitFor("StateOrders(Clone)/TxtHead: Esmeralda's tent"));
+				Run("click WindowBalancer2(Clone)/BtnClose");
+			}
+			finally
+			{
+				Restart("player");
+			}
+		}
+
+		// The client starts again (the error window's button reloads it) on the player the server now holds.
+		void Restart(string player)
+		{
+			Run("server " + player);
+			Run("server error 100 another login");
+			_program.WaitFor("WindowError(Clone)/BtnNext", 3);
+			Run("click WindowError(Clone)/BtnNext");
+			Assert.Contains("MenuMain2(Clone)/BtnOptions", _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20));
 		}
 	}
 }

@@ -74,9 +74,11 @@ namespace Brirerix.controller.balancer {
 				model.State = BalancerStates.RespWaitNewOrder;
 				model.TimestampState = now;
 			}
+			// The state change goes first: the award flag, listening for GetAward while the state is
+			// InAward, would list the final awards of a balancer that holds none.
+			signals.StateChanged.dispatch(model.Gid);
 			signals.GetAward.dispatch(model.Gid, awardIndex);
 			signals.BALANCER_COLLECT_AWARD.dispatch(model.Gid, model.Id, awardIndex);
-			signals.StateChanged.dispatch(model.Gid);
 		}
 	}
 }

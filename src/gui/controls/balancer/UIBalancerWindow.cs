@@ -168,6 +168,7 @@ namespace Brirerix.gui.controls.balancer
                     _mainState = UIBalancerWindowMainState.Boxes;
                     updateState(transition: true);
                 }
+                else _awardState.Data = balancer;
             }
         }
 
