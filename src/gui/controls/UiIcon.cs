@@ -25,7 +25,7 @@ namespace Brirerix.gui.controls {
             set {
                 this.hideHint();
                 this._hint = value;
-                if ((this.State == UiMediatorState.Enabled)) {
+                if ((this.State == UiMediatorState.Enabled) && this.IsInited) {
                     this.showHint();
                 }
             }
