@@ -219,42 +219,99 @@ namespace GameServer
 			Award(c, ItemList((string)RecipeInfo(r.RecipeId).Attribute("out")));
 		}
 
-		// serial craft: uid, recipe id (the inputs spent; the task waits)
+		// serial craft (info 55, as SerialCraftStateModel reads it: u8 state 0 wait / 1 work, i32 start of the work,
+		// u8 slots bought, u8 n + i16 recipe ids queued (the first in work), u8 n + i16 finished ones): read and brought
+		// up to now (a finished task goes to the store and the next starts when it ended, while the store has room)
+		class Serial { public int State, Start, Opened; public List<int> Waiting = new List<int>(), Done = new List<int>(); }
+
+		static int Time(int recipe) => (int)RecipeInfo(recipe).Attribute("time");
+
+		static Serial SerialOf(PlayerState.MapObject o)
+		{
+			int[] v = (o.State.TryGetValue(55, out string t) ? t : "u8:0 i32:0 u8:0 u8:0 u8:0").Split(' ').Select(x => int.Parse(x.Split(':')[1])).ToArray();
+			var s = new Serial { State = v[0], Start = v[1], Opened = v[2] };
+			s.Waiting.AddRange(v.Skip(4).Take(v[3]));
+			s.Done.AddRange(v.Skip(5 + v[3]));
+			return Advance(o, s);
+		}
+
+		static Serial Advance(PlayerState.MapObject o, Serial s)
+		{
+			int capacity = (int)Module(o.Id, "serial_craft").Attribute("store_capacity") + s.Opened;
+			while (s.State == 1 && s.Start + Time(s.Waiting[0]) <= Now)
+			{
+				s.Start += Time(s.Waiting[0]);
+				s.Done.Add(s.Waiting[0]);
+				s.Waiting.RemoveAt(0);
+				if (s.Waiting.Count == 0 || s.Done.Count >= capacity) s.State = 0;
+			}
+			return s;
+		}
+
+		static void Save(PlayerState.MapObject o, Serial s) =>
+			o.State[55] = $"u8:{s.State} i32:{s.Start} u8:{s.Opened} u8:{s.Waiting.Count}{string.Concat(s.Waiting.Select(r => " i16:" + r))} u8:{s.Done.Count}{string.Concat(s.Done.Select(r => " i16:" + r))}";
+
+		// uid, recipe id (the inputs spent; the task waits)
 		[Req(251, Reply = false)]
 		static void SerialCraft_AddTask(Ctx c)
 		{
-			int uid = c.I32(), recipe = c.I16();
+			var o = Obj(c, c.I32());
+			int recipe = c.I16();
+			var s = SerialOf(o);
 			Add(c, ItemList((string)RecipeInfo(recipe).Attribute("in")), -1);
-			Start(c, uid, recipe, false).State = 0;
+			s.Waiting.Add(recipe);
+			Save(o, s);
 		}
 
-		// uid: its first waiting task starts
+		// uid: the first queued task starts
 		[Req(253, Reply = false)]
 		static void SerialCraft_Start(Ctx c)
 		{
-			int uid = c.I32();
-			var r = c.P.Recipes.Find(x => x.Object == uid && x.State == 0);
-			if (r == null) return;
-			r.State = 1;
-			r.Start = Now;
-			r.Finish = Now + (int)RecipeInfo(r.RecipeId).Attribute("time");
+			var o = Obj(c, c.I32());
+			var s = SerialOf(o);
+			if (s.State == 0 && s.Waiting.Count > 0) { s.State = 1; s.Start = Now; }
+			Save(o, s);
 		}
 
 		// uid, recipe id, index in the store -> the products
 		[Req(252)]
 		static void SerialCraft_GetProducts(Ctx c)
 		{
-			int uid = c.I32(), recipe = c.I32();
-			c.I16();
-			var r = c.P.Recipes.Find(x => x.Object == uid && x.RecipeId == recipe);
-			if (r != null) c.P.Recipes.Remove(r);
+			var o = Obj(c, c.I32());
+			int recipe = c.I32(), index = c.I16();
+			var s = SerialOf(o);
+			if (index < s.Done.Count && s.Done[index] == recipe) s.Done.RemoveAt(index); else s.Done.Remove(recipe);
+			Save(o, s);
 			Award(c, ItemList((string)RecipeInfo(recipe).Attribute("out")));
 		}
 
 		[Req(254)]
-		static void SerialCraft_ActualTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32())));
+		static void SerialCraft_ActualTime(Ctx c)
+		{
+			var s = SerialOf(Obj(c, c.I32()));
+			c.W32(s.State == 1 ? System.Math.Max(0, s.Start + Time(s.Waiting[0]) - Now) : 0);
+		}
 
+		// uid, cost -> the task in work ends now
 		[Req(255)]
-		static void SerialCraft_SkipTime(Ctx c) => Skip(c, RecipeOf(c, c.I32()));
+		static void SerialCraft_SkipTime(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			var s = SerialOf(o);
+			Skip(c, null);
+			if (s.State == 1) s.Start = Now - Time(s.Waiting[0]);
+			Save(o, Advance(o, s));
+		}
+
+		// uid: the next closed slot (close_slots, by the number bought) is paid and opens
+		[Req(250, Reply = false)]
+		static void SerialCraft_BuySlot(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			var s = SerialOf(o);
+			Add(c, ItemList(((string)Module(o.Id, "serial_craft").Attribute("close_slots")).Split(',')[s.Opened]), -1);
+			s.Opened++;
+			Save(o, s);
+		}
 	}
 }

@@ -22,10 +22,8 @@ namespace Brirerix.Tests
 			Assert.Contains("window RootUI/window/WindowCrops2(Clone)", _program.WaitFor("WindowCrops2"));
 			// the window pans the camera to the field (from where another test left it): the seed is dragged once it is there
 			Assert.Contains("world centre cell 136,135", _program.WaitFor("world centre cell 136,135", 3));
-			System.IO.File.WriteAllText("/tmp/suite-d1a.txt", _program.Screen() + "\n" + _program.Run("server state"));
-			System.IO.File.AppendAllText("/tmp/suite-d1a.txt", _program.Run("drag ItemsList/defaultItem(Clone)#1 cell 136,135"));
+			_program.Run("drag ItemsList/defaultItem(Clone)#1 cell 136,135");
 			_program.Run("wait 0.5");
-			System.IO.File.AppendAllText("/tmp/suite-d1a.txt", "\n=====AFTER\n" + _program.Screen());
 			Assert.Equal(104, Obj(4).GetProperty("id").GetInt32());
 			Assert.Contains("map obj_wheat(Clone) cell 136,135 PlantMediator", _program.Screen());
 
@@ -114,6 +112,33 @@ namespace Brirerix.Tests
 			Assert.Contains("window RootUI/drop/DropItem(Clone)", _program.WaitFor("DropItem"));
 			Assert.Equal(juice + 1, Count(72));
 			_program.Run("click WindowGnomes(Clone)/BtnClose");
+		}
+		[Fact]
+		public void D6_ARecipeDroppedOnTheBakeryIsQueuedSkippedAndCollectedAndASlotIsBought()
+		{
+			string Serial() => Obj(10).GetProperty("state").GetProperty("55").GetString();
+			_program.Run("tap obj_bakery(Clone)");
+			_program.WaitFor("WindowSerialCraft");
+			int wheat = Count(20), bread = Count(38), diamonds = Count(1);
+			_program.Run("drag WindowSerialCraft(Clone)/RecipesList/defaultItem(Clone) WindowSerialCraft(Clone)/StoreHitBox");
+			Assert.Contains("CurrentRecipe/BtnSkip/Btn", _program.WaitFor("CurrentRecipe"));
+			// bread (recipe 6) takes 3 wheat and is in work
+			Assert.Equal(wheat - 3, Count(20));
+			Assert.StartsWith("u8:1 ", Serial());
+			_program.Run("click WindowSerialCraft(Clone)/CurrentRecipe/BtnSkip/Btn");
+			_program.Run("wait 1");
+			Assert.EndsWith("u8:0 u8:1 i16:6", Serial());
+			_program.Run("click StoreList/defaultItem(Clone)#1");
+			Assert.Contains("window RootUI/drop/DropItem(Clone)", _program.WaitFor("DropItem"));
+			Assert.Equal(bread + 1, Count(38));
+			// the third queue slot costs 5 diamonds (close_slots of the bakery)
+			_program.Run("click WaitList/Renderers[2]/BuyPrefab(Clone)/PlusStatePrefab(Clone)/Btn");
+			_program.Run("click CostStatePrefab(Clone)/BuyBtn");
+			Assert.Contains("WaitList/Renderers[3]/BuyPrefab(Clone)", _program.WaitFor("Renderers[3]/BuyPrefab"));
+			Assert.Equal(diamonds - 5, Count(1));
+			Assert.StartsWith("u8:0 i32:", Serial());
+			Assert.Contains(" u8:1 u8:0 u8:0", Serial());
+			_program.Run("click WindowSerialCraft(Clone)/BtnClose");
 		}
 		[Fact]
 		public void D3_ARipeTreeIsCollectedAndRespawnsThenItsSkipMakesItRipeAgain()

@@ -56,7 +56,7 @@ namespace Brirerix.gui.controls.serialCrafting
 			}
 			else
 			{
-				foreach (var task in _tasks)
+				foreach (var task in _tasks.ToArray())
 				{
 					UICmds.PlayAnim (task);
 				}
