@@ -196,17 +196,36 @@ namespace GameServer
 			c.W32(r.TimerUid);
 		}
 
-		// parallel craft: uid, recipe id, slot (the inputs spent)
+		// parallel craft (info 54, as ParalCraftStateModel reads it: u8 n + per slot u8 index, u8 state 0 empty / 1 work /
+		// 2 done, [i16 recipe id], [i32 start]): the slots bought and those with a recipe (object uid*100+slot) in them
+		static void SaveParal(Ctx c, PlayerState.MapObject o, int bought = -1)
+		{
+			int[] v = (o.State.TryGetValue(54, out string t) ? t : "u8:0").Split(' ').Select(x => int.Parse(x.Split(':')[1])).ToArray();
+			var slots = new SortedSet<int>();
+			for (int i = 1, n = 0; n < v[0]; n++, i += v[i + 1] == 0 ? 2 : v[i + 1] == 1 ? 4 : 3) slots.Add(v[i]);
+			slots.UnionWith(c.P.Recipes.Where(r => r.Object / 100 == o.Uid).Select(r => r.Object % 100));
+			if (bought >= 0) slots.Add(bought);
+			o.State[54] = $"u8:{slots.Count}" + string.Concat(slots.Select(i => RecipeOf(c, o.Uid * 100 + i) is var r && r == null ? $" u8:{i} u8:0"
+				: r.Finish > Now ? $" u8:{i} u8:1 i16:{r.RecipeId} i32:{r.Start}" : $" u8:{i} u8:2 i16:{r.RecipeId}"));
+		}
+
+		// uid, recipe id, slot (the inputs spent)
 		[Req(208, Reply = false)]
 		static void StartParalCraft(Ctx c)
 		{
 			int uid = c.I32(), recipe = c.I16(), slot = c.U8();
 			Add(c, ItemList((string)RecipeInfo(recipe).Attribute("in")), -1);
 			Start(c, uid * 100 + slot, recipe, false);
+			SaveParal(c, Obj(c, uid));
 		}
 
 		[Req(209)]
-		static void SkipParalCraft(Ctx c) => Skip(c, RecipeOf(c, c.I32() * 100 + c.U8()));
+		static void SkipParalCraft(Ctx c)
+		{
+			int uid = c.I32();
+			Skip(c, RecipeOf(c, uid * 100 + c.U8()));
+			SaveParal(c, Obj(c, uid));
+		}
 
 		[Req(210)]
 		static void ActualParalCraftTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32() * 100 + c.U8())));
@@ -214,9 +233,24 @@ namespace GameServer
 		[Req(211)]
 		static void GetParalCraftAward(Ctx c)
 		{
-			var r = RecipeOf(c, c.I32() * 100 + c.U8());
+			int uid = c.I32();
+			var r = RecipeOf(c, uid * 100 + c.U8());
 			c.P.Recipes.Remove(r);
+			SaveParal(c, Obj(c, uid));
 			Award(c, ItemList((string)RecipeInfo(r.RecipeId).Attribute("out")));
+		}
+
+		// uid, slot: its price (the slot's cost in crafting/parallel.xml, by the object's model) paid, the slot open
+		[Req(212, Reply = false)]
+		static void BuyParalCraftSlot(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			int slot = c.U8();
+			XElement data = Data("crafting/parallel.xml");
+			XElement model = data.Descendants("model").First(m => (int)m.Attribute("id") == (int)Module(o.Id, "paralCraft").Attribute("modelId"));
+			XElement group = data.Descendants("slots").First(g => (string)g.Attribute("id") == (string)model.Attribute("slot_groups"));
+			Add(c, ItemList((string)group.Elements("item").First(i => (int)i.Attribute("index") == slot).Attribute("cost")), -1);
+			SaveParal(c, o, slot);
 		}
 
 		// serial craft (info 55, as SerialCraftStateModel reads it: u8 state 0 wait / 1 work, i32 start of the work,
