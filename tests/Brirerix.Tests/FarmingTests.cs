@@ -14,6 +14,15 @@ namespace Brirerix.Tests
 		JsonElement Obj(int uid) => _program.State().GetProperty("objects").EnumerateArray().First(o => o.GetProperty("uid").GetInt32() == uid);
 		int Count(int id) => _program.Resource(id);
 
+		// back to the player of player.json (level 1, its counts) for the tests after this one
+		void Restart()
+		{
+			_program.Run("server player");
+			Brirerix.app.AppData.App.Reload();
+			Assert.Contains("MenuMain2(Clone)/TxtLevel: 1", _program.WaitFor("MenuMain2(Clone)/TxtLevel: 1", 15));
+			_program.Run("wait 1");
+		}
+
 		[Fact]
 		public void D1_ASeedDraggedOverAFieldGrowsAndIsSkippedAndHarvestedIntoTheBarn()
 		{
@@ -139,6 +148,40 @@ namespace Brirerix.Tests
 			Assert.StartsWith("u8:0 i32:", Serial());
 			Assert.Contains(" u8:1 u8:0 u8:0", Serial());
 			_program.Run("click WindowSerialCraft(Clone)/BtnClose");
+			Restart();
+		}
+		[Fact]
+		public void D7_AJuicePressSlotOpenAtLevelTwoIsBoughtForItsCost()
+		{
+			// the third slot needs level 2 (crafting/parallel.xml): the debug window's XP, the level-up window
+			_program.Run("key F1");
+			_program.Run("wait 0.5");
+			_program.Run("click defaultItem(Clone)=Resources");
+			_program.Run("wait 0.5");
+			_program.Run("click StateButton(Clone)=+10 XP");
+			_program.Run("click StateButton(Clone)=+10 XP");
+			_program.Run("click StateButton(Clone)=Close");
+			_program.Run("wait 0.5");
+			_program.Run("click BtnShop");
+			_program.Run("wait 0.5");
+			_program.Run("click WindowShop(Clone)/BtnClose");
+			_program.WaitFor("WindowLevelUp");
+			_program.Run("click WindowLevelUp(Clone)/BtnContinue");
+			Assert.Contains("MenuMain2(Clone)/TxtLevel: 2", _program.WaitFor("TxtLevel: 2"));
+
+			_program.Run("tap obj_juice_press(Clone)");
+			_program.WaitFor("WindowGnomes");
+			int diamonds = Count(1);
+			_program.Run("click SlotsList/defaultItem(Clone)/PrefabBuy(Clone)/PrefabNormal(Clone)/Btn");
+			Assert.Contains("PrefabAccept(Clone)/Cost/TxtCount: 5", _program.WaitFor("PrefabAccept"));
+			_program.Run("click PrefabBuy(Clone)/PrefabAccept(Clone)/Btn");
+			_program.Run("wait 0.5");
+			Assert.DoesNotContain("PrefabBuy", _program.Screen());
+			Assert.Equal(diamonds - 5, Count(1));
+			Assert.Contains(" u8:2 u8:0", Obj(11).GetProperty("state").GetProperty("54").GetString());
+			_program.Run("click WindowGnomes(Clone)/BtnClose");
+
+			Restart();
 		}
 		[Fact]
 		public void D3_ARipeTreeIsCollectedAndRespawnsThenItsSkipMakesItRipeAgain()
