@@ -228,7 +228,12 @@ namespace GameServer
 		}
 
 		[Req(210)]
-		static void ActualParalCraftTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32() * 100 + c.U8())));
+		static void ActualParalCraftTime(Ctx c)
+		{
+			int uid = c.I32();
+			c.W32(Left(RecipeOf(c, uid * 100 + c.U8())));
+			SaveParal(c, Obj(c, uid));
+		}
 
 		[Req(211)]
 		static void GetParalCraftAward(Ctx c)
@@ -322,7 +327,9 @@ namespace GameServer
 		[Req(254)]
 		static void SerialCraft_ActualTime(Ctx c)
 		{
-			var s = SerialOf(Obj(c, c.I32()));
+			var o = Obj(c, c.I32());
+			var s = SerialOf(o);
+			Save(o, s);
 			c.W32(s.State == 1 ? System.Math.Max(0, s.Start + Time(s.Waiting[0]) - Now) : 0);
 		}
 
