@@ -196,65 +196,163 @@ namespace GameServer
 			c.W32(r.TimerUid);
 		}
 
-		// parallel craft: uid, recipe id, slot (the inputs spent)
+		// parallel craft (info 54, as ParalCraftStateModel reads it: u8 n + per slot u8 index, u8 state 0 empty / 1 work /
+		// 2 done, [i16 recipe id], [i32 start]): the slots bought and those with a recipe (object uid*100+slot) in them
+		static void SaveParal(Ctx c, PlayerState.MapObject o, int bought = -1)
+		{
+			int[] v = (o.State.TryGetValue(54, out string t) ? t : "u8:0").Split(' ').Select(x => int.Parse(x.Split(':')[1])).ToArray();
+			var slots = new SortedSet<int>();
+			for (int i = 1, n = 0; n < v[0]; n++, i += v[i + 1] == 0 ? 2 : v[i + 1] == 1 ? 4 : 3) slots.Add(v[i]);
+			slots.UnionWith(c.P.Recipes.Where(r => r.Object / 100 == o.Uid).Select(r => r.Object % 100));
+			if (bought >= 0) slots.Add(bought);
+			o.State[54] = $"u8:{slots.Count}" + string.Concat(slots.Select(i => RecipeOf(c, o.Uid * 100 + i) is var r && r == null ? $" u8:{i} u8:0"
+				: r.Finish > Now ? $" u8:{i} u8:1 i16:{r.RecipeId} i32:{r.Start}" : $" u8:{i} u8:2 i16:{r.RecipeId}"));
+		}
+
+		// uid, recipe id, slot (the inputs spent)
 		[Req(208, Reply = false)]
 		static void StartParalCraft(Ctx c)
 		{
 			int uid = c.I32(), recipe = c.I16(), slot = c.U8();
 			Add(c, ItemList((string)RecipeInfo(recipe).Attribute("in")), -1);
 			Start(c, uid * 100 + slot, recipe, false);
+			SaveParal(c, Obj(c, uid));
 		}
 
 		[Req(209)]
-		static void SkipParalCraft(Ctx c) => Skip(c, RecipeOf(c, c.I32() * 100 + c.U8()));
+		static void SkipParalCraft(Ctx c)
+		{
+			int uid = c.I32();
+			Skip(c, RecipeOf(c, uid * 100 + c.U8()));
+			SaveParal(c, Obj(c, uid));
+		}
 
 		[Req(210)]
-		static void ActualParalCraftTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32() * 100 + c.U8())));
+		static void ActualParalCraftTime(Ctx c)
+		{
+			int uid = c.I32();
+			c.W32(Left(RecipeOf(c, uid * 100 + c.U8())));
+			SaveParal(c, Obj(c, uid));
+		}
 
 		[Req(211)]
 		static void GetParalCraftAward(Ctx c)
 		{
-			var r = RecipeOf(c, c.I32() * 100 + c.U8());
+			int uid = c.I32();
+			var r = RecipeOf(c, uid * 100 + c.U8());
 			c.P.Recipes.Remove(r);
+			SaveParal(c, Obj(c, uid));
 			Award(c, ItemList((string)RecipeInfo(r.RecipeId).Attribute("out")));
 		}
 
-		// serial craft: uid, recipe id (the inputs spent; the task waits)
+		// uid, slot: its price (the slot's cost in crafting/parallel.xml, by the object's model) paid, the slot open
+		[Req(212, Reply = false)]
+		static void BuyParalCraftSlot(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			int slot = c.U8();
+			XElement data = Data("crafting/parallel.xml");
+			XElement model = data.Descendants("model").First(m => (int)m.Attribute("id") == (int)Module(o.Id, "paralCraft").Attribute("modelId"));
+			XElement group = data.Descendants("slots").First(g => (string)g.Attribute("id") == (string)model.Attribute("slot_groups"));
+			Add(c, ItemList((string)group.Elements("item").First(i => (int)i.Attribute("index") == slot).Attribute("cost")), -1);
+			SaveParal(c, o, slot);
+		}
+
+		// serial craft (info 55, as SerialCraftStateModel reads it: u8 state 0 wait / 1 work, i32 start of the work,
+		// u8 slots bought, u8 n + i16 recipe ids queued (the first in work), u8 n + i16 finished ones): read and brought
+		// up to now (a finished task goes to the store and the next starts when it ended, while the store has room)
+		class Serial { public int State, Start, Opened; public List<int> Waiting = new List<int>(), Done = new List<int>(); }
+
+		static int Time(int recipe) => (int)RecipeInfo(recipe).Attribute("time");
+
+		static Serial SerialOf(PlayerState.MapObject o)
+		{
+			int[] v = (o.State.TryGetValue(55, out string t) ? t : "u8:0 i32:0 u8:0 u8:0 u8:0").Split(' ').Select(x => int.Parse(x.Split(':')[1])).ToArray();
+			var s = new Serial { State = v[0], Start = v[1], Opened = v[2] };
+			s.Waiting.AddRange(v.Skip(4).Take(v[3]));
+			s.Done.AddRange(v.Skip(5 + v[3]));
+			return Advance(o, s);
+		}
+
+		static Serial Advance(PlayerState.MapObject o, Serial s)
+		{
+			int capacity = (int)Module(o.Id, "serial_craft").Attribute("store_capacity") + s.Opened;
+			while (s.State == 1 && s.Start + Time(s.Waiting[0]) <= Now)
+			{
+				s.Start += Time(s.Waiting[0]);
+				s.Done.Add(s.Waiting[0]);
+				s.Waiting.RemoveAt(0);
+				if (s.Waiting.Count == 0 || s.Done.Count >= capacity) s.State = 0;
+			}
+			return s;
+		}
+
+		static void Save(PlayerState.MapObject o, Serial s) =>
+			o.State[55] = $"u8:{s.State} i32:{s.Start} u8:{s.Opened} u8:{s.Waiting.Count}{string.Concat(s.Waiting.Select(r => " i16:" + r))} u8:{s.Done.Count}{string.Concat(s.Done.Select(r => " i16:" + r))}";
+
+		// uid, recipe id (the inputs spent; the task waits)
 		[Req(251, Reply = false)]
 		static void SerialCraft_AddTask(Ctx c)
 		{
-			int uid = c.I32(), recipe = c.I16();
+			var o = Obj(c, c.I32());
+			int recipe = c.I16();
+			var s = SerialOf(o);
 			Add(c, ItemList((string)RecipeInfo(recipe).Attribute("in")), -1);
-			Start(c, uid, recipe, false).State = 0;
+			s.Waiting.Add(recipe);
+			Save(o, s);
 		}
 
-		// uid: its first waiting task starts
+		// uid: the first queued task starts
 		[Req(253, Reply = false)]
 		static void SerialCraft_Start(Ctx c)
 		{
-			int uid = c.I32();
-			var r = c.P.Recipes.Find(x => x.Object == uid && x.State == 0);
-			if (r == null) return;
-			r.State = 1;
-			r.Start = Now;
-			r.Finish = Now + (int)RecipeInfo(r.RecipeId).Attribute("time");
+			var o = Obj(c, c.I32());
+			var s = SerialOf(o);
+			if (s.State == 0 && s.Waiting.Count > 0) { s.State = 1; s.Start = Now; }
+			Save(o, s);
 		}
 
 		// uid, recipe id, index in the store -> the products
 		[Req(252)]
 		static void SerialCraft_GetProducts(Ctx c)
 		{
-			int uid = c.I32(), recipe = c.I32();
-			c.I16();
-			var r = c.P.Recipes.Find(x => x.Object == uid && x.RecipeId == recipe);
-			if (r != null) c.P.Recipes.Remove(r);
+			var o = Obj(c, c.I32());
+			int recipe = c.I32(), index = c.I16();
+			var s = SerialOf(o);
+			if (index < s.Done.Count && s.Done[index] == recipe) s.Done.RemoveAt(index); else s.Done.Remove(recipe);
+			Save(o, s);
 			Award(c, ItemList((string)RecipeInfo(recipe).Attribute("out")));
 		}
 
 		[Req(254)]
-		static void SerialCraft_ActualTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32())));
+		static void SerialCraft_ActualTime(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			var s = SerialOf(o);
+			Save(o, s);
+			c.W32(s.State == 1 ? System.Math.Max(0, s.Start + Time(s.Waiting[0]) - Now) : 0);
+		}
 
+		// uid, cost -> the task in work ends now
 		[Req(255)]
-		static void SerialCraft_SkipTime(Ctx c) => Skip(c, RecipeOf(c, c.I32()));
+		static void SerialCraft_SkipTime(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			var s = SerialOf(o);
+			Skip(c, null);
+			if (s.State == 1) s.Start = Now - Time(s.Waiting[0]);
+			Save(o, Advance(o, s));
+		}
+
+		// uid: the next closed slot (close_slots, by the number bought) is paid and opens
+		[Req(250, Reply = false)]
+		static void SerialCraft_BuySlot(Ctx c)
+		{
+			var o = Obj(c, c.I32());
+			var s = SerialOf(o);
+			Add(c, ItemList(((string)Module(o.Id, "serial_craft").Attribute("close_slots")).Split(',')[s.Opened]), -1);
+			s.Opened++;
+			Save(o, s);
+		}
 	}
 }
