@@ -22,36 +22,92 @@ namespace UnityEngine
 		public AnimationClip clip { get; internal set; }
 	}
 
-	// Holds the parameters and the state it was told to play; it animates nothing. Given an entry state and the behaviours
-	// of its controller (a prefab line "<path> Animator:<entry state>:<behaviour type>"), it enters that state when enabled
-	// and leaves it a second later, telling the behaviours, as a one-state controller does.
+	// Plays the states of its controller as the prefab lines give them (AssetFiles): "Animator:<entry state>:<behaviour type>",
+	// "AnimatorState:<state>:<seconds>[:<parameter>]" and "AnimationEvent:<state>:<seconds>:<function>[:<string>]". It animates
+	// nothing: a state entered (the entry when enabled, a state by Play, or the state a trigger or a bool turned true names
+	// as its parameter, from any state) tells the behaviours OnStateEnter, sends its events at their times to the object's
+	// MonoBehaviours, as Unity's SendMessage, and exits (OnStateExit) when its length has run at the animator's speed.
 	public class Animator : Behaviour
 	{
+		[System.Serializable]
+		internal sealed class State
+		{
+			internal string name, parameter;
+			internal float length = 1f;
+			internal List<Event> events = new List<Event>();
+			internal int hash => StringToHash("Base Layer." + name);
+		}
+
+		[System.Serializable]
+		internal sealed class Event
+		{
+			internal float time;
+			internal string function, parameter;
+		}
+
 		readonly Dictionary<int, object> _params = new Dictionary<int, object>();
-		internal readonly HashSet<int> states = new HashSet<int>();
+		internal List<State> controller = new List<State>();
+		// The behaviour types; each time it is enabled the animator makes its own, as Unity does per controller instance.
 		internal List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
 		internal string entry;
-		[System.NonSerialized] bool _own;
-		int _state;
+		[System.NonSerialized] List<StateMachineBehaviour> _live = new List<StateMachineBehaviour>();
+		[System.NonSerialized] State _state;
+		[System.NonSerialized] int _played;
+		[System.NonSerialized] bool _exited;
 		float _stateStart;
+
+		internal State Find(string name) => controller.Find(s => s.name == name);
 
 		internal override void RefreshState()
 		{
 			bool was = isActiveAndEnabled;
 			base.RefreshState();
-			if (!was && isActiveAndEnabled && entry != null) Enter();
+			if (was == isActiveAndEnabled) return;
+			// Disabled, it drops its state without exits; enabled, it starts again from the entry with fresh parameters and behaviours.
+			_played++;
+			_state = null;
+			if (!isActiveAndEnabled) return;
+			_params.Clear();
+			_live = behaviours.ConvertAll(b => (StateMachineBehaviour)System.Activator.CreateInstance(b.GetType()));
+			if (entry != null) Enter(Find(entry), 0f);
 		}
 
-		void Enter()
+		void Enter(State s, float normalizedTime)
 		{
-			var info = new AnimatorStateInfo { fullPathHash = StringToHash("Base Layer." + entry), length = 1f, speed = speed };
-			_state = info.fullPathHash;
-			_stateStart = Time.time;
-			// each animator has its own behaviours, as Unity makes them per controller instance (a copy shares the prefab's)
-			if (!_own && (_own = true)) behaviours = behaviours.ConvertAll(b => (StateMachineBehaviour)System.Activator.CreateInstance(b.GetType()));
-			foreach (var b in behaviours) b.OnStateEnter(this, info, 0);
-			Player.Delay(1f, () => { if (this && _state == info.fullPathHash) foreach (var b in behaviours) b.OnStateExit(this, info, 0); });
+			if (s == null || !isActiveAndEnabled) return;
+			Exit();
+			int play = ++_played;
+			_state = s;
+			_exited = false;
+			_stateStart = Time.time - normalizedTime * s.length / (speed > 0f ? speed : 1f);
+			foreach (var b in _live.ToArray()) b.OnStateEnter(this, Info(), 0);
+			if (speed <= 0f) return;
+			foreach (Event e in s.events)
+				if (e.time >= normalizedTime * s.length)
+					Player.Delay((e.time - normalizedTime * s.length) / speed, () => { if (this && _played == play) Send(e); });
+			Player.Delay((1f - normalizedTime) * s.length / speed, () => { if (this && _played == play) Exit(); });
 		}
+
+		void Exit()
+		{
+			if (_state == null || _exited) return;
+			_exited = true;
+			foreach (var b in _live.ToArray()) b.OnStateExit(this, Info(), 0);
+		}
+
+		void Send(Event e)
+		{
+			foreach (MonoBehaviour m in GetComponents<MonoBehaviour>())
+				Messages.Send(m, e.function, e.parameter, Messages.Find(m.GetType(), e.function, 1) != null);
+		}
+
+		AnimatorStateInfo Info() => new AnimatorStateInfo
+		{
+			fullPathHash = _state?.hash ?? 0,
+			length = _state?.length ?? 1f,
+			normalizedTime = (Time.time - _stateStart) * speed / (_state?.length ?? 1f),
+			speed = speed
+		};
 
 		public float speed { get; set; } = 1f;
 
@@ -66,19 +122,28 @@ namespace UnityEngine
 			return (int)~crc;
 		}
 
-		public void SetBool(string name, bool value) => _params[StringToHash(name)] = value;
+		// An inactive animator takes no parameter, as in Unity.
+		public void SetBool(string name, bool value)
+		{
+			bool was = _params.TryGetValue(StringToHash(name), out object v) && v is bool on && on;
+			_params[StringToHash(name)] = value;
+			if (value && !was) Enter(controller.Find(s => s.parameter == name), 0f);
+		}
 		public void SetFloat(string name, float value) => _params[StringToHash(name)] = value;
-		public void SetTrigger(string name) => _params[StringToHash(name)] = true;
+		public void SetTrigger(string name) => Enter(controller.Find(s => s.parameter == name), 0f);
 
-		public void Play(int stateNameHash, int layer, float normalizedTime) { _state = stateNameHash; _stateStart = Time.time - normalizedTime; }
+		public void Play(int stateNameHash, int layer, float normalizedTime) => Enter(controller.Find(s => s.hash == stateNameHash || StringToHash(s.name) == stateNameHash), normalizedTime);
 
-		// The states are those the host gave it (Host.SetAnimatorStates), by full path or name.
-		public bool HasState(int layerIndex, int stateID) => states.Contains(stateID);
-		public void Rebind() { _params.Clear(); _state = 0; _stateStart = Time.time; }
+		public bool HasState(int layerIndex, int stateID) => controller.Exists(s => s.hash == stateID || StringToHash(s.name) == stateID);
+		public void Rebind()
+		{
+			_params.Clear();
+			_played++;
+			_state = null;
+			if (entry != null) Enter(Find(entry), 0f);
+		}
 
-		// A played state lasts a second: its normalizedTime counts the seconds since Play.
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
-			new AnimatorStateInfo { fullPathHash = _state, normalizedTime = (Time.time - _stateStart) * speed, length = 1f, speed = speed };
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => Info();
 		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
 	}
 

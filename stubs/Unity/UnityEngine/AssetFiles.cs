@@ -15,7 +15,9 @@ namespace UnityEngine
 	// prefab file run the builder of that name on the child (a prototype object that carries a component in Unity; kept
 	// inactive, as prototypes are, unless the line ends in "active"; "." names the root itself); a path may end in "<list field>[n]", a new live child that
 	// is element n of that List<GameObject> field; "<child path> <field>[n]" gives an array field of the child n blank
-	// entries; "<child path> Animator:<state>:<type>" an Animator with that entry state and controller behaviour.
+	// entries; "<child path> Animator:<state>:<type>" an Animator with that entry state and controller behaviour,
+	// "<child path> AnimatorState:<state>:<seconds>[:<parameter>]" a state of its controller with its length and the trigger
+	// or bool that goes to it, "<child path> AnimationEvent:<state>:<seconds>:<function>[:<string>]" an event of that state.
 	internal static class AssetFiles
 	{
 		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
@@ -77,12 +79,19 @@ namespace UnityEngine
 				}
 		}
 
-		static void SetAnimator(GameObject g, string entry, string behaviour)
+		static void SetAnimator(GameObject g, string[] m)
 		{
 			Animator a = g.GetComponent<Animator>() ?? g.AddComponent<Animator>();
-			a.entry = entry;
-			Type t = AppDomain.CurrentDomain.GetAssemblies().Select(x => x.GetType(behaviour)).FirstOrDefault(x => x != null);
-			if (t != null) a.behaviours.Add((StateMachineBehaviour)Activator.CreateInstance(t));
+			Animator.State s = a.Find(m[1]) ?? new Animator.State { name = m[1] };
+			if (!a.controller.Contains(s)) a.controller.Add(s);
+			if (m[0] == "Animator")
+			{
+				a.entry = m[1];
+				Type t = AppDomain.CurrentDomain.GetAssemblies().Select(x => x.GetType(m[2])).FirstOrDefault(x => x != null);
+				if (t != null) a.behaviours.Add((StateMachineBehaviour)Activator.CreateInstance(t));
+			}
+			else if (m[0] == "AnimatorState") { s.length = float.Parse(m[2], System.Globalization.CultureInfo.InvariantCulture); s.parameter = m.Length > 3 ? m[3] : null; }
+			else s.events.Add(new Animator.Event { time = float.Parse(m[2], System.Globalization.CultureInfo.InvariantCulture), function = m[3], parameter = m.Length > 4 ? m[4] : null });
 		}
 
 		static GameObject BuildPrefab(string key, string name, string[] lines)
@@ -98,7 +107,7 @@ namespace UnityEngine
 						Transform proto = p[0] == "." ? g.transform : g.transform.Find(p[0]), t = proto ?? Element(g.transform, p[0]);
 						if (t == null) continue;
 						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) { b(t.gameObject); if (proto != null && proto != g.transform && p.Length == 2) proto.gameObject.SetActive(false); }
-						else if (p[1].Split(':') is var m && m.Length == 3 && m[0] == "Animator") SetAnimator(t.gameObject, m[1], m[2]);
+						else if (p[1].Split(':') is var m && m.Length >= 3 && (m[0] == "Animator" || m[0] == "AnimatorState" || m[0] == "AnimationEvent" && m.Length >= 4)) SetAnimator(t.gameObject, m);
 						else if (p[1].Split('[', ']') is var a && a.Length == 3) SetArray(t.gameObject, a[0], int.Parse(a[1]));
 					}
 				return g;

@@ -37,9 +37,6 @@ namespace UnityEngine
 		/// <summary>Asks the game for a late-binding sprite atlas by tag, as the engine does when a sprite of it is first needed.</summary>
 		public static bool RequestAtlas(string tag, Action<U2D.SpriteAtlas> bind) => U2D.SpriteAtlasManager.Request(tag, bind);
 
-		/// <summary>Gives an Animator the states its controller has, by full path ("Base Layer.Idle") or name.</summary>
-		public static void SetAnimatorStates(Animator animator, params string[] states) { foreach (string s in states) animator.states.Add(Animator.StringToHash(s)); }
-
 		public static void Pause(bool paused) => Player.Broadcast("OnApplicationPause", paused, true);
 		public static void Focus(bool focused) => Player.Broadcast("OnApplicationFocus", focused, true);
 

@@ -178,6 +178,7 @@ namespace Brirerix.gui.controls.box.collectCards
 			card.OpenCpmplete.addOnce(onCardOpenComplete);
 			card.FlyOutComplete.addOnce(onCardFlyOutComplete);
 			card.Initialize(gameObject.transform);
+			card.Enable();
 		}
 
 		private void onCardFlyOutComplete (UiCollectingCard card)
