@@ -105,16 +105,46 @@ namespace Brirerix.Tests
 			Run("wait 0.5");
 		}
 
-		[Fact]
-		public void F4_TheBoxShowsInTheChestsStateAndStartsOpening()
+		// The box-open window: the chest opens, a click turns each card, another collects it, Continue closes the totals.
+		string TakeCards(string name)
 		{
+			Run("wait 3");
+			Run("click StateCardReceive(Clone)/Btn");
+			string screen = _program.WaitFor("PFace2(Clone)/NameText: " + name);
+			Run("click StateCardReceive(Clone)/Btn");
+			_program.WaitFor("StateStatistic(Clone)/BtnContinue");
+			Run("click StateStatistic(Clone)/BtnContinue");
+			Run("wait 0.5");
+			return screen;
+		}
+
+		[Fact]
+		public void F4_TheBoxIsStartedSkippedAndCollectedItsCardShownAndTaken()
+		{
+			int prizes = Count(2, 1);
 			Run("tap obj_box_stand(Clone)");
 			Assert.Contains("StartPrefab(Clone)/Btn/Text: Start opening", _program.WaitFor("StateBoxes(Clone)/TxtHead: Chests"));
 			Run("click StartPrefab(Clone)/Btn");
 			Assert.Contains("BoxBtnStates/SkipPrefab(Clone)/ItemPoint/Btn", _program.WaitFor("SkipPrefab(Clone)/ItemPoint/Btn"));
 			Assert.StartsWith("u8:2 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
-			Run("click WindowBalancer2(Clone)/BtnClose");
-			Run("wait 0.5");
+			Run("click SkipPrefab(Clone)/ItemPoint/Btn");
+			Assert.Contains("PFace2(Clone)/ItemPoint/TxtCount: x1", TakeCards("Small prize"));
+			Assert.DoesNotContain("WindowOpenBox", _program.Screen());
+			Assert.Equal(prizes + 1, Count(2, 1));
+			Assert.StartsWith("u8:0 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
+		}
+
+		[Fact]
+		public void F5_TheAcademyAwardBoxSpendsHeartsAndItsAwardIsShownAndTaken()
+		{
+			int coins = Count(0, 2), hearts = Count(0, 5);
+			Run("tap obj_academy_chest(Clone)");
+			Assert.Contains("WindowAcademyAward(Clone)/TxtHead: Award", _program.WaitFor("WindowAcademyAward(Clone)/Btn"));
+			Assert.Equal(hearts - 3, Count(0, 5));
+			Assert.Equal(coins + 50, Count(0, 2));
+			Run("click WindowAcademyAward(Clone)/Btn");
+			Assert.Contains("PFace2(Clone)/ItemPoint/TxtCount: x50", TakeCards("Coins"));
+			Assert.DoesNotContain("WindowOpenBox", _program.Screen());
 		}
 
 		[Fact]
