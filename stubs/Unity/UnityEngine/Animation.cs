@@ -122,7 +122,7 @@ namespace UnityEngine
 			return (int)~crc;
 		}
 
-		// An inactive animator takes no parameter, as in Unity.
+		// An inactive animator plays no state, as in Unity; enabling it clears its parameters.
 		public void SetBool(string name, bool value)
 		{
 			bool was = _params.TryGetValue(StringToHash(name), out object v) && v is bool on && on;
