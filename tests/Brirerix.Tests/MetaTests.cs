@@ -105,16 +105,46 @@ namespace Brirerix.Tests
 			Run("wait 0.5");
 		}
 
-		[Fact]
-		public void F4_TheBoxShowsInTheChestsStateAndStartsOpening()
+		// The box-open window: the chest opens, a click turns each card, another collects it, Continue closes the totals.
+		string TakeCards(string name)
 		{
+			Run("wait 3");
+			Run("click StateCardReceive(Clone)/Btn");
+			string screen = _program.WaitFor("PFace2(Clone)/NameText: " + name);
+			Run("click StateCardReceive(Clone)/Btn");
+			_program.WaitFor("StateStatistic(Clone)/BtnContinue");
+			Run("click StateStatistic(Clone)/BtnContinue");
+			Run("wait 0.5");
+			return screen;
+		}
+
+		[Fact]
+		public void F4_TheBoxIsStartedSkippedAndCollectedItsCardShownAndTaken()
+		{
+			int prizes = Count(2, 1);
 			Run("tap obj_box_stand(Clone)");
 			Assert.Contains("StartPrefab(Clone)/Btn/Text: Start opening", _program.WaitFor("StateBoxes(Clone)/TxtHead: Chests"));
 			Run("click StartPrefab(Clone)/Btn");
 			Assert.Contains("BoxBtnStates/SkipPrefab(Clone)/ItemPoint/Btn", _program.WaitFor("SkipPrefab(Clone)/ItemPoint/Btn"));
 			Assert.StartsWith("u8:2 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
-			Run("click WindowBalancer2(Clone)/BtnClose");
-			Run("wait 0.5");
+			Run("click SkipPrefab(Clone)/ItemPoint/Btn");
+			Assert.Contains("PFace2(Clone)/ItemPoint/TxtCount: x1", TakeCards("Small prize"));
+			Assert.DoesNotContain("WindowOpenBox", _program.Screen());
+			Assert.Equal(prizes + 1, Count(2, 1));
+			Assert.StartsWith("u8:0 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
+		}
+
+		[Fact]
+		public void F5_TheAcademyAwardBoxSpendsHeartsAndItsAwardIsShownAndTaken()
+		{
+			int coins = Count(0, 2), hearts = Count(0, 5);
+			Run("tap obj_academy_chest(Clone)");
+			Assert.Contains("WindowAcademyAward(Clone)/TxtHead: Award", _program.WaitFor("WindowAcademyAward(Clone)/Btn"));
+			Assert.Equal(hearts - 3, Count(0, 5));
+			Assert.Equal(coins + 50, Count(0, 2));
+			Run("click WindowAcademyAward(Clone)/Btn");
+			Assert.Contains("PFace2(Clone)/ItemPoint/TxtCount: x50", TakeCards("Coins"));
+			Assert.DoesNotContain("WindowOpenBox", _program.Screen());
 		}
 
 		[Fact]
@@ -165,10 +195,12 @@ namespace Brirerix.Tests
 			Run("wait 0.5");
 		}
 
+		string Tent() => _program.State().GetProperty("raw").GetProperty("1500").GetString();
+
 		[Fact]
-		public void F3_TheTentsBasketsAreLoadedAndTheAwardTaken()
+		public void F3_TheTentsBasketsAreLoadedItsBoxesTakenTheLastForcedAndTheWaitSkippedForANewOrder()
 		{
-			int wheat = Count(0, 20), coins = Count(0, 2);
+			int wheat = Count(0, 20), coins = Count(0, 2), drops = Count(2, 2);
 			Run("tap obj_tent(Clone)");
 			Assert.Contains("SelectedInfo/StateOrder/BtnLoad", _program.WaitFor("StateOrders(Clone)/TxtHead: Esmeralda's tent"));
 			Run("click SelectedInfo/StateOrder/BtnLoad");
@@ -177,13 +209,65 @@ namespace Brirerix.Tests
 			Run("click SelectedInfo/StateOrder/BtnLoad");
 			Assert.Contains("StateAward(Clone)/Btn/Text: Get award", _program.WaitFor("StateAward(Clone)/Btn"));
 			Assert.Equal(wheat - 1, Count(0, 20));
-			Assert.Contains("u8:31 ", _program.State().GetProperty("raw").GetProperty("1500").GetString());
-			Run("click StateAward(Clone)/Btn");
-			Run("wait 1");
-			Assert.Contains("u8:40 ", _program.State().GetProperty("raw").GetProperty("1500").GetString());
-			Assert.Equal(coins + 4 + 16 + 50, Count(0, 2));
+			Assert.Equal(coins + 4 + 16, Count(0, 2));
+			Assert.Contains("u8:31 ", Tent());
+			// Four boxes: three go into the free box slots, the fourth finds none and is opened at once (free at level 1).
+			for (int i = 0; i < 4; i++)
+			{
+				Run("click StateAward(Clone)/Btn");
+				Run("wait 0.5");
+			}
+			Assert.Equal(4, _program.State().GetProperty("boxes").GetProperty("items").GetArrayLength());
+			Run("click WindowNoPlaceForBox(Clone)/ItemPoint/Btn");
+			Run("wait 0.5");
+			Assert.Equal(drops + 1, Count(2, 2));
+			Assert.Contains("u8:40 i32:", Tent());
+			Run("tap obj_tent(Clone)");
+			_program.WaitFor("PopupSkip(Clone)/Btn/Btn");
+			Run("click PopupSkip(Clone)/Btn/Btn");
+			Run("wait 0.5");
+			Assert.Contains("u8:10 i32:", Tent());
+			Run("tap obj_tent(Clone)");
+			Assert.Contains("SelectedInfo/StateOrder/BtnLoad", _program.WaitFor("StateOrders(Clone)/TxtHead: Esmeralda's tent"));
 			Run("click WindowBalancer2(Clone)/BtnClose");
 			Run("wait 0.5");
+			// The boxes filled the slots that the box test starts from.
+			Restart("player");
+		}
+
+		[Fact]
+		public void F3_ANewPlayersTentIsActivatedAtLevel1AndGetsAnOrder()
+		{
+			try
+			{
+				Restart("player new");
+				Assert.EndsWith(" bool:0", Tent());
+				foreach (string line in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Resources", "click StateButton(Clone)=+10 XP",
+					"click StateButton(Clone)=Close", "click BtnShop", "wait 1", "click WindowShop(Clone)/BtnClose" })
+					Run(line);
+				_program.WaitFor("WindowLevelUp(Clone)/BtnContinue");
+				Run("click WindowLevelUp(Clone)/BtnContinue");
+				Run("wait 1");
+				Assert.Contains(" bool:1 i32:", Tent());
+				Assert.Contains("u8:10 i32:", Tent());
+				Run("tap obj_tent(Clone)");
+				Assert.Contains("SelectedInfo/StateOrder/BtnLoad", _program.WaitFor("StateOrders(Clone)/TxtHead: Esmeralda's tent"));
+				Run("click WindowBalancer2(Clone)/BtnClose");
+			}
+			finally
+			{
+				Restart("player");
+			}
+		}
+
+		// The client starts again (the error window's button reloads it) on the player the server now holds.
+		void Restart(string player)
+		{
+			Run("server " + player);
+			Run("server error 100 another login");
+			_program.WaitFor("WindowError(Clone)/BtnNext", 3);
+			Run("click WindowError(Clone)/BtnNext");
+			Assert.Contains("MenuMain2(Clone)/BtnOptions", _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20));
 		}
 	}
 }

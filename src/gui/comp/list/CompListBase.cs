@@ -121,10 +121,7 @@ namespace Brirerix.gui.comp.list
 
 		protected void onHolderDown(int index, Transform item, PointerEventData evt)
 		{
-			if (IsInteractive == null || IsInteractive())
-			{
-				_selection.onViewDown(index, item, evt);
-			}
+			_selection.onViewDown(index, item, evt);
 		}
 
 		/// <summary>

@@ -185,6 +185,7 @@ namespace Brirerix.gui.controls.orders
 			if (_selected != null)
 			{
 				OrderCommands.Perform(_selected.Id);
+				Close();
 			}
 		}
 
