@@ -59,7 +59,8 @@ namespace Host
 					if (f.FieldType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(f.FieldType) || f.GetValue(c) is UnityEngine.Object o && o) continue;
 					Type want = Concrete(f.FieldType);
 					if (want == null || path.Contains(want)) continue;
-					if (want != typeof(GameObject) && go.GetComponent(want) is Component own) { f.SetValue(c, own); continue; }
+					// A field of a game component type that the object itself carries points at it (a list row's own button).
+					if (want.Assembly != typeof(Component).Assembly && go.GetComponent(want) is Component own) { f.SetValue(c, own); continue; }
 					var child = new GameObject(f.Name, typeof(RectTransform));
 					child.transform.SetParent(go.transform, false);
 					f.SetValue(c, want == typeof(GameObject) ? child : (object)Fill(child, want, path));

@@ -47,8 +47,7 @@ namespace Brirerix.Tests
 			Run("wait 0.5");
 			Assert.Equal(wheat - 3, Count(0, 20));
 			Assert.StartsWith("i16:1 bool:1 i32:0 u8:4 ", Slot(0));
-			Run("click WindowOrders2(Clone)/BtnClose");
-			Run("wait 0.5");
+			Assert.DoesNotContain("WindowOrders2", _program.Screen());
 			Run("tap obj_order_desk(Clone)");
 			Run("wait 1");
 			Assert.Equal(coins + 12, Count(0, 2));
