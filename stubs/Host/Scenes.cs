@@ -64,6 +64,11 @@ namespace Host
 			{
 				var layer = new GameObject(UiLayers[i], typeof(RectTransform));
 				layer.transform.SetParent(UiLayers[i] == "debug" ? Get<Canvas>(app, "DebugCanvas").transform : root.transform, false);
+				// A layer fills its canvas, as the scene's layers do.
+				var rect = (RectTransform)layer.transform;
+				rect.anchorMin = Vector2.zero;
+				rect.anchorMax = Vector2.one;
+				rect.sizeDelta = Vector2.zero;
 				Layers.layers.Add(new LayerData { key = UiLayers[i], obj = layer.transform, index = i + 1 });
 			}
 

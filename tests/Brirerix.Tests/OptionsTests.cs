@@ -143,6 +143,43 @@ namespace Brirerix.Tests
 			Assert.Contains("button WorldLayer/academy/StandartFlag(Clone)/Btn", screen);
 		}
 
+		// J2: a fly message (the console's focus on no object) shows its text and closes when its Open state has played.
+		[Fact]
+		public void J2_AFlyMessageShowsItsTextAndClosesWhenItsOpenStateEnds()
+		{
+			_program.Run("key F1");
+			_program.Run("wait 0.5");
+			_program.Run("click defaultItem(Clone)=Console");
+			_program.Run("type focus 999");
+			_program.Run("key KeypadEnter");
+			_program.Run("key F1");
+			Assert.Contains("RootUI/window2/FlyMessage(Clone)/Text: No object! id=999", _program.WaitFor("FlyMessage", 1));
+			_program.Run("wait 2.5");
+			Assert.DoesNotContain("FlyMessage", _program.Screen());
+		}
+
+		// L1: a modal window's background takes the pointer, so a tap on the map under it reaches no object; closed, the map takes taps.
+		[Fact]
+		public void L1_ATapOnTheMapUnderAModalWindowDoesNotReachTheMap()
+		{
+			var touched = new System.Collections.Generic.List<string>();
+			Action<Brirerix.objects.brirerixObject.view.BrirerixObjectMediator> onTouch = m => touched.Add(m?.ToString());
+			Get<Brirerix.inputs.GameWorldSignals>().OnStageTouch.add(onTouch);
+			try
+			{
+				OpenOptions();
+				_program.Run("tap obj_cow_farm(Clone)");
+				Assert.Empty(touched);
+				_program.Run("click WindowOptions(Clone)/BtnClose");
+				_program.Run("tap obj_cow_farm(Clone)");
+				Assert.Equal(new[] { "cow_farm" }, touched);
+			}
+			finally { Get<Brirerix.inputs.GameWorldSignals>().OnStageTouch.remove(onTouch); }
+			Assert.Contains("window RootUI/window/WindowAnimals(Clone)", _program.WaitFor("WindowAnimals", 2));
+			_program.Run("click WindowAnimals(Clone)/BtnClose");
+			Assert.DoesNotContain("WindowAnimals", _program.WaitFor("main_menu", 1));
+		}
+
 		[Fact]
 		public void I1_MetersComputeFromFramesAndPings()
 		{

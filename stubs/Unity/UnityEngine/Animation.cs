@@ -26,7 +26,8 @@ namespace UnityEngine
 	// "AnimatorState:<state>:<seconds>[:<parameter>]" and "AnimationEvent:<state>:<seconds>:<function>[:<string>]". It animates
 	// nothing: a state entered (the entry when enabled, a state by Play, or the state a trigger or a bool turned true names
 	// as its parameter, from any state) tells the behaviours OnStateEnter, sends its events at their times to the object's
-	// MonoBehaviours, as Unity's SendMessage, and exits (OnStateExit) when its length has run at the animator's speed.
+	// MonoBehaviours, as Unity's SendMessage, and exits (OnStateExit) when its length has run at the animator's speed (a new
+	// speed plays the rest of the state at it).
 	public class Animator : Behaviour
 	{
 		[System.Serializable]
@@ -54,7 +55,8 @@ namespace UnityEngine
 		[System.NonSerialized] State _state;
 		[System.NonSerialized] int _played;
 		[System.NonSerialized] bool _exited;
-		float _stateStart;
+		// The state's normalized time at its entry or the last change of speed, and the time of that.
+		float _norm, _since, _speed = 1f;
 
 		internal State Find(string name) => controller.Find(s => s.name == name);
 
@@ -76,16 +78,24 @@ namespace UnityEngine
 		{
 			if (s == null || !isActiveAndEnabled) return;
 			Exit();
-			int play = ++_played;
 			_state = s;
 			_exited = false;
-			_stateStart = Time.time - normalizedTime * s.length / (speed > 0f ? speed : 1f);
+			Schedule(normalizedTime);
 			foreach (var b in _live.ToArray()) b.OnStateEnter(this, Info(), 0);
-			if (speed <= 0f) return;
+		}
+
+		// Plays the state on from that normalized time at the current speed: its events still to come, then its exit.
+		void Schedule(float normalizedTime)
+		{
+			int play = ++_played;
+			_norm = normalizedTime;
+			_since = Time.time;
+			State s = _state;
+			if (_speed <= 0f) return;
 			foreach (Event e in s.events)
 				if (e.time >= normalizedTime * s.length)
-					Player.Delay((e.time - normalizedTime * s.length) / speed, () => { if (this && _played == play) Send(e); });
-			Player.Delay((1f - normalizedTime) * s.length / speed, () => { if (this && _played == play) Exit(); });
+					Player.Delay((e.time - normalizedTime * s.length) / _speed, () => { if (this && _played == play) Send(e); });
+			Player.Delay((1f - normalizedTime) * s.length / _speed, () => { if (this && _played == play) Exit(); });
 		}
 
 		void Exit()
@@ -105,11 +115,20 @@ namespace UnityEngine
 		{
 			fullPathHash = _state?.hash ?? 0,
 			length = _state?.length ?? 1f,
-			normalizedTime = (Time.time - _stateStart) * speed / (_state?.length ?? 1f),
-			speed = speed
+			normalizedTime = _state == null ? 0f : _norm + (Time.time - _since) * _speed / _state.length,
+			speed = _speed
 		};
 
-		public float speed { get; set; } = 1f;
+		public float speed
+		{
+			get { return _speed; }
+			set
+			{
+				float t = Info().normalizedTime;
+				_speed = value;
+				if (_state != null && !_exited && isActiveAndEnabled) Schedule(t);
+			}
+		}
 
 		public static int StringToHash(string name)
 		{
@@ -144,7 +163,9 @@ namespace UnityEngine
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => Info();
-		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
+		// The clip of the state playing, as long as the state.
+		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) =>
+			_state == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = new AnimationClip { name = _state.name, length = _state.length } } };
 	}
 
 	public abstract class StateMachineBehaviour : ScriptableObject

@@ -17,7 +17,8 @@ namespace UnityEngine
 	// is element n of that List<GameObject> field; "<child path> <field>[n]" gives an array field of the child n blank
 	// entries; "<child path> Animator:<state>:<type>" an Animator with that entry state and controller behaviour,
 	// "<child path> AnimatorState:<state>:<seconds>[:<parameter>]" a state of its controller with its length and the trigger
-	// or bool that goes to it, "<child path> AnimationEvent:<state>:<seconds>:<function>[:<string>]" an event of that state.
+	// or bool that goes to it, "<child path> AnimationEvent:<state>:<seconds>:<function>[:<string>]" an event of that state;
+	// "<child path> Anchors:<min x>:<min y>:<max x>:<max y>" the anchors of its rect in its parent's (0:0:1:1 fills the parent).
 	internal static class AssetFiles
 	{
 		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
@@ -108,6 +109,12 @@ namespace UnityEngine
 						if (t == null) continue;
 						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) { b(t.gameObject); if (proto != null && proto != g.transform && p.Length == 2) proto.gameObject.SetActive(false); }
 						else if (p[1].Split(':') is var m && m.Length >= 3 && (m[0] == "Animator" || m[0] == "AnimatorState" || m[0] == "AnimationEvent" && m.Length >= 4)) SetAnimator(t.gameObject, m);
+						else if (p[1].Split(':') is var r && r.Length == 5 && r[0] == "Anchors" && t is RectTransform rt)
+						{
+							float F(int i) => float.Parse(r[i], System.Globalization.CultureInfo.InvariantCulture);
+							rt.anchorMin = new Vector2(F(1), F(2));
+							rt.anchorMax = new Vector2(F(3), F(4));
+						}
 						else if (p[1].Split('[', ']') is var a && a.Length == 3) SetArray(t.gameObject, a[0], int.Parse(a[1]));
 					}
 				return g;

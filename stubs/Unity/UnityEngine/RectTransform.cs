@@ -27,6 +27,8 @@ namespace UnityEngine
 		}
 
 		public Vector2 pivot { get { return _pivot; } set { _pivot = value; } }
+		public Vector2 anchorMin { get { return _anchorMin; } set { _anchorMin = value; } }
+		public Vector2 anchorMax { get { return _anchorMax; } set { _anchorMax = value; } }
 		public Vector2 sizeDelta { get { return _sizeDelta; } set { _sizeDelta = value; } }
 		public Vector2 anchoredPosition { get { return _anchoredPosition; } set { _anchoredPosition = value; } }
 		public Rect rect

@@ -15,7 +15,7 @@ namespace UnityEngine.EventSystems
 
 		public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
 
-		// True when the mouse (-1, or any id while no finger touches: the game's desktop input makes the mouse finger 0) or the finger with that id is over (as Rect.Contains: min inclusive, max exclusive) a graphic that takes raycasts, on a screen-space overlay canvas.
+		// True when the mouse (-1, or any id while no finger touches: the game's desktop input makes the mouse finger 0) or the finger with that id is over (as Rect.Contains: min inclusive, max exclusive) an active graphic that takes raycasts, under a canvas (the canvases lie on the screen: a world point is its pixel).
 		public bool IsPointerOverGameObject(int pointerId)
 		{
 			Vector2 p;
@@ -29,7 +29,7 @@ namespace UnityEngine.EventSystems
 			var corners = new Vector3[4];
 			foreach (Graphic g in Graphic.active)
 			{
-				if (!g.raycastTarget || g.rectTransform == null) continue;
+				if (!g.raycastTarget || g.rectTransform == null || g.GetComponentsInParent<Canvas>(false).Length == 0) continue;
 				g.rectTransform.GetWorldCorners(corners);
 				if (p.x >= corners[0].x && p.x < corners[2].x && p.y >= corners[0].y && p.y < corners[2].y) return true;
 			}
