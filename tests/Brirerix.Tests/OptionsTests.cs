@@ -135,7 +135,7 @@ namespace Brirerix.Tests
 			foreach (GameObject r in UnityEngine.Host.Roots()) Walk(r.transform);
 			var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
 			foreach (var h in icon.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
-			Assert.Contains("window RootUI/hint/Hint1(Clone)", _program.WaitFor("Hint1", 2));
+			Assert.Contains("RootUI/hint/Hint1(Clone)/Head: Experience", _program.WaitFor("Hint1", 2));
 			foreach (var h in icon.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
 			_program.Run("wait 0.5");
 			string screen = _program.Screen();
