@@ -211,12 +211,12 @@ namespace Glib.socket
         }
 
             _client = new TcpClient();
-            _connect = _client.BeginConnect(_host, _port, _onConnectedClb, _client);
+            IAsyncResult connect = _connect = _client.BeginConnect(_host, _port, _onConnectedClb, _client);
 
-            var wait = _connect.AsyncWaitHandle;
+            var wait = connect.AsyncWaitHandle;
             try
             {
-                if (!_connect.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(TCP_CLIENT_CONNECT_TIMEOUT), false))
+                if (!wait.WaitOne(TimeSpan.FromSeconds(TCP_CLIENT_CONNECT_TIMEOUT), false))
                 {
                     _addNotify(new _NotifyError(CONNECT_TIMEOUT, ERROR));
                 }
