@@ -93,6 +93,22 @@ namespace GameServer
 			c.W32(Val(t[3]) == 2 ? System.Math.Max(0, Val(t[4]) + Val(t[5]) - Now) : 0);
 		}
 
+		// i16 slot, the client's cost (u16 id, i32 count) -> i32 time left (0), the cost charged (the skip of the respawn's
+		// time left, u16 id, i32 count), spent; the slot waits for a new order (state 0)
+		[Req(507)]
+		static void OrdersSkipTime(Ctx c)
+		{
+			int i = OrderSlot(c, c.I16());
+			c.U16();
+			c.I32();
+			string[] t = Tok(c.P.Orders.Items[i]);
+			if (Val(t[3]) != 2) throw new System.IO.InvalidDataException("order slot waits for no time");
+			int cost = SkipPrice(c, Val(t[6]), System.Math.Max(0, Val(t[4]) + Val(t[5]) - Now));
+			Spend(c, 0, 1, cost);
+			SetOrderState(c, i, 0, "");
+			c.W32(0).W16(1).W32(cost);
+		}
+
 		[Req(508)]
 		static void OrdersGetAwards(Ctx c)
 		{
