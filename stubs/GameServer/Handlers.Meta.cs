@@ -184,12 +184,18 @@ namespace GameServer
 			c.W32(0).W16(id).W32(count);
 		}
 
+		// a box's awards with each drop (type 2) opened into its awards (drops/drop_item_view.xml: all of its list)
+		static string BoxAwards(System.Xml.Linq.XElement box) => string.Join(",", ItemList((string)box.Attribute("awards")).Select(a => a.Type != 2
+			? a.Type + "/" + a.Id + "/" + a.Count
+			: string.Join(",", Enumerable.Repeat((string)Data("drops", "drop_item_view.xml").Descendants("item")
+				.First(d => (int)d.Attribute("id") == a.Id).Element("awards").Attribute("list"), a.Count))));
+
 		[Req(2106)]
 		static void BoxCollectCraft(Ctx c)
 		{
 			var b = Box(c, 3);
 			SetBox(c, b.i, 0, 0);
-			GiveAwards(c, (string)b.box.Attribute("awards"), true, true);
+			GiveAwards(c, BoxAwards(b.box), true, true);
 		}
 
 		// balancer (state: the raw 1500 reply, one module): "i16:1 i16:id bool:1 i32 u8:state i32 i32:time i16:skip i16:awards
@@ -378,7 +384,7 @@ namespace GameServer
 		}
 
 		// i16 module, u8 award index -> the cost (u16 id, i32 count: the skip of the award's box for its whole time, boxConfig's
-		// time and skip_id), spent; the box's awards (u8 count, items) given; i32 time, i16 skip id
+		// time and skip_id), spent; the box's awards, drops opened (u8 count, items), given; i32 time, i16 skip id
 		[Req(1512)]
 		static void BalancerForceGetAward(Ctx c)
 		{
@@ -388,7 +394,7 @@ namespace GameServer
 				var box = Data("box", "boxConfig.xml").Descendants("item").First(x => (int)x.Attribute("id") == items[0].Id);
 				int cost = SkipPrice(c, (int)box.Attribute("skip_id"), (int)box.Attribute("time"));
 				Spend(c, 0, 1, cost);
-				var got = ItemList((string)box.Attribute("awards"));
+				var got = ItemList(BoxAwards(box));
 				Add(c, got);
 				WriteItems(c.W16(1).W32(cost), got, true);
 			});

@@ -105,32 +105,33 @@ namespace Brirerix.Tests
 			Run("wait 0.5");
 		}
 
-		// The box-open window: the chest opens, a click turns each card, another collects it, Continue closes the totals.
+		// The box-open window: the chest opens, a click turns the first card, each next click collects one (the next turns
+		// itself), Continue closes the totals.
 		string TakeCards(string name)
 		{
 			Run("wait 3");
 			Run("click StateCardReceive(Clone)/Btn");
 			string screen = _program.WaitFor("PFace2(Clone)/NameText: " + name);
-			Run("click StateCardReceive(Clone)/Btn");
-			_program.WaitFor("StateStatistic(Clone)/BtnContinue");
+			for (int n = 0; n < 5 && !_program.WaitFor("StateStatistic(Clone)/BtnContinue", 1).Contains("BtnContinue"); n++)
+				Run("click StateCardReceive(Clone)/Btn");
 			Run("click StateStatistic(Clone)/BtnContinue");
 			Run("wait 0.5");
 			return screen;
 		}
 
 		[Fact]
-		public void F4_TheBoxIsStartedSkippedAndCollectedItsCardShownAndTaken()
+		public void F4_TheBoxIsStartedSkippedAndCollectedItsDropsCardsShownAndTaken()
 		{
-			int prizes = Count(2, 1);
+			int prizes = Count(2, 1), coins = Count(0, 2), wheat = Count(0, 20), cards = Count(5, 18);
 			Run("tap obj_box_stand(Clone)");
 			Assert.Contains("StartPrefab(Clone)/Btn/Text: Start opening", _program.WaitFor("StateBoxes(Clone)/TxtHead: Chests"));
 			Run("click StartPrefab(Clone)/Btn");
 			Assert.Contains("BoxBtnStates/SkipPrefab(Clone)/ItemPoint/Btn", _program.WaitFor("SkipPrefab(Clone)/ItemPoint/Btn"));
 			Assert.StartsWith("u8:2 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
 			Run("click SkipPrefab(Clone)/ItemPoint/Btn");
-			Assert.Contains("PFace2(Clone)/ItemPoint/TxtCount: x1", TakeCards("Small prize"));
+			Assert.Contains("PFace2(Clone)/ItemPoint/TxtCount: x20", TakeCards("Coins"));
 			Assert.DoesNotContain("WindowOpenBox", _program.Screen());
-			Assert.Equal(prizes + 1, Count(2, 1));
+			Assert.Equal(new[] { prizes, coins + 20, wheat + 3, cards + 1 }, new[] { Count(2, 1), Count(0, 2), Count(0, 20), Count(5, 18) });
 			Assert.StartsWith("u8:0 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
 		}
 
@@ -200,7 +201,7 @@ namespace Brirerix.Tests
 		[Fact]
 		public void F3_TheTentsBasketsAreLoadedItsBoxesTakenTheLastForcedAndTheWaitSkippedForANewOrder()
 		{
-			int wheat = Count(0, 20), coins = Count(0, 2), drops = Count(2, 2);
+			int wheat = Count(0, 20), coins = Count(0, 2), drops = Count(2, 2), cards = Count(5, 72);
 			Run("tap obj_tent(Clone)");
 			Assert.Contains("SelectedInfo/StateOrder/BtnLoad", _program.WaitFor("StateOrders(Clone)/TxtHead: Esmeralda's tent"));
 			Run("click SelectedInfo/StateOrder/BtnLoad");
@@ -220,7 +221,8 @@ namespace Brirerix.Tests
 			Assert.Equal(4, _program.State().GetProperty("boxes").GetProperty("items").GetArrayLength());
 			Run("click WindowNoPlaceForBox(Clone)/ItemPoint/Btn");
 			Run("wait 0.5");
-			Assert.Equal(drops + 1, Count(2, 2));
+			// its drop opened: drop 2's awards
+			Assert.Equal(new[] { drops, coins + 4 + 16 + 50, cards + 2 }, new[] { Count(2, 2), Count(0, 2), Count(5, 72) });
 			Assert.Contains("u8:40 i32:", Tent());
 			Run("tap obj_tent(Clone)");
 			_program.WaitFor("PopupSkip(Clone)/Btn/Btn");
