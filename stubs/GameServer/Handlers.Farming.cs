@@ -81,7 +81,9 @@ namespace GameServer
 		[Req(232)]
 		static void ActualSeedPlantTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32())));
 
-		// farm uid -> the new animal's uid, its price (a shop price id per animal) paid (farm info: u8 count, i32 uid per animal)
+		// farm uid -> the new animal's uid, its price paid (farm info: u8 count, i32 uid per animal); as the client's
+		// AnimalDataProvider.GetAnimalCost: the farm's shop price id by its index among the farms of its id (by uid), that
+		// price's cost by the farm's animal count (past the last, the last)
 		[Req(217)]
 		static void BuyObjInFarm(Ctx c)
 		{
@@ -89,8 +91,10 @@ namespace GameServer
 			var m = Module(farm.Id, "farm");
 			string[] t = farm.State.TryGetValue(12, out string s) ? s.Split(' ') : new[] { "u8:0" };
 			int n = int.Parse(t[0].Substring(3));
-			int price = int.Parse(((string)m.Attribute("price")).Split(',')[n]);
-			Add(c, ItemList((string)Data("shopConfig.xml").Descendants("price").First(p => (int)p.Attribute("id") == price).Element("base_cost").Attribute("value")), -1);
+			int[] prices = ((string)m.Attribute("price")).Split(',').Select(int.Parse).ToArray();
+			int index = c.P.Objects.Where(o => o.Id == farm.Id).Select(o => o.Uid).OrderBy(u => u).ToList().IndexOf(farm.Uid);
+			var costs = Data("shopConfig.xml").Descendants("price").First(p => (int)p.Attribute("id") == prices[System.Math.Min(index, prices.Length - 1)]).Elements("base_cost").ToList();
+			Add(c, ItemList((string)costs[System.Math.Min(n, costs.Count - 1)].Attribute("value")), -1);
 			var a = new PlayerState.MapObject { Uid = c.P.NewUid(), Id = (int)m.Attribute("animalId"), X = farm.X, Y = farm.Y };
 			a.State[13] = "i32:0 u8:0";
 			c.P.Objects.Add(a);

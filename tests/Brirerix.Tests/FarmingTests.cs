@@ -75,8 +75,8 @@ namespace Brirerix.Tests
 			_program.Run("click PrefabBuy(Clone)/PrefabNormal(Clone)/Btn");
 			_program.Run("click PrefabBuy(Clone)/PrefabAccept(Clone)/Btn");
 			_program.Run("wait 0.5");
-			// the second animal's price (shop price 20)
-			Assert.Equal(coins - 20, Count(2));
+			// the first cow farm's price (shop price 10) for any of its animals
+			Assert.Equal(coins - 10, Count(2));
 			Assert.StartsWith("u8:2 i32:8 i32:1000", Obj(7).GetProperty("state").GetProperty("12").GetString());
 			Assert.DoesNotContain("WindowError", _program.Screen());
 
@@ -92,6 +92,8 @@ namespace Brirerix.Tests
 			Assert.Contains("window RootUI/drop/DropItem(Clone)", _program.WaitFor("DropItem"));
 			Assert.Equal(milk + 1, Count(18));
 			_program.Run("click WindowAnimals(Clone)/BtnClose");
+			// the client spent what the server charged
+			Assert.Contains("MenuMain2(Clone)/CoinsShopBar/Text: " + (coins - 10) + "\n", _program.WaitFor("CoinsShopBar/Text: " + (coins - 10)));
 		}
 		[Theory]
 		[InlineData("D6", "obj_bakery(Clone)", "WindowSerialCraft", "Bakery")]

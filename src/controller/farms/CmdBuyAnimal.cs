@@ -92,7 +92,7 @@ namespace Brirerix.controller.farms
 
     void buyComplete(int objUid)
     {
-      ResourceCmds.Process(_costs);
+      ResourceCmds.Process(_costs, true);
 
       DropCmds.Minus(_costs, _dropTransform);
 
