@@ -103,6 +103,68 @@ namespace GameServer
 			SetOrderState(c, i, 0, "");
 		}
 
+		// the level an <activate> element's conditions ask ("+/level/moreEqual/n"; none: 0)
+		static int ActivateLevel(System.Xml.Linq.XElement activate)
+		{
+			string cond = (string)activate?.Attribute("conditions") ?? "";
+			return cond.Contains("level/moreEqual/") ? int.Parse(cond.Substring(cond.LastIndexOf('/') + 1)) : 0;
+		}
+
+		// a module's activation -> bool: granted once the player has the level of its data file's <activate>; the module
+		// is then open (timestamp now), with what it holds and its init's tail
+		static void Activate(Ctx c, PlayerState.Module m, string tail, params string[] file)
+		{
+			bool ok = m.Access || c.P.Level >= ActivateLevel(Data(file).Root.Element("activate"));
+			if (ok && !m.Access)
+			{
+				m.Access = true;
+				m.Timestamp = Now;
+				m.Tail = tail;
+			}
+			c.WBool(ok);
+		}
+
+		[Req(501)]
+		static void OrdersActivate(Ctx c) => Activate(c, c.P.Orders, "", "orders", "orders_info.xml");
+
+		[Req(2101)]
+		static void BoxActivate(Ctx c) => Activate(c, c.P.Boxes, "", "box", "box_info.xml");
+
+		// tail: i16 box count
+		[Req(2801)]
+		static void AcademyActivate(Ctx c) => Activate(c, c.P.Academy, "i16:0", "academy", "academy.xml");
+
+		[Req(4701)]
+		static void NewQuestsActivate(Ctx c) => Activate(c, c.P.Quests, "", "quests", "quest_gen.xml");
+
+		// labels (state: the raw 2500 reply): activated as a module, then open with no controllers and no labels
+		[Req(2501)]
+		static void LabelsActivate(Ctx c)
+		{
+			bool open = c.P.Raw.GetValueOrDefault(2500, "bool:0").StartsWith("bool:1");
+			bool ok = open || c.P.Level >= ActivateLevel(Data("labels.xml").Element("activate"));
+			if (ok && !open) c.P.Raw[2500] = $"bool:1 i32:{Now} u8:0 i16:0";
+			c.WBool(ok);
+		}
+
+		// i16 slot -> bool: an order slot is activated once the player has the level of its module's <activate>
+		// (orders_info.xml); it then waits for an order (state 0)
+		[Req(502)]
+		static void OrdersControlActivate(Ctx c)
+		{
+			int id = c.I16(), i = c.P.Orders.Items.FindIndex(s => s.StartsWith("i16:" + id + " "));
+			var slot = Data("orders", "orders_info.xml").Descendants("module").First(m => (int)m.Attribute("id") == id);
+			bool ok = c.P.Orders.Access && c.P.Level >= ActivateLevel(slot.Element("activate"));
+			if (ok && i < 0)
+			{
+				c.P.Orders.Items.Add("");
+				c.P.Orders.Awards.Add("");
+				i = c.P.Orders.Items.Count - 1;
+			}
+			if (ok && !c.P.Orders.Items[i].StartsWith("i16:" + id + " bool:1 ")) c.P.Orders.Items[i] = $"i16:{id} bool:1 i32:{Now} u8:0 i32:{Now}";
+			c.WBool(ok);
+		}
+
 		// quests: i32 uid; the quest's award is given and the quest removed
 		[Req(4703, Reply = false)]
 		static void NewQuestsComplete(Ctx c)

@@ -66,6 +66,27 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
+		public void F1_TheThirdOrderSlotIsActivatedWhenThePlayerReachesLevel2()
+		{
+			try
+			{
+				Assert.Equal("i16:3 bool:0", Slot(2));
+				foreach (string line in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Resources", "click StateButton(Clone)=+10 XP",
+					"click StateButton(Clone)=+10 XP", "click StateButton(Clone)=Close", "click BtnShop", "wait 1", "click WindowShop(Clone)/BtnClose" })
+					Run(line);
+				_program.WaitFor("WindowLevelUp(Clone)/BtnContinue");
+				Run("click WindowLevelUp(Clone)/BtnContinue");
+				Run("wait 1");
+				Assert.StartsWith("i16:3 bool:1 i32:", Slot(2));
+				Assert.DoesNotContain("WindowError", _program.Screen());
+			}
+			finally
+			{
+				Restart("player");
+			}
+		}
+
+		[Fact]
 		public void F2_TheQuestListOpensAQuestWhoseTargetIsShownAndAReadyOneIsCompleted()
 		{
 			string screen = OpenQuest("Task");
