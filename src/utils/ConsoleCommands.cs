@@ -158,8 +158,8 @@ namespace Brirerix.utils {
             String[] tokens = str.Split(new []{' '});
             if (tokens.Length > 0) {
                 String command = tokens[0];
-                // Only the second word is passed on; anything after it is dropped.
-                String prm = tokens.Length>1?tokens[1]:String.Empty;
+                // The words after the command are passed on as one argument ("item.addr" takes "id count").
+                String prm = tokens.Length>1?String.Join(" ", tokens, 1, tokens.Length-1):String.Empty;
                 ConsoleCommand cmd = GetCommand(command);
                 if (cmd == null) {
                     UnityEngine.Debug.LogWarning(String.Format("Unknown command {0}",command));

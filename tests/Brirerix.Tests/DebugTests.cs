@@ -79,6 +79,10 @@ namespace Brirerix.Tests
 			Assert.Equal(diamonds + 7, Res(1));
 			Assert.Contains("Text: Unknown command nosuch", Console("nosuch"));
 			Assert.Contains("Text: uncorrect params", Console("item.add 0/1"));
+			int wheat = Res(20);
+			Assert.Contains("Text: Зачисленны итемки на склад Item:: type=0 id=20 count=2", Console("item.addr 20 2"));
+			Assert.Equal(wheat + 2, Res(20));
+			Console("item.addr 20 -2");
 			Assert.Contains("Text: FormatException", Console("item.addd seven"));
 			Console("item.addd -7");
 			Assert.Equal(diamonds, Res(1));
