@@ -109,12 +109,16 @@ namespace GameServer
 			c.W16(diamonds);
 		}
 
-		// new level -> the level; the level's bonus is credited
+		// new level -> the level; the xp of the level below is spent (past the new level's border_xp, all above it), the level's bonus credited
 		[Req(11)]
 		static void Level_Up(Ctx c)
 		{
 			c.P.Level = c.I16();
-			var level = Data("levels.xml").Element("levels").Elements().First(l => (int)l.Attribute("value") == c.P.Level);
+			var levels = Data("levels.xml").Element("levels").Elements();
+			var level = levels.First(l => (int)l.Attribute("value") == c.P.Level);
+			var xp = c.P.Resource(0, 0);
+			int gap = (int?)levels.FirstOrDefault(l => (int)l.Attribute("value") == c.P.Level - 1)?.Attribute("need_xp") ?? 0;
+			xp.Count -= System.Math.Max(gap, xp.Count - (int)level.Attribute("border_xp"));
 			Add(c, ItemList((string)level.Attribute("bonus")));
 			c.W16(c.P.Level);
 		}

@@ -122,13 +122,13 @@ namespace GameServer
 		[Req(221)]
 		static void ActualAnimalTime(Ctx c) => c.W32(Left(RecipeOf(c, c.I32())));
 
-		// uid -> the drop of its dropAward; the tool spent and the trash gone
+		// uid -> the drop of its dropAward; the tool spent and the trash gone (one with a modificator stays to be modified: 213)
 		[Req(214)]
 		static void InteractWithTrash(Ctx c)
 		{
 			var o = Obj(c, c.I32());
 			Add(c, ItemList((string)Module(o.Id, "trash").Attribute("res")), -1);
-			c.P.Objects.Remove(o);
+			if (Module(o.Id, "modificator") == null) c.P.Objects.Remove(o);
 			Award(c, ItemList((string)Module(o.Id, "dropAward")?.Attribute("drops")));
 		}
 

@@ -75,7 +75,7 @@ namespace Brirerix.controller.level {
 			if (belowGap != 0) {
 				var xpItem = new ItemPoint(0, 0, belowGap);
 				ResourceCmds.Process(xpItem, true, true);
-				DropCmds.Fake(xpItem); // drop exp counter removal
+				DropCmds.Fake(xpItem, false); // drop exp counter removal
 			}
 			// increase user level
 			levelsProxy.Level++;
