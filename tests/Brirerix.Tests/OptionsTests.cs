@@ -155,7 +155,7 @@ namespace Brirerix.Tests
 		// J1: the new player (level 0, its first order, a ripe wheat) gets Level0 after init: the bubbles, the hero, the
 		// pickouts over the desk, the wheat and the field advance on the clicks and taps to the seed window.
 		[Fact]
-		public void J1_ANewPlayerGetsLevel0WhoseStepsPickOutTheDeskTheWheatAndTheFieldAndAdvanceOnThePlayersActions()
+		public void J1_ANewPlayerGetsLevel0WhoseStepsPickOutTheDeskTheWheatAndTheFieldAndAdvanceOnThePlayersActionsToTheLevelUp()
 		{
 			Settings.EnableTutorials = true;
 			try
@@ -189,6 +189,27 @@ namespace Brirerix.Tests
 				_program.WaitFor("PickoutClick", 3);
 				_program.Run("tap cell 136,135");
 				Assert.Contains("window RootUI/pickoutUp/PickoutDNDSeedWheat(Clone)", _program.WaitFor("WindowCrops2", 3));
+				_program.Run("drag ItemsList/defaultItem(Clone)#1 cell 136,135");
+				foreach (string cell in new[] { "136,132", "139,132" })
+				{
+					_program.Run("wait 2");
+					_program.Run("tap cell " + cell);
+					_program.Run("wait 1");
+					_program.Run("drag ItemsList/defaultItem(Clone)#1 cell " + cell);
+				}
+				_program.Run("wait 3");
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				_program.WaitFor("Fill orders to earn coins.", 10);
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				_program.WaitFor("PickoutClick", 3);
+				_program.Run("tap obj_order_desk(Clone)");
+				_program.WaitFor("BtnComplete", 3);
+				_program.Run("click WindowOrders2(Clone)/OrderInfo/StateAvailable/BtnComplete");
+				_program.WaitFor("Fill orders to earn coins.", 5);
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				_program.WaitFor("PickoutClick", 3);
+				Assert.Contains("[server] data 4505 TutorialComplete", Printed("tap obj_order_desk(Clone)", "wait 8"));
+				Assert.Contains("WindowLevelUp(Clone)/LevelText: 1", _program.Screen());
 			}
 			finally
 			{
