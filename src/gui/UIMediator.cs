@@ -16,6 +16,9 @@ namespace Brirerix.gui.controls {
 		[Inject]
 		public IInjector injector;
 
+		[Inject]
+		public KeyObjectProvider KeyObjectProvider;
+
 		private UiMediatorState _state = UiMediatorState.Init;
 		private readonly BooleanComposite _active = new BooleanComposite(true);
 		private UIBehaviorControl _behaviors;
@@ -131,6 +134,9 @@ namespace Brirerix.gui.controls {
 			}
 			Disable();
 			behaviors.DestroyBehaviors();
+			if (IsRegisteredInLinkProvider) {
+				KeyObjectProvider.Unregister(this);
+			}
 			_state = UiMediatorState.Destroyed;
 			IsIniting = false;
 			if (destroyGameObject && gameObject != null) {
@@ -185,8 +191,15 @@ namespace Brirerix.gui.controls {
 			return _objectKey;
 		}
 
+		/// <summary>
+		/// The mediator is found by its key (KeyObjectProvider), as a GameButton is by its link.
+		/// </summary>
 		public virtual void SetObjectKey(string value) {
+			if (IsRegisteredInLinkProvider) {
+				KeyObjectProvider.Unregister(this);
+			}
 			_objectKey = value;
+			KeyObjectProvider?.Register(this);
 		}
 	}
 }
