@@ -243,12 +243,14 @@ namespace GameServer
 			c.WBool(true);
 		}
 
-		// seconds left
+		// seconds left; none left: the box is open (state 3)
 		[Req(2103)]
 		static void BoxActualCraft(Ctx c)
 		{
 			var b = Box(c, 2);
-			c.W32(System.Math.Max(0, Val(Tok(c.P.Boxes.Items[b.i])[1]) + (int)b.box.Attribute("time") - Now));
+			int left = System.Math.Max(0, Val(Tok(c.P.Boxes.Items[b.i])[1]) + (int)b.box.Attribute("time") - Now);
+			if (left == 0) SetBox(c, b.i, 3, (int)b.box.Attribute("id"));
+			c.W32(left);
 		}
 
 		// cost (i16 id, i32 count of an element) -> time left 0, the cost spent

@@ -156,6 +156,34 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
+		public void F4_ABoxWhoseTimeRunsOutIsOpenAndCollectedByItsSlot()
+		{
+			// the closed box of player.json (the other box test takes it)
+			Restart("player");
+			try { BoxTimeRunsOut(); } finally { Restart("player"); }
+		}
+
+		void BoxTimeRunsOut()
+		{
+			int coins = Count(0, 2);
+			Run("tap obj_box_stand(Clone)");
+			_program.WaitFor("StartPrefab(Clone)/Btn");
+			Run("click StartPrefab(Clone)/Btn");
+			Run("wait 0.5");
+			Run("click WindowBalancer2(Clone)/BtnClose");
+			foreach (string line in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Time", "click StateButton(Clone)=+1 min", "click StateButton(Clone)=Close", "wait 2" })
+				Run(line);
+			// 2103: no time left, the box is open
+			Assert.StartsWith("u8:3 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
+			Run("tap obj_box_stand(Clone)");
+			_program.WaitFor("StateBoxes(Clone)/TxtHead: Chests");
+			Run("click Renderers[0]");
+			Assert.Contains("PFace2(Clone)/ItemPoint/TxtCount: x20", TakeCards("Coins"));
+			Assert.Equal(coins + 20, Count(0, 2));
+			Assert.StartsWith("u8:0 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
+		}
+
+		[Fact]
 		public void F5_TheAcademyAwardBoxSpendsHeartsAndItsAwardIsShownAndTaken()
 		{
 			int coins = Count(0, 2), hearts = Count(0, 5);
