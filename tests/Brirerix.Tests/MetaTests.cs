@@ -222,6 +222,42 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
+		public void F5_ACardAtItsMaxLevelOpensTheMaxLevelWindow()
+		{
+			Restart("player");
+			try
+			{
+				foreach (string line in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Console", "type item.add 5 38 7", "key KeypadEnter", "key F1", "wait 0.5" })
+					Run(line);
+				Run("tap obj_academy(Clone)");
+				_program.WaitFor("WindowJournalRecipe(Clone)/TextHead: Academy");
+				Run("click CardPrefab(Clone)");
+				// opened (free), level 1, level 2: the last level of its upgrade
+				for (int i = 0; i < 3; i++)
+				{
+					_program.WaitFor("WindowUpgradeRecipe(Clone)/Btn/Btn");
+					Run("click WindowUpgradeRecipe(Clone)/Btn/Btn");
+					_program.WaitFor("WindowUpgradeHeart(Clone)/Btn");
+					Run("click WindowUpgradeHeart(Clone)/Btn");
+				}
+				Assert.Contains("WindowCardMaxLvl(Clone)/Card/TxtName: Bread", _program.WaitFor("WindowCardMaxLvl(Clone)/BtnClose"));
+				Run("click WindowCardMaxLvl(Clone)/BtnClose");
+				Run("wait 0.5");
+				Run("click CardPrefab(Clone)");
+				Assert.Contains("WindowCardMaxLvl(Clone)/TxtHead: Top recipe level", _program.WaitFor("WindowCardMaxLvl(Clone)/BtnClose"));
+				Assert.Contains("i16:38 i16:2", _program.State().GetProperty("academy").GetProperty("items").EnumerateArray().Select(i => i.GetString()));
+				Run("click WindowCardMaxLvl(Clone)/BtnClose");
+				Run("wait 0.5");
+				Run("click WindowJournalRecipe(Clone)/BtnClose");
+				Run("wait 0.5");
+			}
+			finally
+			{
+				Restart("player");
+			}
+		}
+
+		[Fact]
 		public void F2_ThePushedQuestIsAddedToTheList()
 		{
 			Run("server push 4702 i32:3 u8:1 i32:3 u8:0 u8:1 i32:1 u8:1 i32:19 u8:1 u8:0 u16:2 i32:5 i16:2 i16:0 u8:0");
