@@ -107,6 +107,30 @@ namespace Brirerix.Tests
 			Run("click WindowQuestList(Clone)/BtnClose");
 		}
 
+		// The "Get wheat" task's progress in its quest window.
+		int WheatTaskProgress()
+		{
+			string screen = OpenQuest("Task");
+			Run("click WindowQuest(Clone)/BtnClose");
+			Run("wait 0.5");
+			Run("click WindowQuestList(Clone)/BtnClose");
+			Run("wait 0.5");
+			string count = screen.Substring(screen.IndexOf("Proccess(Clone)/Count: ") + "Proccess(Clone)/Count: ".Length);
+			return int.Parse(count.Substring(0, count.IndexOf('/')));
+		}
+
+		[Fact]
+		public void F2_HarvestedWheatAdvancesTheGetWheatTask()
+		{
+			int progress = WheatTaskProgress();
+			Run("tap cell 136,135");
+			_program.WaitFor("world centre cell 136,135", 3);
+			foreach (string line in new[] { "drag ItemsList/defaultItem(Clone)#1 cell 136,135", "wait 0.5", "tap cell 136,135", "wait 0.5",
+				"click PopupSkip(Clone)/Btn/Btn", "wait 0.5", "tap cell 136,135", "wait 0.5", "drag PopupHarvest(Clone)/Btn cell 136,135", "wait 2" })
+				Run(line);
+			Assert.Equal(progress + 2, WheatTaskProgress());
+		}
+
 		[Fact]
 		public void F6_NewsShowsTheMessageWhichIsReadAndItsAwardTaken()
 		{
