@@ -64,6 +64,25 @@ namespace GameServer
 			Servers.State = PlayerState.Load(Path.Combine(Servers.Root, "stubs", "GameServer", "player.json"));
 		}
 
+		// key, i32 quest uid: each task of the quest gets its full count as progress (the quest is ready). A task is
+		// "i32:id u8:index u8:type i32:count u8:n [n i32 targets or groups: types 1-6, 13, 14] i32:progress"
+		[Req(42, Service = true, Reply = false)]
+		static void QuestComplete(Ctx c)
+		{
+			Key(c);
+			string uid = "i32:" + c.I32() + " ";
+			int i = c.P.Quests.Items.FindIndex(q => q.StartsWith(uid));
+			if (i < 0) throw new InvalidDataException("no quest");
+			string[] t = Tok(c.P.Quests.Items[i]);
+			for (int k = Val(t[1]), at = 2; k > 0; k--)
+			{
+				int type = Val(t[at + 2]), count = Val(t[at + 3]), n = Val(t[at + 4]);
+				at += 5 + (type >= 1 && type <= 6 || type == 13 || type == 14 ? n : 0);
+				t[at++] = "i32:" + count;
+			}
+			c.P.Quests.Items[i] = string.Join(" ", t);
+		}
+
 		// str8 Google id, str16 token -> u8 state: 1 linked to this player; 2 the id owns another profile: i32 its level, bool destroyed
 		[Req(4600)]
 		static void GoogleIdLink(Ctx c)

@@ -32,7 +32,7 @@ namespace GameServer
 		}
 
 		static readonly int[] SendOnly = { 1, 2, 6, 8, 198, 199, 200, 201, 202, 207, 240, 242, 1301, 1302, 1401, 1402, 2207, 4500, 4501, 4502, 4503, 4504, 4505, 4506, 4703, 4704, 4705, 4706, 4802 };
-		static readonly int[] ServiceSendOnly = { 1, 2, 4, 5, 6, 7, 8, 42 };
+		static readonly int[] ServiceSendOnly = { 1, 2, 4, 5, 6, 7, 8 };
 
 		static Dictionary<(bool, int), Entry> _map;
 		internal static Entry AuthEntry = new Entry { Name = "Auth", Reply = true, Run = Auth };

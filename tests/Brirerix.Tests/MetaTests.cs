@@ -132,6 +132,27 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
+		public void B4_TheDebugCompleteQuestFillsTheQuestsTasksOnTheServer()
+		{
+			try
+			{
+				foreach (string line in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Quest", "click StateButton(Clone)=CompleteQuest", "click StateButton(Clone)=Close", "wait 1" })
+					Run(line);
+				// S42: the only quest not ready, "get 5 wheat", has its progress 5
+				Assert.Contains(" i32:5 u8:1 i32:20 i32:5 u8:2 ", _program.State().GetProperty("quests").GetProperty("items")[0].GetString());
+				Run("click BtnQuest/Btn");
+				string screen = _program.WaitFor("WindowQuestList(Clone)/Head: Quests");
+				Assert.Equal(2, screen.Split("Ready(Clone)/Text: Done!").Length - 1);
+				Run("click WindowQuestList(Clone)/BtnClose");
+				Run("wait 0.5");
+			}
+			finally
+			{
+				Restart("player");
+			}
+		}
+
+		[Fact]
 		public void F6_NewsShowsTheMessageWhichIsReadAndItsAwardTaken()
 		{
 			int diamonds = Count(0, 1);
