@@ -107,6 +107,51 @@ namespace Brirerix.Tests
 			Run("click WindowQuestList(Clone)/BtnClose");
 		}
 
+		// The "Get wheat" task's progress in its quest window.
+		int WheatTaskProgress()
+		{
+			string screen = OpenQuest("Task");
+			Run("click WindowQuest(Clone)/BtnClose");
+			Run("wait 0.5");
+			Run("click WindowQuestList(Clone)/BtnClose");
+			Run("wait 0.5");
+			string count = screen.Substring(screen.IndexOf("Proccess(Clone)/Count: ") + "Proccess(Clone)/Count: ".Length);
+			return int.Parse(count.Substring(0, count.IndexOf('/')));
+		}
+
+		[Fact]
+		public void F2_HarvestedWheatAdvancesTheGetWheatTask()
+		{
+			int progress = WheatTaskProgress();
+			Run("tap cell 136,135");
+			_program.WaitFor("world centre cell 136,135", 3);
+			foreach (string line in new[] { "drag ItemsList/defaultItem(Clone)#1 cell 136,135", "wait 0.5", "tap cell 136,135", "wait 0.5",
+				"click PopupSkip(Clone)/Btn/Btn", "wait 0.5", "tap cell 136,135", "wait 0.5", "drag PopupHarvest(Clone)/Btn cell 136,135", "wait 2" })
+				Run(line);
+			Assert.Equal(progress + 2, WheatTaskProgress());
+		}
+
+		[Fact]
+		public void B4_TheDebugCompleteQuestFillsTheQuestsTasksOnTheServer()
+		{
+			try
+			{
+				foreach (string line in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Quest", "click StateButton(Clone)=CompleteQuest", "click StateButton(Clone)=Close", "wait 1" })
+					Run(line);
+				// S42: the only quest not ready, "get 5 wheat", has its progress 5
+				Assert.Contains(" i32:5 u8:1 i32:20 i32:5 u8:2 ", _program.State().GetProperty("quests").GetProperty("items")[0].GetString());
+				Run("click BtnQuest/Btn");
+				string screen = _program.WaitFor("WindowQuestList(Clone)/Head: Quests");
+				Assert.Equal(2, screen.Split("Ready(Clone)/Text: Done!").Length - 1);
+				Run("click WindowQuestList(Clone)/BtnClose");
+				Run("wait 0.5");
+			}
+			finally
+			{
+				Restart("player");
+			}
+		}
+
 		[Fact]
 		public void F6_NewsShowsTheMessageWhichIsReadAndItsAwardTaken()
 		{
@@ -156,6 +201,34 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
+		public void F4_ABoxWhoseTimeRunsOutIsOpenAndCollectedByItsSlot()
+		{
+			// the closed box of player.json (the other box test takes it)
+			Restart("player");
+			try { BoxTimeRunsOut(); } finally { Restart("player"); }
+		}
+
+		void BoxTimeRunsOut()
+		{
+			int coins = Count(0, 2);
+			Run("tap obj_box_stand(Clone)");
+			_program.WaitFor("StartPrefab(Clone)/Btn");
+			Run("click StartPrefab(Clone)/Btn");
+			Run("wait 0.5");
+			Run("click WindowBalancer2(Clone)/BtnClose");
+			foreach (string line in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Time", "click StateButton(Clone)=+1 min", "click StateButton(Clone)=Close", "wait 2" })
+				Run(line);
+			// 2103: no time left, the box is open
+			Assert.StartsWith("u8:3 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
+			Run("tap obj_box_stand(Clone)");
+			_program.WaitFor("StateBoxes(Clone)/TxtHead: Chests");
+			Run("click Renderers[0]");
+			Assert.Contains("PFace2(Clone)/ItemPoint/TxtCount: x20", TakeCards("Coins"));
+			Assert.Equal(coins + 20, Count(0, 2));
+			Assert.StartsWith("u8:0 ", _program.State().GetProperty("boxes").GetProperty("items")[0].GetString());
+		}
+
+		[Fact]
 		public void F5_TheAcademyAwardBoxSpendsHeartsAndItsAwardIsShownAndTaken()
 		{
 			int coins = Count(0, 2), hearts = Count(0, 5);
@@ -191,6 +264,42 @@ namespace Brirerix.Tests
 			}
 			Run("wait 0.5");
 			Assert.Equal(coins - 20, Count(0, 2));
+		}
+
+		[Fact]
+		public void F5_ACardAtItsMaxLevelOpensTheMaxLevelWindow()
+		{
+			Restart("player");
+			try
+			{
+				foreach (string line in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Console", "type item.add 5 38 7", "key KeypadEnter", "key F1", "wait 0.5" })
+					Run(line);
+				Run("tap obj_academy(Clone)");
+				_program.WaitFor("WindowJournalRecipe(Clone)/TextHead: Academy");
+				Run("click CardPrefab(Clone)");
+				// opened (free), level 1, level 2: the last level of its upgrade
+				for (int i = 0; i < 3; i++)
+				{
+					_program.WaitFor("WindowUpgradeRecipe(Clone)/Btn/Btn");
+					Run("click WindowUpgradeRecipe(Clone)/Btn/Btn");
+					_program.WaitFor("WindowUpgradeHeart(Clone)/Btn");
+					Run("click WindowUpgradeHeart(Clone)/Btn");
+				}
+				Assert.Contains("WindowCardMaxLvl(Clone)/Card/TxtName: Bread", _program.WaitFor("WindowCardMaxLvl(Clone)/BtnClose"));
+				Run("click WindowCardMaxLvl(Clone)/BtnClose");
+				Run("wait 0.5");
+				Run("click CardPrefab(Clone)");
+				Assert.Contains("WindowCardMaxLvl(Clone)/TxtHead: Top recipe level", _program.WaitFor("WindowCardMaxLvl(Clone)/BtnClose"));
+				Assert.Contains("i16:38 i16:2", _program.State().GetProperty("academy").GetProperty("items").EnumerateArray().Select(i => i.GetString()));
+				Run("click WindowCardMaxLvl(Clone)/BtnClose");
+				Run("wait 0.5");
+				Run("click WindowJournalRecipe(Clone)/BtnClose");
+				Run("wait 0.5");
+			}
+			finally
+			{
+				Restart("player");
+			}
 		}
 
 		[Fact]
