@@ -364,10 +364,9 @@ namespace GameServer
 		{
 			int id = c.I16();
 			string[] t = Tok(c.P.Raw[1500]);
-			string cond = (string)BalancerInfo(id).Element("activate")?.Attribute("conditions") ?? "";
-			int level = cond.Contains("level/moreEqual/") ? int.Parse(cond.Substring(cond.LastIndexOf('/') + 1)) : 0;
-			bool ok = Val(t[1]) == id && t[2] == "bool:0" && c.P.Level >= level;
-			if (ok) c.P.Raw[1500] = $"{t[0]} {t[1]} bool:1 i32:{Now} u8:0 i32:{Now} i32:0 i16:{(int)BalancerInfo(id).Attribute("skip_id")} i16:0";
+			var info = BalancerInfo(id);
+			bool ok = Val(t[1]) == id && t[2] == "bool:0" && c.P.Level >= ActivateLevel(info.Element("activate"));
+			if (ok) c.P.Raw[1500] = $"{t[0]} {t[1]} bool:1 i32:{Now} u8:0 i32:{Now} i32:0 i16:{(int)info.Attribute("skip_id")} i16:0";
 			c.W16(id).WBool(ok);
 		}
 

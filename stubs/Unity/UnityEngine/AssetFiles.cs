@@ -109,9 +109,9 @@ namespace UnityEngine
 						if (t == null) continue;
 						if (prefabs.TryGetValue(p[1], out Action<GameObject> b)) { b(t.gameObject); if (proto != null && proto != g.transform && p.Length == 2) proto.gameObject.SetActive(false); }
 						else if (p[1].Split(':') is var m && m.Length >= 3 && (m[0] == "Animator" || m[0] == "AnimatorState" || m[0] == "AnimationEvent" && m.Length >= 4)) SetAnimator(t.gameObject, m);
-						else if (p[1].Split(':') is var r && r.Length == 5 && r[0] == "Anchors" && t is RectTransform rt)
+						else if (m.Length == 5 && m[0] == "Anchors" && t is RectTransform rt)
 						{
-							float F(int i) => float.Parse(r[i], System.Globalization.CultureInfo.InvariantCulture);
+							float F(int i) => float.Parse(m[i], System.Globalization.CultureInfo.InvariantCulture);
 							rt.anchorMin = new Vector2(F(1), F(2));
 							rt.anchorMax = new Vector2(F(3), F(4));
 						}
