@@ -26,10 +26,14 @@ namespace GameServer
 			_socket = new GameSocket(8448);
 		}
 
+		// the buildings that the tutorials repair (TutorialCowsBuild, TutorialBalancerBuild, TutorialAcademyUpgrade): built -> broken
+		static readonly System.Collections.Generic.Dictionary<int, int> Broken = new System.Collections.Generic.Dictionary<int, int> { { 15, 5009 }, { 20, 5010 }, { 5030, 5028 }, { 5036, 5034 } };
+
 		// player.json; as a new player: level 0 without xp and stars (no academy box to open), 2 wheat and the wheat (uid 3)
 		// ripe, in the orders only slot 1 with the first order (4 wheat, Level0's: the ripe wheat's harvest makes them up;
 		// 4 coins and 2 xp a wheat, as the client's awards of needs; slot 2 opens at level 1), the box slot empty, the balancer
-		// (raw 1500: count, module id) not yet activated
+		// (raw 1500: count, module id) not yet activated; the cow farm, the feedmill, the tent and the academy still broken, no
+		// cow, bakery (Level1 repairs it) or juice press
 		static PlayerState Player(bool fresh)
 		{
 			PlayerState p = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
@@ -46,6 +50,12 @@ namespace GameServer
 			p.Orders.Awards = new System.Collections.Generic.List<string> { "0/2/16,0/0/8", "", "" };
 			p.Boxes.Items = new System.Collections.Generic.List<string> { "u8:0 i32:0 i16:-1" };
 			if (p.Raw.TryGetValue(1500, out string b)) p.Raw[1500] = string.Join(" ", b.Split(' ').Take(2)) + " bool:0";
+			foreach (var o in p.Objects.Where(o => Broken.ContainsKey(o.Id)))
+			{
+				o.Id = Broken[o.Id];
+				o.State.Clear();
+			}
+			p.Objects.RemoveAll(o => o.Id == 17 || o.Id == 6 || o.Id == 2012);
 			return p;
 		}
 

@@ -192,7 +192,7 @@ namespace Brirerix.Tests
 		public void E8_TheLastLevelShowsTheMaxLevelWindow()
 		{
 			// the debug window's LevelUp gives the XP of the next level; the level-up window opens once a window closes
-			for (int level = 2; level <= 5; level++)
+			for (int level = 2; level <= 10; level++)
 			{
 				Do("key F1", "wait 0.5", "click defaultItem(Clone)=Resources", "click StateButton(Clone)=LevelUp", "click StateButton(Clone)=Close",
 					"click BtnShop", "wait 1", "click WindowShop(Clone)/BtnClose");
@@ -200,7 +200,7 @@ namespace Brirerix.Tests
 				Do("click WindowLevelUp(Clone)/BtnContinue", "wait 0.5");
 				Assert.Equal(level, _program.State().GetProperty("level").GetInt32());
 			}
-			// levels.xml: 5 is the last level
+			// levels.xml: 10 is the last level
 			string screen = _program.WaitFor("WindowMaxLvl", 2);
 			Assert.Contains("WindowMaxLvl(Clone)/TxtHead: Top level", screen);
 			screen = Do("click WindowMaxLvl(Clone)/BtnContinue", "wait 0.5");

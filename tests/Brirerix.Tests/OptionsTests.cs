@@ -14,7 +14,7 @@ namespace Brirerix.Tests
 {
 	// Issue 24: options, sound, analytics and metrics, logging, tutorials, UI helpers, the window system (H1-L1).
 	[Collection("Program")]
-	public class OptionsTests
+	public partial class OptionsTests
 	{
 		readonly ProgramFixture _program;
 		public OptionsTests(ProgramFixture program) { _program = program; }
