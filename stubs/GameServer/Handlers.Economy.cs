@@ -85,15 +85,17 @@ namespace GameServer
 			WriteItems(c, award);
 		}
 
-		// storage id: the next level, for its cost
+		// storage id: the next level, for its cost; the first upgrade (no storage upgraded yet, a full storage's: the client
+		// buys what lacks first otherwise) charges only the cost items held in full, as CmdStorageUpgrade does
 		[Req(2, Reply = false)]
 		static void UpgradeStorage(Ctx c)
 		{
 			int id = c.I16();
+			bool first = c.P.Storage.Values.All(l => l == 0);
 			c.P.Storage[id] = c.P.Storage.GetValueOrDefault(id) + 1;
 			var level = Data("storage.xml").Elements("storage").First(s => (int)s.Attribute("id") == id)
 				.Elements("level").First(l => (int)l.Attribute("index") == c.P.Storage[id]);
-			Add(c, ItemList((string)level.Attribute("cost")), -1);
+			Add(c, ItemList((string)level.Attribute("cost")).Where(i => !first || c.P.Resource(i.Type, i.Id).Count >= i.Count), -1);
 		}
 
 		// module id, count (u8), items -> the diamonds paid (elementConfig diamondCost a piece)
