@@ -113,10 +113,7 @@ namespace Brirerix.gui.comp.list
 
 		protected void onHolderClick(int index, PointerEventData evt)
 		{
-			if (IsInteractive == null || IsInteractive())
-			{
-				_selection.onViewClick(index, evt);
-			}
+			_selection.onViewClick(index, evt);
 		}
 
 		protected void onHolderDown(int index, Transform item, PointerEventData evt)
