@@ -33,7 +33,7 @@ namespace GameServer
 		// ripe, in the orders only slot 1 with the first order (4 wheat, Level0's: the ripe wheat's harvest makes them up;
 		// 4 coins and 2 xp a wheat, as the client's awards of needs; slot 2 opens at level 1), the box slot empty, the balancer
 		// (raw 1500: count, module id) not yet activated; the cow farm, the feedmill, the tent and the academy still broken, no
-		// cow, bakery (Level1 repairs it) or juice press
+		// cow, bakery (Level1 repairs it) or juice press; no academy card opened (AcademyUpgrade opens 18 and 72 free)
 		static PlayerState Player(bool fresh)
 		{
 			PlayerState p = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
@@ -49,6 +49,7 @@ namespace GameServer
 			p.Orders.Items = new System.Collections.Generic.List<string> { "i16:1 bool:1 i32:0 u8:1 i32:0 i32:500 u8:1 u8:0 u16:20 i32:4", "i16:2 bool:0", "i16:3 bool:0" };
 			p.Orders.Awards = new System.Collections.Generic.List<string> { "0/2/16,0/0/8", "", "" };
 			p.Boxes.Items = new System.Collections.Generic.List<string> { "u8:0 i32:0 i16:-1" };
+			p.Academy.Items.Clear();
 			if (p.Raw.TryGetValue(1500, out string b)) p.Raw[1500] = string.Join(" ", b.Split(' ').Take(2)) + " bool:0";
 			foreach (var o in p.Objects.Where(o => Broken.ContainsKey(o.Id)))
 			{

@@ -381,6 +381,8 @@ namespace Brirerix.Tests
 				Run("wait 1");
 				Assert.Contains(" bool:1 i32:", Tent());
 				Assert.Contains("u8:10 i32:", Tent());
+				Run("tap obj_tent_broken(Clone)");
+				Run("wait 1");
 				Run("tap obj_tent(Clone)");
 				Assert.Contains("SelectedInfo/StateOrder/BtnLoad", _program.WaitFor("StateOrders(Clone)/TxtHead: Esmeralda's tent"));
 				Run("click WindowBalancer2(Clone)/BtnClose");

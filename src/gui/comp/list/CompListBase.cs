@@ -111,12 +111,13 @@ namespace Brirerix.gui.comp.list
 			updateData();
 		}
 
+		/// <summary>
+		/// Taken as the press is: the holder's button has checked its own key, so under a lock the
+		/// row a pickout opens (a tutorial's) is clicked.
+		/// </summary>
 		protected void onHolderClick(int index, PointerEventData evt)
 		{
-			if (IsInteractive == null || IsInteractive())
-			{
-				_selection.onViewClick(index, evt);
-			}
+			_selection.onViewClick(index, evt);
 		}
 
 		protected void onHolderDown(int index, Transform item, PointerEventData evt)
