@@ -60,9 +60,28 @@ namespace GameServer
 			c.P.Orders.Items[i] = string.Join(" ", t.Take(3)) + " u8:" + state + " i32:" + Now + rest;
 		}
 
-		// no order to give: an empty reply (the client reads no order)
+		// i16 slot -> the order (i32 uid, u8 count, items): the first of the orders' next needs, to a slot waiting for an order
+		// (state 0, or 2 with its time over), which then holds it (state 1) under a new uid; its award the needs' "default"
+		// costs (elementConfig.xml) summed, as the client's OrdersDataProvider.GetSlotAwards reckons it. None to give: an
+		// empty reply (the client reads no order)
 		[Req(503)]
-		static void OrdersGetOrder(Ctx c) => OrderSlot(c, c.I16());
+		static void OrdersGetOrder(Ctx c)
+		{
+			int i = OrderSlot(c, c.I16());
+			if (c.P.Orders.Next.Count == 0) return;
+			string[] t = Tok(c.P.Orders.Items[i]);
+			if (Val(t[3]) != 0 && (Val(t[3]) != 2 || Val(t[4]) + Val(t[5]) > Now)) throw new System.IO.InvalidDataException("order slot " + Val(t[0]) + " has an order");
+			var needs = ItemList(c.P.Orders.Next[0]);
+			c.P.Orders.Next.RemoveAt(0);
+			var elements = Data("elementConfig.xml").Elements().ToList();
+			c.P.Orders.Awards[i] = string.Join(",", needs
+				.SelectMany(n => ItemList((string)elements.First(e => (int)e.Attribute("id") == n.Id).Elements("cost").FirstOrDefault(k => (string)k.Attribute("key") == "default")?.Attribute("value"))
+					.Select(a => (a.Type, a.Id, Count: a.Count * n.Count)))
+				.GroupBy(a => (a.Type, a.Id)).Select(g => g.Key.Type + "/" + g.Key.Id + "/" + g.Sum(a => a.Count)));
+			string order = "i32:" + c.P.NewUid() + " u8:" + needs.Count + string.Concat(needs.Select(n => " u8:" + n.Type + " u16:" + n.Id + " i32:" + n.Count));
+			SetOrderState(c, i, 1, " " + order);
+			c.WTokens(order);
+		}
 
 		// spends the order's needs; the award waits (state 4)
 		[Req(504)]

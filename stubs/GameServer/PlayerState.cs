@@ -17,7 +17,8 @@ namespace GameServer
 	//  resources, usable: [{type, id, count}]; storage: {"<storage id>": level}
 	//  timers: [{uid, timestamp, params: [short...]}]; recipes: [{uid, recipeId, timerUid, state, start, finish, object}]
 	//  orders, quests, boxes, academy: {access, timestamp, items: ["<tokens> per entry"], tail: "<tokens>",
-	//    awards: ["type/id/count,... given for the entry of the same index"]}
+	//    awards: ["type/id/count,... given for the entry of the same index"]}; orders' next: ["type/id/count,..."]: the needs
+	//    of the orders to give next, in turn (503)
 	//  mailbox: [{id, state, time, awards: [{type, id, count}], title, description, text}]
 	//  payments: [{uid, timestamp, bought: [{goodId, count}]}]; purchases: ["<tokens> per bought item"]
 	//  options: {"<profile option id>": "<payload as hex>"} (Opt_Base.toBuffer's payload)
@@ -48,7 +49,7 @@ namespace GameServer
 		public class Item { public int Type, Id, Count; }
 		public class Timer { public int Uid, Timestamp; public List<int> Params = new List<int>(); }
 		public class Recipe { public int Uid, RecipeId, TimerUid, State, Start, Finish, Object; } // Object: the uid it runs on (uid*100+slot in a parallel crafter)
-		public class Module { public bool Access; public int Timestamp; public List<string> Items = new List<string>(), Awards = new List<string>(); public string Tail = ""; }
+		public class Module { public bool Access; public int Timestamp; public List<string> Items = new List<string>(), Awards = new List<string>(), Next = new List<string>(); public string Tail = ""; }
 		public class Message { public int Id, State, Time; public List<Item> Awards = new List<Item>(); public string Title, Description, Text; }
 		public class Payment { public int Uid, Timestamp; public List<Bought> Bought = new List<Bought>(); }
 		public class Bought { public int GoodId, Count; }

@@ -31,9 +31,9 @@ namespace GameServer
 
 		// player.json; as a new player: level 0 without xp and stars (no academy box to open), 2 wheat and the wheat (uid 3)
 		// ripe, in the orders only slot 1 with the first order (4 wheat, Level0's: the ripe wheat's harvest makes them up;
-		// 4 coins and 2 xp a wheat, as the client's awards of needs; slot 2 opens at level 1), the box slot empty, the balancer
-		// (raw 1500: count, module id) not yet activated; the cow farm, the feedmill, the tent and the academy still broken, no
-		// cow, bakery (Level1 repairs it) or juice press
+		// 4 coins and 2 xp a wheat, as the client's awards of needs; slot 2 opens at level 1) and next Level1's second order
+		// (1 bread, TutorialLevel1), the box slot empty, the balancer (raw 1500: count, module id) not yet activated; the cow
+		// farm, the feedmill, the tent and the academy still broken, no cow, bakery (Level1 repairs it) or juice press
 		static PlayerState Player(bool fresh)
 		{
 			PlayerState p = PlayerState.Load(Path.Combine(Root, "stubs", "GameServer", "player.json"));
@@ -48,6 +48,7 @@ namespace GameServer
 			p.Objects.Find(o => o.Uid == 3).State[17] = "i32:0 u8:1 i32:" + recipe + " u16:0";
 			p.Orders.Items = new System.Collections.Generic.List<string> { "i16:1 bool:1 i32:0 u8:1 i32:0 i32:500 u8:1 u8:0 u16:20 i32:4", "i16:2 bool:0", "i16:3 bool:0" };
 			p.Orders.Awards = new System.Collections.Generic.List<string> { "0/2/16,0/0/8", "", "" };
+			p.Orders.Next = new System.Collections.Generic.List<string> { "0/38/1" };
 			p.Boxes.Items = new System.Collections.Generic.List<string> { "u8:0 i32:0 i16:-1" };
 			if (p.Raw.TryGetValue(1500, out string b)) p.Raw[1500] = string.Join(" ", b.Split(' ').Take(2)) + " bool:0";
 			foreach (var o in p.Objects.Where(o => Broken.ContainsKey(o.Id)))

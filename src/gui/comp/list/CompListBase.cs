@@ -111,12 +111,11 @@ namespace Brirerix.gui.comp.list
 			updateData();
 		}
 
+		// A holder's click and press come through its button, which takes them only when its own key is interactive
+		// (a tutorial's lock lets a picked-out row through, as the shop's good)
 		protected void onHolderClick(int index, PointerEventData evt)
 		{
-			if (IsInteractive == null || IsInteractive())
-			{
-				_selection.onViewClick(index, evt);
-			}
+			_selection.onViewClick(index, evt);
 		}
 
 		protected void onHolderDown(int index, Transform item, PointerEventData evt)
