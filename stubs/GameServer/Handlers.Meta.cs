@@ -78,7 +78,7 @@ namespace GameServer
 				.SelectMany(n => ItemList((string)elements.First(e => (int)e.Attribute("id") == n.Id).Elements("cost").FirstOrDefault(k => (string)k.Attribute("key") == "default")?.Attribute("value"))
 					.Select(a => (a.Type, a.Id, Count: a.Count * n.Count)))
 				.GroupBy(a => (a.Type, a.Id)).Select(g => g.Key.Type + "/" + g.Key.Id + "/" + g.Sum(a => a.Count)));
-			string order = "i32:" + c.P.NewUid() + " u8:" + needs.Count + string.Concat(needs.Select(n => " u8:" + n.Type + " u16:" + n.Id + " i32:" + n.Count));
+			string order = "i32:" + ++c.P.LastOrderUid + " u8:" + needs.Count + string.Concat(needs.Select(n => " u8:" + n.Type + " u16:" + n.Id + " i32:" + n.Count));
 			SetOrderState(c, i, 1, " " + order);
 			c.WTokens(order);
 		}

@@ -7,7 +7,8 @@ namespace GameServer
 {
 	// player.json (read at each Start; changes stay in memory for the server's run). Payloads marked <tokens>
 	// are Tokens texts ("u8:1 i32:5 str8:abc") written as the client's reader reads them.
-	//  gid, level, xp, serviceKey, lastUid (last uid given to an object), lastTimerUid (last uid given to a timer or recipe)
+	//  gid, level, xp, serviceKey, lastUid (last uid given to an object), lastTimerUid (last uid given to a timer or recipe),
+	//  lastOrderUid (last uid given to an order, apart from lastUid, which the client counts too for the objects it buys)
 	//  future: seconds the server's clock runs ahead (service 1 ToFuture)
 	//  labelsAccepted: ids of the player's labels whose help was taken (2506)
 	//  googleId: the Google id linked to the player; googleProfiles: {"<Google id>": level of the other profile it owns}
@@ -25,7 +26,7 @@ namespace GameServer
 	//  raw: {"<DATA request id>": "<tokens>"}: the reply payload of a request that has no handler of its own
 	public class PlayerState
 	{
-		public int Gid = 1, Level = 1, Xp, LastUid, LastTimerUid, Future;
+		public int Gid = 1, Level = 1, Xp, LastUid, LastTimerUid, LastOrderUid, Future;
 		public string ServiceKey = "service";
 		public MapInfo Map = new MapInfo();
 		public List<MapObject> Objects = new List<MapObject>();

@@ -8,7 +8,7 @@ namespace Brirerix.Tests
 		// J1 Level1's end: the new player's next order (1 bread) comes to order slot 2, which opens at level 1 (503); with
 		// the bakery repaired, the fields sown and a bread in the store (tutorials off), Level1 skips to its last step: the
 		// desk's window with that order selected, completed (504), its award (508) brings level 2 and Level1 ends (4505);
-		// Level2 then starts and its picked-out shop good (a field) is taken under the tutorial's lock (move mode).
+		// Level2 then starts and its picked-out shop good (a field) is taken under the tutorial's lock and bought (900).
 		[Fact]
 		public void J1_Level1sLastStepPerformsTheBreadOrderTheNewPlayerGetsAtLevel1AndEndsOnLevel2()
 		{
@@ -61,6 +61,7 @@ namespace Brirerix.Tests
 				_program.WaitFor("PickoutClickRightTop", 3);
 				_program.Run("click PrefabGoodsMenu(Clone)/Content/defaultItem(Clone)=Field");
 				Assert.Contains("mode Move", _program.WaitFor("WindowMapEditor", 3));
+				Assert.DoesNotContain("appError", Printed("click BuyButton/Btn", "wait 1"));
 			}
 			finally
 			{
