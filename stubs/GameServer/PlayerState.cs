@@ -7,7 +7,8 @@ namespace GameServer
 {
 	// player.json (read at each Start; changes stay in memory for the server's run). Payloads marked <tokens>
 	// are Tokens texts ("u8:1 i32:5 str8:abc") written as the client's reader reads them.
-	//  gid, level, xp, serviceKey, lastUid (last uid given to an object), lastTimerUid (last uid given to a timer or recipe)
+	//  gid, level, xp, serviceKey, lastUid (last uid given to an object), lastTimerUid (last uid given to a timer or recipe),
+	//  lastOrderUid (last uid given to an order, apart from lastUid, which the client counts too for the objects it buys)
 	//  future: seconds the server's clock runs ahead (service 1 ToFuture)
 	//  labelsAccepted: ids of the player's labels whose help was taken (2506)
 	//  googleId: the Google id linked to the player; googleProfiles: {"<Google id>": level of the other profile it owns}
@@ -17,14 +18,15 @@ namespace GameServer
 	//  resources, usable: [{type, id, count}]; storage: {"<storage id>": level}
 	//  timers: [{uid, timestamp, params: [short...]}]; recipes: [{uid, recipeId, timerUid, state, start, finish, object}]
 	//  orders, quests, boxes, academy: {access, timestamp, items: ["<tokens> per entry"], tail: "<tokens>",
-	//    awards: ["type/id/count,... given for the entry of the same index"]}
+	//    awards: ["type/id/count,... given for the entry of the same index"]}; orders' next: ["type/id/count,..."]: the needs
+	//    of the orders to give next, in turn (503)
 	//  mailbox: [{id, state, time, awards: [{type, id, count}], title, description, text}]
 	//  payments: [{uid, timestamp, bought: [{goodId, count}]}]; purchases: ["<tokens> per bought item"]
 	//  options: {"<profile option id>": "<payload as hex>"} (Opt_Base.toBuffer's payload)
 	//  raw: {"<DATA request id>": "<tokens>"}: the reply payload of a request that has no handler of its own
 	public class PlayerState
 	{
-		public int Gid = 1, Level = 1, Xp, LastUid, LastTimerUid, Future;
+		public int Gid = 1, Level = 1, Xp, LastUid, LastTimerUid, LastOrderUid, Future;
 		public string ServiceKey = "service";
 		public MapInfo Map = new MapInfo();
 		public List<MapObject> Objects = new List<MapObject>();
@@ -48,7 +50,7 @@ namespace GameServer
 		public class Item { public int Type, Id, Count; }
 		public class Timer { public int Uid, Timestamp; public List<int> Params = new List<int>(); }
 		public class Recipe { public int Uid, RecipeId, TimerUid, State, Start, Finish, Object; } // Object: the uid it runs on (uid*100+slot in a parallel crafter)
-		public class Module { public bool Access; public int Timestamp; public List<string> Items = new List<string>(), Awards = new List<string>(); public string Tail = ""; }
+		public class Module { public bool Access; public int Timestamp; public List<string> Items = new List<string>(), Awards = new List<string>(), Next = new List<string>(); public string Tail = ""; }
 		public class Message { public int Id, State, Time; public List<Item> Awards = new List<Item>(); public string Title, Description, Text; }
 		public class Payment { public int Uid, Timestamp; public List<Bought> Bought = new List<Bought>(); }
 		public class Bought { public int GoodId, Count; }
