@@ -10,9 +10,9 @@ namespace Brirerix.Tests
 
 		// J1: the new player at level 3 with six fields (Level2 skips) gets Trees (its tree bed), then Juice (the press in the
 		// shop, bought through the good's row under the lock); at level 6 CowsBuild repairs the broken farm and feedmill
-		// (trashes with a modificator), then CowsBuy starts (the cow a shop good).
+		// (trashes with a modificator), then CowsBuy starts (the cow a shop good); its end and a level-up to 7 start BalancerBuild.
 		[Fact]
-		public void J1_TreesJuiceCowsBuildAndCowsBuyStartWhenTheirConditionsHoldAndRunOnThePlayersActions()
+		public void J1_TreesJuiceCowsBuildCowsBuyAndBalancerBuildStartWhenTheirConditionsHoldAndRunOnThePlayersActions()
 		{
 			Restart("player new");
 			try
@@ -82,6 +82,16 @@ namespace Brirerix.Tests
 				_program.Run("click PrefabBuy(Clone)/PrefabNormal(Clone)/Btn");
 				Assert.Contains("[server] data 217", Printed("click PrefabBuy(Clone)/PrefabAccept(Clone)/Btn", "wait 2"));
 				Assert.Contains("PickoutDNDFeedCow", _program.Screen());
+				_program.Run("drag FeedBtn/Btn Group/defaultItem(Clone)/Collider#1");
+				_program.Run("wait 1");
+				_program.Run("click WindowAnimals(Clone)/BtnClose");
+				_program.WaitFor("Cows give milk when fed.", 5);
+				_program.Run("click BubbleWindow(Clone)/BtnNext");
+				log = Printed(LevelUp) + Printed("wait 25");
+				Assert.Contains("[server] data 4505 TutorialComplete", log);
+				Assert.Contains("[server] data 4503 TutorialStart", log);
+				Assert.Equal("BalancerBuild Trash", Startable());
+				Assert.Equal("BalancerBuild", Get<ScriptProxy>().RunningTutorialKey);
 			}
 			finally
 			{
