@@ -15,6 +15,10 @@ namespace GameServer
 		static List<PlayerState.Item> ItemList(string s) => (s ?? "").Split(',', System.StringSplitOptions.RemoveEmptyEntries)
 			.Select(p => p.Split('/')).Select(p => new PlayerState.Item { Type = int.Parse(p[0]), Id = int.Parse(p[1]), Count = int.Parse(p[2]) }).ToList();
 
+		// an element's cost of that key in elementConfig.xml ("type/id/count,..."; none: null)
+		static string ElementCost(int id, string key) => (string)Data("elementConfig.xml").Elements().FirstOrDefault(e => (int)e.Attribute("id") == id)?
+			.Elements("cost").FirstOrDefault(k => (string)k.Attribute("key") == key)?.Attribute("value");
+
 		static void Add(Ctx c, IEnumerable<PlayerState.Item> items, int sign = 1)
 		{
 			foreach (var i in items) c.P.Resource(i.Type, i.Id).Count += sign * i.Count;
@@ -76,9 +80,7 @@ namespace GameServer
 		static void SellElements(Ctx c)
 		{
 			var item = ReadItem(c);
-			var market = Data("elementConfig.xml").Elements().First(e => (int)e.Attribute("id") == item.Id)
-				.Elements("cost").First(k => (string)k.Attribute("key") == "market");
-			var award = ItemList((string)market.Attribute("value"));
+			var award = ItemList(ElementCost(item.Id, "market") ?? throw new InvalidDataException("no market cost of " + item.Id));
 			award.ForEach(a => a.Count *= item.Count);
 			Add(c, new[] { item }, -1);
 			Add(c, award);

@@ -73,10 +73,8 @@ namespace GameServer
 			if (Val(t[3]) != 0 && (Val(t[3]) != 2 || Val(t[4]) + Val(t[5]) > Now)) throw new System.IO.InvalidDataException("order slot " + Val(t[0]) + " has an order");
 			var needs = ItemList(c.P.Orders.Next[0]);
 			c.P.Orders.Next.RemoveAt(0);
-			var elements = Data("elementConfig.xml").Elements().ToList();
 			c.P.Orders.Awards[i] = string.Join(",", needs
-				.SelectMany(n => ItemList((string)elements.First(e => (int)e.Attribute("id") == n.Id).Elements("cost").FirstOrDefault(k => (string)k.Attribute("key") == "default")?.Attribute("value"))
-					.Select(a => (a.Type, a.Id, Count: a.Count * n.Count)))
+				.SelectMany(n => ItemList(ElementCost(n.Id, "default")).Select(a => (a.Type, a.Id, Count: a.Count * n.Count)))
 				.GroupBy(a => (a.Type, a.Id)).Select(g => g.Key.Type + "/" + g.Key.Id + "/" + g.Sum(a => a.Count)));
 			string order = "i32:" + ++c.P.LastOrderUid + " u8:" + needs.Count + string.Concat(needs.Select(n => " u8:" + n.Type + " u16:" + n.Id + " i32:" + n.Count));
 			SetOrderState(c, i, 1, " " + order);
@@ -309,8 +307,7 @@ namespace GameServer
 			if (Val(t[1]) != id || at + 4 >= t.Length || Val(t[at]) == 10) throw new System.IO.InvalidDataException("balancer slot " + k);
 			int type = Val(t[at + 2]), item = Val(t[at + 3]), count = Val(t[at + 4]);
 			Spend(c, type, item, count);
-			var costs = Data("elementConfig.xml").Descendants("element").FirstOrDefault(e => (int)e.Attribute("id") == item)?.Elements("cost");
-			string award = (string)(costs?.FirstOrDefault(e => (string)e.Attribute("key") == "balancer") ?? costs?.FirstOrDefault(e => (string)e.Attribute("key") == "default"))?.Attribute("value");
+			string award = ElementCost(item, "balancer") ?? ElementCost(item, "default");
 			GiveAwards(c, string.Join(",", (award ?? "").Split(',', System.StringSplitOptions.RemoveEmptyEntries)
 				.Select(a => a.Split('/')).Select(a => a[0] + "/" + a[1] + "/" + int.Parse(a[2]) * count)), false);
 			t[at] = "u8:10";
