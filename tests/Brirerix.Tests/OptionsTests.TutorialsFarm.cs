@@ -5,9 +5,6 @@ namespace Brirerix.Tests
 {
 	public partial class OptionsTests
 	{
-		static readonly string[] LevelUp = { "key F1", "wait 0.5", "click defaultItem(Clone)=Resources", "click StateButton(Clone)=LevelUp",
-			"click StateButton(Clone)=Close", "click BtnShop", "wait 1", "click WindowShop(Clone)/BtnClose", "wait 1", "click WindowLevelUp(Clone)/BtnContinue", "wait 1" };
-
 		// J1: the new player at level 3 with six fields (Level2 skips) gets Trees (its tree bed), then Juice (the press in the
 		// shop, bought through the good's row under the lock); at level 6 CowsBuild repairs the broken farm and feedmill
 		// (trashes with a modificator), then CowsBuy starts (the cow a shop good); its end and a level-up to 7 start BalancerBuild.
@@ -17,11 +14,9 @@ namespace Brirerix.Tests
 			Restart("player new");
 			try
 			{
-				for (int i = 0; i < 3; i++) Printed(LevelUp);
-				Printed("key F1", "wait 0.5", "click defaultItem(Clone)=Resources", "click StateButton(Clone)=+100 000 Coins", "click StateButton(Clone)=Close");
-				for (int i = 0; i < 3; i++)
-					Printed("click BtnShop", "wait 1", "click PrefabTabsMenu(Clone)/Content/defaultItem(Clone)=Buildings",
-						"click PrefabGoodsMenu(Clone)/Content/defaultItem(Clone)=Field", "wait 0.5", "click BuyButton/Btn", "wait 1");
+				LevelUps(3);
+				DebugWindow("Resources", "click StateButton(Clone)=+100 000 Coins", "click StateButton(Clone)=Close");
+				BuyFields(3);
 				Assert.Equal(3, _program.State().GetProperty("level").GetInt32());
 				Settings.EnableTutorials = true;
 				_program.Run("server error 100 another login");
@@ -30,9 +25,7 @@ namespace Brirerix.Tests
 				Assert.Equal("Trees Juice", Startable());
 				_program.WaitFor("Trees give fruit again and again.", 5);
 				// under the tutorial's lock the debug window's rows still switch (ALWAYS_INTERACTIVE)
-				_program.Run("key F1");
-				_program.Run("wait 0.5");
-				_program.Run("click defaultItem(Clone)=Resources");
+				DebugWindow("Resources");
 				Assert.Contains("StateButton(Clone): LevelUp", _program.Screen());
 				_program.Run("click StateButton(Clone)=Close");
 				_program.Run("click BubbleWindow(Clone)/BtnNext");
@@ -55,9 +48,7 @@ namespace Brirerix.Tests
 				Assert.Contains("obj_juice_press(Clone) cell 150,129", _program.WaitFor("Buy things in the shop.", 3));
 				_program.Run("click BubbleWindow(Clone)/BtnNext");
 
-				log = "";
-				for (int i = 0; i < 3; i++) log += Printed(LevelUp);
-				log += Printed("wait 10");
+				log = LevelUps(3) + Printed("wait 10");
 				Assert.Contains("[server] data 4505 TutorialComplete", log);
 				Assert.Contains("[server] data 4503 TutorialStart", log);
 				Assert.Equal("CowsBuild", Get<ScriptProxy>().RunningTutorialKey);
@@ -87,7 +78,7 @@ namespace Brirerix.Tests
 				_program.Run("click WindowAnimals(Clone)/BtnClose");
 				_program.WaitFor("Cows give milk when fed.", 5);
 				_program.Run("click BubbleWindow(Clone)/BtnNext");
-				log = Printed(LevelUp) + Printed("wait 25");
+				log = LevelUps(1) + Printed("wait 25");
 				Assert.Contains("[server] data 4505 TutorialComplete", log);
 				Assert.Contains("[server] data 4503 TutorialStart", log);
 				Assert.Equal("BalancerBuild Trash", Startable());

@@ -15,9 +15,7 @@ namespace Brirerix.Tests
 			try
 			{
 				Restart("player new");
-				foreach (string line in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Resources", "click StateButton(Clone)=+10 XP",
-					"click StateButton(Clone)=Close", "click BtnShop", "wait 1", "click WindowShop(Clone)/BtnClose" })
-					_program.Run(line);
+				DebugWindow("Resources", "click StateButton(Clone)=+10 XP", "click StateButton(Clone)=Close", "click BtnShop", "wait 1", "click WindowShop(Clone)/BtnClose");
 				_program.WaitFor("WindowLevelUp(Clone)/BtnContinue");
 				_program.Run("click WindowLevelUp(Clone)/BtnContinue");
 				_program.Run("wait 1");
@@ -31,8 +29,7 @@ namespace Brirerix.Tests
 					_program.Run("drag ItemsList/defaultItem(Clone)#1 cell " + cell);
 					_program.Run("wait 2");
 				}
-				foreach (string line in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Console", "type item.addr 38 1", "key KeypadEnter", "key F1", "wait 1" })
-					_program.Run(line);
+				DebugWindow("Console", "type item.addr 38 1", "key KeypadEnter", "key F1", "wait 1");
 				Assert.Equal(1, _program.Resource(38));
 				Settings.EnableTutorials = true;
 				_program.Run("server error 100 another login");

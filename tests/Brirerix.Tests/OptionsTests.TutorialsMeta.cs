@@ -7,16 +7,6 @@ namespace Brirerix.Tests
 {
 	public partial class OptionsTests
 	{
-		// The debug window's LevelUp, a window closed (the level-up window waits for it), the level-up accepted.
-		void LevelUps(int n)
-		{
-			for (int i = 0; i < n; i++)
-				foreach (string l in new[] { "key F1", "wait 0.5", "click defaultItem(Clone)=Resources", "click StateButton(Clone)=LevelUp",
-					"click StateButton(Clone)=Close", "click BtnShop", "wait 0.5", "click WindowShop(Clone)/BtnClose", "wait 1",
-					"click WindowLevelUp(Clone)/BtnContinue", "wait 1" })
-					_program.Run(l);
-		}
-
 		// J1 BalancerBuild, AcademyUpgrade: the new player at level 10 (tutorials off) has their starts (after Trees, Juice and
 		// CowsBuild, whose starts hold first; no academy card opened, so 18 and 72 upgrade free); the broken tent and academy are
 		// repaired by a tap (214, 213), as the tutorials wait for; under a lock the card a pickout opens is clicked, no other.
@@ -57,9 +47,7 @@ namespace Brirerix.Tests
 
 				Restart("player");
 				LevelUps(1);
-				foreach (string l in new[] { "click BtnShop", "wait 0.5", "click PrefabTabsMenu(Clone)/Content/defaultItem(Clone)=Buildings",
-					"click PrefabGoodsMenu(Clone)/Content/defaultItem(Clone)=Field", "wait 0.5", "click BuyButton/Btn", "wait 1" })
-					_program.Run(l);
+				BuyFields(1);
 				Settings.EnableTutorials = true;
 				_program.Run("server error 100 another login");
 				_program.WaitFor("WindowError(Clone)/BtnNext", 3);

@@ -5,14 +5,6 @@ namespace Brirerix.Tests
 {
 	public partial class OptionsTests
 	{
-		void DebugWindow(string section, params string[] lines)
-		{
-			_program.Run("key F1");
-			_program.Run("wait 0.5");
-			_program.Run("click defaultItem(Clone)=" + section);
-			foreach (string l in lines) _program.Run(l);
-		}
-
 		// J1: the new player at level 2 with six fields (Level2 skips) and a full barn: nothing starts at init; the barn's
 		// window starts StorageUpgrade (the upgrade of the full barn charges the coins only, the two nails it lacks not),
 		// then, the barn full again, StorageSell, whose pickout over the first item opens the sell window (option 52).
@@ -21,26 +13,8 @@ namespace Brirerix.Tests
 		{
 			Restart("player new");
 			DebugWindow("Resources", "click StateButton(Clone)=+100 000 Coins", "click StateButton(Clone)=Close");
-			for (int i = 0; i < 2; i++)
-			{
-				DebugWindow("Resources", "click StateButton(Clone)=LevelUp", "click StateButton(Clone)=Close");
-				_program.Run("click BtnShop");
-				_program.Run("wait 0.5");
-				_program.Run("click WindowShop(Clone)/BtnClose");
-				_program.WaitFor("WindowLevelUp", 3);
-				_program.Run("click WindowLevelUp(Clone)/BtnContinue");
-				_program.Run("wait 1");
-			}
-			for (int i = 0; i < 3; i++)
-			{
-				_program.Run("click BtnShop");
-				_program.Run("wait 0.5");
-				_program.Run("click PrefabTabsMenu(Clone)/Content/defaultItem(Clone)=Buildings");
-				_program.Run("click PrefabGoodsMenu(Clone)/Content/defaultItem(Clone)=Field");
-				_program.Run("wait 0.5");
-				_program.Run("click BuyButton/Btn");
-				_program.Run("wait 1");
-			}
+			LevelUps(2);
+			BuyFields(3);
 			DebugWindow("Console", "type item.add 0/20/50", "click SubmitBtn", "key F1");
 			Settings.EnableTutorials = true;
 			try

@@ -126,6 +126,34 @@ namespace Brirerix.Tests
 		// The keys of the registered tutorials that start now (not skipped, start condition holds).
 		static string Startable() => string.Join(" ", Get<ScriptProxy>().Tutorials.Values.Where(t => !t.SkipCondition && t.StartCondition).Select(t => t.Key));
 
+		// The debug window's section, then the lines run in it.
+		void DebugWindow(string section, params string[] lines)
+		{
+			_program.Run("key F1");
+			_program.Run("wait 0.5");
+			_program.Run("click defaultItem(Clone)=" + section);
+			foreach (string l in lines) _program.Run(l);
+		}
+
+		// The debug window's LevelUp, a window closed (the level-up window waits for it), the level-up accepted: n times; the
+		// servers' output.
+		string LevelUps(int n)
+		{
+			string log = "";
+			for (int i = 0; i < n; i++)
+				log += Printed("key F1", "wait 0.5", "click defaultItem(Clone)=Resources", "click StateButton(Clone)=LevelUp", "click StateButton(Clone)=Close",
+					"click BtnShop", "wait 1", "click WindowShop(Clone)/BtnClose", "wait 1", "click WindowLevelUp(Clone)/BtnContinue", "wait 1");
+			return log;
+		}
+
+		// n fields bought from the shop's Buildings.
+		void BuyFields(int n)
+		{
+			for (int i = 0; i < n; i++)
+				Printed("click BtnShop", "wait 1", "click PrefabTabsMenu(Clone)/Content/defaultItem(Clone)=Buildings",
+					"click PrefabGoodsMenu(Clone)/Content/defaultItem(Clone)=Field", "wait 0.5", "click BuyButton/Btn", "wait 1");
+		}
+
 		// J2: a menu button held down shows its hint, let go hides it; the academy (ready) carries its flag.
 		[Fact]
 		public void J2_HeldMenuButtonShowsItsHintAndTheReadyAcademyItsFlag()
