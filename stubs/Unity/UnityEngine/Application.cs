@@ -15,12 +15,13 @@ namespace UnityEngine
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
-		// Raised on the main thread only, as in Unity.
+		// Raised on the main thread only, as in Unity; a handler's exception goes to the player's log, not to the caller of Debug.Log.
 		public static event LogCallback logMessageReceived;
 
 		internal static void Raise(string text, string stackTrace, LogType type)
 		{
-			if (System.Threading.Thread.CurrentThread == Player.MainThread) logMessageReceived?.Invoke(text, stackTrace, type);
+			try { if (System.Threading.Thread.CurrentThread == Player.MainThread) logMessageReceived?.Invoke(text, stackTrace, type); }
+			catch (Exception e) { Debug.Print(LogType.Exception, Debug.Text(e), e.StackTrace); }
 		}
 
 		public static RuntimePlatform platform =>
