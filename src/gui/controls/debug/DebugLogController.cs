@@ -32,6 +32,8 @@ namespace Brirerix.gui.controls.debug {
             // added once.
             Application.logMessageReceived -= HandleUnityLog;
             Application.logMessageReceived += HandleUnityLog;
+            // The console views die with this build, so their listeners go when it is torn down.
+            Brirerix.app.AppData.Application.AppDestroyStart.addOnce(() => { LogAdded.removeAll(); Clear.removeAll(); });
         }
 
         private static void HandleUnityLog(string logString, string trace, LogType logType) {
