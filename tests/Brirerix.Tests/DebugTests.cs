@@ -93,7 +93,7 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
-		public void K1_UtilsErrorsGoToTheLogAndTheErrorWindow()
+		public void K1_UtilsErrorsGoToTheLogAndAServerErrorFromTheOpenConsoleReloadsToTheMainScreen()
 		{
 			Open("Utils");
 			_program.Run("click " + Btn + "ToggleMap");
@@ -103,8 +103,9 @@ namespace Brirerix.Tests
 			_program.Run("click " + Btn + "unhandled error");
 			Open("Console");
 			Assert.Contains("Text: Exception: А ну иди сюда...", _program.Screen());
-			Open("Utils");
-			_program.Run("click " + Btn + "server error");
+			// The console stays open through the reload (issue 31): the new start's log must not reach it.
+			_program.Run("type serverError");
+			_program.Run("key KeypadEnter");
 			Assert.Contains("WindowError(Clone)/Description: Something went wrong.", _program.WaitFor("WindowError", 3));
 			_program.Run("click WindowError(Clone)/BtnNext");
 			string screen = _program.Screen();
@@ -113,6 +114,7 @@ namespace Brirerix.Tests
 				_program.Run("wait 0.25");
 				screen = _program.Screen();
 			}
+			Assert.Contains("RootUI/main_menu/MenuMain2", screen);
 			Assert.DoesNotContain("WindowError", screen);
 			Assert.DoesNotContain("DebugWindow2", screen);
 		}
