@@ -31,18 +31,15 @@ namespace Brirerix.locations
             Areas[mapArea.Id] = mapArea;
         }
 
-        /// <summary>
-        /// Throws KeyNotFoundException for an unknown id.
-        /// </summary>
         public MapArea GetAreaById(int id)
         {
-            return Areas[id];
+            Areas.TryGetValue(id, out MapArea area);
+            return area;
         }
 
         public bool IsAreaOpened(int id)
         {
             MapArea area = GetAreaById(id);
-            // An unknown id throws in GetAreaById before this null check can be reached.
             return area == null || area.IsOpened;
         }
 
