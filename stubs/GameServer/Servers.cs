@@ -72,7 +72,8 @@ namespace GameServer
 
 		// "discovery status <n>": whereToConnect answers status n (2 = the update window);
 		// "push <id> [tokens]": a DATA frame of type id to the client, payload as Tokens.Write reads it;
-		// "player [new]": the player state of player.json again, or as a new player (the client sees it at its next start);
+		// "player [new | <file>]": the player state of player.json again, or as a new player, or of that file (a path from the
+		// project root) (the client sees it at its next start);
 		// "hide <path>" / "show <path>": the resource server answers 404 for that file or bundle (a path from the project root);
 		// "pings": how many PING frames the game server has answered;
 		// "close": the game server drops its clients' connections; "error <code> [message]": an ERROR frame to the client;
@@ -87,8 +88,8 @@ namespace GameServer
 				if (a.Length >= 1 && a[0] == "player")
 				{
 					bool fresh = a.Length > 1 && a[1] == "new";
-					State = Player(fresh);
-					return "player " + (fresh ? "new: level 0" : "of player.json");
+					State = a.Length > 1 && !fresh ? PlayerState.Load(Path.Combine(Root, a[1])) : Player(fresh);
+					return "player " + (fresh ? "new: level 0" : "of " + (a.Length > 1 ? a[1] : "player.json"));
 				}
 				if (a.Length == 2 && (a[0] == "hide" || a[0] == "show"))
 					lock (Hidden) return a[0] + " " + a[1] + ": " + (a[0] == "hide" ? Hidden.Add(a[1]) : Hidden.Remove(a[1]));
@@ -112,7 +113,7 @@ namespace GameServer
 			{
 				return "error: " + e.Message;
 			}
-			return "commands: state | player [new] | discovery status <n> | hide <path> | show <path> | pings | close | error <code> [message] | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
+			return "commands: state | player [new | <file>] | discovery status <n> | hide <path> | show <path> | pings | close | error <code> [message] | push <id> [u8:|i16:|u16:|i32:|i64:|bool:|str8:|str16:value ...]";
 		}
 
 		internal static bool IsHidden(string path)
