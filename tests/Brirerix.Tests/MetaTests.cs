@@ -89,6 +89,7 @@ namespace Brirerix.Tests
 		public void F2_TheQuestListOpensAQuestWhoseTargetIsShownAndAReadyOneIsCompleted()
 		{
 			string screen = OpenQuest("Task");
+			Assert.Contains("Proccess(Clone)/Description: Get wheat\n", screen);
 			Assert.Contains("Proccess(Clone)/Count: ", screen);
 			Assert.Contains("AwardList/defaultItem(Clone)/TxtCount: 30", screen);
 			Run("click Proccess(Clone)/BtnSearch");
@@ -394,14 +395,6 @@ namespace Brirerix.Tests
 			}
 		}
 
-		// The client starts again (the error window's button reloads it) on the player the server now holds.
-		void Restart(string player)
-		{
-			Run("server " + player);
-			Run("server error 100 another login");
-			_program.WaitFor("WindowError(Clone)/BtnNext", 3);
-			Run("click WindowError(Clone)/BtnNext");
-			Assert.Contains("MenuMain2(Clone)/BtnOptions", _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20));
-		}
+		void Restart(string player) => _program.Restart(player);
 	}
 }

@@ -39,6 +39,16 @@ namespace Brirerix.Tests
 		public int Resource(int id, int type = 0) => System.Linq.Enumerable.Sum(State().GetProperty("resources").EnumerateArray(),
 			r => r.GetProperty("type").GetInt32() == type && r.GetProperty("id").GetInt32() == id ? r.GetProperty("count").GetInt32() : 0);
 
+		// The client starts again (the error window's button reloads it) on the player the server now holds.
+		public void Restart(string player)
+		{
+			Run("server " + player);
+			Run("server error 100 another login");
+			WaitFor("WindowError(Clone)/BtnNext", 3);
+			Run("click WindowError(Clone)/BtnNext");
+			Assert.Contains("MenuMain2(Clone)/BtnOptions", WaitFor("MenuMain2(Clone)/BtnOptions", 20));
+		}
+
 		public void Dispose() => Host.Program.Stop();
 	}
 
