@@ -155,5 +155,24 @@ namespace Brirerix.Tests
 			_p.Run("tap cell 165,130");
 			Assert.Contains("FlyMessage(Clone)/Text: Not available yet", _p.WaitFor("FlyMessage", 2));
 		}
+
+		[Fact]
+		public void C6_AnOpenAreaTakesADragOfTheMapAndAMovedObject()
+		{
+			_p.Restart("player tests/Brirerix.Tests/player_area2_open.json");
+			try
+			{
+				string start = Centre();
+				_p.Run("drag cell 165,130 cell 168,130");
+				_p.Run("wait 1");
+				Assert.NotEqual(start, Centre());
+				_p.Run("press obj_scarecrow(Clone) 1");
+				_p.Run("tap cell 165,130");
+				_p.Run("click DoneButton");
+				_p.Run("wait 0.5");
+				Assert.Equal(165, Obj(19).GetProperty("x").GetInt32());
+			}
+			finally { _p.Restart("player"); }
+		}
 	}
 }
