@@ -127,19 +127,66 @@ namespace GameServer
 			c.W16(c.P.Level);
 		}
 
+		// a sale uid's file of payment/ and its action there: the sale's key (sales.xml "shop.2") names them
+		static (XElement file, XElement action) Sale(int uid)
+		{
+			string[] key = ((string)Data("sales/sales.xml").Elements().First(e => (int)e.Attribute("uid") == uid).Attribute("key")).Split('.');
+			XElement file = Data("payment/" + key[0] + ".xml");
+			return (file, file.Elements("action").First(a => (string)a.Attribute("id") == key[1]));
+		}
+
 		// bought uid (sale uid * 100 + good id + 1, as PayUtils.BoughtUid) of a good paid in game currency -> the goods
-		// credited (u8 count); the sale's key (sales.xml "shop.2") names the file and action of payment/
+		// credited (u8 count); the sale's record counts the good bought, as the client's PayShopStateModel.AddBought
 		[Req(1103)]
 		static void Payment_HandlePayVirtual(Ctx c)
 		{
 			int bought = c.I32() - 1;
-			string[] key = ((string)Data("sales/sales.xml").Elements().First(e => (int)e.Attribute("uid") == bought / 100).Attribute("key")).Split('.');
-			var item = Data("payment/" + key[0] + ".xml").Elements("action").First(a => (string)a.Attribute("id") == key[1])
-				.Elements("item").First(i => (int)i.Attribute("id") == bought % 100);
+			var item = Sale(bought / 100).action.Elements("item").First(i => (int)i.Attribute("id") == bought % 100);
 			var goods = ItemList((string)item.Attribute("goods"));
 			Add(c, ItemList((string)item.Element("cost").Attribute("value")), -1);
 			Add(c, goods);
+			var sale = c.P.Payments.Find(p => p.Uid == bought / 100);
+			var good = sale?.Bought.Find(b => b.GoodId == bought % 100);
+			if (good != null) good.Count++;
+			else sale?.Bought.Add(new PlayerState.Bought { GoodId = bought % 100, Count = 1 });
 			WriteItems(c, goods, true);
+		}
+
+		// a sale offer pushed (1100, i16 sale uid): recorded as the client records it (CmdPayGetAction), started now, none bought
+		internal static void OfferPushed(PlayerState p, int uid)
+		{
+			p.Payments.RemoveAll(s => s.Uid == uid);
+			p.Payments.Add(new PlayerState.Payment { Uid = uid, Timestamp = Now });
+		}
+
+		// sale uid, behaviour key -> the seconds left of that <behavior> of the sale's payment/ file: "lifetime" its time from
+		// the offer's start, "timestamp" its time as the end; past: zero or less; a sale not in the record: 0
+		[Req(1200)]
+		static void PaymentBActualTime(Ctx c)
+		{
+			int uid = c.I16();
+			string key = c.Str8();
+			var sale = c.P.Payments.Find(p => p.Uid == uid);
+			if (sale == null)
+			{
+				c.W32(0);
+				return;
+			}
+			int time = (int)Sale(uid).file.Elements("behavior").First(b => (string)b.Attribute("key") == key).Attribute("time");
+			c.W32((key == "timestamp" ? 0 : sale.Timestamp) + time - Now);
+		}
+
+		// sale uid, behaviour key -> whether the record shows the sale's goods bought (1103): "all_bought" every good of its
+		// action, otherwise any
+		[Req(1201)]
+		static void PaymentBActualBuyed(Ctx c)
+		{
+			int uid = c.I16();
+			string key = c.Str8();
+			var sale = c.P.Payments.Find(p => p.Uid == uid);
+			var goods = Sale(uid).action.Elements("item").Select(i => (int)i.Attribute("id"));
+			System.Func<int, bool> bought = id => sale?.Bought.Any(b => b.GoodId == id && b.Count > 0) == true;
+			c.WBool(key == "all_bought" ? goods.All(bought) : goods.Any(bought));
 		}
 	}
 }

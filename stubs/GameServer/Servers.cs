@@ -71,7 +71,8 @@ namespace GameServer
 		}
 
 		// "discovery status <n>": whereToConnect answers status n (2 = the update window);
-		// "push <id> [tokens]": a DATA frame of type id to the client, payload as Tokens.Write reads it;
+		// "push <id> [tokens]": a DATA frame of type id to the client, payload as Tokens.Write reads it (a sale offer, 1100,
+		// goes into the player's record, as the real server's push comes from its record);
 		// "player [new]": the player state of player.json again, or as a new player (the client sees it at its next start);
 		// "hide <path>" / "show <path>": the resource server answers 404 for that file or bundle (a path from the project root);
 		// "pings": how many PING frames the game server has answered;
@@ -102,6 +103,7 @@ namespace GameServer
 					return System.Text.Json.JsonSerializer.Serialize(State, PlayerState.Json);
 				if (a.Length >= 2 && a[0] == "push" && _socket != null)
 				{
+					if (a[1] == "1100") lock (State) Handlers.OfferPushed(State, Tokens.Bytes(a[2]).ReadShort());
 					var body = new ByteArray();
 					body.WriteShort(int.Parse(a[1]));
 					Tokens.Write(body, string.Join(" ", a.Skip(2)));
