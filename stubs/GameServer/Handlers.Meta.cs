@@ -281,6 +281,18 @@ namespace GameServer
 			c.W32(0).W16(id).W32(count);
 		}
 
+		// a closed box opened at once (while another is opening) -> the cost (u16 id, i32 count: the skip of its whole time,
+		// boxConfig's time and skip_id), spent; the box is open (state 3)
+		[Req(2105)]
+		static void BoxForceStartCraft(Ctx c)
+		{
+			var b = Box(c, 1);
+			int cost = SkipPrice(c, (int)b.box.Attribute("skip_id"), (int)b.box.Attribute("time"));
+			Spend(c, 0, 1, cost);
+			SetBox(c, b.i, 3, (int)b.box.Attribute("id"));
+			c.W16(1).W32(cost);
+		}
+
 		// a box's awards with each drop (type 2) opened into its awards (drops/drop_item_view.xml: all of its list)
 		static string BoxAwards(System.Xml.Linq.XElement box) => string.Join(",", ItemList((string)box.Attribute("awards")).Select(a => a.Type != 2
 			? a.Type + "/" + a.Id + "/" + a.Count
