@@ -124,6 +124,21 @@ namespace Brirerix.Tests
 			Assert.DoesNotContain("WindowRealShop", screen);
 		}
 
+		[Fact]
+		public void E5_ASaleOfferPushedStopsOnceItsLifetimeIsPast()
+		{
+			// offer 3 (payment/offers.xml: a day's lifetime); a week on, the client asks its time left (1200): none, it stops
+			var pay = app.AppData.Application.DI.GetInstance<controller.pay.PaySignals>();
+			var stopped = new System.Collections.Generic.List<int>();
+			pay.StopAction.add(stopped.Add);
+			Do("server push 1100 i16:3", "wait 0.5", "key F1", "wait 0.5", "click defaultItem(Clone)=Time", "click StateButton(Clone)=+1 week",
+				"click StateButton(Clone)=Close", "wait 2");
+			pay.StopAction.remove(stopped.Add);
+			Assert.Equal(new[] { 3 }, stopped);
+			Assert.DoesNotContain("WindowError", _program.Screen());
+			NewStart();
+		}
+
 		// a line typed into the debug window's console
 		void Console(string line)
 		{
@@ -205,12 +220,17 @@ namespace Brirerix.Tests
 			Assert.Contains("WindowMaxLvl(Clone)/TxtHead: Top level", screen);
 			screen = Do("click WindowMaxLvl(Clone)/BtnContinue", "wait 0.5");
 			Assert.DoesNotContain("WindowMaxLvl", screen);
-			// the player of player.json again (level 1), at a new start
+			Assert.Contains("MenuMain2(Clone)/TxtLevel: 1", NewStart());
+		}
+
+		// the player of player.json again (level 1, the server's clock as it was), at a new start
+		string NewStart()
+		{
 			_program.Run("server player");
 			_program.Run("server error 100 another login");
 			_program.WaitFor("WindowError(Clone)/Description", 3);
 			_program.Run("click WindowError(Clone)/BtnNext");
-			Assert.Contains("MenuMain2(Clone)/TxtLevel: 1", _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20));
+			return _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20);
 		}
 	}
 }
