@@ -136,7 +136,7 @@ namespace Brirerix.Tests
 			pay.StopAction.remove(stopped.Add);
 			Assert.Equal(new[] { 3 }, stopped);
 			Assert.DoesNotContain("WindowError", _program.Screen());
-			NewStart();
+			_program.Restart("player");
 		}
 
 		// a line typed into the debug window's console
@@ -220,17 +220,9 @@ namespace Brirerix.Tests
 			Assert.Contains("WindowMaxLvl(Clone)/TxtHead: Top level", screen);
 			screen = Do("click WindowMaxLvl(Clone)/BtnContinue", "wait 0.5");
 			Assert.DoesNotContain("WindowMaxLvl", screen);
-			Assert.Contains("MenuMain2(Clone)/TxtLevel: 1", NewStart());
-		}
-
-		// the player of player.json again (level 1, the server's clock as it was), at a new start
-		string NewStart()
-		{
-			_program.Run("server player");
-			_program.Run("server error 100 another login");
-			_program.WaitFor("WindowError(Clone)/Description", 3);
-			_program.Run("click WindowError(Clone)/BtnNext");
-			return _program.WaitFor("MenuMain2(Clone)/BtnOptions", 20);
+			// the player of player.json again (level 1, the server's clock as it was), at a new start
+			_program.Restart("player");
+			Assert.Contains("MenuMain2(Clone)/TxtLevel: 1", _program.Screen());
 		}
 	}
 }
