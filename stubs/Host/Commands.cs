@@ -26,11 +26,12 @@ namespace Host
 			{
 				switch (w[0])
 				{
-					case "click": return Click(Find(arg));
+					case "click": return Click(Find(arg), 0f);
 					case "tap": return Touch(arg, 0f);
 					case "press":
 						int cut = arg.LastIndexOf(' ');
-						return Touch(arg.Substring(0, cut), Num(arg.Substring(cut + 1)));
+						string on = arg.Substring(0, cut);
+						return Ui(on) is GameObject ui ? Click(ui, Num(arg.Substring(cut + 1))) : Touch(on, Num(arg.Substring(cut + 1)));
 					case "drag":
 						int sp = SplitDrag(arg);
 						return Drag(arg.Substring(0, sp), arg.Substring(sp + 1).Trim());
@@ -99,9 +100,9 @@ namespace Host
 		}
 		static IEnumerable<T> Handlers<T>(GameObject g) => g.GetComponents<Component>().Where(c => c is T && (!(c is Behaviour b) || b.isActiveAndEnabled)).Cast<T>();
 
-		static PointerEventData Pointer(GameObject g) => new PointerEventData(EventSystem.current)
+		static PointerEventData Pointer(GameObject g, Vector3 p) => new PointerEventData(EventSystem.current)
 		{
-			pointerId = -1, button = PointerEventData.InputButton.Left, position = g.transform.position, pressPosition = g.transform.position,
+			pointerId = -1, button = PointerEventData.InputButton.Left, position = p, pressPosition = p,
 			eligibleForClick = true, clickCount = 1, clickTime = Time.unscaledTime, rawPointerPress = g,
 			pointerCurrentRaycast = new RaycastResult { gameObject = g }, pointerPressRaycast = new RaycastResult { gameObject = g }
 		};
@@ -127,34 +128,50 @@ namespace Host
 			catch (Exception e) { Debug.LogException(e); }
 		}
 
-		static string Click(GameObject g)
+		// A UI object that takes the pointer (not a map object or cell), for press.
+		static GameObject Ui(string target) => !target.Contains(',') && Find(target) is GameObject g && Handler<IPointerDownHandler>(g) != null ? g : null;
+
+		// Mouse button 0 down on the object's screen point with the pointer down, held for the seconds, then up with the pointer
+		// up and the click, in the frames Unity's input module takes: what reads Input sees the click the handlers get. A press says
+		// what the screen showed at the end of the hold that it did not before (a hint).
+		static string Click(GameObject g, float seconds)
 		{
-			PointerEventData data = Pointer(g);
+			string[] before = seconds > 0f ? Screen().Split('\n') : null;
+			Vector3 p = ScreenPoint(g);
+			PointerEventData data = Pointer(g, p);
+			// Unity's input module keeps the pointer over what it pressed until its up is done, though the click closes that window:
+			// the area lies on the element's outermost canvas.
+			GameObject under = PointerArea(g, g.GetComponentsInParent<Canvas>().LastOrDefault()?.transform);
+			UnityEngine.Host.SetMouse(p, 0, true);
 			GameObject press = Down(g, data);
-			Program.Frames(0f);
+			Program.Frames(Math.Max(seconds, 2f / 60f));
+			string shown = before == null ? "" : string.Join("\n", Screen().Split('\n').Except(before));
+			UnityEngine.Host.SetMouse(p, 0, false);
 			Up(g, press, data, true);
+			UnityEngine.Object.Destroy(under);
 			Program.Frames(0f);
-			return (object)press == null ? "nothing takes a click at " + Path(g) : "clicked " + Path(press);
+			return (object)press == null ? "nothing takes a click at " + Path(g) : (seconds > 0f ? "pressed " : "clicked ") + Path(press)
+				+ (shown.Length > 0 ? "\nshown while held:\n" + shown : "");
 		}
 
-		// The screen point of a map target: "cell x,y" (or "x,y"), or an object's bounds centre; or of a UI element.
+		// The screen point of a map target: "cell x,y" (or "x,y"), or an object's.
 		static Vector3 MapPoint(string target)
 		{
 			string t = target.StartsWith("cell ") ? target.Substring(5) : target;
 			string[] xy = t.Split(',');
-			Vector3 world;
 			if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
-				world = Scenes.WorldLayer.transform.position + GameGrid.IsoCellToMapCoors(x, y);
-			else
-			{
-				GameObject g = Find(target);
-				// A UI element (a window's slot) lies on the screen.
-				if (g.transform is RectTransform && g.transform.root != Scenes.WorldLayer.transform) return g.transform.position;
-				var anim = g.GetComponentInChildren<IAnimationComponent>();
-				var col = g.GetComponentInChildren<Collider>();
-				world = anim != null ? anim.GetBounds().center : col != null ? col.bounds.center : g.transform.position;
-			}
-			return Scenes.WorldCamera.WorldToScreenPoint(world);
+				return Scenes.WorldCamera.WorldToScreenPoint(Scenes.WorldLayer.transform.position + GameGrid.IsoCellToMapCoors(x, y));
+			return ScreenPoint(Find(target));
+		}
+
+		// The screen point of a UI element, or of a map object's bounds centre (a flag of the map: its point).
+		static Vector3 ScreenPoint(GameObject g)
+		{
+			// A UI element (a window's slot) lies on the screen.
+			if (g.transform is RectTransform && (Scenes.WorldLayer == null || g.transform.root != Scenes.WorldLayer.transform)) return g.transform.position;
+			var anim = g.GetComponentInChildren<IAnimationComponent>();
+			var col = g.GetComponentInChildren<Collider>();
+			return Scenes.WorldCamera.WorldToScreenPoint(anim != null ? anim.GetBounds().center : col != null ? col.bounds.center : g.transform.position);
 		}
 
 		// Mouse button 0 down on the point, held for the seconds, then up: InputManager turns it into a touch.
@@ -168,20 +185,26 @@ namespace Host
 			return (seconds > 0f ? "pressed " : "tapped ") + target + " at screen " + p;
 		}
 
+		// A UI element takes the pointer where it is pressed (a blank placeholder has no size of its own): a small graphic at its
+		// point, under the parent given (none off a canvas).
+		static GameObject PointerArea(GameObject g, Transform parent)
+		{
+			if (parent == null) return null;
+			var under = new GameObject("PointerArea", typeof(RectTransform), typeof(Image));
+			under.transform.SetParent(parent, false);
+			under.transform.position = g.transform.position;
+			((RectTransform)under.transform).sizeDelta = new Vector2(8f, 8f);
+			return under;
+		}
+
 		// Pointer down on the UI element (or the mouse down on a map target) with the mouse on it, the mouse moves to the map target over frames, then up there.
 		static string Drag(string fromArg, string target)
 		{
 			GameObject from = fromArg.StartsWith("cell ") ? null : Find(fromArg);
 			bool map = from == null || from.transform.root == Scenes.WorldLayer.transform;
-			PointerEventData data = map ? new PointerEventData(EventSystem.current) : Pointer(from);
+			PointerEventData data = map ? new PointerEventData(EventSystem.current) : Pointer(from, from.transform.position);
 			Vector3 start = map ? MapPoint(fromArg) : from.transform.position, end = MapPoint(target);
-			// A UI element takes the pointer where it is pressed (a blank placeholder has no size of its own).
-			GameObject under = map ? null : new GameObject("PointerArea", typeof(RectTransform), typeof(Image));
-			if (!map)
-			{
-				under.transform.SetParent(from.transform, false);
-				((RectTransform)under.transform).sizeDelta = new Vector2(8f, 8f);
-			}
+			GameObject under = map ? null : PointerArea(from, from.transform);
 			// A UI target takes the drop where it lies: it gets a size for the drag, as the pointer area above.
 			var slot = target.Contains(',') ? null : Find(target).transform as RectTransform;
 			if (slot != null && slot.root == Scenes.WorldLayer.transform) slot = null;
