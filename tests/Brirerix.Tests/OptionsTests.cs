@@ -6,8 +6,6 @@ using Brirerix.controller;
 using Brirerix.metrics.fps;
 using Brirerix.metrics.net;
 using Brirerix.script;
-using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Brirerix.Tests
@@ -154,21 +152,18 @@ namespace Brirerix.Tests
 					"click PrefabGoodsMenu(Clone)/Content/defaultItem(Clone)=Field", "wait 0.5", "click BuyButton/Btn", "wait 1");
 		}
 
-		// J2: a menu button held down shows its hint, let go hides it; the academy (ready) carries its flag.
+		// J2: a click on a map object's flag opens the object's window, as a tap on it; a menu button held down shows its hint,
+		// let go hides it.
 		[Fact]
-		public void J2_HeldMenuButtonShowsItsHintAndTheReadyAcademyItsFlag()
+		public void J2_AClickedFlagOpensItsObjectsWindowAndAHeldMenuButtonShowsItsHint()
 		{
-			GameObject icon = null;
-			void Walk(Transform t) { if (t.name == "XpIcon") icon = t.gameObject; for (int i = 0; i < t.childCount; i++) Walk(t.GetChild(i)); }
-			foreach (GameObject r in UnityEngine.Host.Roots()) Walk(r.transform);
-			var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
-			foreach (var h in icon.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
-			Assert.Contains("RootUI/hint/Hint1(Clone)/Head: Experience", _program.WaitFor("Hint1", 2));
-			foreach (var h in icon.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
-			_program.Run("wait 0.5");
-			string screen = _program.Screen();
-			Assert.DoesNotContain("Hint1", screen);
-			Assert.Contains("button WorldLayer/academy/StandartFlag(Clone)/Btn", screen);
+			_program.WaitFor("order_desk/StandartFlag(Clone)/Btn", 5);
+			_program.Run("click WorldLayer/order_desk/StandartFlag(Clone)/Btn");
+			Assert.Contains("window RootUI/window/WindowOrders2(Clone)", _program.WaitFor("WindowOrders2", 2));
+			_program.Run("click WindowOrders2(Clone)/BtnClose");
+			_program.WaitFor("MenuMain2(Clone)/XpIcon", 2);
+			Assert.Contains("RootUI/hint/Hint1(Clone)/Head: Experience", _program.Run("press MenuMain2(Clone)/XpIcon 1"));
+			Assert.DoesNotContain("Hint1", _program.Screen());
 		}
 
 		// J2: a fly message (the console's focus on no object) shows its text and closes when its Open state has played.
