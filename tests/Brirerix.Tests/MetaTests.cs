@@ -307,8 +307,13 @@ namespace Brirerix.Tests
 		public void F2_ThePushedQuestIsAddedToTheList()
 		{
 			Run("server push 4702 i32:3 u8:1 i32:3 u8:0 u8:1 i32:1 u8:1 i32:19 u8:1 u8:0 u16:2 i32:5 i16:2 i16:0 u8:0");
+			// Task 9 (type 1, 3 of item 21) is not one that quest_view.xml names: it shows its type's text.
+			Run("server push 4702 i32:9 u8:1 i32:9 u8:0 u8:1 i32:3 u8:1 i32:21 u8:2 u8:0 u16:2 i32:40 u8:0 u16:0 i32:7 i16:1 i16:0 u8:0");
 			Run("wait 0.5");
 			Assert.Contains("Proccess(Clone)/Count: 0/1", OpenQuest("Special task"));
+			// Its head, "Big task", is also quest 2's: it is reached as the quest after the one pushed before it.
+			Run("click WindowQuest(Clone)/BtnRight");
+			Assert.Contains("Proccess(Clone)/Description: Get goods\n", _program.WaitFor("Proccess(Clone)/Count: 0/3"));
 			Run("click WindowQuest(Clone)/BtnClose");
 			Run("wait 0.5");
 			Run("click WindowQuestList(Clone)/BtnClose");
