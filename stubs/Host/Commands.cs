@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Brirerix.animations.view;
 using Brirerix.locations;
 using Brirerix.objects.brirerixObject.view;
@@ -19,6 +20,8 @@ namespace Host
 		/// <summary>Runs one command line and returns what it has to say.</summary>
 		public static string Run(string line)
 		{
+			// A comment runs from a '#' after a space or a tab to the end of the line ("<path>#n" has no space before it).
+			line = Regex.Replace(line, @"[ \t]#.*", "");
 			string[] w = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0 || w[0].StartsWith("#")) return "";
 			string arg = w.Length > 1 ? w[1].Trim() : "";
