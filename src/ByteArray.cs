@@ -112,7 +112,7 @@ public class ByteArray
         byte[] tempBuffer =new byte[length];
         // Consumes length bytes from the source's current Position, which advances it.
         bytes._stream.Read(tempBuffer,0, length);
-        WriteBytes(tempBuffer, offset, length);
+        WriteBytes(tempBuffer, 0, length);
     }
 
     public int BytesAvailable
@@ -261,7 +261,7 @@ public class ByteArray
     public void ReadBytes(ByteArray bytes, int offset, int length)
     {
         byte[] buf =new byte[length];
-        _stream.Read(buf,offset, length);
+        _stream.Read(buf,0, length);
         bytes.WriteBytes(buf,0, length);
     }
 
