@@ -19,6 +19,7 @@ namespace Brirerix.Glib.assets
             this.addListener(task);
             FileLoadOperationAdvanced operationAdvanced = this.AssetContext.OperationsStore.GetOperation<FileLoadOperationAdvanced>();
             operationAdvanced.ChangeData(task, this.AssetContext);
+            this._operations[task.FileKey] = operationAdvanced;
             this.AssetContext.OperationsExecutor.AddOperation((IOperation)operationAdvanced, new Action<IOperation>(this.OnLoaded), new Action<IOperation>(this.OnErrored));
         }
 
