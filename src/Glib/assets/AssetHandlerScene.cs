@@ -21,6 +21,7 @@ namespace Brirerix.Glib.assets
             this.addListener(task);
             SceneLoadOperation sceneOperation = this.AssetContext.OperationsStore.GetSceneOperation();
             sceneOperation.ChangeData(task.Key, task.BundleName, task.AssetName, task.IsAdditive);
+            this.Operations[task.Key] = sceneOperation;
             this.AssetContext.OperationsExecutor.AddOperation((IOperation)sceneOperation, new Action<IOperation>(this.OnLoaded), new Action<IOperation>(this.OnErrored));
         }
 
