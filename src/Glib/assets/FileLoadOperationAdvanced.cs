@@ -99,6 +99,7 @@ namespace Brirerix.Glib.assets
                 try
                 {
                     File.WriteAllBytes(_localAddress, result);
+                    _resultHash = CRC32.calculate(result);
                     // The hash is stored as int, a bit-for-bit cast of the unsigned value, and
                     // read back the same way.
                     PlayerPrefs.SetInt(_saveKey, (int)_resultHash);
