@@ -98,7 +98,10 @@ namespace Glib.behavior
 				throw new Exception("B_StateMachine is destroyed!");
 			}
 			
-			// Replacing a state's behaviour does not stop or destroy the previous one.
+			// Replacing a state's behaviour destroys the previous one.
+			var old=_states.Get(machineState);
+			if(old!=null && old!=behavior)
+				old.destroy();
 			_states[machineState] = behavior;
 			
 			// After init, a newly added state behaviour is injected and initialized right away,
@@ -109,7 +112,7 @@ namespace Glib.behavior
 				behavior.init();
 			}
 			
-			if(machineState == _machineState)
+			if(object.Equals(machineState, _machineState))
 			{
 				_startState();
 			}
