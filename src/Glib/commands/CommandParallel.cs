@@ -100,6 +100,7 @@ namespace Glib.commands {
 				if(ac == null) continue;
 				ac.reset();
 			}
+			_left.Clear();
 			base.reset ();
 		}
 
