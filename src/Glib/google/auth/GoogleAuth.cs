@@ -220,10 +220,13 @@ namespace Brirerix.Glib.google.auth
 			if (Proxy.UseLog)
 				UnityEngine.Debug.Log(string.Format("GoogleAuthOperaitionSignIn::OnActiveChanged IsSilent={0} App.IsActive={1}", IsSilent, AppIsActive));
 
-			// When the app becomes active again, sign-in is retried at once. When it goes
+			// When the app becomes active again, sign-in is retried after UpdateLimit updates. When it goes
 			// inactive, the pending update countdown is dropped.
 			if (AppIsActive)
-				SignIn();
+			{
+				_updateCount = 0;
+				App.OnUpdate.add(OnAppUpdate);
+			}
 			else
 			{
 				App.OnUpdate.remove(OnAppUpdate);
@@ -278,8 +281,9 @@ namespace Brirerix.Glib.google.auth
 
 		private void SignIn()
 		{
-			// Each attempt takes the current key, so a result from an older attempt whose key
+			// Each attempt takes a fresh key, so a result from an older attempt whose key
 			// differs is dropped.
+			_key = GetId();
 			_operationKey = _key;
 
 			var account = SA.Android.GMS.Auth.AN_GoogleSignIn.GetLastSignedInAccount();
