@@ -53,7 +53,7 @@ namespace Glib.mapGrid
 			_pathNodeProvider.OffsetY = BoundsY;
 		}
 
-		public void ResetBounds() => BoundsH = BoundsW = BoundsY = BoundsX = 0;
+		public void ResetBounds() => SetBounds(0, 0, 0, 0);
 
 		public bool ContainsRect(IntRectangle rect)
 		{
@@ -95,6 +95,7 @@ namespace Glib.mapGrid
 			for (var cy = ty; cy < ay; cy++)
 			for (var cx = bx; cx < lx; cx++)
 			{
+				if (!ContainsPoint(cx, cy)) continue;
 				var cell = _getCell(cx, cy);
 				// True for the margin ring around the rectangle, false for cells inside it.
 				var isObject = cx < x || cx >= rx || cy < y || cy >= by;
@@ -133,6 +134,7 @@ namespace Glib.mapGrid
 			for (var cy = ty; cy < ay; cy++)
 			for (var cx = bx; cx < lx; cx++)
 			{
+				if (!ContainsPoint(cx, cy)) continue;
 				// Margin cells only change the overlap count; inner cells set or clear the layer
 				// bits.
 				var isObject = cx < x || cx >= rx || cy < y || cy >= by;
