@@ -96,7 +96,7 @@ namespace Glib.nk.utils{
             T result = default(T);
             // A read with x or y at or past width or height returns default(T) instead of
             // throwing.
-            if (x < _w && y < _h)
+            if (x >= 0 && y >= 0 && x < _w && y < _h)
             {
                 result = _a[y * _w + x];
             }
