@@ -53,9 +53,8 @@ namespace Glib.nk.utils
 						}
 						break;
 					case TYPE_MUL:
-						// Multiply mode ignores baseValue and starts from 1, e.g. modifiers 2 and
-						// 1.5 give 3.
-						_value = 1;
+						// Multiply mode starts from baseValue, e.g. base 1 with modifiers 2 and
+						// 1.5 gives 3.
 						foreach(var v in _map.Values) {
 							_value *= v;
 						}
