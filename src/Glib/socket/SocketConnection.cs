@@ -156,7 +156,8 @@ namespace Glib.socket
 					RECEIVED.dispatch(msg);
 			    }
 
-			    _HandleBuffer();
+			    if (!_destroyed)
+			        _HandleBuffer();
             }
         }
 
