@@ -39,10 +39,10 @@ namespace Glib.utils
             {
                 if (trim)
                 {
-                    // With trim, zero units are skipped and the first printed unit is not padded.
+                    // With trim, leading zero units are skipped and the first printed unit is not padded.
                     // 125 s from MINUTES to SECONDS gives 2:05, and a time of 0 gives an empty
                     // string.
-                    if (timeArray[i] != 0)
+                    if (timeArray[i] != 0 || outValue.Count > 0)
                     {
                         outValue.Add(outValue.Count > 0 ? _addZeros(numDigits, Convert.ToString(timeArray[i])) : timeArray[i].ToString());
                     }
