@@ -20,6 +20,7 @@ namespace Glib.utils.binder
 				// DataProvider. When a provider already exists for uid, providerType is ignored.
 				provider = ClassUtils.NewInstance(providerType) as DataProvider;
 				providers[uid] = provider;
+				provider.Start();
 			}
 			provider.subscribers++;
 			return provider;
