@@ -119,6 +119,9 @@ namespace Glib.utils.conflicts
 		
 		private int sortByPriority (T data1, T data2)
 		{
+			if (data1.Priority == data2.Priority && data1.SubPriority == data2.SubPriority)
+				return 0;
+
 			return Compare (data1, data2);
 		}
 		
