@@ -67,7 +67,7 @@ namespace Glib.utils.numbers
         public static UInt32 getUInt(UInt32 min, UInt32 max)
         {
             // max + 1 keeps getNumber from throwing when min equals max.
-            return System.Convert.ToUInt32(getNumber(min, max + 1));
+            return System.Convert.ToUInt32(System.Math.Floor(getNumber(min, max + 1)));
         }
 
         /// <summary>
