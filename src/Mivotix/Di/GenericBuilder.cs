@@ -88,6 +88,8 @@ namespace Mivotix.Di
 			// Only a public parameterless constructor is looked up. build rejects the type if
 			// there is none.
 			_constructorInfo = _type.GetConstructor(EMPTY_TYPE_ARRAY);
+			if (!_isSingleton)
+				_isSingleton = _type.GetCustomAttribute<Singleton>() != null;
 			_isDescribed = true;
 		}
 
