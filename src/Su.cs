@@ -11,7 +11,7 @@ public class Su {
     /// <summary>
     /// Characters that replace escapes so the target is matched literally.
     /// </summary>
-    static char[] _regSymb    = new[]{'^','$','*','+','?','(',')','[',']','{','}','|'};
+    static char[] _regSymb    = new[]{'\\','^','$','.','*','+','?','(',')','[',']','{','}','|'};
     static char[] _shareSymb  = new[]{'~','%','&',';',':',',','<','>','?','.','#'};
 
     private static Regex stringSplitExpr = null;
@@ -72,7 +72,7 @@ public class Su {
         }
 
         regex = new Regex (trgt);
-        return regex.Replace(str, fnl);
+        return regex.Replace(str, fnl, global ? -1 : 1);
     }
 
 }
