@@ -54,6 +54,11 @@ namespace Brirerix.animations.view {
         protected override void changeState() {
             this._currentGameObject = getGafAnimationGameObject(this.CurrentState);
             _currentMC = _currentGameObject.GetComponent<GAFBakedMovieClip>();
+            _currentMC.enabled = true;
+            var renderer = _currentGameObject.GetComponent<Renderer>();
+            if (renderer != null) {
+                renderer.enabled = true;
+            }
         }
     }
 }
