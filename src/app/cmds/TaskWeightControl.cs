@@ -42,7 +42,7 @@ namespace Brirerix.app.cmds
 
 		/// <summary>
 		/// Stores a 0..1 fraction. A non-positive total gives 0. If current exceeds total, the
-		/// stored value is the total itself, not 1.
+		/// stored value is 1.
 		/// </summary>
 		public void SetTaskProgress(float currentProgress, float totalProgress)
 		{
@@ -54,7 +54,7 @@ namespace Brirerix.app.cmds
 			}
 			else if (currentProgress > totalProgress)
 			{
-				_taskProgress[_currentTask] = totalProgress;
+				_taskProgress[_currentTask] = 1f;
 			}
 			else
 			{
