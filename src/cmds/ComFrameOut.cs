@@ -19,6 +19,7 @@ namespace Brirerix.cmds {
 		public override void reset() {
 			// Unsubscribes before base reset so a reset command no longer counts frames.
 			timer.onFrame.remove(_onFramed);
+			_currentFrame = 0;
 			base.reset();
 		}
 
