@@ -73,10 +73,10 @@ namespace Brirerix.conditions
 		{
 			bool result = false;
 			if (operatorKey.ToLower() == OperatorKeys.EQUAL) 			result = true;
-			if (operatorKey.ToLower() == OperatorKeys.NOT_EQUAL) 		result = true;
-			if (operatorKey.ToLower() == OperatorKeys.MORE_EQUAL) 		result = true;
+			if (operatorKey.ToLower() == OperatorKeys.NOT_EQUAL.ToLower()) 		result = true;
+			if (operatorKey.ToLower() == OperatorKeys.MORE_EQUAL.ToLower()) 		result = true;
 			if (operatorKey.ToLower() == OperatorKeys.MORE) 			result = true;
-			if (operatorKey.ToLower() == OperatorKeys.LESS_EQUAL) 		result = true;
+			if (operatorKey.ToLower() == OperatorKeys.LESS_EQUAL.ToLower()) 		result = true;
 			if (operatorKey.ToLower() == OperatorKeys.LESS) 			result = true;
 
 			return result;
