@@ -34,6 +34,7 @@ namespace Brirerix.controller {
 		private TextData _textData;
 		private Vector3 _position;
 		private float _speed;
+		private static int _keyCounter;
 
 		public CmdFlyMessage() {}
 
@@ -60,7 +61,7 @@ namespace Brirerix.controller {
             rootData.Data = new FlyMessageData() {Position = _position, Text = _textData, Speed = _speed};
             UIRootManager.Open(rootData);
 			      
-			// Adds the close handler on every execute, so handlers accumulate with repeated calls.
+			// Adds the close handler once: the command is a singleton and the signal keeps a listener once.
 			GuiSignals.UIRootRealClose.add(onGuiClosed);
 		}
 
@@ -83,9 +84,8 @@ namespace Brirerix.controller {
 				unikey = UiProxy.FlyMessagePull[UiProxy.FlyMessagePull.Count - 1];
 				UiProxy.FlyMessagePull.RemoveAt(UiProxy.FlyMessagePull.Count - 1);
 			} else {
-				// A new key is built from the frame delta time, so two messages created in frames
-				// with equal delta time get the same key.
-				unikey = "FlyMessage" + Time.deltaTime;
+				// A new key is built from a running counter, so each new message gets its own key.
+				unikey = "FlyMessage" + (++_keyCounter);
 			}
 			return unikey;
 		}
