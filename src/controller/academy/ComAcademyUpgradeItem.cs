@@ -154,7 +154,7 @@ namespace Brirerix.controller.academy
 			{
 				DropCmds.Minus(new List<ItemPoint>() { _diamonds });
 			}
-            AcademyCmds.ShowHeart(levelInfoNext.GetBonus("order"));
+            AcademyCmds.ShowHeart(nextOrder - currentOrder);
 
 		    Signals.ItemUpgraded.dispatch(_itemId);
 
