@@ -111,8 +111,9 @@ namespace Brirerix.controller.behaviors.stateMachine
 
 			if(_waitMetrics == null) _waitMetrics = new WaitMetrics();
             _waitMetrics.UseTransition = useTransition;
+            // A later request behind the same transition keeps the state that transition will show.
+            if (_currentTransition == null || _waitMetrics.TargetState == null) _waitMetrics.ViewedState = _targetState;
             _waitMetrics.TargetState = state;
-            _waitMetrics.ViewedState = _targetState;
 
             // If a transition is running, it is allowed to finish and the change is queued behind
             // it.
@@ -131,6 +132,7 @@ namespace Brirerix.controller.behaviors.stateMachine
             // Puts back the state that was viewed when the change was requested, so the next
             // transition starts from it.
             _viewedState = _waitMetrics.ViewedState;
+            _currentTransition = null;
             changeState(_targetState, _waitMetrics.UseTransition);
         }
         public void ChangeState(string state, bool useTransition = true)
@@ -145,6 +147,7 @@ namespace Brirerix.controller.behaviors.stateMachine
             // A running transition is finished at once, leaving the old state disabled and the
             // target enabled, before the new one starts.
             if (_currentTransition != null) completeCurrentTransition();
+            if (_waitMetrics != null) _waitMetrics.TargetState = null;
 
             _targetState = toState;
             // Chosen from the viewed state, not the target state, because the screen still shows
