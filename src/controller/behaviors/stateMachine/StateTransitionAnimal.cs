@@ -85,6 +85,7 @@ namespace Brirerix.controller.behaviors.stateMachine {
         protected override void reset() {
             if (_transitionMediator != null) {
                 _transitionMediator.CompleteSgn.remove(onComplete);
+                _transitionMediator.Inited.remove(transitionStateInited);
                 // _parent is not null-checked here, unlike hideMediator.
                 _parent.RemoveChild(_transitionMediator);
                 _transitionMediator.ChangeActive(false, "native");
