@@ -220,7 +220,7 @@ namespace Brirerix.controller.drop {
             part2.EndPositionScreen = DropCmds.GetDropFinishPosition(item);
             // Stage two starts already in flight, taking over from the particle effect.
             part2.StartFromFly = true;
-            UICmds.InitUI(part2, "ui", "DropGold", _layer);
+            UICmds.InitUI(part2, "ui", item.id == 2 ? "DropGold" : "DropXP", _layer);
 
             yield return new WaitUntil(() => {
                 return part2.IsInited;
