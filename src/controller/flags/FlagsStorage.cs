@@ -79,9 +79,9 @@ namespace Brirerix.controller.flags
             if (storageInfo != null)
             {
                 bool newFlag = StorageProxyProvider.CanUpgrade(storageInfo.Id);
-                // The flag UI is touched only when the upgrade state changes or is first seen, so
-                // repeated events for an unchanged state cost one lookup.
-                if (!_canUpgradeFlags.ContainsKey(storageInfo.Id) || _canUpgradeFlags[storageInfo.Id] != newFlag)
+                // The flag is removed only when the upgrade state changes, and added whenever an
+                // upgrade is possible so every object for the storage shows it.
+                if (newFlag || !_canUpgradeFlags.ContainsKey(storageInfo.Id) || _canUpgradeFlags[storageInfo.Id] != newFlag)
                 {
                     _canUpgradeFlags[storageInfo.Id] = newFlag;
                     if (newFlag)
