@@ -77,7 +77,7 @@ namespace Brirerix.controller.google
                     state, level, dataIsDestroyed));
 
             // State 1 is success, 0 is an error that signs out, 2 asks the player to choose
-            // between profiles. Other states do nothing, and neither 0 nor 2 calls the completion
+            // between profiles. Other states do nothing, and state 2 does not call the completion
             // callback here.
             if (state == 1)
             {
@@ -90,6 +90,7 @@ namespace Brirerix.controller.google
                 LogFacade.AppError(4600,
                     string.Format("Linked account error1! isNormalMode={0} googleId={1}",
                         _isNormalMode, _googleId));
+                Complete();
             }
             else if (state == 2)
             {
@@ -138,6 +139,11 @@ namespace Brirerix.controller.google
                 LogFacade.AppError(4601,
                     string.Format("Linked account error2! isNormalMode={0} googleId={1}",
                         _isNormalMode, _googleId));
+                Complete();
+            }
+            else
+            {
+                Complete();
             }
         }
     }
