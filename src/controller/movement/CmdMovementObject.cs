@@ -110,7 +110,7 @@ namespace Brirerix.controller.movement {
 			if (!sameCell)
 			{
 				_currentPosition = _mediator != null ? _mediator.Position : GameGrid.IsoCellToMapCoors(_task.ObjectModel.X, _task.ObjectModel.Y);
-				_path = MovementUtils.FindPath(AreaInfoManager, LocationModule.Current, _task, _task.ObjectModel.X, _task.ObjectModel.Y);
+				_path = MovementUtils.FindPath(AreaInfoManager, LocationModule.Current, _task, _currentX, _currentY);
 			}
 			// The model and grid jump to the target cell before the walk starts, so other logic
 			// sees the object as already there.
