@@ -71,8 +71,9 @@ namespace Brirerix.controller.orders {
 			_data = proxy.GetSlot(SlotId);
 			if (_data != null && _data.IsActive) {
 				if (_data.State == 2) {
-					// Each check in state 2 adds a new timer without removing the previous one, so
-					// checking twice registers two.
+					// Each check in state 2 removes the previous timer before adding a new one, so
+					// only one is registered.
+					if (timeProps != null) time.Remove(timeProps);
 					timeProps = new TimeProps {
 						Callback = respawnTimeComplete,
 						LeftSeconds = _data.GetLeftTime(ServerTime.CurrentTime)
