@@ -49,7 +49,7 @@ namespace Brirerix.controller.orders {
 		{
 			// Checked again, because the slot may become locked while the purchase callback is
 			// pending.
-			if(_data.IsLocked.Value)
+			if(_data.IsLocked.Value || _data.Order == null || _data.State != 1)
 			{
 				return;
 			}
