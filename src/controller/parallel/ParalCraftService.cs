@@ -154,10 +154,11 @@ namespace Brirerix.controller.parallel
 
 		private void validateSlot(ParalCraftObjectModel craft, ParalCraftSlotModel slotModel)
 		{
-			// A slot gets a timer only when running and not already timed; any other state drops
+			// A running slot gets a fresh timer from its current remaining time; any other state drops
 			// its timer, so repeated calls are harmless.
-			if (slotModel.State == 1 && !_timeProps.ContainsKey(slotModel))
+			if (slotModel.State == 1)
 			{
+				removeSlotHandler(slotModel);
 				RecipeInfo recipeInfo = RecipesProxy.GetRecipeInfo(slotModel.RecipeId);
 				TimeProps props = new TimeProps<ParalCraftObjectModel, ParalCraftSlotModel>
 				{
