@@ -232,10 +232,12 @@ namespace Brirerix.controller.plants
                 {
                     GameModeSignals.PlantHarvestModeActionPerformed.dispatch();
                     PlantCmds.Harvest(plant);
+                    _actionPerformed = true;
                 }
                 _targetMediator.OutlineEffect = null;
             }
             _targetMediator = null;
+            GameModeSignals.InteractionTouchReachedMinimalOffset.remove(onInteractionTouchReachedMinimalOffset);
             DndIconCtrl.Close(false);
             // Cancel is sent only when nothing was harvested in this mode.
             if (!_actionPerformed)
