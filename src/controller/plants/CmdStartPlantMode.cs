@@ -42,6 +42,7 @@ namespace Brirerix.controller.plants
         private Vector2 _uiPosition;
         private Vector2 _uiOffset;
         private bool _actionPerformed;
+        private bool _outlineAdded;
         private StartDragModeHelper _startDragModeHelper;
 
         public ICommand Init(FieldObjectModel objectModel, FieldCropModel fieldCropModel, int fingerId, Vector2 uiPosition)
@@ -130,12 +131,17 @@ namespace Brirerix.controller.plants
             if (_objectMediator != null && _objectMediator.OutlineEffect == null)
             {
                 _objectMediator.OutlineEffect = OutlineEffect.Default;
+                _outlineAdded = true;
             }
             GameModeManager.Set(GameModeId.ObjectInteraction, this);
         }
 
         public void OnModeDeactivate()
         {
+            if (_objectMediator != null && _outlineAdded)
+            {
+                _objectMediator.OutlineEffect = null;
+            }
             _objectMediator = null;
             if (!_actionPerformed)
             {
