@@ -22,7 +22,7 @@ namespace Brirerix.controller.recipes {
             var timers = new List<int>();
             foreach (var recipeModelPair in RecipesProxy.RecipeModelsByTimer) {
                 var timerModel = TimersProxy.GetTimerModel(recipeModelPair.Key, false);
-                if (timerModel.IsComplete) {
+                if (timerModel != null && timerModel.IsComplete) {
                     timers.Add(recipeModelPair.Key);
                 }
             }
