@@ -55,8 +55,7 @@ namespace Brirerix.controller.saleBeh
             if (isValideAction())
             {
                 // Displaced offers are stopped before this one registers. removeFromGroups deletes
-                // entries by group key without checking whose they are, so an entry written first
-                // could be removed when a displaced offer stops.
+                // only the entries held by the offer that stops.
                 stopAllByGroup();
                 addToGroups();
             }
@@ -87,7 +86,7 @@ namespace Brirerix.controller.saleBeh
             {
                 var group = targetInfo.Groups[i];
                 var priorityItem = PayProxy.SaleGroups.Get(group.Group);
-                if (priorityItem != null)
+                if (priorityItem != null && priorityItem.PaymentUid == PaymentUid)
                 {
                     PayProxy.SaleGroups.Remove(group.Group);
                 }
