@@ -66,7 +66,6 @@ namespace Brirerix.controller.sound
                 else
                 {
                     SoundSignals.SoundComplete.add(soundComplete);
-                    SoundCmds.ResumeMusic();
                 }
             }
             else
