@@ -42,7 +42,7 @@ namespace Brirerix.controller.storage
             {
                 // When no upgrade is in progress and this storage is full or marked almost full,
                 // only cost items already owned are charged, with no purchase step.
-                if (!StorageProxy.HasAnyUpgrade() && (StorageProxyProvider.FreeSpace(storageId) <= 0 || StorageProxy.AlmostFullStorageId >= 0))
+                if (!StorageProxy.HasAnyUpgrade() && (StorageProxyProvider.FreeSpace(storageId) <= 0 || StorageProxy.AlmostFullStorageId == storageId))
                 {
                     _cost = new List<ItemPoint>();
                     foreach (ItemPoint itemPoint in storage.next_level.cost)
