@@ -134,19 +134,24 @@ namespace Brirerix.controller.storageCounter
         }
 
         /// <summary>
-        /// Meant to pick the lowest slot number not held by an open popup. When the map is empty,
+        /// Picks the lowest slot number not held by an open popup. When the map is empty,
         /// the result is 0.
         /// </summary>
         private int GetAvailableSlot()
         {
             for (int slotNumber = 0; slotNumber < _counterProcesses.Count; slotNumber++)
             {
+                bool taken = false;
                 foreach (KeyValuePair<int, CounterProcessDo> pair in _counterProcesses)
                 {
                     if (pair.Value.SlotId == slotNumber)
                     {
+                        taken = true;
                         break;
                     }
+                }
+                if (!taken)
+                {
                     return slotNumber;
                 }
             }
