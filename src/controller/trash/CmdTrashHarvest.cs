@@ -83,6 +83,7 @@ namespace Brirerix.controller.trash
             // changed.
             if (!ResourceProxy.RealStore.check(_trashInfo.Input))
             {
+                harvestCancel();
                 return;
             }
 
