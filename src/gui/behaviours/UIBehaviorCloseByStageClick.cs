@@ -47,9 +47,9 @@ public class PlantObjectCloseFilter : ObjectCloseFilter
 		var plantModel = mediator?.ObjectModel as PlantObjectModel;
 		if (plantModel!=null)
 		{
-			// Only state is compared here, not ObjectId, so any live plant in the stored state
-			// blocks closing.
-			return checkObject(plantModel) && (plantModel.State != State);
+			// Both ObjectId and state are compared, so only the same live plant in the stored
+			// state blocks closing.
+			return checkObject(plantModel) && (plantModel.Info.Id != ObjectId || plantModel.State != State);
 		}
 		return base.IsValide(mediator);
 	}
