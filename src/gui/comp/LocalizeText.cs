@@ -23,7 +23,10 @@ namespace Brirerix.gui.comp
         {
             _textUI = GetComponent<TextMeshProUGUI>();
             // Applies text assigned before Awake, then drops the cache.
-            _textUI.text = _cachedText;
+            if (_cachedText != null)
+            {
+                _textUI.text = _cachedText;
+            }
             _cachedText = null;
         }
         
