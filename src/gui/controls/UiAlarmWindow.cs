@@ -134,6 +134,7 @@ namespace Brirerix.gui.controls
             {
                 Data.OnCancelClick?.Invoke();
             }
+            _isAccepted = false;
 
             base.BeforeClose();
         }
