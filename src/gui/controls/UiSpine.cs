@@ -46,6 +46,7 @@ namespace Brirerix.gui.controls
         private string _bundle;
         private string _asset;
         private bool _isLoading;
+        private bool _isChainingByHand;
 
         protected override void init()
         {
@@ -173,10 +174,18 @@ namespace Brirerix.gui.controls
 
             this._track.Complete += trackComplete;
             // A track that is already complete (for example a zero-length clip) would never raise
-            // Complete, so the chain is continued by hand.
-            if (this._track.IsComplete)
+            // Complete, so the chain is continued by hand, one step at a time.
+            if (this._track.IsComplete && !this._isChainingByHand)
             {
-                this.trackComplete(this._track);
+                this._isChainingByHand = true;
+                try
+                {
+                    this.trackComplete(this._track);
+                }
+                finally
+                {
+                    this._isChainingByHand = false;
+                }
             }
         }
 
