@@ -31,7 +31,7 @@ namespace Brirerix.gui.controls.anims
 
 			// Elapsed clip time is clip length times normalized time. Example: a 2 s clip at 0.25
 			// gives 0.5 s.
-			var curTime = clips?[0].clip.length * c.normalizedTime;
+			var curTime = clips.Length > 0 ? clips[0].clip.length * c.normalizedTime : 0f;
 
 			if ( curTime < 0)
 			{
@@ -52,9 +52,9 @@ namespace Brirerix.gui.controls.anims
 
 			AnimatorClipInfo[] clips = _animator.GetCurrentAnimatorClipInfo(0);
 
-			var curTime = clips?[0].clip.length * c.normalizedTime;
+			var curTime = clips.Length > 0 ? clips[0].clip.length * c.normalizedTime : 0f;
 			
-			if ( curTime > 1)
+			if ( c.normalizedTime > 1)
 			{
 				_animator.Play( c.fullPathHash, 0, 1f);
 			}
