@@ -56,7 +56,7 @@ namespace Brirerix.gui.controls.box.collectCards
 				var upgradeData = AcademyProxy.GetCardUpgradePrice(Data.id);
 				if(upgradeData != null)
 				{
-					View.CardProgress.gameObject.SetActive(false);
+					View.CardProgress.gameObject.SetActive(true);
 					var count = ResourceProxy.RealStore.GetCount(Data);
 					// The bar runs from 0 to the upgrade price, with the stored count as the
 					// current value.
