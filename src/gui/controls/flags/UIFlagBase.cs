@@ -84,10 +84,10 @@ namespace Brirerix.gui.controls.flags
 				return;
 			}
 			
-			// Reparented with the default keep-world-position behaviour, after which local
+			// Reparented keeping local values, after which local
 			// position and rotation are overwritten, so the 1/100 scale is kept relative to the
 			// new parent.
-			gameObject.transform.SetParent(popupTarget.ViewGameObject.transform);
+			gameObject.transform.SetParent(popupTarget.ViewGameObject.transform, false);
 			gameObject.transform.localPosition = popupTargetViewInfo.GetPopupTarget().GetPopupPoint();
 			// A 180° turn about Y keeps the flag facing the same way as a mirrored object.
 			gameObject.transform.localEulerAngles = Data.IsFlipped ? new UnityEngine.Vector3(0, 180, 0) : UnityEngine.Vector3.zero;
