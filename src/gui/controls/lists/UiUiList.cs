@@ -79,9 +79,9 @@ namespace Brirerix.gui.controls.lists
         private void viewOnSelected(int index)
         {
             // Selection is dropped when the item's mediator is not interactive. GetViewed returns
-            // null for a negative index or an unbound renderer, and this call is not guarded
-            // against that.
-            if (!UIInteractive.IsInteractive(GetViewed(index).GetObjectKey()))
+            // null for a negative index or an unbound renderer, and such a selection is passed on.
+            var viewed = GetViewed(index);
+            if (viewed != null && !UIInteractive.IsInteractive(viewed.GetObjectKey()))
             {
                 return;
             }
@@ -99,8 +99,8 @@ namespace Brirerix.gui.controls.lists
 
 
         /// <summary>
-        /// Only the chosen index ends up Selected. The loop stops at the first renderer whose
-        /// mediator is not ISelectable, so later items keep their old state.
+        /// Only the chosen index ends up Selected. Renderers whose mediator is not ISelectable
+        /// are skipped.
         /// </summary>
         private void onItemSelect(int index)
         {
@@ -113,7 +113,7 @@ namespace Brirerix.gui.controls.lists
                 }
                 else
                 {
-                    break;
+                    continue;
                 }
             }
         }
@@ -235,7 +235,8 @@ namespace Brirerix.gui.controls.lists
 
         private bool getItemSelfInteractive(int index)
         {
-            return UIInteractive.IsInteractive(GetViewed(index).GetObjectKey());
+            var viewed = GetViewed(index);
+            return viewed == null || UIInteractive.IsInteractive(viewed.GetObjectKey());
         }
 
 
