@@ -63,7 +63,7 @@ namespace Brirerix.gui.controls.pickout
 			if (_tweenTimeRemain >= 0)
 			{
 				float deltaTime = Time.deltaTime;
-				Vector3 deltaMove = (EndPoint() - gameObject.transform.position)*(deltaTime/_tweenTimeRemain);
+				Vector3 deltaMove = (EndPoint() - gameObject.transform.position)*(_tweenTimeRemain > deltaTime ? deltaTime/_tweenTimeRemain : 1f);
 				_tweenTimeRemain -= deltaTime;
 				gameObject.transform.position += deltaMove;
 			}
