@@ -108,6 +108,11 @@ namespace Brirerix.gui.controls.shop {
                     }
                 }
             }
+            else {
+                View.RendererButton.interactable = false;
+                _notAvailable.Data = Data;
+                _stateMachine.ChangeState(States.NOT_AVAILABLE, useTransition);
+            }
 
             // The key is set on every path with data, including when GoodInfo is null.
             View.RendererButton.SetObjectKey(UILinks.SHOP_GOOD+Data.GoodTarget.uniqId);

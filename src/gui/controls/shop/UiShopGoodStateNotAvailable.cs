@@ -20,7 +20,7 @@ namespace Brirerix.gui.controls.shop {
 
         public override void dataChanged() {
             base.dataChanged();
-            if (Data != null) {
+            if (Data != null && Data.GoodInfo != null) {
                 // The reason key comes from the view-model provider for this good's id.
                 View.TxtInfo.Data = ShopViewModelProvider.NotAvailableViewKey(Data.GoodInfo.id);
             }
