@@ -361,7 +361,7 @@ namespace Brirerix.gui.core {
 
         // ПОЛУЧИТЬ ПОЗИЦИЮ
         public Vector2 GetDndPosition(RectTransform rectTransform) {
-            var p1 = rectTransform.TransformPoint(rectTransform.position);
+            var p1 = rectTransform.position;
             var pos = AppContext.UiCamera.WorldToViewportPoint(p1);
             var mousePos = AppContext.UiCamera.ViewportToScreenPoint(pos);
             var lt = AppContext.LayerManager.GetLayerTransform("DragAndDrop") as RectTransform;
