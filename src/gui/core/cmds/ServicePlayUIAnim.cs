@@ -42,6 +42,7 @@ namespace Brirerix.gui.core.cmds
 
 			// A second Play with the same uid replaces the map entry, so only the newest command
 			// for that uid is tracked.
+			ResetAnim(task.Uid);
 			var command = _pullRootUIAnimations.GetOrCreate();
 			_currentRootUIAnimations[task.Uid] = command;
 			command.OnCompleted.addOnce(playAnimComplete);
