@@ -75,9 +75,9 @@ namespace Brirerix.gui.utils
                 if (_key == null || !_keyIsValid)
                 {
                     _keyIsValid = true;
-                    // The flag is set before this early return, so a null result stays cached
-                    // until a setter clears the flag.
-                    if (TrueBundleName == null || (AtlasName == null && Asset == null)) return null;
+                    // The cached key is cleared before this early return, so a null result is
+                    // rebuilt on the next read.
+                    if (TrueBundleName == null || (AtlasName == null && Asset == null)) { _key = null; return null; }
                     // Plain concatenation with no separator, e.g. bundle "ui", atlas "icons",
                     // asset "na" gives "uiiconsna".
                     _key = AtlasName != null ? string.Format("{0}{1}{2}", TrueBundleName, AtlasName, Asset) : string.Format("{0}{1}", TrueBundleName, Asset);
