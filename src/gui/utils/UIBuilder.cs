@@ -35,8 +35,8 @@ namespace Brirerix.gui.utils
 		public IUiMediatorComposite BuildContainer(GameObject view, IUiMediatorComposite parent)
 		{
 			UiMediatorComposite<int, Component> compositeState = Injector.InstantiateUnmapped<UiMediatorComposite<int, Component>>();
-			// The container takes the view's CanvasRenderer as its typed view.
-			compositeState.InitializeTyped(view.GetComponent<CanvasRenderer>());
+			// The container takes the view's Transform as its typed view.
+			compositeState.InitializeTyped(view.transform);
 
 			parent?.AddChild(compositeState);
 			return compositeState;
