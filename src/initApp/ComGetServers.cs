@@ -140,7 +140,8 @@ namespace Brirerix.initApp
 			NetInfo.Ip = ip;
 			NetInfo.Port = port;
 			// Saved comma-joined, the same format execute splits on next start.
-			PlayerPrefs.SetString("servers", string.Join(",", servers));
+			if (servers != null)
+				PlayerPrefs.SetString("servers", string.Join(",", servers));
 			_execute_complete();
 		}
 
