@@ -83,9 +83,10 @@ namespace Brirerix.initApp
 
         private void onLoadFinish()
         {
-            // A missing XML throws, and the state stays Loading.
+            // A missing XML resets the state to NotLoaded so a later command can retry, then throws.
             if (_loader.Result == null)
             {
+                PayProxy.SetPayFileState(_fileKey, PayFileState.NotLoaded);
                 throw new System.Exception("XMLLoadAndParse:: xml is null");
             }
 
