@@ -132,8 +132,8 @@ namespace Brirerix.inputs
             RaycastHit hitTop;
             AppContext.TouchPlainCollider.Raycast(camera.ScreenPointToRay(new Vector3(centerX, Screen.height - 1)), out hitTop, 100000f);
 
-            float deltaX = hitRight.point.x - hitLeft.point.y;
-            float deltaZ = hitTop.point.x - hitBottom.point.y;
+            float deltaX = (hitRight.point.x - hitLeft.point.x) * 0.5f;
+            float deltaZ = (hitTop.point.z - hitBottom.point.z) * 0.5f;
             _limitMinX = zoomSettings.LimitMinX + deltaX;
             _limitMaxX = zoomSettings.LimitMaxX - deltaX;
             _limitMinZ = zoomSettings.LimitMinZ + deltaZ;
