@@ -95,8 +95,8 @@ namespace Brirerix.inputs.modes
                 for (int i = 0, c = Touches.Count; i < c; i++)
                 {
                     TouchInfo t = Touches[i];
-                    // With both slots empty the same touch lands in both; the later check for
-                    // _touch1 == _touch0 is not made, so one finger can occupy both slots.
+                    // With both slots empty a touch fills only _touch0, so one finger never
+                    // occupies both slots.
                     if (t != _touch0 && t != _touch1)
                     {
                         if (_touch0 == null)
@@ -104,7 +104,7 @@ namespace Brirerix.inputs.modes
                             _touch0 = t;
                             needRecalculateStates = true;
                         }
-                        if (_touch1 == null)
+                        else if (_touch1 == null)
                         {
                             _touch1 = t;
                             needRecalculateStates = true;
