@@ -829,6 +829,7 @@ namespace Brirerix.items
                         if (itemSource.count <= 0)
                         {
                             source.RemoveAt(i);
+                            break;
                         }
                     }
                 }
