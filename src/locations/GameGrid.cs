@@ -175,14 +175,15 @@ namespace Brirerix.locations
 			}
 			
 			var newNode = CreateNode(objectModel);
+			// Unregisters the stored node, not the model's current coordinates.
+			UnregisterRect(gridNode.X, gridNode.Y, gridNode.Width, gridNode.Height, gridNode.Buffer, gridNode.Layer);
 			// On failure the old cells and the old GridNode stay as they were.
 			if ( !CanAddNode(newNode) )
 			{
+				RegisterRect(gridNode.X, gridNode.Y, gridNode.Width, gridNode.Height, gridNode.Buffer, gridNode.Layer);
 				return false;
 			}
 			
-			// Unregisters the stored node, not the model's current coordinates.
-			UnregisterRect(gridNode.X, gridNode.Y, gridNode.Width, gridNode.Height, gridNode.Buffer, gridNode.Layer);
 			RegisterRect(newNode.X, newNode.Y, newNode.Width, newNode.Height, newNode.Buffer, newNode.Layer);
 			objectModel.GridNode = newNode;
 			return true;
