@@ -38,8 +38,7 @@ namespace Brirerix.locations.cmds
 				// The cache is reset before it is refilled, so it holds only the areas open at
 				// this teardown.
 				LocationModule.UserCachedData.Reset();
-				if (mapAreaList == null)
-					return;
+				if (mapAreaList != null)
 				foreach (MapArea area in mapAreaList.Areas.Values)
 				{
 					if (area.IsOpened)
