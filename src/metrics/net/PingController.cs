@@ -61,7 +61,9 @@ namespace Brirerix.metrics.net
 			}
 
 			_isStopped = true;
+			_waitPing = false;
 			Timer.onFrame.remove (onFrame);
+			Socket.PingSgn.remove (requestComplete);
 		}
 
 		public void Destroy()
