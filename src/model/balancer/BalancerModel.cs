@@ -201,6 +201,8 @@ namespace Brirerix.model.balancer
 				
 				if (this.State == BalancerStates.InOrder || this.State == BalancerStates.WaitAward || this.State == BalancerStates.InAward) {
 					this.Order = BalancerOrder.FromBuffer (buffer);
+				} else {
+					this.Order = null;
 				}
 				
 				if (this.State == BalancerStates.InAward) {
