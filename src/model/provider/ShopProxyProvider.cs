@@ -392,7 +392,7 @@ namespace Brirerix.model.provider
         }
         
         /// <summary>
-        /// Orders by first level ascending, then by id descending. Never returns 0, even for the
+        /// Orders by first level ascending, then by id descending. Returns 0 only for the
         /// same id.
         /// </summary>
         public int GoodIdSortFunc(int g1, int g2)
@@ -400,7 +400,7 @@ namespace Brirerix.model.provider
             if (FirstLevel(g1) > FirstLevel(g2)) return 1;
             if (FirstLevel(g1) < FirstLevel(g2)) return -1;
 
-            return g1 < g2 ? 1 : -1;
+            return g1 < g2 ? 1 : (g1 > g2 ? -1 : 0);
         }
     }
 }
