@@ -21,7 +21,7 @@ namespace Brirerix.modules.clan.com
         }
 
         /// <summary>
-        /// This callback never calls _execute_complete and does not check in_proccess.
+        /// This callback calls _execute_complete and does not check in_proccess.
         /// </summary>
         private void _complete(int helpsCount, int timestamp, int lifetime)
         {
@@ -31,6 +31,7 @@ namespace Brirerix.modules.clan.com
             // Stores an absolute expiry time: now plus lifetime, with a negative lifetime clamped
             // to 0.
             info.timestampUpdate = (lifetime > 0 ? lifetime : 0) + serverTime.CurrentTime;
+            _execute_complete();
         }
     }
 }
