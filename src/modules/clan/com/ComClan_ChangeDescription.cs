@@ -100,6 +100,8 @@ namespace Brirerix.modules.clan.com
                     _needConditionsUpdate = true;
                 }
 
+                isAccess = true;
+
                 // When nothing changed, the command completes right away without a server call.
                 if (!_needDescriptionUpdate && !_needConditionsUpdate)
                 {
@@ -135,10 +137,15 @@ namespace Brirerix.modules.clan.com
         }
 
         /// <summary>
-        /// The server result is ignored. The step counts as done even when isAccess is false.
+        /// A rejected change sets isAccess to false and ends the command with an error.
         /// </summary>
         private void _descriptionChanged(bool isAccess)
         {
+            if (!isAccess)
+            {
+                _onRejected();
+                return;
+            }
             _needDescriptionUpdate = false;
             _update();
         }
@@ -153,8 +160,22 @@ namespace Brirerix.modules.clan.com
 
         private void _conditionsChanged(bool isAccess)
         {
+            if (!isAccess)
+            {
+                _onRejected();
+                return;
+            }
             _needConditionsUpdate = false;
             _update();
+        }
+
+        private void _onRejected()
+        {
+            if (this.isAccess)
+            {
+                this.isAccess = false;
+                _execute_complete(OUT_ERROR);
+            }
         }
 
         public override void reset()
