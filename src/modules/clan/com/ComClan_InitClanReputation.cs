@@ -38,6 +38,7 @@ namespace Brirerix.modules.clan.com
       base.execute();
       clanData = new ClanData_Reputation();
       clanData.clanId = clanId;
+      _users = new Dictionary<int, PlayerInfo_Reputation>();
       // Loads the member list through a child command; rewrite is set so the list is fetched again
       // rather than reused.
       _com = injector.GetInstance(typeof(ComClan_GetData)) as ComClan_GetData;
