@@ -48,7 +48,7 @@ namespace Brirerix.modules.clan.control
 			// not added again.
 			if(this._heartsInfo.playerHearts > 0)
 			{
-				this.resource.RealStore.SetItemCount(ItemUtils.element(1107), this._heartsInfo.playerHearts);
+				this.resource.RealStore.SetItemCount(ItemUtils.element(1107), this.resource.RealStore.GetCount(1107, 0) + this._heartsInfo.playerHearts);
 				this._heartsInfo.playerHearts = 0;
 			}
 
