@@ -18,8 +18,8 @@ namespace Brirerix.modules.clan.dataProvider
         public ClanDataSubMng clanSubs = null;
 
         /// <summary>
-        /// Every behavior in _behaviors is assumed to be a ClanDataProvider_Base; the loops below
-        /// cast with "as" and dereference without a null check.
+        /// _behaviors may also hold behaviors that are not a ClanDataProvider_Base (add permits
+        /// them); the loops below cast with "as" and skip those.
         /// </summary>
         public ClanDataProvider_ByPackData(List<ClanDataProvider_Base> providers)
             : base(null)
@@ -47,7 +47,7 @@ namespace Brirerix.modules.clan.dataProvider
                 foreach (Behavior eachBehaviour in _behaviors)
                 {
                     ClanDataProvider_Base provider = eachBehaviour as ClanDataProvider_Base;
-                    if (!provider.data_is_validated) return false;
+                    if (provider != null && !provider.data_is_validated) return false;
                 }
             return true;
             }
@@ -66,7 +66,7 @@ namespace Brirerix.modules.clan.dataProvider
                         foreach (Behavior eachBehaviour in _behaviors)
                         {
                             ClanDataProvider_Base provider = eachBehaviour as ClanDataProvider_Base;
-                            provider.clanId = _clanId;
+                            if (provider != null) provider.clanId = _clanId;
                         }
                     }
         }
@@ -81,7 +81,7 @@ namespace Brirerix.modules.clan.dataProvider
                 foreach (Behavior eachBehaviour in _behaviors)
                 {
                     ClanDataProvider_Base provider = eachBehaviour as ClanDataProvider_Base;
-                    provider.rewrite = _rewrite;
+                    if (provider != null) provider.rewrite = _rewrite;
                 }
             }
         }
@@ -97,7 +97,7 @@ namespace Brirerix.modules.clan.dataProvider
                 foreach (Behavior eachBehaviour in _behaviors)
                 {
                     ClanDataProvider_Base provider = eachBehaviour as ClanDataProvider_Base;
-                    provider.useSubscription = _useSubscription;
+                    if (provider != null) provider.useSubscription = _useSubscription;
                 }
             }
         }
@@ -174,7 +174,7 @@ namespace Brirerix.modules.clan.dataProvider
             foreach (Behavior eachBehaviour in _behaviors)
             {
                 ClanDataProvider_Base provider = eachBehaviour as ClanDataProvider_Base;
-                provider.validate();
+                if (provider != null) provider.validate();
             }
         }
 
@@ -240,7 +240,7 @@ namespace Brirerix.modules.clan.dataProvider
                 ClanDataProvider_Base provider = eachBehaviour as ClanDataProvider_Base;
                 // Listeners are attached before base._start so updates raised while children start
                 // are forwarded.
-                provider.DATA_UPDATED.add(_onDataUpdated);
+                if (provider != null) provider.DATA_UPDATED.add(_onDataUpdated);
             }
             base._start();
         }
@@ -257,7 +257,7 @@ namespace Brirerix.modules.clan.dataProvider
             foreach (Behavior eachBehaviour in _behaviors)
             {
                 ClanDataProvider_Base provider = eachBehaviour as ClanDataProvider_Base;
-                provider.DATA_UPDATED.remove(_onDataUpdated);
+                if (provider != null) provider.DATA_UPDATED.remove(_onDataUpdated);
             }
             base._stop();
         }
