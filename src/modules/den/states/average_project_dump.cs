@@ -206,10 +206,13 @@ namespace Brirerix.modules.den.states
             }
             else
             {
-                // When the hire has run out as well, this leaves the state alone and does not
-                // start state 1.
+                // When the hire has run out as well, this runs the hire check instead of starting
+                // state 1.
                 if (this._hireTimeControl.leftTime <= 0)
+                {
+                    this.actualTime();
                     return;
+                }
                 // Respawn is finished: the state time is reset to now and the machine moves to
                 // state 1.
                 this.denModule.initInfo.stateTimestamp = this.timer.CurrentTime;
