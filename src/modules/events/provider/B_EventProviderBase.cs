@@ -20,6 +20,8 @@ namespace Brirerix.modules.events.provider
 				if(_eventId==value)
 					return;
 
+				_removeEventsListener();
+
 				_eventId = value;
 
 				_data_validated = false;
