@@ -150,9 +150,13 @@ namespace Brirerix.modules.labels.control
 		}
 		private void _activateComplete(bool isSuccess)
 		{
-			// isSuccess is not checked: access is granted and subscribers run whatever the server
-			// answered.
+			// Access is granted and subscribers run only when the server reports success.
 			_unlockModule();
+			
+			if(!isSuccess)
+			{
+				return;
+			}
 			
 			_stateInfo.isAccess = true;
 			_stateInfo.timestampActivate = serverTime.CurrentTime;
