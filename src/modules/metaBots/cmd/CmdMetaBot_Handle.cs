@@ -69,6 +69,7 @@ namespace Brirerix.modules.metaBots.cmd
 			// zone.
 			if (handlerStateInfo == null || handlerStateInfo.zone == null) return;
 			LocationSignals.BuildFinish.add (_onLocationBuilded);
+			LocationSignals.DestroyStart.add (_onLocationDestroyed);
 			stateInfo.lockedSgn.add (_onLocked);
 			// Starts only on the user's own location while not locked; otherwise it waits for a
 			// build or an unlock.
