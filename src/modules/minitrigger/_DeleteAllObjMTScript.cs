@@ -29,8 +29,8 @@ namespace Brirerix.modules.minitrigger
 		[Inject] public Purgatory purgatory;
 		
 		/// <summary>
-		/// The list is never cleared between packets, so ids gather across calls on the reused
-		/// instance.
+		/// The list is cleared at the start of each packet, so ids do not gather across calls on
+		/// the reused instance.
 		/// </summary>
 		private List<int> _strIds = new List<int>();
 
@@ -41,6 +41,7 @@ namespace Brirerix.modules.minitrigger
 		public override void readBuffer(ByteArray buffer)
 		{
 			base.readBuffer(buffer);
+			_strIds.Clear();
 			int c = buffer.ReadByte();
 			// Two byte-counted sections: plain short ids, then group ids expanded through the
 			// provider. Duplicates from groups are skipped.
