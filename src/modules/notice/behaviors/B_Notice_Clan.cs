@@ -23,9 +23,12 @@ namespace Brirerix.modules.notice.behaviors
 		{
 			// Unsubscribing everything here also covers a stop that happens before the ready
 			// signal has fired.
-			clanMng.messages.messages.ADD.remove(_onMessAdded);
-			clanMng.messages.messages.REMOVE.remove(_onMessRemove);
 			clanMng.ReadySignal.remove(_onClansReady);
+			if (clanMng.messages != null)
+			{
+				clanMng.messages.messages.ADD.remove(_onMessAdded);
+				clanMng.messages.messages.REMOVE.remove(_onMessRemove);
+			}
 			base._stop();
 		}
 		protected override bool validate(int targetID)
