@@ -68,14 +68,14 @@ namespace Brirerix.modules.party
         }
 
         /// <summary>
-        /// A new PartyControl_User is built on every access, so two reads never return the same
-        /// object.
+        /// The local player's PartyControl_User registered when the module gets ready (null before),
+        /// so every read returns the same object.
         /// </summary>
         public virtual PartyControl_User user_party
         {
             get
             {
-                return new PartyControl_User();
+                return getControl() as PartyControl_User;
             }
         }
 
@@ -122,6 +122,7 @@ namespace Brirerix.modules.party
         protected override void _ready()
         {
             base._ready();
+            _initControllers(-1, _partyInfo, new PartyControl_User());
             user_party.alreadyAccessed();
         }
 
