@@ -78,6 +78,11 @@ namespace Brirerix.modules.party.com
 		}
 		private void _helpCompleted(int state)
 		{
+			// The command may have ended while the request was pending.
+			if (_label == null)
+			{
+				return;
+			}
 			// Fails unless the label controller accepts the server state for this label.
 			if (((PartyControl_Friend)_partyControl).labelControl == null || !((PartyControl_Friend)_partyControl).labelControl.handleTargetLabel(_label.id, state))
 			{
