@@ -134,9 +134,12 @@ namespace Brirerix.modules.playerInfo
 						}
 
 						_loading = true;
-						// An empty gid list means nothing is ever observed, so completion never
-						// fires.
+						// An empty gid list has nothing to observe, so it completes at once.
 						_gidsLoading = new List<int>(_gids);
+						if (_gidsLoading.Count <= 0) {
+								_complete();
+								return;
+						}
 						foreach (var gid in _gids) {
 								var item = infoMng.getItem(gid, _tags);
 								var observer = new Observer();
