@@ -92,6 +92,10 @@ namespace Brirerix.modules.playerInfo.handlers
 
 		private void _getInfo()
 		{
+			if (_controllers == null)
+			{
+				return;
+			}
 			srv.UserAddSubscription(_gid).addOnce(new Action(this._addSubscriptionComplete));
 		}
 
@@ -99,6 +103,10 @@ namespace Brirerix.modules.playerInfo.handlers
 		{
 			// Handlers are attached only after the server subscription completes, so events that
 			// arrive before that are not seen by this instance.
+			if (_controllers == null)
+			{
+				return;
+			}
 			labels.sgn_user_handleLabel.add(new Action<int, int, int>(this._handleLabel));
 			labels.sgn_user_declineLabel.add(new Action<int, int>(this._declineLabel));
 			labels.sgn_user_removeLabel.add(new Action<int, int>(this._removeLabel));
