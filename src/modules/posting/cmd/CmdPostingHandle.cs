@@ -56,10 +56,11 @@ namespace Brirerix.modules.posting.cmd {
 		{
 			base.execute ();
 
-			// Completion is signalled here but the method keeps going, so an offer can still be
-			// processed when access is off.
+			// Completion is signalled here and the method stops, so no offer is processed when
+			// access is off.
 			if (! post_module.isAccessed) {
 				_execute_complete ();
+				return;
 			}
 
 			_post = post_model.state.getStateInfo (uid);
