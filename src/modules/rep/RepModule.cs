@@ -302,9 +302,8 @@ namespace Brirerix.modules.rep {
             }
             else
             {
-                // Without stored state this starts at level index 1, not at levelIndex + 1 = 0 as
-                // RepUtils does.
-                return upg.get_level(1);
+                // Without stored state this starts at level index 0, as RepUtils does.
+                return upg.get_level(0);
             }
         }
 
