@@ -130,7 +130,11 @@ namespace Brirerix.modules.resource.cmds {
             // The shortage is computed again because the store may have changed while the window
             // was open.
             var missing = ResourceProxy.RealStore.GetMissing(Items);
-            // If nothing is missing any more, neither callback fires.
+            // If nothing is missing any more, the request completes at once.
+            if (missing == null || missing.Count == 0) {
+                _onComplete?.Invoke();
+                return;
+            }
             if (missing != null && missing.Count > 0) {
                 var totalDiamonds = itemUtils.CalcDiamondCost(missing);
                 if (ResourceProxy.RealStore.Diamonds < totalDiamonds.count) {
