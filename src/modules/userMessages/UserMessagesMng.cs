@@ -81,6 +81,11 @@ namespace Brirerix.modules.userMessages
 
 			handler.init (stateInfo, info, viewInfo [info.viewId]);
 			// A second state with the same uid replaces the stored handler in the map.
+			UMHandler oldHandler;
+			if (_messages.TryGetValue (stateInfo.messageUid, out oldHandler) && oldHandler != null) {
+				oldHandler.destroy ();
+				_messagesList.Remove (oldHandler);
+			}
 			_messages [stateInfo.messageUid] = handler;
 
 			if (ModuleState == ModuleStates.Ready) {
@@ -112,7 +117,8 @@ namespace Brirerix.modules.userMessages
 
 		public virtual void removeHandler (int messageUid)
 		{
-			UMHandler handler = _messages [messageUid];
+			UMHandler handler;
+			_messages.TryGetValue (messageUid, out handler);
 			if (handler != null) {
 				handler.destroy ();
 			}
