@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using Brirerix.Glib.utils;
 using Brirerix.Glib.web;
 using Brirerix.logSystem.commands;
@@ -76,8 +77,8 @@ namespace Brirerix.net.http
         }
 
         /// <summary>
-        /// Accepts both a numeric string and a JSON number. A non-numeric string throws from
-        /// int.Parse instead of falling back to the default.
+        /// Accepts both a numeric string and a JSON number. A non-numeric string falls back to the
+        /// default.
         /// </summary>
         public int GetInt(string key, int defaultValue = 0)
         {
@@ -87,7 +88,8 @@ namespace Brirerix.net.http
                 var jsonNode = _result[key];
                 if (jsonNode.IsString)
                 {
-                    return int.Parse(jsonNode.Value);
+                    int parsed;
+                    return int.TryParse(jsonNode.Value, out parsed) ? parsed : defaultValue;
                 }
                 if (jsonNode.IsNumber)
                 {
@@ -98,8 +100,8 @@ namespace Brirerix.net.http
             return defaultValue;
         }
         /// <summary>
-        /// float.Parse uses the current culture, so a string like "1.5" may parse differently on
-        /// locales that use a comma as the decimal separator.
+        /// float.Parse uses the invariant culture, so a string like "1.5" parses the same on
+        /// every locale.
         /// </summary>
         public float GetFloat(string key, float defaultValue = 0f)
         {
@@ -109,7 +111,7 @@ namespace Brirerix.net.http
                 var jsonNode = _result[key];
                 if (jsonNode.IsString)
                 {
-                    return float.Parse(jsonNode.Value);
+                    return float.Parse(jsonNode.Value, CultureInfo.InvariantCulture);
                 }
                 if (jsonNode.IsNumber)
                 {
@@ -171,12 +173,12 @@ namespace Brirerix.net.http
         }
         
         /// <summary>
-        /// ToString follows the current culture, so the decimal separator may differ between
-        /// devices.
+        /// ToString uses the invariant culture, so the decimal separator is the same on every
+        /// device.
         /// </summary>
         public void SetFloat(string key, float value)
         {
-            _message[key] = value.ToString();
+            _message[key] = value.ToString(CultureInfo.InvariantCulture);
         }
 
         public Promise<string> OnErrored
