@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Glib.socket;
 using Brirerix.model.account;
 using org.osflash.signals;
@@ -16,8 +17,8 @@ namespace Brirerix.net.sock.requests.data_request.playerInfo
 
 		public SR_1000_GetGids(List<Pid> list) : base(1000)
 		{
-			// The count is written before the entries and is the full list length.
-			_sendBuffer.WriteShort(list.Count);
+			// The count is written before the entries and is the number of non-null entries.
+			_sendBuffer.WriteShort(list.Count(p => p != null));
 			foreach (Pid item in list)
 			{
 				if (item != null)
