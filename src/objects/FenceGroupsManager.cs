@@ -108,9 +108,12 @@ namespace Brirerix.objects
                 {
                     var g = adjacentGroups[i];
                     // Vertical runs fill slots 1 and 2 and horizontal runs fill slots 3 and 4; a
-                    // single piece counts as vertical, and runs beyond two of one kind are
-                    // ignored.
-                    if (g.IsVertical)
+                    // single piece counts by the side it lies on, and runs beyond two of one kind
+                    // are ignored.
+                    var isVert = g.Objects.Count == 1
+                        ? !(g.ContainsPoint(x - 1, y) || g.ContainsPoint(x + 1, y))
+                        : g.IsVertical;
+                    if (isVert)
                     {
                         if (group1 == null)
                         {
