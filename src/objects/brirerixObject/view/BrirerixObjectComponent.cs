@@ -73,6 +73,7 @@ namespace Brirerix.objects.brirerixObject.view
                     }
                 }
             }
+            _isLoading = false;
         }
 
         public void InitAnimation(IObjectViewInfo objectViewInfo)
@@ -219,9 +220,10 @@ namespace Brirerix.objects.brirerixObject.view
                 if (_isFlipped == value) return;
                 _isFlipped = value;
 
-                if (_currentElement == null || _currentElement.AnimationComponent == null) return;
+                if (_elements == null) return;
 
-                _currentElement.AnimationComponent.IsFlipped = value;
+                for (int i = 0; i < _elements.Length; i++)
+                    if (_elements[i].AnimationComponent != null) _elements[i].AnimationComponent.IsFlipped = value;
             }
         }
 
@@ -352,6 +354,7 @@ namespace Brirerix.objects.brirerixObject.view
             {
                 throw new Exception(String.Format("AnimationComponent==null! AssetBundleName={0} UnityPrefabId={1}", _currentElement.AssetBundleName, _currentElement.UnityPrefabId));
             }
+            _currentElement.AnimationComponent.OutlineEffect = _outlineEffect;
             _currentElement.AnimationComponent.PlayAnimation(animInfo);
         }
 
