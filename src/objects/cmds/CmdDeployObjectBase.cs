@@ -250,7 +250,8 @@ namespace Brirerix.objects.cmds
         /// </summary>
         private void updatePreferedObjectPosition()
         {
-            _deployPlainView.PreferedPositionRect = IntRectangle.empty;
+            if (_deployPlainView != null)
+                _deployPlainView.PreferedPositionRect = IntRectangle.empty;
             
             // Before Start the model and mediator may not exist, so setting PreferedPosition early
             // only stores the point.
