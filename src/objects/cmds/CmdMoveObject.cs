@@ -206,10 +206,10 @@ namespace Brirerix.objects.cmds
         {
             LocationModule.Current.Grid.AddObject(action.ObjectModel);
 
+            action.SaveIntermediateState();
+
             if (action.HasChanges)
             {
-                action.SaveIntermediateState();
-
                 // An object picked again after ChangeTarget reuses its EditAction, so it must not
                 // be listed twice.
                 if (!_actions.Contains(action))
@@ -365,6 +365,7 @@ namespace Brirerix.objects.cmds
 
             // Cleared before ConfirmActions and mode change so OnModeDeactivate does not cancel
             // the stored object.
+            _actions.Remove(_currentAction);
             _currentAction = null;
             ConfirmActions();
 
