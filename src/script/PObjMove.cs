@@ -106,6 +106,10 @@ namespace Brirerix.script
             if (_movementTask != null)
             {
                 MovementCmds?.Stop(_movementTask);
+                if (UseCameraFollow)
+                {
+                    GameWorldCmds?.StopCameraFollowObject(_object);
+                }
             }
 
             if (_cmd != null)
