@@ -180,6 +180,10 @@ namespace Brirerix.script
             if (_movementTask != null)
             {
                 MovementCmds?.Stop(_movementTask);
+                if (UseCameraFollow && _object != null)
+                {
+                    GameWorldCmds?.StopCameraFollowObject(_object);
+                }
             }
 
             base.destroy();
