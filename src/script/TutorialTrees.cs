@@ -257,8 +257,11 @@ namespace Brirerix.script {
                 var emptyTree = LocationModule.Current.GetMediatorById(EmptyTreeObjId);
                 if (emptyTree == null) {
                     _good = ShopProxy.GetGoodByTarget(ItemUtils.Struct(EmptyTreeObjId));
-                    // Unlike StartCondition, there is no null check on the good, so a missing shop
-                    // entry fails here.
+                    // As in StartCondition, a missing shop entry means the tree cannot be bought,
+                    // so the event stays pending.
+                    if (_good == null) {
+                        return;
+                    }
                     if (!ShopProxyProvider.CanBuy(_good.id)) {
                         ResourceSignals.PROCESS_ITEM.add(onProcessItem);
                     } else {
