@@ -69,7 +69,7 @@ namespace Brirerix.script.scenario.common
         {
             // A locked or invalid trash ends the step, which is also how removal eventually
             // completes it.
-            if (_trash != null && !_trash.ObjectModel.IsLocked && _trash.HasValidObjectModel)
+            if (_trash != null && _trash.HasValidObjectModel && !_trash.ObjectModel.IsLocked)
             {
                 var items = _trash.ObjectModel.Info.GetModuleInfo<TrashInfo>().Input;
                 // When the player cannot afford clearing, the step completes instead of waiting on
