@@ -141,9 +141,9 @@ public class SocialInfo : ISocialInfo_Adv,ISocialProp,ISocialInfo_Base
 
 	private void _updateUserName()
     {
-        // Checks name, which is never empty when _name is null, but then uses _name. So an empty
-        // _name is kept, and a null _name reaches the trims.
-        string needName = !string.IsNullOrEmpty(name) ? _name : STANDART_NAME; 
+        // Checks _name and uses it, so a null or empty _name falls back to STANDART_NAME before
+        // the trims.
+        string needName = !string.IsNullOrEmpty(_name) ? _name : STANDART_NAME; 
         _correctName = StringUtils.restrict(needName);
         // This line overwrites the restrict result. Only the trim affects the final name.
         _correctName = StringUtils.simpleTrim(needName);
