@@ -21,7 +21,7 @@ namespace Brirerix.statistic.service
         {
             _signals.INIT_APP_COMPLETE.addOnce(onInitAppComplete);
             _signals.StartInitApp.addOnce(onInitAppStart);
-            _signalMng.LEVEL_UP.addOnce(onLevelUp);
+            _signalMng.LEVEL_UP.add(onLevelUp);
         }
 
         public void Stop()
