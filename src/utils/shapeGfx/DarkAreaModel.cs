@@ -294,7 +294,7 @@ namespace Brirerix.utils.shapeGfx
                 _ctrlMap[EncodeDir(Top, Right)] = new IntPoint(1, 1);
                 _ctrlMap[EncodeDir(Top, Left)] = new IntPoint(1, -1);
                 _ctrlMap[EncodeDir(Bottom, Left)] = new IntPoint(-1, -1);
-                _ctrlMap[EncodeDir(Bottom, Right)] = new IntPoint(1, -1);
+                _ctrlMap[EncodeDir(Bottom, Right)] = new IntPoint(-1, 1);
                 _ctrlMap[EncodeDir(Left, Top)] = new IntPoint(1, -1);
                 _ctrlMap[EncodeDir(Left, Bottom)] = new IntPoint(-1, -1);
                 _ctrlMap[EncodeDir(Top, Top)] = new IntPoint(1, 0);
@@ -406,7 +406,7 @@ namespace Brirerix.utils.shapeGfx
                 List<GraphPoint> helpPoints = new List<GraphPoint>();
 
                 // Fresh GraphPoints are created for each rectangle; a corner matching an existing
-                // point is not replaced by it, because c[k] is set to itself.
+                // point is replaced by that point.
                 GraphPoint[] c = TmpCorners;
                 Segment segment = TmpSegment;
                 bool[] changes = TmpCornerFlags;
@@ -439,7 +439,7 @@ namespace Brirerix.utils.shapeGfx
 
                             if (helpPoint.IsEqual(corner))
                             {
-                                c[k] = corner;
+                                c[k] = helpPoint;
                                 changes[k] = true;
                                 continue;
                             }
@@ -462,6 +462,12 @@ namespace Brirerix.utils.shapeGfx
                     ConnectPointsX(c[2], c[3]);
                     ConnectPointsY(c[0], c[2]);
                     ConnectPointsY(c[1], c[3]);
+
+                    for (int k = 0; k < 4; k++)
+                    {
+                        if (!changes[k])
+                            pointsToAdds.Add(c[k]);
+                    }
 
                     // запоминаем точки с доступным обходом, по часовой
                     // ищем точки из которых можно продолжать обход,
