@@ -225,6 +225,9 @@ namespace Brirerix.utils.shapeGfx
 
 		public void Update()
 		{
+			if (_targetObjectModel == null)
+				return;
+
 			if (_miniGridObject != null)
 				_miniGridObject.transform.localPosition = GameGrid.IsoCellToMapCoors( _targetObjectModel.Position - Vector2.one );
 
@@ -242,7 +245,7 @@ namespace Brirerix.utils.shapeGfx
 			foreach (var obj in objs)
 			{
 				// The target itself is skipped so its own footprint does not show as occupied.
-				if (obj.Uid == TargetObjectModel.Uid || obj.Info.MapLayer != TargetMapLayer)
+				if ((TargetObjectModel != null && obj.Uid == TargetObjectModel.Uid) || obj.Info.MapLayer != TargetMapLayer)
 					continue;
 				quadModel = new QuadModel();
 				quadModel.SetupIsoVertices(obj.X, obj.Y, obj.Info.GetWidth(obj.IsFlipped), obj.Info.GetHeight(obj.IsFlipped) );
