@@ -93,6 +93,7 @@ namespace Brirerix.controller.behaviors.stateMachine {
 
             if (_transitionMediator != null)
             {
+                _transitionMediator.Inited.remove(transitionStateInited);
                 _parent.RemoveChild(_transitionMediator);
                 _transitionMediator.ChangeActive(false, "native");
             }
