@@ -91,6 +91,25 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
+		public void E3_NailsThatComeWhileTheNerIsOpenLetItsBuyFinishTheUpgradeForNoDiamonds()
+		{
+			// the barn of player.json, short of nails
+			_program.Restart("player");
+			try
+			{
+				int level = _program.State().GetProperty("storage").GetProperty("1").GetInt32();
+				int diamonds = Count(1);
+				string screen = Do("tap obj_barn(Clone)", "wait 1", "click WindowStorage(Clone)/BtnUpgrade", "wait 1");
+				Assert.Contains("WindowNer(Clone)/Header: Not enough resources", screen);
+				Console("item.addr 80 " + (2 - Count(80)));
+				Do("click WindowNer(Clone)/BtnBuy/Btn", "wait 1");
+				Assert.Equal(diamonds, Count(1));
+				Assert.Equal(level + 1, _program.State().GetProperty("storage").GetProperty("1").GetInt32());
+			}
+			finally { _program.Restart("player"); }
+		}
+
+		[Fact]
 		public void E5_CoinsPlusOpensTheBankWhoseCoinPackIsPaidInDiamonds()
 		{
 			string screen = Do("click CoinsShopBar/Btn", "wait 1");
