@@ -176,6 +176,23 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
+		public void G4_ADeleteAllPushDeletesOnlyTheIdsItNames()
+		{
+			// Minitrigger 5 deletes every object of an id: the stumps go; a stump placed after them stays when another id's go.
+			try
+			{
+				_program.Run("server push 4 u8:1 i16:5 u8:1 i16:7101 u8:0");
+				_program.Run("server push 4 u8:1 i16:4 i16:7101 i32:42140 i32:900");
+				_program.Run("wait 0.3");
+				Assert.Contains("map obj_stump(Clone) cell 140,140", _program.Screen());
+				_program.Run("server push 4 u8:1 i16:5 u8:1 i16:5009 u8:0");
+				_program.Run("wait 0.3");
+				Assert.Contains("map obj_stump(Clone) cell 140,140", _program.Screen());
+			}
+			finally { _program.Restart("player"); }
+		}
+
+		[Fact]
 		public void G9_InvitePushMarksTheSentInviteHandled()
 		{
 			// InviteModule starts with the other modules (3600: the player's sent invite 5); push 3602 says it was taken.
