@@ -149,6 +149,25 @@ namespace Brirerix.Tests
 			Assert.Contains("map obj_scarecrow(Clone) cell 126,132", _p.WaitFor("MenuMain2", 15));
 		}
 
+		// C5: an object moved, another one selected and the first selected again goes to storage with no move request
+		// after it (the server knows the stored object no more: an error window).
+		[Fact]
+		public void C5_AnObjectMovedReselectedAndStoredSendsNoMoveForIt()
+		{
+			try
+			{
+				_p.Run("press obj_scarecrow(Clone) 1");
+				_p.Run("tap cell 127,125");
+				_p.Run("tap obj_field(Clone)#1");
+				_p.Run("tap obj_scarecrow(Clone)");
+				_p.Run("click ToStorageButton");
+				_p.Run("wait 0.5");
+				Assert.DoesNotContain("WindowError", _p.Screen());
+				Assert.Equal(JsonValueKind.Undefined, Obj(19).ValueKind);
+			}
+			finally { _p.Restart("player"); }
+		}
+
 		[Fact]
 		public void C6_ATapOnALockedAreaShowsItsConditionHint()
 		{
