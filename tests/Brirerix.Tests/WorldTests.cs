@@ -56,6 +56,31 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
+		public void C1_APanStopsWhereTheScreensEdgesReachTheLimits()
+		{
+			var world = Host.Scenes.WorldLayer.transform;
+			UnityEngine.Vector3 at = world.position;
+			var context = Brirerix.AppContext.Injector.GetInstance<Brirerix.AppContext>();
+			var zoom = context.ZoomSettings;
+			UnityEngine.Vector3 Hit(float x, float y)
+			{
+				context.TouchPlainCollider.Raycast(Host.Scenes.WorldCamera.ScreenPointToRay(new UnityEngine.Vector3(x, y)), out UnityEngine.RaycastHit hit, 100000f);
+				return hit.point;
+			}
+			float w = UnityEngine.Screen.width, h = UnityEngine.Screen.height;
+			float reachX = (Hit(w - 1, h / 2).x - Hit(0, h / 2).x) / 2, reachZ = (Hit(w / 2, h - 1).z - Hit(w / 2, 0).z) / 2;
+			foreach (string to in new[] { "cell 140,400", "cell 140,0", "cell 400,130", "cell 0,130" })
+			{
+				_p.Run("drag cell 140,130 " + to);
+				_p.Run("wait 1");
+				UnityEngine.Vector3 p = world.position;
+				Assert.InRange(p.z, zoom.LimitMinZ + reachZ - 0.01f, zoom.LimitMaxZ - reachZ + 0.01f);
+				Assert.InRange(p.x, zoom.LimitMinX + reachX - 0.01f, zoom.LimitMaxX - reachX + 0.01f);
+			}
+			world.position = at;
+		}
+
+		[Fact]
 		public void C2_ALongPressOnAMovableObjectEntersMoveAndCancelEndsInMain()
 		{
 			var modes = new System.Collections.Generic.List<Brirerix.gameModes.GameModeId>();
