@@ -10,7 +10,7 @@ namespace Brirerix.net.bridge
 		/// <summary>
 		/// A promise-typed property rather than a signal, unlike the other bridges.
 		/// </summary>
-		Promise<int, PartyInfo> PartyUserUpdated { get; }
+		Signal<int, PartyInfo> PartyUserUpdated { get; }
 
 		Promise<PartyInfo> Init();
 

@@ -7,7 +7,7 @@ using org.osflash.signals;
 namespace Brirerix.net.bridge
 {
 	/// <summary>
-	/// The update promise is registered lazily and kept in a field, so every reader shares one
+	/// The update signal is registered lazily and kept in a field, so every reader shares one
 	/// registration instead of adding a new callback on each access.
 	/// </summary>
 	public class NetBridge_Party : NetBridge_Base, INetBridge_Party
@@ -15,7 +15,7 @@ namespace Brirerix.net.bridge
 		private SR_1914_PartyUser_Updated _userPartyUpdated;
 		
 		
-		public Promise<int, PartyInfo> PartyUserUpdated
+		public Signal<int, PartyInfo> PartyUserUpdated
 		{
 			get
 			{

@@ -105,9 +105,8 @@ namespace Brirerix.modules.party.controller
 		{
 			base._init();
 			if (info.isAccess) alreadyAccessed();
-			// Subscribed with addOnce, so only the first server update for any gid reaches
-			// _stateUpdated.
-			srv.PartyUserUpdated.addOnce(_stateUpdated);
+			// Subscribed for every server update; _stateUpdated keeps only this friend's gid.
+			srv.PartyUserUpdated.add(_stateUpdated);
 		}
 		
 		private void _stateUpdated(int gid, PartyInfo updateInfo)

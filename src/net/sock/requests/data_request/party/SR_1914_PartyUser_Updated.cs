@@ -29,7 +29,7 @@ namespace Brirerix.net.sock.requests.data_request.party
 	{
 		private PartyInfo _party;
         
-		public org.osflash.signals.Promise<int, PartyInfo> COMPLETE = new org.osflash.signals.Promise<int, PartyInfo>();
+		public org.osflash.signals.Signal<int, PartyInfo> COMPLETE = new org.osflash.signals.Signal<int, PartyInfo>();
 
 		/// <summary>
 		/// Stays -1 until a push is handled.
