@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Issue 25: the debug window, its console, the service channel, Google and server pushes (K1, B4, B3, G4, G9, G11).
+	// The debug window, its console, the service channel, Google and server pushes (K1, B4, B3, G4, G9, G11).
 	[Collection("Program")]
 	public class DebugTests
 	{
@@ -103,7 +103,7 @@ namespace Brirerix.Tests
 			_program.Run("click " + Btn + "unhandled error");
 			Open("Console");
 			Assert.Contains("Text: Exception: А ну иди сюда...", _program.Screen());
-			// The console stays open through the reload (issue 31): the new start's log must not reach it.
+			// The console stays open through the reload: the new start's log must not reach it.
 			_program.Run("type serverError");
 			_program.Run("key KeypadEnter");
 			Assert.Contains("WindowError(Clone)/Description: Something went wrong.", _program.WaitFor("WindowError", 3));

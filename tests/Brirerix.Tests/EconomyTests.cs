@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Issue 22: shop, storage, resources and NER, payments, from the main screen.
+	// Shop, storage, resources and NER, payments, from the main screen.
 	[Collection("Program")]
 	public class EconomyTests
 	{

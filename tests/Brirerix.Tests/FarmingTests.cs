@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Issue 21: farming and production, run from the main screen through the program's commands.
+	// Farming and production, run from the main screen through the program's commands.
 	[Collection("Program")]
 	public class FarmingTests
 	{

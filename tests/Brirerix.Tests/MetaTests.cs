@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Issue 23: orders, quests, the balancer, boxes, the academy, the mailbox and anons, run from the main screen.
+	// Orders, quests, the balancer, boxes, the academy, the mailbox and anons, run from the main screen.
 	[Collection("Program")]
 	public class MetaTests
 	{

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Issue 24: options, sound, analytics and metrics, logging, tutorials, UI helpers, the window system (H1-L1).
+	// Options, sound, analytics and metrics, logging, tutorials, UI helpers, the window system (H1-L1).
 	[Collection("Program")]
 	public partial class OptionsTests
 	{

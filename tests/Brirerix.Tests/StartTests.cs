@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Issue 19: the program starts to its main screen and lives its life cycle.
+	// The program starts to its main screen and lives its life cycle.
 	[Collection("Program")]
 	public class StartTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Issue 20: the map and the world (C1-C6), driven by typed commands on the program's main screen.
+	// The map and the world (C1-C6), driven by typed commands on the program's main screen.
 	[Collection("Program")]
 	public class WorldTests
 	{
