@@ -15,10 +15,10 @@ namespace Brirerix.locations.cellCheckers
 
 			if (cell.IsEmpty)
 			{
-				// Empty cells skip the layer 4 test; a null area checker accepts every area.
+				// Empty cells skip the roads layer test; a null area checker accepts every area.
 				return areaCellChecker == null || areaCellChecker.checkCell(cell);
 			}
-			return !cell.HasObjectAtLayer(4) && (areaCellChecker == null || areaCellChecker.checkCell(cell));
+			return !cell.HasObjectAtLayer(GameGrid.LayerRoads) && (areaCellChecker == null || areaCellChecker.checkCell(cell));
 		}
 	}
 }

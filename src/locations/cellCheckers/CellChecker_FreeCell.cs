@@ -6,7 +6,7 @@ namespace Brirerix.locations.cellCheckers
     {
         public IGridCellChecker areaCellChecker;
         public Brirerix.confs.map.MapZoneInfo MapZoneInfo;
-        public int layer = 1;
+        public int layer = GameGrid.LayerObjects;
 
         public virtual bool checkCell(IGridCell cell)
         {

@@ -22,8 +22,8 @@ namespace Brirerix.locations.cellCheckers
 				return false;
 			}
 
-			// Objects on layer 1 or layer 2 both block walking.
-			return !cell.HasObjectAtLayer(2) && !cell.HasObjectAtLayer(1);
+			// Objects on the walkers layer or the objects layer both block walking.
+			return !cell.HasObjectAtLayer(GameGrid.LayerWalkers) && !cell.HasObjectAtLayer(GameGrid.LayerObjects);
 		}
 
 		public bool checkPathPoint(int x, int y)
