@@ -34,7 +34,7 @@ namespace Brirerix.confs.utils
 				// entries must be ordered by ascending time.
 				if (sc.time < 0 || sc.time >= leftTime)
 				{
-					return new ItemPoint(0, 1, sc.cost);
+					return new ItemPoint(ItemType.RESOURCE, ResID.DIAMONDS, sc.cost);
 				}
 			}
 

@@ -3,6 +3,7 @@ using Glib.utils.commands;
 using Brirerix.comps;
 using Brirerix.controller.drop;
 using Brirerix.items;
+using Brirerix.modules.storage.model;
 using Brirerix.modules.resource;
 using Brirerix.net.bridge;
 using Brirerix.model.proxy;
@@ -73,7 +74,7 @@ namespace Brirerix.controller.level {
 			}
 			// A zero gap skips the XP item and the drop effect.
 			if (belowGap != 0) {
-				var xpItem = new ItemPoint(0, 0, belowGap);
+				var xpItem = new ItemPoint(ItemType.RESOURCE, ResID.XP, belowGap);
 				ResourceCmds.Process(xpItem, true, true);
 				DropCmds.Fake(xpItem, false); // drop exp counter removal
 			}

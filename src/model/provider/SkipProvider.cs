@@ -1,6 +1,7 @@
 using Mivotix.Di;
 using Brirerix.confs.utils;
 using Brirerix.items;
+using Brirerix.modules.storage.model;
 using Brirerix.model.items;
 using Brirerix.model.proxy;
 
@@ -28,7 +29,7 @@ namespace Brirerix.model.provider
                 return null;
 
             if (time <= SkipInfo.FREE_TIME)
-                return new ItemPoint(0, 1, 0);
+                return new ItemPoint(ItemType.RESOURCE, ResID.DIAMONDS, 0);
 
             SkipInfo skipInfo = ItemInfoProvider.getSkipInfo(skipId);
 

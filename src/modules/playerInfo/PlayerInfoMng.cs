@@ -12,6 +12,7 @@ using Brirerix.modules.playerInfo.handlers;
 using Brirerix.confs.ratings;
 using Brirerix.userData;
 using Brirerix.items;
+using Brirerix.modules.storage.model;
 
 namespace Brirerix.modules.playerInfo
 {
@@ -119,13 +120,13 @@ namespace Brirerix.modules.playerInfo
                 public virtual IPlayerInfo_Resource getResourceInfo(int gid, ItemPoint targetRes, bool necessarilyUpdate) {
                         if (targetRes != null && targetRes.type == ItemType.RESOURCE) {
                                 switch (targetRes.id) {
-                                case 1112:
+                                case ResID.ACADEMY_LEVEL:
                                     return getInfo(gid, PlayerInfoTags.ACADEMY, necessarilyUpdate) as IPlayerInfo_Resource;
 
-                                case 22:
+                                case ResID.REPA:
                                     return getInfo(gid, PlayerInfoTags.REPUTATION, necessarilyUpdate) as IPlayerInfo_Resource;
 
-                                case 1107:
+                                case ResID.HEARTS:
                                         return getInfo(gid, PlayerInfoTags.HEARTS, necessarilyUpdate) as IPlayerInfo_Resource;
                                 }
                         }

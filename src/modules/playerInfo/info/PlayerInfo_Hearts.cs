@@ -1,4 +1,5 @@
 using Brirerix.items;
+using Brirerix.modules.storage.model;
 
 namespace Brirerix.modules.playerInfo.info
 {
@@ -35,7 +36,7 @@ namespace Brirerix.modules.playerInfo.info
 		{
 			get
 			{
-				return new ItemPoint(0, 1107, hearts);
+				return new ItemPoint(ItemType.RESOURCE, ResID.HEARTS, hearts);
 			}
 		}
 

@@ -31,7 +31,7 @@ namespace Brirerix.modules.playerInfo.info
 		{
 			get
 			{
-				return ResourceProxy.RealStore.GetCount(1107, 0);
+				return ResourceProxy.RealStore.GetCount(ResID.HEARTS, 0);
 			}
 			// Writes are ignored because the value always comes from the store.
 			set

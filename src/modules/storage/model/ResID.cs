@@ -17,7 +17,7 @@ namespace Brirerix.modules.storage.model
         /// <summary>
         /// Diamonds resource with a count of zero.
         /// </summary>
-        public static readonly ItemPoint ZeroDiamonds = new ItemPoint(ItemType.RESOURCE, 1, 0);
+        public static readonly ItemPoint ZeroDiamonds = new ItemPoint(ItemType.RESOURCE, DIAMONDS, 0);
 
         public const int XP = 0;
         public const int DIAMONDS = 1;
@@ -41,10 +41,10 @@ namespace Brirerix.modules.storage.model
         }
         
         /// <summary>
-        /// Matches resource id 5, the same value as DEAD_STAR.
+        /// Matches the DEAD_STAR resource.
         /// </summary>
         public static bool isStar(ItemPoint item){
-            return item != null && item.type == ItemType.RESOURCE && item.id == 5;
+            return item != null && item.type == ItemType.RESOURCE && item.id == DEAD_STAR;
         }
 
         /// <summary>
