@@ -5,6 +5,7 @@ using Brirerix.locations;
 using Brirerix.objects.brirerixObject.view;
 using Brirerix.controller.plants;
 using Brirerix.gameModes;
+using Brirerix.gameObjs;
 using Brirerix.gui.behaviours;
 using Brirerix.gui.comp.crops;
 using Brirerix.gui.controls.lists;
@@ -141,9 +142,9 @@ namespace Brirerix.gui.controls.crops
             if (_targetMediator != null)
             {
                 _targetMediator.OutlineEffect = OutlineEffect.Default;
-                // Fields with group id 2 are lifted to layer 100 while highlighted;
+                // Fields of the PLANTS group are lifted to layer 100 while highlighted;
                 // RemoveTargetMediator puts back the layer from ViewInfo.
-                if (Data.Info.HasGroupId(2))
+                if (Data.Info.HasGroupId(ItemGroups.PLANTS))
                     _targetMediator.IsoObject.LayerZ = 100;
             }
 

@@ -80,8 +80,8 @@ namespace Brirerix.modules.purgatory.control
 
             if (position != null)
             {
-                // Only items in group 19 can be mirrored, and then on a random coin toss.
-                var isFlipped = itemInfoProvider.getInfo(item.obj, true).HasGroupId(19) && Mat.RandomBoolean();
+                // Only items in the RANDOM_FLIP group can be mirrored, and then on a random coin toss.
+                var isFlipped = itemInfoProvider.getInfo(item.obj, true).HasGroupId(ItemGroups.RANDOM_FLIP) && Mat.RandomBoolean();
                 var observer = new SrvObserver(){ srv = srv, flipped = isFlipped, item = item, position = position.value };
                 observer.COMPLETE.addOnce(_handleComplete);
                 observer.Handle();

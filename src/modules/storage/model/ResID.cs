@@ -1,6 +1,7 @@
 using Brirerix.model.items;
 using Brirerix.model.provider;
 using Brirerix.items;
+using Brirerix.gameObjs;
 
 namespace Brirerix.modules.storage.model
 {
@@ -37,7 +38,7 @@ namespace Brirerix.modules.storage.model
         /// </summary>
         public static bool isCard(ItemPoint item, IItemInfoProvider itemInfoProvider){
             ItemInfo info = item != null ? itemInfoProvider.getInfo(item, true) : null;
-            return info != null && info.HasGroupId(1010);
+            return info != null && info.HasGroupId(ItemGroups.CARDS);
         }
         
         /// <summary>
