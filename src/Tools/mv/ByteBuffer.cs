@@ -114,8 +114,7 @@ namespace Tools.mv
 
         public string ReadUtfBytes(int ln)
         {
-            string res = BinUtil.ReadUtfBytes(this, ln);
-            return res;
+            return BinUtil.ReadUtfBytes(this, ln);
         }
 
         /// <summary>

@@ -92,8 +92,7 @@ using Brirerix.Glib.utils;
                 throw new Exception(string.Format("bundle==null! bundleName={0} assetName={1}", BundleName, aResourceName));
             }
             
-            var result = (bundle.LoadAsset(aResourceName, typeof( GAFTexturesResourceInternal)) as GAFTexturesResourceInternal);
-            return result;
+            return bundle.LoadAsset(aResourceName, typeof( GAFTexturesResourceInternal)) as GAFTexturesResourceInternal;
         }
     }
 }

@@ -97,8 +97,7 @@ namespace Brirerix.model.provider
             // Price steps by how many animals the farm already has; past the last step the last
             // price repeats. For example, 3 costs with 5 animals use costs[2].
             var animalCostInfo = animalPrice.costs.Count > animalCount ? animalPrice.costs[animalCount] : animalPrice.costs[animalPrice.costs.Count - 1];
-            var result = Brirerix.items.ItemUtils.concatItems(animalCostInfo.cost);
-            return result;
+            return Brirerix.items.ItemUtils.concatItems(animalCostInfo.cost);
         }
 
         // "inner" cost: recipe

@@ -108,8 +108,7 @@ namespace Glib.nk.utils
         {
             // Reorders _nodes in place. The returned list holds one sifted item per inner node,
             // not the heap.
-            var a=heapify(_nodes);
-            return a;
+            return heapify(_nodes);
         }
 
         /// <summary>

@@ -19,8 +19,7 @@ namespace Brirerix.modules.metaBots.cmd
 		}
 
 		protected override IPath _findPath() {
-			var p = new Path();
-			return p;
+			return new Path();
 		}
 
 		protected override void _startHandle(IPath path) {
