@@ -427,7 +427,7 @@ namespace Brirerix.rl {
 			
 			configureStorageCounter();
 			configureMailbox();
-			configurateAppsLayer();
+			configurateAppsFlyer();
 			
 			// Chat command registrations are delegated to CmdChatFactory, which receives this
 			// injector, and they run after every other group.
@@ -436,11 +436,11 @@ namespace Brirerix.rl {
 		}
 
 		/// <summary>
-		/// Marketing commands are resolved through IMarketingCmds, and AppsLayerMarketingCmds is
+		/// Marketing commands are resolved through IMarketingCmds, and AppsFlyerMarketingCmds is
 		/// the implementation behind it.
 		/// </summary>
-		private void configurateAppsLayer () {
-			injector.Map(typeof (IMarketingCmds), typeof(AppsLayerMarketingCmds)).setSingleton ();
+		private void configurateAppsFlyer () {
+			injector.Map(typeof (IMarketingCmds), typeof(AppsFlyerMarketingCmds)).setSingleton ();
 		}
 
 		private void configureMailbox () {

@@ -1,6 +1,6 @@
 using Brirerix.statistic.core;
 using Brirerix.statistic.core.data;
-using Brirerix.statistic.implementation.appsLayerCmds;
+using Brirerix.statistic.implementation.appsFlyerCmds;
 using Brirerix.statistic.implementation.HttpCmds;
 
 namespace Brirerix.statistic.implementation

@@ -1,6 +1,6 @@
 namespace DefaultNamespace
 {
-    public class AppsLayerMarketingCmds : IMarketingCmds
+    public class AppsFlyerMarketingCmds : IMarketingCmds
     {
         private bool _isInited;
 
@@ -8,7 +8,7 @@ namespace DefaultNamespace
         {
             if(_isInited)
                 return;
-            var cmdInit = new CmdInitAppsLayerAndroid();
+            var cmdInit = new CmdInitAppsFlyerAndroid();
             cmdInit.execute();
             _isInited = true;
         }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Glib.utils.commands;
 using UnityEngine;
 
-namespace Brirerix.statistic.implementation.appsLayerCmds
+namespace Brirerix.statistic.implementation.appsFlyerCmds
 {
     public class AppsFlyerCmdLevelAchieved : ICommand
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace DefaultNamespace
 {
-    public class CmdInitAppsLayerAndroid : ICommand
+    public class CmdInitAppsFlyerAndroid : ICommand
     {
         private const string AppFlyerDevKey = "YOUR_APPSFLYER_DEV_KEY";
         private const string PackageName = "com.example.app";
@@ -14,7 +14,7 @@ namespace DefaultNamespace
             AppsFlyer.init(AppFlyerDevKey, "AppsFlyerTrackerCallbacks");
             if (Settings.USE_LOG)
             {
-                Debug.Log("CmdInitAppsLayerAndroid::init");
+                Debug.Log("CmdInitAppsFlyerAndroid::init");
             }
         }
     }

@@ -5,7 +5,7 @@ namespace Brirerix.marketing.appsFlyer
     /// <summary>
     /// Initializes marketing once; later Init calls do nothing.
     /// </summary>
-    public class AppsLayerMarketingCmds : IMarketingCmds
+    public class AppsFlyerMarketingCmds : IMarketingCmds
     {
         private bool _isInited;
         
@@ -13,8 +13,8 @@ namespace Brirerix.marketing.appsFlyer
         {
             if (_isInited)
                 return;
-            CmdInitAppsLayerAndroid cmdInitAppsLayerAndroid = new CmdInitAppsLayerAndroid();
-            cmdInitAppsLayerAndroid.execute();
+            CmdInitAppsFlyerAndroid cmdInitAppsFlyerAndroid = new CmdInitAppsFlyerAndroid();
+            cmdInitAppsFlyerAndroid.execute();
             _isInited = true;
         }
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Brirerix.marketing.appsFlyer
 {
-	public class CmdInitAppsLayerAndroid : ICommand
+	public class CmdInitAppsFlyerAndroid : ICommand
 	{
 		const string AppFlyerDevKey = "YOUR_APPSFLYER_DEV_KEY";
 		const string PackageName = "com.example.farmgame";
@@ -17,7 +17,7 @@ namespace Brirerix.marketing.appsFlyer
 			AppsFlyer.init (AppFlyerDevKey, "AppsFlyerTrackerCallbacks");
 
 			if (Settings.USE_LOG) {
-				Debug.Log ("CmdInitAppsLayerAndroid::init");
+				Debug.Log ("CmdInitAppsFlyerAndroid::init");
 			}
 		}
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Glib.utils.commands;
 
-namespace Brirerix.statistic.implementation.appsLayerCmds
+namespace Brirerix.statistic.implementation.appsFlyerCmds
 {
     public class AppsFlyerCmdAppSessionStart : ICommand
     {

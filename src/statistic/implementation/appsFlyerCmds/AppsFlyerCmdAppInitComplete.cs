@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using Glib.utils.commands;
 using UnityEngine;
 
-namespace Brirerix.statistic.implementation.appsLayerCmds
+namespace Brirerix.statistic.implementation.appsFlyerCmds
 {
-    public class AppsFlyerCmdAppInitStart : ICommand
+    public class AppsFlyerCmdAppInitComplete : ICommand
     {
         private int _attempt;
 
@@ -18,7 +18,7 @@ namespace Brirerix.statistic.implementation.appsLayerCmds
         {
             var dict = new Dictionary<string, string>();
             dict["af_attempt"]=_attempt.ToString();
-            AppsFlyer.trackRichEvent("af_init_started", dict);
+            AppsFlyer.trackRichEvent("af_login", dict);
         }
     }
 }
