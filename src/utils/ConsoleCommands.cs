@@ -103,8 +103,6 @@ namespace Brirerix.utils {
         public void Init() {
             // The console shows what the log receives.
             new Brirerix.gui.controls.debug.DebugLogController().Init();
-            // The console passes only one argument word, so use the slash form, e.g. "item.add
-            // 0/2/100".
             AddCommand("item.add","Зачислить итемки (тип,ид,количество)",AddItem," type id count");
             AddCommand("item.addr","Зачислить ресурсы тип 0  (ид,количество)",AddRes,"id count");
             AddCommand("item.addc","Зачислить монеты тип 0 ид=2  (количество)",AddCoins,"count");
@@ -482,8 +480,7 @@ namespace Brirerix.utils {
             if (p == null) {
                 return "uncorrect params"; 
             }
-            // The space form applies when a caller passes the whole string. Console input arrives
-            // as one word, so the slash form is used there, e.g. "0/2/100" gives type 0, id 2,
+            // The parts are split by spaces, or else by slashes, e.g. "0/2/100" gives type 0, id 2,
             // count 100.
             String[] result = p.Contains(" ")? p.Split(new []{' '}):p.Split(new []{'/'});
             // Anything other than exactly three parts returns the message; non-numeric parts
