@@ -3,6 +3,7 @@ using Brirerix.controller.drop;
 using Brirerix.controller.serverSynchronizer;
 using Brirerix.controller.sound;
 using Brirerix.controller.storage;
+using Brirerix.gameObjs;
 using Brirerix.gameObjs.trash;
 using Brirerix.gui.core;
 using Brirerix.items;
@@ -123,7 +124,7 @@ namespace Brirerix.controller.trash
             ResourceCmds.Process(bonus);
             BrirerixObjectSignals.OnGetProfit.dispatch(Target);
 
-            if (Target.Info.HasGroupId(8) && !ProfileOptions.firstTrashRemoved.isTrue())
+            if (Target.Info.HasGroupId(ItemGroups.TRASH) && !ProfileOptions.firstTrashRemoved.isTrue())
             {
                 ProfileOptions.firstTrashRemoved.change(true);
             }

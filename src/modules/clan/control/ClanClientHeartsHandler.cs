@@ -5,6 +5,7 @@ using Brirerix.net;
 using Brirerix.net.bridge;
 using Brirerix.items;
 using Brirerix.modules.resource;
+using Brirerix.modules.storage.model;
 using Mivotix.Di;
 using Brirerix.utils;
 using Brirerix;
@@ -48,7 +49,7 @@ namespace Brirerix.modules.clan.control
 			// not added again.
 			if(this._heartsInfo.playerHearts > 0)
 			{
-				this.resource.RealStore.SetItemCount(ItemUtils.element(1107), this.resource.RealStore.GetCount(1107, 0) + this._heartsInfo.playerHearts);
+				this.resource.RealStore.SetItemCount(ItemUtils.element(ResID.HEARTS), this.resource.RealStore.GetCount(ResID.HEARTS, 0) + this._heartsInfo.playerHearts);
 				this._heartsInfo.playerHearts = 0;
 			}
 
@@ -98,13 +99,13 @@ namespace Brirerix.modules.clan.control
 
 		private void _removeHearts()
 		{
-			int count = this.resource.RealStore.GetCount(1107, 0);
+			int count = this.resource.RealStore.GetCount(ResID.HEARTS, 0);
 
 			// An empty store needs no resource command.
 			if(count <= 0)
 				return;
 
-			ItemPoint point = ItemUtils.element(1107);
+			ItemPoint point = ItemUtils.element(ResID.HEARTS);
 			point.count = count;
 			this.ResourceCmds.Process(point, true, true);
 		}
