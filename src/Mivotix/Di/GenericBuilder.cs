@@ -88,6 +88,8 @@ namespace Mivotix.Di
 			// Only a public parameterless constructor is looked up. build rejects the type if
 			// there is none.
 			_constructorInfo = _type.GetConstructor(EMPTY_TYPE_ARRAY);
+			// An explicit setSingleton wins. Otherwise the Singleton attribute on the type
+			// decides, read once together with the description.
 			if (!_isSingleton)
 				_isSingleton = _type.GetCustomAttribute<Singleton>() != null;
 			_isDescribed = true;
@@ -140,11 +142,6 @@ namespace Mivotix.Di
 
 			if (!_isDescribed)
 			{
-				// An explicit setSingleton wins. Otherwise the Singleton attribute on the type
-				// decides, read once together with the description.
-				if (!_isSingleton)
-					_isSingleton = _type.GetCustomAttribute<Singleton>() != null;
-
 				buildTypeDescription();
 
 				if (_constructorInfo == null)
