@@ -50,10 +50,6 @@ namespace Brirerix.gui.controls.anims
 
 			AnimatorStateInfo c = _animator.GetCurrentAnimatorStateInfo(0);
 
-			AnimatorClipInfo[] clips = _animator.GetCurrentAnimatorClipInfo(0);
-
-			var curTime = clips.Length > 0 ? clips[0].clip.length * c.normalizedTime : 0f;
-			
 			if ( c.normalizedTime > 1)
 			{
 				_animator.Play( c.fullPathHash, 0, 1f);
