@@ -9,6 +9,7 @@ using Brirerix.locations.cellCheckers;
 using Brirerix.model.proxy.sound;
 using Brirerix.net.sock;
 using Brirerix.sound;
+using Glib.behavior;
 using Glib.mapGrid;
 using Glib.pathFinder;
 using Glib.social.api.info;
@@ -19,8 +20,8 @@ using Xunit;
 
 namespace Brirerix.Tests
 {
-	// Signals and promises, config XML, the injector and the path finder: the library rules the
-	// start path (A1-A3) and object movement rest on.
+	// Signals and promises, config XML, the injector, the path finder and behaviours: the library
+	// rules the start path (A1-A3), the modules and object movement rest on.
 	public class LibsTests
 	{
 		private class StepCom : AsyncCom
@@ -207,6 +208,24 @@ namespace Brirerix.Tests
 
 			grid.RegisterRect(3, 6, 1, 2, 0, 1);
 			Assert.True(finder.findPath(0, 0, 6, 0, walk, new Path()).IsEmpty);
+		}
+
+		private class CountingBehavior : Behavior
+		{
+			public int Starts, Stops;
+			protected override void _start() => Starts++;
+			protected override void _stop() => Stops++;
+		}
+
+		[Fact]
+		public void BehaviorRunsStartAndStopOnceEachWhateverItsEnabledFlags()
+		{
+			var target = new CountingBehavior();
+			target.init();
+			target.play();
+			target.setEnabled(false);
+			target.stop();
+			Assert.Equal((1, 1), (target.Starts, target.Stops));
 		}
 	}
 }

@@ -93,7 +93,9 @@ namespace Glib.behavior {
             }
             if (state == BehState.PLAY) {
                 state = BehState.STOP;
-                _stop();
+                if (enabled) {
+                    _stop();
+                }
             }
         }
         public void destroy() {
