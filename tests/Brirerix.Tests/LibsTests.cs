@@ -226,6 +226,18 @@ namespace Brirerix.Tests
 			target.setEnabled(false);
 			target.stop();
 			Assert.Equal((1, 1), (target.Starts, target.Stops));
+
+			var injector = new Injector(false);
+			var flags = new B_EnabledBehaviors();
+			injector.InjectInto(flags);
+			target = new CountingBehavior();
+			flags.addEnabledBehavior(target);
+			flags.init();
+			target.init();
+			target.play();
+			flags.play();
+			flags.stop();
+			Assert.Equal((1, 0), (target.Starts, target.Stops));
 		}
 	}
 }

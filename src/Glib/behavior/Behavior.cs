@@ -60,7 +60,11 @@ namespace Glib.behavior {
             if ( _enabled == null ) {
                 return;
             }
+            bool old = enabled;
             _enabled.RemoveKey(key);
+            if (old==enabled) {
+                return;
+            }
             _enabledChanged();
         }
         public void setEnabled(bool value,string key="native") {
