@@ -238,6 +238,9 @@ namespace Brirerix.Tests
 			flags.play();
 			flags.stop();
 			Assert.Equal((1, 0), (target.Starts, target.Stops));
+			target.setEnabled(false);
+			flags.play();
+			Assert.Equal((1, 1), (target.Starts, target.Stops));
 		}
 	}
 }

@@ -73,8 +73,8 @@ namespace Glib.behavior {
                 _enabled = new BooleanComposite();
             }
             _enabled.SetValue(key,value);
-            // An unchanged requested value triggers no _start or _stop.
-            if (old==value) {
+            // An unchanged combined value triggers no _start or _stop.
+            if (old==enabled) {
                 return;
             }
             _enabledChanged();
