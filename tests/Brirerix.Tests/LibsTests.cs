@@ -242,5 +242,24 @@ namespace Brirerix.Tests
 			flags.play();
 			Assert.Equal((1, 1), (target.Starts, target.Stops));
 		}
+
+		[Fact]
+		public void StateMachineTakesAStateBehaviourAlreadyInitializedOrSharedAfterItsInit()
+		{
+			var machine = new B_StateMachine();
+			new Injector(false).InjectInto(machine);
+			machine.init();
+			var shared = new CountingBehavior();
+			var ready = new CountingBehavior();
+			ready.init();
+			machine.addState("a", shared);
+			machine.addState("b", shared);
+			machine.addState("c", ready);
+			machine.play();
+			machine.setMachineState("c");
+			machine.setMachineState("b");
+			Assert.Equal((1, 1), (ready.Starts, ready.Stops));
+			Assert.Equal((1, 0), (shared.Starts, shared.Stops));
+		}
 	}
 }

@@ -104,12 +104,13 @@ namespace Glib.behavior
 				old.destroy();
 			_states[machineState] = behavior;
 			
-			// After init, a newly added state behaviour is injected and initialized right away,
-			// with no check of its state.
+			// After init, a newly added state behaviour is injected and, unless already initialized,
+			// initialized right away.
 			if(state!="created")
 			{
 				injector.InjectInto(behavior);
-				behavior.init();
+				if(behavior.state=="created")
+					behavior.init();
 			}
 			
 			if(object.Equals(machineState, _machineState))
