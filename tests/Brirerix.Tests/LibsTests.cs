@@ -244,10 +244,12 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
-		public void StateMachineTakesAStateBehaviourAlreadyInitializedOrSharedAfterItsInit()
+		public void StateMachineInitializesStateBehavioursAddedBeforeOrAfterItsInitOnce()
 		{
 			var machine = new B_StateMachine();
 			new Injector(false).InjectInto(machine);
+			var early = new CountingBehavior();
+			machine.addState("e", early);
 			machine.init();
 			var shared = new CountingBehavior();
 			var ready = new CountingBehavior();
@@ -258,8 +260,10 @@ namespace Brirerix.Tests
 			machine.play();
 			machine.setMachineState("c");
 			machine.setMachineState("b");
+			machine.setMachineState("e");
+			Assert.Equal((1, 0), (early.Starts, early.Stops));
 			Assert.Equal((1, 1), (ready.Starts, ready.Stops));
-			Assert.Equal((1, 0), (shared.Starts, shared.Stops));
+			Assert.Equal((1, 1), (shared.Starts, shared.Stops));
 		}
 	}
 }

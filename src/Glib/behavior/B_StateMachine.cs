@@ -40,6 +40,20 @@ namespace Glib.behavior
 			get {return _machineState;}
 		}
 		
+		//- _init ---------------------------------------------//
+		protected override void _init()
+		{
+			base._init();
+
+			// States added before init are injected and initialized with the machine.
+			foreach(var b in _states.Values)
+			{
+				injector.InjectInto(b);
+				if(b.state=="created")
+					b.init();
+			}
+		}
+		
 		//- _start --------------------------------------------//
 		protected override void _start()
 		{
