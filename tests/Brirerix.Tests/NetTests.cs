@@ -1,11 +1,15 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Glib.socket;
 using Xunit;
 
 namespace Brirerix.Tests
 {
 	// The socket frame: int32 length, type byte, then CRC-32 and body; a frame whose hash fails is dropped.
+	// The connection: a connect to the server connects, and a connection the server drops is seen closed.
 	public class NetTests
 	{
 		private static ByteArray Body(string text)
@@ -60,6 +64,29 @@ namespace Brirerix.Tests
 			output.Position = 0;
 
 			Assert.Throws<ArgumentException>(() => new SocketMessage(3).Read(output));
+		}
+
+		// Half of the connects on the loopback complete at once and share one wait handle.
+		[Fact]
+		public void EveryConnectToTheServerConnects()
+		{
+			var server = new TcpListener(IPAddress.Loopback, 0);
+			server.Start();
+			try
+			{
+				for (int i = 0; i < 50; i++)
+				{
+					var connection = new SocketConnection();
+					connection.Init("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port, null);
+					connection.Connect();
+					Assert.True(connection.Connected);
+					server.AcceptTcpClient().Close();
+					for (int t = 0; t < 100 && connection.Connected; t++) Thread.Sleep(10);
+					Assert.False(connection.Connected);
+					connection.Destroy();
+				}
+			}
+			finally { server.Stop(); }
 		}
 	}
 }

@@ -213,17 +213,12 @@ namespace Glib.socket
             _client = new TcpClient();
             IAsyncResult connect = _connect = _client.BeginConnect(_host, _port, _onConnectedClb, _client);
 
+            // The handle is the result's own (a connect that completes at once shares it), so it
+            // is not closed here.
             var wait = connect.AsyncWaitHandle;
-            try
+            if (!wait.WaitOne(TimeSpan.FromSeconds(TCP_CLIENT_CONNECT_TIMEOUT), false))
             {
-                if (!wait.WaitOne(TimeSpan.FromSeconds(TCP_CLIENT_CONNECT_TIMEOUT), false))
-                {
-                    _addNotify(new _NotifyError(CONNECT_TIMEOUT, ERROR));
-                }
-            }
-            finally
-            {
-                wait.Close();
+                _addNotify(new _NotifyError(CONNECT_TIMEOUT, ERROR));
             }
         }
 
