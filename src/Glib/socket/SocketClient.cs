@@ -224,13 +224,14 @@ namespace Glib.socket
 
 	    /// <summary>
 	    /// Runs on a socket thread. EndConnect failures are only logged; the Connected check below
-	    /// decides success or retry.
+	    /// decides success or retry, unless Destroy, Close or a newer connect dropped this client.
 	    /// </summary>
 	    private void _onConnectedClb(IAsyncResult ar = null)
 	    {
+            var client = (TcpClient)ar.AsyncState;
             try
 		    {
-				_client.EndConnect(ar);
+				client.EndConnect(ar);
 			    _connect = null;
 		    }
 		    catch(Exception e)
@@ -238,7 +239,12 @@ namespace Glib.socket
                 Console.WriteLine(e);
 			}
 
-        if (_client.Connected)
+            if (client != _client)
+            {
+                return;
+            }
+
+        if (client.Connected)
 		    {
 			    _state = WORKED;
 			    _addNotify(new _NotifySimple(CONNECT));
