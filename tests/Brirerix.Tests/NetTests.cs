@@ -9,7 +9,7 @@ using Xunit;
 namespace Brirerix.Tests
 {
 	// The socket frame: int32 length, type byte, then CRC-32 and body; a frame whose hash fails is dropped.
-	// The connection: a connect to the server connects, and a connection the server drops is seen closed.
+	// The connection: a connect to the server connects, a connection the server drops is seen closed and connects again.
 	public class NetTests
 	{
 		private static ByteArray Body(string text)
@@ -68,25 +68,28 @@ namespace Brirerix.Tests
 
 		// Half of the connects on the loopback complete at once and share one wait handle.
 		[Fact]
-		public void EveryConnectToTheServerConnects()
+		public void ADroppedConnectionConnectsAgainToTheSameServerEveryTime()
 		{
 			var server = new TcpListener(IPAddress.Loopback, 0);
 			server.Start();
+			var connection = new SocketConnection();
+			connection.Init("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port, null);
 			try
 			{
 				for (int i = 0; i < 50; i++)
 				{
-					var connection = new SocketConnection();
-					connection.Init("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port, null);
 					connection.Connect();
 					Assert.True(connection.Connected);
 					server.AcceptTcpClient().Close();
 					for (int t = 0; t < 100 && connection.Connected; t++) Thread.Sleep(10);
 					Assert.False(connection.Connected);
-					connection.Destroy();
 				}
 			}
-			finally { server.Stop(); }
+			finally
+			{
+				connection.Destroy();
+				server.Stop();
+			}
 		}
 	}
 }

@@ -168,9 +168,9 @@ namespace Glib.socket
                 throw new ArgumentException("host is null!");
             }
 
-		    // A repeat call with the same host and port is ignored, even when disconnected, so it
-		    // cannot trigger a reconnect.
-		    if(_host==host && _port==port)
+		    // A repeat call with the same host and port is ignored while connected; once
+		    // disconnected, closed or out of retries it connects again.
+		    if(_host==host && _port==port && Connected)
 		    {
 			    return;
 		    }
@@ -180,7 +180,7 @@ namespace Glib.socket
                 throw new InvalidOperationException("Socket is connected!");
             }
 
-		    // Each new target gets the full reconnect budget.
+		    // Each Connect call gets the full reconnect budget.
 		    _reconnectCount = RECONNECT_COUNT;
 		    _host = host;
 		    _port = port;
