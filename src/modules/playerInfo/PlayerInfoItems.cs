@@ -50,8 +50,8 @@ namespace Brirerix.modules.playerInfo
                         }
 
                         /// <summary>
-                        /// Subscribes only. Loading the item is left to whoever owns it; nothing
-                        /// here calls item.load().
+                        /// Subscribes only; _load calls item.load() after this, because the item
+                        /// can complete inside load.
                         /// </summary>
                         public void Handle() {
                                 item.COMPLETE.addOnce(_loaded);
@@ -149,6 +149,7 @@ namespace Brirerix.modules.playerInfo
 
 								observer.COMPLETE.addOnce(_onItemLoaded);
 								observer.Handle();
+								item.load();
 							
 						}
 				}
