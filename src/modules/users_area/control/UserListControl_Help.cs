@@ -71,6 +71,7 @@ namespace Brirerix.modules.users_area.control
 
 					LabelObserver observer = new LabelObserver();
 					observer.label = labelInfo;
+					observer.Init();
 					
 					_helpList.Add(observer);
 				}
