@@ -152,9 +152,9 @@ namespace Brirerix.modules.users_area.control
 			if (userItem == null) return;
 
 			int index = _list.IndexOf(userItem);
-			if (index != -1) return;
+			if (index == -1) return;
 
-			_list.Add (userItem);
+			_list.RemoveAt(index);
 			
 			_changeUpdate (needDispatch);
 		}
