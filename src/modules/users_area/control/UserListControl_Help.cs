@@ -105,8 +105,8 @@ namespace Brirerix.modules.users_area.control
 			int prevCount = _list.Count;
 
 			foreach (LabelObserver observer in _helpList) {
-				if (!labels.hasActualHelp(observer.label)) {
-					_onLabelsUpdated_unactual(observer, false);
+				if (labels.hasActualHelp(observer.label)) {
+					_onLabelsUpdated_actual(observer, false);
 				}
 			}
 
