@@ -49,7 +49,7 @@ namespace Brirerix.modules.notice.behaviors
 		}
 		private void _onMessRemove(int id)
 		{
-			deleteNotice();
+			noticeMng.removeAllNoticeBy(_type);
 		}
 		private void _onClansReady()
 		{
