@@ -53,6 +53,17 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
+		public void D6_ADragIconPlacedBeforeItIsBuiltStandsAtThatPointOfTheDragLayer()
+		{
+			// the serial craft's drag places the icon at the touch, then builds it
+			var icon = Brirerix.app.AppData.Application.DI.GetInstance<Brirerix.controller.utils.DndIconCtrl>();
+			icon.Position = new UnityEngine.Vector3(40f, 30f, 0f);
+			icon.Init(new Brirerix.items.ItemPoint(0, 20, 1));
+			try { Assert.Equal(new UnityEngine.Vector3(40f, 30f, 0f), icon.Position); }
+			finally { icon.Close(true); }
+		}
+
+		[Fact]
 		public void D4_TrashClearedWithItsToolLeavesTheMapAndDropsItsAward()
 		{
 			_program.Run("tap cell 132,140");   // the stump uid 16 (the other stump, 7102, is locked)

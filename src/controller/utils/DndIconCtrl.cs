@@ -53,8 +53,8 @@ namespace Brirerix.controller.utils
             updateGameObjectPosition(_localPosition);
 	        _uiMediator.Hint = hint;
 	        _uiMediator.Data = assetLink;
-			_uiGameObject.transform.SetParent(dndLayerTransform);
-			// Reset after reparenting, because SetParent keeps the world scale by default.
+			// The local position and scale are kept: Position is a point of the layer.
+			_uiGameObject.transform.SetParent(dndLayerTransform, false);
 			_uiGameObject.transform.localScale = Vector3.one;
 		}
 
