@@ -233,9 +233,18 @@ namespace Brirerix.Tests
 		public void F5_TheAcademyAwardBoxSpendsHeartsAndItsAwardIsShownAndTaken()
 		{
 			int coins = Count(0, 2), hearts = Count(0, 5);
+			// the academy's star count (UiAcademyUi): the hearts against what the next box needs (3, then 5)
+			var stars = Brirerix.app.AppData.Application.DI.InstantiateUnmapped<Brirerix.gui.controls.orders.UiAcademyUi>();
+			stars.InitializeTyped((Brirerix.gui.comp.item.CompItemPoint)Host.Placeholders.Fill(new UnityEngine.GameObject("Stars"), typeof(Brirerix.gui.comp.item.CompItemPoint)));
+			stars.Enable();
+			string Shown() => stars.View.transform.Find("TxtCount").GetComponent<UnityEngine.UI.Text>().text;
+			Assert.True(stars.View.gameObject.activeSelf);
+			Assert.Equal(hearts + "/3", Shown());
 			Run("tap obj_academy_chest(Clone)");
 			Assert.Contains("WindowAcademyAward(Clone)/TxtHead: Award", _program.WaitFor("WindowAcademyAward(Clone)/Btn"));
 			Assert.Equal(hearts - 3, Count(0, 5));
+			Assert.EndsWith(hearts - 3 + "</color>/5", Shown());
+			stars.Destroy(true);
 			Assert.Equal(coins + 50, Count(0, 2));
 			Run("click WindowAcademyAward(Clone)/Btn");
 			Assert.Contains("PFace2(Clone)/ItemPoint/TxtCount: x50", TakeCards("Coins"));

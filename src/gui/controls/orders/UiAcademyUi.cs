@@ -33,6 +33,9 @@ namespace Brirerix.gui.controls.orders
 
 		protected override void disable()
 		{
+			AcademySignals.Activated.remove( academyEnabled );
+			AcademySignals.BoxOpened.remove( boxOpened );
+			ResourceSignals.PROCESS_ITEM.remove( processItem );
 			base.disable();
 		}
 
@@ -40,8 +43,9 @@ namespace Brirerix.gui.controls.orders
 		{
 			base.enable();
 
-			// Hidden on every enable; only updateVisible turns it back on.
+			// Hidden on every enable; only updateVisible turns it back on, once the academy is active.
 			ChangeActive( false, "native" );
+			AcademySignals.Activated.addOnce( academyEnabled );
 		}
 
 		private void processItem( ItemPoint obj )
@@ -73,6 +77,9 @@ namespace Brirerix.gui.controls.orders
 
 		private void academyEnabled()
 		{
+			ResourceSignals.PROCESS_ITEM.add( processItem );
+			AcademySignals.BoxOpened.add( boxOpened );
+			update();
 			updateVisible();
 		}
 
