@@ -61,8 +61,7 @@ namespace Brirerix.modules.rep {
         {
             get
             {
-                // Looks one level past next_level. The award command claims next_level itself, so
-                // the two checks address different levels.
+                // Looks one level past next_level, the level the award command claims.
                 return repInfoManager.house.get_level(_init_info.next_level + 1) != null;
             }
         }
@@ -130,9 +129,9 @@ namespace Brirerix.modules.rep {
         #region available
         public virtual bool in_award()
         {
-            // A reward counts as ready only when the player holds the reputation of the level
-            // after next_level.
-            return this.IsActivated && hasNextLevel && resource.RealStore.check(ItemUtils.reputation(this.nextLevel.rep));
+            // A reward counts as ready only when the player holds the reputation of level
+            // next_level, the one the award command claims.
+            return this.IsActivated && currentLevel != null && resource.RealStore.check(ItemUtils.reputation(this.currentLevel.rep));
         }
 
         public virtual int rep_item_level(int id)
