@@ -94,8 +94,8 @@ namespace Brirerix.modules.clan.com
 				if (award != null && award.count > 0)
 				{
 					ResourceCmds.Process(award, false);
-					ResourceCmds.Process(awards, false);
 				}
+				ResourceCmds.Process(awards, false);
 				_execute_complete();
 			}
 			else
