@@ -82,6 +82,21 @@ namespace Brirerix.Tests
 		}
 
 		[Fact]
+		public void H1_AStringPairOptionLoadsEveryEntryItSaved()
+		{
+			// the record of option 105: id, length, payload (Opt_Base.toBuffer); the last pair is under 8 bytes
+			var saved = new Brirerix.modules.profileOptions.Opt_PairString(200);
+			saved.items["window"] = "WindowOptions";
+			saved.items["a"] = "b";
+			var record = new ByteArray();
+			saved.toBuffer(record);
+			record.Position = 4;
+			var loaded = new Brirerix.modules.profileOptions.Opt_PairString(200);
+			loaded.fromBuffer(record);
+			Assert.Equal(saved.items, loaded.items);
+		}
+
+		[Fact]
 		public void H1_ProfilePrivacyPolicyAndUserAgreementWindowsShowTheirTexts()
 		{
 			Get<ComShowPrivacyPolicy>().execute();

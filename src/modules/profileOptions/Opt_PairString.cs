@@ -67,9 +67,9 @@ namespace Brirerix.modules.profileOptions
             var count = buffer != null && buffer.BytesAvailable >= 2 ? buffer.ReadShort() : 0;
             for (; count > 0; count--)
             {
-                // This checks for 8 bytes, although string lengths vary; an entry with shorter
-                // strings is skipped.
-                if (buffer.BytesAvailable >= 8)
+                // Each entry is two byte-length strings (at least 2 bytes); a truncated entry is
+                // skipped.
+                if (buffer.BytesAvailable >= 2)
                 {
                     var key = buffer.ReadStringByte();
                     var value = buffer.ReadStringByte();
