@@ -274,6 +274,11 @@ namespace Brirerix.Tests
 			}
 			Run("wait 0.5");
 			Assert.Equal(coins - 20, Count(0, 2));
+			// a card has a description only where its element (or object) has one, as every other item
+			var info = app.AppData.Application.DI.GetInstance<model.provider.IItemInfoProvider>();
+			Assert.Equal(38, info.getInfo(items.ItemPoint.Types.CARD, 38).Id);
+			Assert.Null(info.getInfo(items.ItemPoint.Types.CARD, 999, false));
+			Assert.Null(info.getInfo(items.ItemPoint.Types.FIGHT_CARD, 999, false));
 		}
 
 		[Fact]

@@ -255,8 +255,8 @@ namespace Brirerix.model.provider
 					break;
 
 				case ItemPoint.Types.CARD:
-					// The looked-up element or object is passed to _getCardInfo but not used
-					// there; cards always get their own ElementInfo.
+					// Cards get their own ElementInfo, and only for an id that the looked-up
+					// element or object describes.
 					o = _getCardInfo(id, type, getElementInfo(id));
 					break;
 
@@ -275,10 +275,14 @@ namespace Brirerix.model.provider
 
 		/// <summary>
 		/// Creates one ElementInfo per id and type pair on first request and returns that same
-		/// cached instance afterwards.
+		/// cached instance afterwards; null when target_info is null.
 		/// </summary>
 		private ElementInfo _getCardInfo(int id, int type, ItemInfo target_info)
 		{
+			if (target_info == null)
+			{
+				return null;
+			}
 			var uniq_key = ItemUtils.buildUniqId(id, type);
 			if (!InfoStore.cardsInfo.ContainsKey(uniq_key))
 			{
